@@ -1,0 +1,27 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using Fuggvenyek;
+
+namespace kozszolgalati.pages.CSGYJ.Kodtar
+{
+  public partial class Esetkezeles : System.Web.UI.Page
+  {
+    WebIKSZ MyMasterPage;
+    kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl MyMasterControl;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+      MyMasterPage = (WebIKSZ)Page.Master;
+      MyMasterControl = MyMasterPage.getMasterControl();
+      // Hides the master control's "all" button on this lookup page.
+      MyMasterControl.ButtonAllVisible = false;
+      // Binds the filter control's grid and data source to the CsGyTCssEsetkezeles table keyed by
+      // ID.
+      MyMasterPage.InitLeszarmazottDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainer2, PanelAdatok, "CsGyTCssEsetkezeles", "ID", SzukitoControlMaster.DsMaster, IsPostBack, ImageButtonReturn);
+      Control_Functions.setPanelAdatokWidth(PanelAdatok);
+    }
+  }
+}

@@ -1,0 +1,27 @@
+namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
+{
+    public partial class BerLakPontJovForm
+    {
+        protected global::System.Web.UI.WebControls.Panel PanelKodtarak;
+        protected global::kozszolgalati.pages.UserControls.SzukitoControl SzukitoControlMaster;
+        protected global::System.Web.UI.WebControls.GridView GridViewData;
+        protected global::System.Web.UI.WebControls.SqlDataSource dsMaster;
+        protected global::System.Web.UI.WebControls.Panel PanelReszletesAdatMegjelenito;
+        protected global::AjaxControlToolkit.TabContainer TabContainer2;
+        protected global::AjaxControlToolkit.TabPanel TabPanel1;
+        protected global::System.Web.UI.WebControls.Panel PanelAdatok;
+        protected global::System.Web.UI.WebControls.ImageButton ImageButtonReturn;
+        protected global::kozszolgalati.pages.UserControls.InputText InputTextMinimumJov;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderMinimumJov;
+        protected global::kozszolgalati.pages.UserControls.InputText InputTextMaximumJov;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderMaximumJov;
+        protected global::kozszolgalati.pages.UserControls.InputText InputTextMinimumFo;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderMinimumFo;
+        protected global::kozszolgalati.pages.UserControls.InputText InputTextMaximumFo;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderMaximumFo;
+        protected global::kozszolgalati.pages.UserControls.InputText InputTextPont;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderPont;
+        protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxActiv;
+        protected global::kozszolgalati.pages.UserControls.InputDropDown InputDropDownGroupID;
+    }
+}

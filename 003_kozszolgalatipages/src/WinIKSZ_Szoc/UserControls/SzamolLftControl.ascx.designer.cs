@@ -1,0 +1,81 @@
+using kozszolgalati.Classes;
+using kozszolgalati.pages.reg;
+using static kozszolgalati.pages.Szoc.WinIKSZ;
+
+namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
+{
+    public partial class SzamolLftControl
+    {
+        protected global::System.Web.UI.UpdatePanel UpdatePanelSzamolLftControl;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderFogyEgys;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleOsszeg;
+        protected global::System.Web.UI.WebControls.ImageButton ImageButtonShowOsszeg;
+        protected MessageControl MessageControlJovSzamol;
+        protected global::System.Web.UI.WebControls.Label LabelPenznem;
+        protected global::System.Web.UI.WebControls.HiddenField EgyFogyEgysHiddenField;
+        protected global::System.Web.UI.WebControls.Panel PanelFogyEgyseg;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl screen_text;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxOsszJovedelem;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxEgyuttlakokSzama;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxFogyEgys;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxFogyEgyJov;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxElismertKoltseg;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxLakasNagysag;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxSzazalek;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxMaxErtek;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleBEADASDATUM;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleUgyfelNeve;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleTaj;
+        protected global::BelneDex.TextBoxDB TextBoxDBUgyfel;
+        protected global::BelneDex.TextBoxDB TextBoxDBKerelem;
+        protected global::BelneDex.TextBoxDB TextBoxDBFelvetel;
+        protected global::BelneDex.TextBoxDB TextBoxDBCsaladFoRokoniAg;
+        protected TempControl TempControlHaztartas;
+        protected global::System.Web.UI.WebControls.SqlDataSource dsJovedelemAdatok;
+        protected global::System.Web.UI.WebControls.Panel TempControlokHaztartas;
+        protected global::kozszolgalati.pages.UserControls.InputPairsButton InputPairsButtonUgyfelNev;
+        protected global::kozszolgalati.pages.UserControls.InputDropDown InputDropDownRokoniAgID;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleFogyegyseg;
+        protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxCsaladfo;
+        protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxEgyedulallo;
+        protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxKiskuru;
+        protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxFogyatekos;
+        protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxFogyTam;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderIncomeWage;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleIncomeWage;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderIncomeBusiness;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleIncomeBusiness;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderIncomeSick;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleIncomeSick;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderIncomeRetired;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleIncomeRetired;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderIncomeAutonomy;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleIncomeAutonomy;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderIncomeOther;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleIncomeOther;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleJovedelem;
+        protected global::kozszolgalati.pages.UserControls.BreakLine Breakline1;
+        protected global::System.Web.UI.WebControls.Label LabelEgytPlusz;
+        protected global::kozszolgalati.pages.UserControls.BreakLine Breakline2;
+        protected global::AjaxControlToolkit.FilteredTextBoxExtender FilteredTextBoxExtenderTAJSZAM;
+        protected global::kozszolgalati.pages.UserControls.InputTextSimple InputTextSimpleTAJSZAM;
+        protected global::System.Web.UI.WebControls.ImageButton ImageButtonTajSzamJavit;
+        protected global::System.Web.UI.WebControls.Label LabelTajSzamJavit;
+        protected global::System.Web.UI.WebControls.Label lblTajHiba;
+        protected global::BelneDex.TextBoxDB TextBoxDBJoinType;
+        protected global::BelneDex.TextBoxDB TextBoxDBKerelemID;
+        protected global::BelneDex.TextBoxDB TextBoxDBFelvetelID;
+        protected global::BelneDex.TextBoxDB TextBoxDBJoinDate;
+        protected global::BelneDex.TextBoxDB TextBoxDBTagID;
+        protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxIsFamily;
+        protected global::BelneDex.TextBoxDB TextBoxDBEloirasDatum;
+        protected global::kozszolgalati.pages.UserControls.Popup PopupSzeugyfel;
+        protected global::System.Web.UI.WebControls.ImageButton ImageButtonSave;
+        protected global::System.Web.UI.WebControls.Label LblSaveEgyFoJov;
+        protected global::System.Web.UI.WebControls.ImageButton ImageButtonCancelFogyEgys;
+        protected global::System.Web.UI.WebControls.Label LblCancelFogEgys;
+        protected global::System.Web.UI.WebControls.Label LabelError;
+        protected global::System.Web.UI.WebControls.Literal LiteralPrintEnd;
+        protected global::AjaxControlToolkit.ModalPopupExtender ModalPopupExtenderSzamolLft;
+    }
+}

@@ -1,0 +1,19 @@
+namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
+{
+    public partial class Munkanapok
+    {
+        protected global::System.Web.UI.WebControls.Panel PanelKodtarak;
+        protected global::System.Web.UI.WebControls.Panel PanelAdatMegjelenito;
+        protected global::kozszolgalati.pages.UserControls.SzukitoControl SzukitoControlMaster;
+        protected global::System.Web.UI.WebControls.GridView GridViewData;
+        protected global::System.Web.UI.WebControls.SqlDataSource dsMunkanapok;
+        protected global::System.Web.UI.WebControls.Panel PanelReszletesAdatMegjelenito;
+        protected global::AjaxControlToolkit.TabContainer TabContainer2;
+        protected global::AjaxControlToolkit.TabPanel TabPanel1;
+        protected global::System.Web.UI.WebControls.Panel PanelAdatok;
+        protected global::System.Web.UI.WebControls.ImageButton ImageButtonReturn;
+        protected global::kozszolgalati.pages.UserControls.InputDate InputDateNap;
+        protected global::System.Web.UI.WebControls.CheckBox CheckBoxmunkanap;
+        protected global::System.Web.UI.WebControls.RadioButtonList RadioButtonListUnnep;
+    }
+}
