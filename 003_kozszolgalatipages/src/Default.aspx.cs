@@ -1,11 +1,9 @@
-using kozszolgalati.pages.winiksz_szoc;
 using System;
 using System.Data.SqlClient;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using kozszolgalati.PrinterWorks;
 
 namespace kozszolgalati.pages
 {

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using AjaxControlToolkit;
 using BelneDex;
 using kozszolgalati.Classes;
-using kozszolgalati.pages.Classes;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using static kozszolgalati.pages.Classes.Fuggvenyek;

@@ -14,8 +14,6 @@ using System.IO;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using kozszolgalati.Classes;
-using kozszolgalati.pages.Szoc.WinIKSZ;
-using kozszolgalati.pages.NIM;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.reg;
 using kozszolgalati.pages.Common;

@@ -10,12 +10,10 @@ using System.Data;
 using Fuggvenyek;
 using kozszolgalati.pages.Szoc;
 using Fuggvenyek.Classes;
-using super;
 using kozszolgalati.pages.reg;
 using kozszolgalati.pages.UserControls;
 using System.Runtime.Serialization.Json;
 using ServerVariables = kozszolgalati.Classes.ServerVariables;
-using kozszolgalati.Test;
 using static kozszolgalati.pages.Common.Atkoltoztetes.Datas;
 
 namespace kozszolgalati.pages.Common

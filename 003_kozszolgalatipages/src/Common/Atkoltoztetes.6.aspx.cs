@@ -1,10 +1,6 @@
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.EllatasClasses;
-using kozszolgalati.Classes.Forms;
-using kozszolgalati.custom;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
-using kozszolgalati.Model;
 using System;
 using System.Data;
 using System.Globalization;

@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using System.Data;
 using kozszolgalati.Classes;
 using Fuggvenyek;
-using kozszolgalati.Classes.Identity;
 
 namespace kozszolgalati.pages.Common
 {

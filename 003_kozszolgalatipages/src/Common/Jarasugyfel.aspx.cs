@@ -1,4 +1,3 @@
-using kozszolgalati.pages.portal;
 using kozszolgalati.pages.reg;
 using System;
 using System.Data;

@@ -7,16 +7,9 @@ using kozszolgalati.Classes;
 using System.Data;
 using kozszolgalati.pages.reg;
 using System.Data.SqlClient;
-using kozszolgalati.Classes.post;
 using Fuggvenyek;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControl;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.Jogcimek;
 using System.Linq;
 using System.Data.Common;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControl.PenzugyiTargyalas;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControl.Jogosulatlanok;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControl.EllLezaras;
-using kozszolgalati.App_Code.Session;
 
 namespace kozszolgalati.pages.Common
 {

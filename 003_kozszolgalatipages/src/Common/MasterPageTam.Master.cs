@@ -1,25 +1,11 @@
-using DEVERGO.Presentation.Control.Input;
-using DEVERGO.Presentation.Control.Jogerostavalo;
 using kozszolgalati.Classes;
 using kozszolgalati.Classes.ServerVariables;
-using kozszolgalati.Classes.Store;
-using kozszolgalati.Classes.Tables;
-using kozszolgalati.Classes.Utilities;
 using kozszolgalati.pages.GyamHivatal;
 using kozszolgalati.pages.Szoc;
-using kozszolgalati.pages.UserControls.SpecialControls.PugyControl;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.Test;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.Test.Models;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.ModalUserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.ModalUserControls.FunctionControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.ModalUserControls.RefreshControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.Temp_Controls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.ToolBar;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.ToolBar.AdatV;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.ToolBar.Export;
-using kozszolgalati.Core.DataAccess_Handle;
 using System;
 using System.Globalization;
 using System.Linq;
@@ -29,11 +15,8 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using kozszolgalati.Classes.Tables.AdatV;
-using kozszolgalati.Classes.Global;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.Generic;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.Generic.Base;
-using kozszolgalati.Classes.Tables.Generic;
 
 namespace kozszolgalati.pages.Common
 {

@@ -10,7 +10,6 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctio
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.Classes.ServerVariables;
 using Fuggvenyek;
-using kozszolgalati.Classes.ExcelFunctions;
 using kozszolgalati.Classes;
 
 namespace kozszolgalati.pages.Common

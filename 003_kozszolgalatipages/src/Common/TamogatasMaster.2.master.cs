@@ -7,28 +7,18 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Xml.Linq;
 using AjaxControlToolkit;
-using DEVERGO_Data;
-using DEVERGO_Devtech.Controls;
 using static Fuggvenyek;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.UserControls.SpecialControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.SpecialControls;
 using NPOI.SS.Formula;
 using BelneDex;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls.WebParts;
-using DEVERGO_System.Web;
 using kozszolgalati.pages.Common;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.Utils;
-using kozszolgalati.pages.Szoc.SzocPopups;
 using System.ServiceModel.Channels;
-using kozszolgalati.pages.Szoc.WinIKSZ_cs_files;
-using kozszolgalati.pages.Common.emailSender;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.Save;
 using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.SpecialControls.PugyPopup;
-using DEVERGO_Middle.Classes.Context;
 
 namespace kozszolgalati.pages.Common
 {

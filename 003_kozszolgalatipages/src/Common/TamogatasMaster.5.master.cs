@@ -1,4 +1,3 @@
-using EllatasokModul;
 using static Fuggvenyek;
 using Microsoft.SqlServer.Server;
 using System;

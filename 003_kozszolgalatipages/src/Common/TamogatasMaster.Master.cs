@@ -1,9 +1,7 @@
-using kozszolgalati.page;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.UserControls.SpecialControls;
 using kozszolgalati.pages.WinIKSZ_Szoc;
-using kozszolgalati.pages.WinIKSZ_Szoc.Entities;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.Classes.ServerVariables;
 using System;
@@ -12,7 +10,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.SZ1Controls;
 
 namespace kozszolgalati.pages.Common
 {

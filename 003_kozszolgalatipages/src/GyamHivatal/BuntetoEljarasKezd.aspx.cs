@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Microsoft.Web.Services2.Messaging;
-using Utility;
 using BelneDex;
 using Fuggvenyek;
 using System.Data.SqlClient;

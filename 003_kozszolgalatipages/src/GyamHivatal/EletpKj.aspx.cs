@@ -11,8 +11,6 @@ using System.Data.SqlClient;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.GyamHivatal.Common;
-using kozszolgalati.pages.GyamHivatal.old;
-using kozszolgalati.pages.GyamHivatal.ktdik;
 
 
 

@@ -1,4 +1,3 @@
-using Dates;
 
 using static Fuggvenyek;
 

@@ -18,7 +18,6 @@ using Fuggvenyek.GridView.GridViewFunctions;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.GyamHivatal.Common;
-using kozszolgalati.pages.IKSZ_Services;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;

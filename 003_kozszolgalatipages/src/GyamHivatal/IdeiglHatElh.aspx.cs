@@ -1,5 +1,3 @@
-using Adatbazis;
-using Adatbazis.Objektumok;
 
 using BelneDex;
 

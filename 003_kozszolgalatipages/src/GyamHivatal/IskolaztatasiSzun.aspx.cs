@@ -11,7 +11,6 @@ using System.Web.UI.WebControls.WebParts;
 using Fuggvenyek;
 using kozszolgalati.Classes;
 using BelneDex;
-using DEVERGO_Stuff;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.GyamHivatal.Common;

@@ -11,7 +11,6 @@ using kozszolgalati.pages.GyamHivatal.Common;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.SessionObjects;
 
 using static kozszolgalati.Fuggvenyek;
 using static kozszolgalati.Fuggvenyek.DBFuncs;

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Web.UI.WebControls;
 using kozszolgalati.pages.GyamHivatal.Common;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using Utility;
 using System.Collections.Generic;
 using System.Web.UI;
 using System.Data;

@@ -14,7 +14,6 @@ using kozszolgalati.pages.GyamHivatal.Common;
 using kozszolgalati.pages.UserControls;
 using System.Data.Common;
 using Fuggvenyek;
-using CustomControls;
 using static Fuggvenyek.Extensions;
 using static Fuggvenyek.Constants;
 using static Fuggvenyek.LocalizationInfo;

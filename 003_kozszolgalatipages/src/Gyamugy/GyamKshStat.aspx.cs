@@ -6,7 +6,6 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.Szoc;
 using Fuggvenyek;
 using BelneDex;
-using Constants;
 
 using kozszolgalati.pages.Common;
 using System.Data.SqlClient;

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Model;
 using Fuggvenyek;
 using System.Data.SqlClient;
 using System.Data;

@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Model;
 using Fuggvenyek;
 using System.Linq;
 using System.Data;

@@ -14,7 +14,6 @@ using System.Xml;
 using kozszolgalati.Classes;
 using kozszolgalati.pages;
 using kozszolgalati.pages.Common.common_pages;
-using kozszolgalati.pages.Common.uzenofal;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System.Configuration;

@@ -1,4 +1,3 @@
-using IXRIRIO.BusinessLogic.Helpers;
 using kozszolgalati.pages.reg;
 using System;
 using System.Collections;
@@ -11,7 +10,6 @@ using System.Text;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Xml;
-using IXRIRIO.BusinessLogic;
 
 
 namespace kozszolgalati.pages.UserControls

@@ -1,4 +1,3 @@
-using kozszolgalati.pages.UserControls.Classes;
 using BelneDex;
 using System;
 using System.Collections.Generic;

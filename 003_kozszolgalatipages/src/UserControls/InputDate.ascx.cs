@@ -5,7 +5,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using AjaxControlToolkit;
 using BelneDex;
-using kozszolgalati.Classes.FactoryOrDirector;
 
 namespace kozszolgalati.pages.UserControls
 {

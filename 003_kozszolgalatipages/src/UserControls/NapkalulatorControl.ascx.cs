@@ -1,4 +1,3 @@
-using DEVERGO.GlobalOptions;
 using Fuggvenyek;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;

@@ -4,7 +4,6 @@ namespace kozszolgalati.pages.UserControls
     using System.Data;
     using System.Data.SqlClient;
 
-    using kozszolgalati._cs_codes.Class___Modules;
 
     public partial class DatumValasztoControl : System.Web.UI.UserControl
     {

@@ -1,12 +1,10 @@
 using kozszolgalati.pages.reg;
-using kozszolgalati.pages.reg.Classes;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
-using kozszolgalati.Classes.MasterControl.ControlFunctions;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc
 {

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using System.Web.UI;
-using kozszolgalati.pages.Egyeb;
 using kozszolgalati.pages.GyamHivatal;
 using kozszolgalati.pages.GyamHivatal.Common;
 using kozszolgalati.pages.Szoc;

@@ -12,8 +12,6 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.DDF;
 using System.Data.SqlClient;
-using kozszolgalati.pages.Common.UserControl;
-using kozszolgalati.App;
 
 namespace kozszolgalati.pages.iratminta
 {

@@ -18,9 +18,6 @@ using kozszolgalati.pages.GyamHivatal.Common;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.Szoc;
-using kozszolgalati.pages.Common.UserControl;
-using kozszolgalati.App;
-using kozszolgalati.pages.Common.UserControl.UploadFilter;
 
 namespace kozszolgalati.pages.iratminta
 {

@@ -1,6 +1,4 @@
 using System.Web.UI;
-using Contentum.eUtility;
-using Contentum.eRecord;
 
 namespace kozszolgalati
 {

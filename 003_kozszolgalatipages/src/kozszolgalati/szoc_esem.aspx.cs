@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using Fuggvenyek;
-using KzszFuggvenyek;
 using static Fuggvenyek.StringFunctions.OtherTransformFunctions;
 using static Fuggvenyek.Log;
 

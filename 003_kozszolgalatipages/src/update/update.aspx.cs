@@ -10,7 +10,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Fuggvenyek;
-using kozszolgalati.pages.kgyrendszer.users;
 using kozszolgalati.pages.Kulso.KeyStore;
 using kozszolgalati.pages.reg;
 

@@ -1,4 +1,3 @@
-using DataAccessLayer;
 using BelneDex.GraphicalButtons;
 using System;
 using System.Web;

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using AjaxControlToolkit;
-using AltalanosEGyesites;
 using BelneDex;
 using static Fuggvenyek;
 using kozszolgalati.Classes;

@@ -1,5 +1,4 @@
 using BelneDex;
-using kozszolgalati.Custom_Log_Folder;
 using kozszolgalati.pages;
 using kozszolgalati.pages.GyamHivatal.Common;
 using kozszolgalati.pages.UserControls;

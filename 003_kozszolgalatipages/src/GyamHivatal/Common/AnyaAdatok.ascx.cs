@@ -1,7 +1,6 @@
 using kozszolgalati.Classes;
 using kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.Common;
-using kozszolgalati.pages.GyamHivatal.WinGyam;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 

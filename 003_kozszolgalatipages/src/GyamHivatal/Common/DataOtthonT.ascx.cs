@@ -13,7 +13,6 @@ using Fuggvenyek;
 using kozszolgalati.pages.Szoc;
 using Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.Common;
-using kozszolgalati.pages.GyamHivatal.Common.staticFuncs;
 using static kozszolgalati.pages.Common.SqlViews;
 
 

@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using BelneDex;
 using kozszolgalati.pages.UserControls;
 
-using GyamHivatal.Common;
 using kozszolgalati.pages.Szoc;
 using static Fuggvenyek;
 

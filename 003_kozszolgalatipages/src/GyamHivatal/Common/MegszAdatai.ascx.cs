@@ -1,13 +1,10 @@
 using System.Data.SqlClient;
 using System.Web.UI.WebControls;
 
-using EightBit.Services.Json.KIR;
 
 using Fuggvenyek;
 
-using KIR_WebService;
 
-using ClassLibrary.EKR;
 
 namespace kozszolgalati.pages.GyamHivatal.Common
 {

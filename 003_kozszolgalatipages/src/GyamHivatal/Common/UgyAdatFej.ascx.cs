@@ -2,7 +2,6 @@ using BelneDex;
 using Fuggvenyek;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.Common;
-using kozszolgalati.pages.ListaData;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;
 using System.Data;

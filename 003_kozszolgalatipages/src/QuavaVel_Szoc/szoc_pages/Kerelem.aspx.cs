@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using static Fuggvenyek;
 using kozszolgalati.pages.UserControls.SpecialControls;
-using kozszolgalati.pages.QuavaVel_Szoc.Listazas;
 using kozszolgalati.pages.iratminta;
 using kozszolgalati.pages.Szoc;
 namespace kozszolgalati.pages.QuavaVel_Szoc.szoc_pages

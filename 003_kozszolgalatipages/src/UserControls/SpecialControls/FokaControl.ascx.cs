@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using kozszolgalati;
-using kozszolgalati.OrderedControls.Generic;
 using BelneDex;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 

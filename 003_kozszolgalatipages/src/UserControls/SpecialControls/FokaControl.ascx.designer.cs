@@ -1,4 +1,3 @@
-using kozszolgalati.OrderedControls.Generic;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 
 namespace kozszolgalati.pages.UserControls.SpecialControls

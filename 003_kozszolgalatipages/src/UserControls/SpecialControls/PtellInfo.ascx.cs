@@ -4,10 +4,8 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.ProcessMsg;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using AjaxControlToolkit;
-using procSession;
 using System.Drawing;
 
 namespace kozszolgalati.pages.UserControls.SpecialControls

@@ -1,6 +1,5 @@
 using Fuggvenyek;
 using kozszolgalati.Classes;
-using procSession;
 using System;
 using System.Data;
 using System.Data.SqlClient;

@@ -1,6 +1,5 @@
 namespace kozszolgalati.pages.UserControls.SpecialControls
 {
-    using Classes;
     using BelneDex;
     using Fuggvenyek;
     using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
-using kozszolgalati.AppCode;
 using Fuggvenyek;
 using System.Data.SqlClient;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;

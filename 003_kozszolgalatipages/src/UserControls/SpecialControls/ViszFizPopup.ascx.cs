@@ -8,7 +8,6 @@ using Fuggvenyek;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
 using System.Data.SqlClient;
-using kozszolgalati.AppCode;
 
 namespace kozszolgalati.pages.UserControls.SpecialControls
 {

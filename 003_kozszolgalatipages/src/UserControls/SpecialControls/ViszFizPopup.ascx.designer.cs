@@ -1,4 +1,3 @@
-using kozszolgalati.AppCode;
 using Fuggvenyek;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 

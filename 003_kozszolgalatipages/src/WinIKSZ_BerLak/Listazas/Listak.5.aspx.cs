@@ -1,9 +1,7 @@
 using AjaxControlToolkit;
 using BelneDex;
-using kozszolgalati.WinIKSZ_BerLakClasses;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using SZEIrattarWebsite;
 using System;
 using System.Globalization;
 using System.Linq;

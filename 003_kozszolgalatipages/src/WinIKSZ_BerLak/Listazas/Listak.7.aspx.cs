@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using kozszolgalati.pages.API;
 
 namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
 {

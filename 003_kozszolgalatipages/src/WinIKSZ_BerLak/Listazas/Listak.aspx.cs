@@ -9,7 +9,6 @@ using System;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using _static;
 
 namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
 {

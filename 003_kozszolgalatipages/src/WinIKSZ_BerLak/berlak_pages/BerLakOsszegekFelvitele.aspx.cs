@@ -7,9 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data;
-using kozszolgalati.Classes.Menu_DbFunctions;
 using System.Data.SqlClient;
-using kozszolgalati.Classes.TableEditor;
 using kozszolgalati.Classes.ServerVariables;
 using System.Web.Configuration;
 

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;
 using kozszolgalati.Classes.ServerVariables;
-using kozszolgalati.pages.classes;
 
 namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
 {

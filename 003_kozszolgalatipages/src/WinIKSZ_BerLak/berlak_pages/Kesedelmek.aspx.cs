@@ -9,15 +9,11 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Fuggvenyek;
 using Fuggvenyek.StringFunctions;
-using KodtarFuggveny;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using BelneDex;
 using Szukites = Fuggvenyek.Szukito;
-using kozszolgalati.masterPage;
 using kozszolgalati.Classes;
-using KodResTpart2;
-using KodResIKSZ;
 
 namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
     {

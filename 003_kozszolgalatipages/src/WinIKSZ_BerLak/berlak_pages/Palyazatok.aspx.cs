@@ -6,9 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using static Fuggvenyek;
 using kozszolgalati.Classes.ServerVariables;
-using kozszolgalati.packages.kozbesz;
-using kozszolgalati.pages.Common.AltalanosEGyesites;
-using kozszolgalati.pages.WinIKSZ_BerLak.ServerClasses;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using DesignFunctions = kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions.DesignFunctions;
 

@@ -8,12 +8,10 @@ using kozszolgalati.Fuggvenyek;
 using kozszolgalati.Classes;
 using BelneDex;
 using System.Data.SqlClient;
-using kozszolgalati.pages.WinIKSZ_CMS.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc;
 using System.Web.Services;
 using AjaxControlToolkit;
-using kozszolgalati.pages.WinIKSZ_Belepesi_adatok.bootstrap;
 
 namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
 {

@@ -10,7 +10,6 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
-using Extensions;
 using BelneDex;
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages

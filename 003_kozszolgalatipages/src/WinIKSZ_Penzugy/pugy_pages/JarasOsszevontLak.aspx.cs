@@ -12,7 +12,6 @@ using static kozszolgalati.Classes.ExcelFunctions;
 using kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.reg;
 using kozszolgalati.pages.WinIKSZ_Penzugy.report;
-using KozszolgalatiLib;
 
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages

@@ -14,7 +14,6 @@ using System.IO;
 using System.Data.SqlClient;
 
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.ParameterFunctions;
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 {

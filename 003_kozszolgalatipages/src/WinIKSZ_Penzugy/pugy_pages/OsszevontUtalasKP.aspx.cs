@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 
 using System.Data.SqlClient;
 using kozszolgalati.pages.WinIKSZ_Penzugy;
-using CALVIREL.Modules.WinIKSZ_Penzugy.Pugy.EgyszeruUtalas;
 using Fuggvenyek;
 using kozszolgalati.Classes.ServerVariables;
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages

@@ -14,7 +14,6 @@ using System.ServiceModel;
 using kozszolgalati.Classes;
 using static kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages.OsszevontUtalasOTPFiok;
 using System.Runtime.Remoting.Messaging;
-using kozszolgalati.szzLogoltatas;
 using System.IO;
 using Fuggvenyek.Constants;
 using kozszolgalati.pages.reg;

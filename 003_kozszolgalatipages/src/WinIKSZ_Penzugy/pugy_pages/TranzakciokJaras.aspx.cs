@@ -1,7 +1,6 @@
 using Fuggvenyek;
 using kozszolgalati.Classes;
 using static kozszolgalati.Classes.ExcelFunctions;
-using kozszolgalati.Classes.Filters;
 using kozszolgalati.pages.reg;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Data.SqlClient;
 using kozszolgalati.pages.reg;
-using kozszolgalati.Classes.Helpers;
 using Fuggvenyek;
 using kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;

@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Data;
 using Fuggvenyek;
 using Fuggvenyek.Constants;
-using Csoportok;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;
 using kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.Classes;

@@ -3,7 +3,6 @@ using System.Data;
 using Fuggvenyek;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;
 using kozszolgalati.Classes.ServerVariables;
-using kozszolgalati.pages.BeltenixClasses;
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
 {

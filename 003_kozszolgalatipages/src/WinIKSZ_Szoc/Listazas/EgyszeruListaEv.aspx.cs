@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using Fuggvenyek;
 using kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.ExcelToSql;
 using System.Data;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas

@@ -8,7 +8,6 @@ using static Fuggvenyek;
 using kozszolgalati.Classes;
 using kozszolgalati.pages;
 using kozszolgalati.pages.WinIKSZ_Admin;
-using Resources;
 using System.Data;
 using System.Data.SqlClient;
 using kozszolgalati.pages.UserControls;

@@ -11,7 +11,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
 {
     using BelneDex;
     using System.Data.SqlClient;
-    using Classes;
     using Fuggvenyek;
     using kornyezetVizsgalat = kozszolgalati.pages.WinIKSZ_Szoc.report.KornyezetVizsgalat;
 

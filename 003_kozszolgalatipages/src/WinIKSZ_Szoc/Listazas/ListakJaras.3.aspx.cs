@@ -6,9 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.Js;
 using kozszolgalati.Classes.ServerVariables;
-using kozszolgalati.pages.GyamHivatal.report.KovetelesekAnalitikusNyilv;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
 {

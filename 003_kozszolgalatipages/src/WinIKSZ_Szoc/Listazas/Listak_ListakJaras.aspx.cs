@@ -1,10 +1,6 @@
-using DataTables;
-using kozszolgalati.pages.PenzbeliTamogatas_IDM;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Admin;
-using kozszolgalati.pages.WinIKSZ_GYOD;
 using kozszolgalati.pages.WinIKSZ_Penzugy;
-using kozszolgalati.pages.WinIKSZ_Szoc.JaradekosFizetes;
 using System;
 using System.Data;
 using System.Data.SqlClient;

@@ -8,11 +8,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
     using System.Web;
     using System.Web.UI;
     using System.Web.UI.WebControls;
-    using Classes;
     using static Classes.ExcelFunctions;
     using BelneDex;
     using static Fuggvenyek;
-    using pages.UserControls;
 
     public partial class ListakJaras : Page
     {

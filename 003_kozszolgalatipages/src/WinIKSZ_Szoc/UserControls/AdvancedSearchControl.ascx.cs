@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using IR_fgv;
 using System.Data;
 using System.Web;
 using AjaxControlToolkit;

@@ -2,14 +2,12 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
-using Cymero.Fuggvenyek;
 
 using System.Data.SqlClient;
 using AjaxControlToolkit;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.UserControls;
 
-using ScriptUtils;
 using BelneDex;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak

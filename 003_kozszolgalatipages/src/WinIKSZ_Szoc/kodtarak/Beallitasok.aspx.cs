@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using Cymero.Fuggvenyek;
 using System.Data;
 using System.Data.SqlClient;
 using kozszolgalati.pages.UserControls;
@@ -11,8 +10,6 @@ using AjaxControlToolkit;
 using kozszolgalati.pages.reg;
 using System.Configuration;
 using System.Web;
-using Cymero;
-using ScriptUtils;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 {

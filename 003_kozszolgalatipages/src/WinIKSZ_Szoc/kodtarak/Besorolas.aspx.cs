@@ -5,7 +5,6 @@ using System.Globalization;
 using BelneDex;
 using kozszolgalati.pages;
 using kozszolgalati.pages.UserControls;
-using kozszolgalati.pages.WinIKSZ;
 using kozszolgalati.pages.WinIKSZ_Szoc;
 using System.Web.UI;
 using System.Web.UI.WebControls;

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using BelneDex;
 using kozszolgalati.pages;
 using kozszolgalati.pages.UserControls;
-using kozszolgalati.pages.WinIKSZ;
 using kozszolgalati.pages.WinIKSZ_Szoc;
 using System.Web.UI;
 using System.Web.UI.WebControls;

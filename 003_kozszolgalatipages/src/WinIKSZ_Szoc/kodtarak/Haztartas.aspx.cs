@@ -10,7 +10,6 @@ using AjaxControlToolkit;
 
 using static Fuggvenyek;
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.Windows;
 using kozszolgalati.pages.UserControls;
 using BelneDex;
 using kozszolgalati.pages.Szoc;

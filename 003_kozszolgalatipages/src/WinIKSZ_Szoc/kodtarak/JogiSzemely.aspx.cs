@@ -1,7 +1,5 @@
 using AjaxControlToolkit;
-using kozszolgalati.Business;
 using kozszolgalati.Classes;
-using kozszolgalati.DataModels;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;

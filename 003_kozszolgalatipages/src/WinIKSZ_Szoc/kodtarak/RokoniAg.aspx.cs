@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Xml.Linq;
 using System.Data.SqlClient;
-using Devergo.Classes;
 using System.Data;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
@@ -14,7 +13,6 @@ using kozszolgalati.Fuggvenyek;
 using kozszolgalati.Fuggvenyek.WordExcel;
 using kozszolgalati.Fuggvenyek.StringFunctions;
 using kozszolgalati.Fuggvenyek.KodTarakFuggvenyek;
-using Tools;
 using System.Data.OleDb;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak

@@ -9,14 +9,12 @@ using System.Data.SqlClient;
 using System.Data;
 
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.data;
 using AjaxControlToolkit;
 using kozszolgalati.pages.UserControls;
 using Fuggvenyek;
 using Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.WinIKSZ_Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk;
-using kozszolgalati.constants.SzoC.Szemelyek;
 using Fuggvenyek.Constants;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak

@@ -4,7 +4,6 @@ using kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc;
-using kozszolgalati.pages.WinIKSZ_Szoc.Classes;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;
 using Fuggvenyek.Constants;

@@ -1,5 +1,4 @@
 using Fuggvenyek;
-using kozszolgalati.pages.General;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;
 

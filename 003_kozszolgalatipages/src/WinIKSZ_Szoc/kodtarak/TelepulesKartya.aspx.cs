@@ -1,15 +1,12 @@
 using Fuggvenyek;
-using kozszolgalati.pages.General;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;
 using BelneDex;
 using Fuggvenyek.StringFunctions;
-using LelegelesPanel;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Fuggvenyek.GridViewFunctions;
 using System.Data.SqlClient;
-using TempAbsSessionHelpers;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 {

@@ -1,6 +1,4 @@
 using kozszolgalati.Classes.ServerVariables;
-using kozszolgalati.pages.IktNot;
-using kozszolgalati.pages.Szoc.WinIKSZ;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;

@@ -6,8 +6,6 @@ using System.Web.UI.WebControls;
 using kozszolgalati.pages.Szoc;
 using Fuggvenyek;
 using System.Data.SqlClient;
-using kozszolgalati.pages.WinIKSZ_Szoc.Visszafizetes;
-using kozszolgalati.Classes.Szoc;
 using kozszolgalati.Classes.ServerVariables;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.report

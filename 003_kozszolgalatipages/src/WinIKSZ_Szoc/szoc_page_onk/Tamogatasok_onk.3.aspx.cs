@@ -3,14 +3,12 @@ using System.Web.UI;
 using AjaxControlToolkit;
 using BelneDex;
 using Fuggvenyek;
-using kodtarak;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System.Web.UI.WebControls;
 using System.Web;
-using kodtarak.Settings;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
 {

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Fuggvenyek;
-using DEVERGO.Controls.Grid.Web;
 using System.Data.SqlClient;
 using kozszolgalati.pages.Szoc;
 

@@ -12,7 +12,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using System.Data.SqlClient;
-using K_Mezok;
 using System.Web.Services;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages

@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using WinIKSZ_Szoc_Comp;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {

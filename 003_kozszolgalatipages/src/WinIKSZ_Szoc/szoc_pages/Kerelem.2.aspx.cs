@@ -1,5 +1,4 @@
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.CustomLogicSimple;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Admin;

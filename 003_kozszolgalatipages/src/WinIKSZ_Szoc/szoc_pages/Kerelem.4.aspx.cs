@@ -13,7 +13,6 @@ using System.Web;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.Classes;
-using kozszolgalati.pages.WinIKSZ_Szoc.eFutarListaClass;
 using System.Drawing.Imaging;
 using System.Net.Mail;
 using System.Collections.Generic;

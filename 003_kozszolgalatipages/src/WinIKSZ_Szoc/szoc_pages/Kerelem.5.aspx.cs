@@ -1,9 +1,7 @@
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {
     using Fuggvenyek;
-    using FuggvenyekFelvetel;
     using kozszolgalati.Classes;
-    using kozszolgalati.Classes.non_class;
     using kozszolgalati.pages.UserControls;
     using kozszolgalati.pages.UserControls.SpecialControls;
     using kozszolgalati.pages.WinIKSZ_Admin;

@@ -9,13 +9,10 @@ using Fuggvenyek;
 using Fuggvenyek.Control_Functions;
 using BelneDex;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using kozszolgalati.pages.Controls;
 using kozszolgalati.pages.UserControls.SpecialControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.SelectCommands;
 using System.Data.OleDb;
 using Fuggvenyek.StringFunctions;
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.Tabla.SimpleTablas;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {

@@ -1,10 +1,8 @@
 using BelneDex;
-using kozszolgalati.classes.shared;
 using kozszolgalati.Classes;
 using kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.UserControls.SpecialControls;
-using kozszolgalati.pages.UserControls.SpecialControls.PugyControl;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;
 using System.Web.UI.WebControls;

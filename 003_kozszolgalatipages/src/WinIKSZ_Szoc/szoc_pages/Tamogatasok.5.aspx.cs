@@ -1,14 +1,6 @@
-using EgyedKezelesek;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls.SpecialControls;
-using kozszolgalati.pages.utils;
-using kozszolgalati.pages.WinIKSZ_Szoc.kp.szamolas;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.SpecialControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.testreszabas;
-using kozszolgalati.pages.WinIKSZ_Szoc.WS;
-using kozszolgalati.pages.WinKA_FHT;
-using kozszolgalati.pages.WinKA_FHT.A180114_FhtHztGt;
 using System;
 using System.Collections;
 using System.Data;

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Globalization;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using kozszolgalati.kodtarak;
 
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;

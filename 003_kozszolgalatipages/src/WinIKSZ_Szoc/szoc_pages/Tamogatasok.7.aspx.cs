@@ -11,10 +11,7 @@ using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using DbFunc = Fuggvenyek.DBFuncs;
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
-using BELTENIX.Controls.DataControls;
 using System.Web.UI.HtmlControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.GridControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages.UserControls;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {

@@ -6,14 +6,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using static Fuggvenyek;
 using kozszolgalati.pages.UserControls.SpecialControls;
-using kozszolgalati.pages.UserControls.SpecialControls.Jaradekpenz;
-using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages.Base;
 
 using AjaxControlToolkit;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.Base;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.Common.StoredProcedures;
 using kozszolgalati.pages.Common.StoredProcedures.Base;

@@ -1,6 +1,5 @@
 using Fuggvenyek;
 using kozszolgalati.Classes;
-using kozszolgalati.pages.IkszCustomControls.Database;
 using System;
 using System.Data;
 using System.Data.SqlClient;

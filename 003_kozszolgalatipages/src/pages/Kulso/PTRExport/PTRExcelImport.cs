@@ -1,4 +1,3 @@
-using Contentum.eUtility;
 using System;
 using System.Collections.Generic;
 using System.Data;

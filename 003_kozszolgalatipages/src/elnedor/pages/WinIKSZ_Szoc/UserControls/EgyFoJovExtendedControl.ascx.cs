@@ -2,8 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using elnedor.pages.UserControls;
-using elnedor.pages.UserControls.SpecialControls;
 
 namespace elnedor.pages.WinIKSZ_Szoc.UserControls
 {

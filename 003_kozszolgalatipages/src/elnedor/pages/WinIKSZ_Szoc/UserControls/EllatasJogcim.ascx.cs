@@ -1,7 +1,4 @@
-using elnedor.Classes.ServerVariables;
 using elnedor.pages;
-using elnedor.pages.UserControls;
-using elnedor.pages.WinIKSZ_Szoc.UserControls.classes;
 using System;
 using System.Data;
 using System.Data.SqlClient;
