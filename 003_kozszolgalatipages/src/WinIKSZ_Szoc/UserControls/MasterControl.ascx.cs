@@ -1,0 +1,1308 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Drawing;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using AjaxControlToolkit;
+using BelneDex;
+using BelneDex.Calsses;
+using kozszolgalati.Classes;
+using kozszolgalati.pages.UserControls;
+
+namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
+{
+    /// <summary>
+    /// A lista-és-szerkesztő vezérlő: a lap GridView-ját és SqlDataSource-át kezeli, a gombsorát
+    /// (Új, Mentés, Módosítás, Törlés, Mégsem, Vissza, Nyomtatás) az állapot (böngészés, új, szerkesztés)
+    /// szerint mutatja, az adatpanel mezőit (InterfaceControls.Field) írja és tölti a TBName táblából.
+    /// </summary>
+    public partial class MasterControl : System.Web.UI.UserControl
+    {
+        public delegate void PlusEvent();
+        public delegate void PlusEventCon(SqlConnection con);
+        public delegate void PlusEventConWithID(SqlConnection con, string id);
+        public delegate void PlusEventWithID(string id);
+        public delegate bool PlusBeforeEvent();
+
+        public enum StateName { NEWMODE, EDITMODE, BROWSEMODE }
+
+        public static readonly int STATE_BROWSE = 0;
+        public static readonly int STATE_NEW = 1;
+        public static readonly int STATE_EDIT = 2;
+        public static readonly int STATE_CANCEL = 3;
+
+        public static readonly string SESSION_MODAL = "_MODAL";
+        public static readonly string SESSION_TABCONTAINER = "SESSION_TABCONTAINER";
+        public static readonly string SESSION_TABCONTAINER_MASTER = "SESSION_TABCONTAINER_MASTER";
+        public static readonly string SESSION_PARAMETER_VALUE = "SESSION_PARAMETER_VALUE";
+        public static readonly string SESSION_PRINTPAGE = "SESSION_PRINTPAGE";
+        private static readonly string SESSION_SELECTED_ID = "SESSION_SELECTED_ID";
+        private static readonly string SESSION_ROW_SELECTED_ID = "SESSION_ROW_SELECTED_ID";
+        // The key under which the masters (WebIKSZ.SESSION_POSTEDNEWID) read the id of the new record.
+        private static readonly string SESSION_POSTEDNEWID = "SESSION_POSTEDNEWID";
+
+        public static readonly string ROW_COLOR_S = IREgyebLabelcaption.ROW_COLOR_S;
+        private static readonly string IMAGE_EDIT = "~/images_elemek/LORMETEC_EDIT_24_24.png";
+        private static readonly string VS_STATE = "MC_STATE";
+        private static readonly string VS_SELECTED = "MC_SELECTED";
+        private static readonly string VS_ORIGSQL = "MC_ORIGSQL";
+        private static readonly string VS_SZERKFIRST = "MC_SZERKFIRST";
+
+        /// <summary>
+        /// Egy gomb mellé vagy egy panelbe tett plusz vezérlők: a cél látszása szerint látszanak.
+        /// </summary>
+        public class plusControl
+        {
+            public Control[] mycontrols;
+            public Control target;
+            public bool kezdeti;
+            public bool plusfelt;
+            public int state = -1;
+        }
+
+        public static class ControlFunctions
+        {
+            public static class DesignFunctions
+            {
+                public static void setPanelColor(Panel panel, bool border = true)
+                {
+                    panel.BackColor = IREgyebLabelcaption.AdatPanel_BackColor;
+                    if (border)
+                    {
+                        panel.BorderStyle = BorderStyle.Solid;
+                        panel.BorderWidth = Unit.Pixel(1);
+                        panel.BorderColor = IREgyebLabelcaption.HeaderStyle_BLACK_COLOR;
+                    }
+                }
+
+                public static void setGridColor(GridView grid)
+                {
+                    grid.ForeColor = IREgyebLabelcaption.Fore_Color;
+                    grid.RowStyle.BackColor = IREgyebLabelcaption.ROW_COLOR;
+                    grid.AlternatingRowStyle.BackColor = IREgyebLabelcaption.ALTERNATE_ROW_COLOR;
+                    grid.SelectedRowStyle.BackColor = IREgyebLabelcaption.SELECT_ROW_COLOR;
+                    grid.SelectedRowStyle.Font.Bold = true;
+                    grid.HeaderStyle.BackColor = IREgyebLabelcaption.HeaderStyle_BLACK_COLOR;
+                    grid.HeaderStyle.ForeColor = Color.White;
+                    grid.HeaderStyle.Font.Bold = true;
+                }
+
+                public static void setGridColorFull(params GridView[] grids)
+                {
+                    foreach (GridView grid in grids)
+                    {
+                        setGridColor(grid);
+                    }
+                }
+            }
+        }
+
+        #region fields
+        public GridView GVLEszarmazott;
+        public SqlDataSource SDSLEszarmazott;
+        public DataView DVLEszarmazott;
+        public Panel MyPanel_Leszarmazott;
+        public SzukitoControl szukito;
+        private TabContainer MyTabContainer;
+        private Panel AdatPanel;
+        private string TBName;
+        private string PK_field;
+        private InterfaceMaster MyMaster;
+        private ImageButton returnButton;
+        private bool masterAndDetail = false;
+
+        private bool NewHandler = true, EditHandler = true, PostHandler = true, DeleteHandler = true,
+            CancelHandler = true, BackHandler = true, SelectHandler = true, RowEditHandler = true,
+            PostDontCloseHandler = true, EditDontCloseHandler = true, MasterTabChangeHandler = true;
+        private bool autoCloseIfModal = true;
+        private bool isDontCloseRunning = false;
+        private bool lezartRec = false;
+        private string where_plus = "";
+        private string where_plusFix = "";
+        private string postMessage = null;
+        private string updateMessage = null;
+        private readonly List<TempOperation> tempTables = new List<TempOperation>();
+        private readonly List<plusControl> plusControls = new List<plusControl>();
+        private readonly List<KeyValuePair<Control, bool>> eventControls = new List<KeyValuePair<Control, bool>>();
+
+        public PlusBeforeEvent CheckBeforePost;
+        public PlusBeforeEvent CheckBeforeUpdate;
+        public PlusEventCon BeforePost;
+        public PlusEventCon BeforeUpdate;
+        public PlusEventCon BeforeDelete;
+        public PlusEventCon BeforeUpdateTemp;
+        public PlusEventConWithID BeforePostTemp;
+        public PlusEvent ButtonManipulation;
+
+        public bool IsPostError { get; private set; }
+        public string PostedNewId { get; set; }
+        #endregion
+
+        #region button visibility properties
+        private bool getFlag(string name)
+        {
+            return ViewState[name] == null || (bool)ViewState[name];
+        }
+
+        public bool ButtonNewVisible { get { return getFlag("BNew"); } set { ViewState["BNew"] = value; setButtonVisibilities(getState()); } }
+        public bool ButtonEditVisible { get { return getFlag("BEdit"); } set { ViewState["BEdit"] = value; setButtonVisibilities(getState()); } }
+        public bool ButtonModifyVisible { get { return getFlag("BModify"); } set { ViewState["BModify"] = value; setButtonVisibilities(getState()); } }
+        public bool ButtonDeleteVisible { get { return getFlag("BDelete"); } set { ViewState["BDelete"] = value; setButtonVisibilities(getState()); } }
+        public bool ButtonCancelVisible { get { return getFlag("BCancel"); } set { ViewState["BCancel"] = value; setButtonVisibilities(getState()); } }
+        public bool ButtonPrintVisible { get { return ViewState["BPrint"] != null && (bool)ViewState["BPrint"]; } set { ViewState["BPrint"] = value; setButtonVisibilities(getState()); } }
+        private bool CanPostDontClose { get { return ViewState["BPostDC"] != null && (bool)ViewState["BPostDC"]; } }
+        private bool CanEditDontClose { get { return ViewState["BEditDC"] != null && (bool)ViewState["BEditDC"]; } }
+
+        /// <summary>Az Új, Módosítás, Törlés és Mégsem gombok együtt.</summary>
+        public bool ButtonAllVisible
+        {
+            get { return ButtonNewVisible && ButtonEditVisible && ButtonDeleteVisible && ButtonCancelVisible; }
+            set
+            {
+                ViewState["BNew"] = ViewState["BEdit"] = ViewState["BModify"] = ViewState["BDelete"] = ViewState["BCancel"] = value;
+                setButtonVisibilities(getState());
+            }
+        }
+
+        public bool IsUpdateMode { get { return getState() == STATE_EDIT; } }
+
+        public bool PostConfirmButtonExtenderState
+        {
+            get { return ViewState["PostConfirm"] != null && (bool)ViewState["PostConfirm"]; }
+            set { ViewState["PostConfirm"] = value; setConfirms(); }
+        }
+
+        public string LabelAllapotMessage { get { return postMessage; } set { postMessage = value; PostConfirmButtonExtenderState = value != null; } }
+        public string LabelUpdateMessage { get { return updateMessage; } set { updateMessage = value; setConfirms(); } }
+        public void ClearPostMessage() { postMessage = null; PostConfirmButtonExtenderState = false; }
+        public void ClearUpdateMessage() { updateMessage = null; setConfirms(); }
+
+        private void setConfirms()
+        {
+            ImageButtonMaster_PostButton.OnClientClick = PostConfirmButtonExtenderState ? confirmScript(postMessage ?? "Biztosan menti a tételt?") : "";
+            ImageButtonMaster_EditButton.OnClientClick = updateMessage != null ? confirmScript(updateMessage) : "";
+        }
+
+        private static string confirmScript(string message)
+        {
+            string text = Regex.Replace(Regex.Replace(message, "<br\\s*/?>", "\\n", RegexOptions.IgnoreCase), "<[^>]*>", "");
+            return "return confirm('" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlDecode(text)) + "');";
+        }
+        #endregion
+
+        #region buttons
+        public Panel getPanelBTN() { return PanelBTN; }
+        public Panel getButtonpluss_one() { return PanelButtonpluss_one; }
+        public ImageButton getNewButton() { return ImageButtonMaster_NewButton; }
+        public ImageButton getPostButton() { return ImageButtonMaster_PostButton; }
+        public ImageButton getPostDontCloseButton() { return ImageButtonMaster_PostDontCloseButton; }
+        public ImageButton getEditButton() { return ImageButtonMaster_EditButton; }
+        public ImageButton getEditDontCloseButton() { return ImageButtonMaster_EditDontCloseButton; }
+        public ImageButton getDeleteButton() { return ImageButtonMaster_DeleteButton; }
+        public ImageButton getCancelButton() { return ImageButtonMaster_CancelButton; }
+        public ImageButton getBackButton() { return ImageButtonMaster_BackButton; }
+        public ImageButton getPrintButton() { return ImageButtonMaster_PrintButton; }
+        public ImageButton getReturnButton() { return returnButton; }
+        public Label getLblMaster_NewButton() { return LblMaster_NewButton; }
+        public Label getLblMaster_DeleteButton() { return LblMaster_DeleteButton; }
+        public Label getLblMaster_BackButton() { return LblMaster_BackButton; }
+        public Label getPrintLabel() { return LblPrint; }
+        public void setLblPrint_BackButton(string text) { LblPrint_BackButton.Text = text; }
+        public GridView getGridView() { return GVLEszarmazott; }
+        public Panel getAdatPanel() { return AdatPanel; }
+        public TabContainer getTabContainer { get { return MyTabContainer; } }
+        public string getTBName() { return TBName; }
+        public string getPK_field() { return PK_field; }
+        public SqlDataSource getSDSLEszarmazott() { return SDSLEszarmazott; }
+        public void setSDSLEszarmazott(SqlDataSource source) { SDSLEszarmazott = source; GVLEszarmazott.DataSourceID = source.ID; }
+        public void setEditUrl(string url) { ViewState["EditUrl"] = url; changeEditImage(GVLEszarmazott); }
+        public List<plusControl> getPlusControls() { return plusControls; }
+
+        public void setValidationGroup(string group)
+        {
+            ImageButtonMaster_PostButton.ValidationGroup = ImageButtonMaster_PostDontCloseButton.ValidationGroup =
+                ImageButtonMaster_EditButton.ValidationGroup = ImageButtonMaster_EditDontCloseButton.ValidationGroup = group;
+        }
+
+        public void showButtons(bool show) { PanelBTN.Visible = show; }
+
+        public void setVisibleEdit(bool b) { ImageButtonMaster_EditButton.Visible = LblMaster_EditButton.Visible = b; syncPlusControls(); }
+        public void setVisibleDelete(bool b) { ImageButtonMaster_DeleteButton.Visible = LblMaster_DeleteButton.Visible = b; syncPlusControls(); }
+        public void setVisiblePost(bool b) { ImageButtonMaster_PostButton.Visible = LblMaster_PostButton.Visible = b; syncPlusControls(); }
+
+        public void setVisibleAllButton(bool uj, bool edit, bool delete)
+        {
+            ViewState["BNew"] = uj;
+            ViewState["BEdit"] = edit;
+            ViewState["BDelete"] = delete;
+            setButtonVisibilities(getState());
+        }
+
+        public void setCanPostDontCloseButtonVisible(bool b) { ViewState["BPostDC"] = b; setButtonVisibilities(getState()); }
+        public void setCanEditDontCloseButtonVisible(bool b) { ViewState["BEditDC"] = b; setButtonVisibilities(getState()); }
+        public void setIsDontCloseRunning(bool b) { isDontCloseRunning = b; }
+        public void DisableAutoCloseIfModal() { autoCloseIfModal = false; }
+        public void setMasterAndDetail(bool b) { masterAndDetail = b; }
+
+        /// <summary>
+        /// A gombok az állapot szerint: böngészéskor az Új (és a Nyomtatás), új rekordnál a Mentés és a Mégsem,
+        /// szerkesztéskor a Módosítás, a Törlés, a Vissza (és a Nyomtatás); lezárt rekordot nem lehet módosítani, törölni.
+        /// </summary>
+        public void setButtonVisibilities(int state)
+        {
+            if (ImageButtonMaster_NewButton == null) return;
+            bool browse = state == STATE_BROWSE, uj = state == STATE_NEW, edit = state == STATE_EDIT;
+            ImageButtonMaster_NewButton.Visible = LblMaster_NewButton.Visible = browse && ButtonNewVisible;
+            ImageButtonMaster_PostButton.Visible = LblMaster_PostButton.Visible = uj;
+            ImageButtonMaster_PostDontCloseButton.Visible = LblMaster_PostDontCloseButton.Visible = uj && CanPostDontClose;
+            ImageButtonMaster_CancelButton.Visible = LblMaster_CancelButton.Visible = uj && ButtonCancelVisible;
+            ImageButtonMaster_EditButton.Visible = LblMaster_EditButton.Visible = edit && ButtonEditVisible && ButtonModifyVisible && !lezartRec;
+            ImageButtonMaster_EditDontCloseButton.Visible = LblMaster_EditDontCloseButton.Visible = edit && CanEditDontClose && ButtonEditVisible && !lezartRec;
+            ImageButtonMaster_DeleteButton.Visible = LblMaster_DeleteButton.Visible = edit && ButtonDeleteVisible && !lezartRec;
+            ImageButtonMaster_BackButton.Visible = LblMaster_BackButton.Visible = edit;
+            ImageButtonMaster_PrintButton.Visible = LblPrint.Visible = !uj && ButtonPrintVisible;
+            LblPrint_BackButton.Visible = LblPrint_BackButton.Text.Length > 0;
+            if (ButtonManipulation != null) ButtonManipulation();
+            syncPlusControls();
+        }
+        #endregion
+
+        #region state
+        public int getState()
+        {
+            return ViewState[VS_STATE] == null ? STATE_BROWSE : (int)ViewState[VS_STATE];
+        }
+
+        /// <summary>
+        /// Állapotváltás: a gombok, a browse vezérlők és a lista/adatpanel látszása követi az állapotot.
+        /// </summary>
+        public void changeState(int state, bool clearPanels = true)
+        {
+            ViewState[VS_STATE] = state;
+            if (state == STATE_NEW && clearPanels && AdatPanel != null)
+            {
+                clearPanel(AdatPanel);
+            }
+            foreach (var item in eventControls)
+            {
+                setControlEnabled(item.Key, item.Value || state != STATE_BROWSE);
+            }
+            setButtonVisibilities(state);
+        }
+
+        public void setLezartRec()
+        {
+            lezartRec = true;
+            if (AdatPanel != null) AdatPanel.BackColor = Color.LightGray;
+            setButtonVisibilities(getState());
+        }
+
+        public static void setPanelsColorToDefault(params WebControl[] panels)
+        {
+            foreach (WebControl panel in panels)
+            {
+                panel.BackColor = Color.Empty;
+            }
+        }
+        #endregion
+
+        #region handlers
+        public void disableNewHandler() { NewHandler = false; }
+        public void disableEditHandler() { EditHandler = false; }
+        public void disablePostHandler() { PostHandler = false; }
+        public void disableDeleteHandler() { DeleteHandler = false; }
+        public void disableCancelHandler() { CancelHandler = false; }
+        public void disableBackHandler() { BackHandler = false; }
+        public void disableSelectHandler() { SelectHandler = false; }
+        public void disableRowEditHandler() { RowEditHandler = false; }
+        public void disablePostDontCloseHandler() { PostDontCloseHandler = false; }
+        public void disableEditDontCloseHandler() { EditDontCloseHandler = false; }
+        public void disableMasterTabChangeHandler() { MasterTabChangeHandler = false; }
+        public bool getNewHandler() { return NewHandler; }
+        public bool getEditHandler() { return EditHandler; }
+        public bool getDeleteHandler() { return DeleteHandler; }
+
+        protected void Page_Init(object sender, EventArgs e)
+        {
+            ImageButtonMaster_NewButton.Click += (s, a) => { if (NewHandler) New(); };
+            ImageButtonMaster_PostButton.Click += (s, a) => { if (PostHandler && Page.IsValid) Post(); };
+            ImageButtonMaster_PostDontCloseButton.Click += (s, a) => { if (PostDontCloseHandler && Page.IsValid) Post(true, false, null, true); };
+            ImageButtonMaster_EditButton.Click += (s, a) => { if (EditHandler && Page.IsValid) Edit(); };
+            ImageButtonMaster_EditDontCloseButton.Click += (s, a) => { if (EditDontCloseHandler && Page.IsValid) Edit(true, null, false, null, true); };
+            ImageButtonMaster_DeleteButton.Click += (s, a) => { if (DeleteHandler) Delete(); };
+            ImageButtonMaster_CancelButton.Click += (s, a) => { if (CancelHandler) Cancel(); };
+            ImageButtonMaster_BackButton.Click += (s, a) => { if (BackHandler) Back(); };
+        }
+
+        /// <summary>
+        /// Összeköti a vezérlőt a lap rácsával, adatforrásával, adatpaneljével és táblájával.
+        /// </summary>
+        public void initLeszarmazottData(GridView GVLEszarmazott, TabContainer MyTabContainer_Leszarmazott, Panel AdatPanel, string TBName,
+            string PK_field, SqlDataSource SDSLEszarmazott, bool IssPostBack, InterfaceMaster MyMaster, Panel MyPanel_Leszarmazott,
+            SzukitoControl szukitocontrol, ImageButton returnButton)
+        {
+            this.GVLEszarmazott = GVLEszarmazott;
+            this.MyTabContainer = MyTabContainer_Leszarmazott;
+            this.AdatPanel = AdatPanel;
+            this.TBName = TBName;
+            this.PK_field = PK_field;
+            this.SDSLEszarmazott = SDSLEszarmazott;
+            this.MyMaster = MyMaster;
+            this.MyPanel_Leszarmazott = MyPanel_Leszarmazott;
+            this.szukito = szukitocontrol;
+            this.returnButton = returnButton;
+
+            if (ViewState[VS_ORIGSQL] == null && SDSLEszarmazott != null)
+            {
+                ViewState[VS_ORIGSQL] = SDSLEszarmazott.SelectCommand;
+            }
+            if (GVLEszarmazott != null)
+            {
+                if (GVLEszarmazott.DataKeyNames == null || GVLEszarmazott.DataKeyNames.Length == 0)
+                {
+                    GVLEszarmazott.DataKeyNames = new string[] { PK_field };
+                }
+                GVLEszarmazott.SelectedIndexChanged += GridSelectedIndexChanged;
+                GVLEszarmazott.RowEditing += RowEditing;
+                ControlFunctions.DesignFunctions.setGridColor(GVLEszarmazott);
+                if (!isCommandFieldFromGrid(GVLEszarmazott))
+                {
+                    insertFieldToGrid(false, GVLEszarmazott, false, (string)ViewState["EditUrl"]);
+                }
+            }
+            if (MyTabContainer != null)
+            {
+                MyTabContainer.ActiveTabChanged += TabChanged;
+                if (isModal())
+                {
+                    Session[SESSION_TABCONTAINER] = MyTabContainer;
+                }
+            }
+            if (returnButton != null)
+            {
+                returnButton.Visible = isModal();
+            }
+            if (szukito != null)
+            {
+                szukito.Grid = GVLEszarmazott;
+                szukito.DsMaster = SDSLEszarmazott;
+                szukito.Szukito_Panel_Control_Create(GVLEszarmazott, TBName, MyMaster != null ? MyMaster.getLBLMessage() : null, isModal(), where_plus);
+            }
+            if (!IssPostBack)
+            {
+                ViewState[VS_SZERKFIRST] = isSzerkesztesFirst();
+                refresh();
+                if (isSzerkesztesFirstWhenPageLoad() && GVLEszarmazott != null && GVLEszarmazott.Rows.Count > 0)
+                {
+                    selectRow(0);
+                }
+                else
+                {
+                    changeState(STATE_BROWSE);
+                }
+            }
+            else
+            {
+                setButtonVisibilities(getState());
+            }
+        }
+
+        protected void GridSelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (!SelectHandler) return;
+            setSelectedID(GVLEszarmazott.SelectedValue == null ? null : GVLEszarmazott.SelectedValue.ToString(), true);
+            SelectedIndex();
+        }
+
+        public void RowEditing(object sender, GridViewEditEventArgs e)
+        {
+            e.Cancel = true;
+            if (!RowEditHandler) return;
+            selectRow(e.NewEditIndex);
+        }
+
+        private void selectRow(int index)
+        {
+            GVLEszarmazott.SelectedIndex = index;
+            setSelectedID(GVLEszarmazott.SelectedValue == null ? null : GVLEszarmazott.SelectedValue.ToString(), true);
+            if (isModal() && autoCloseIfModal && !isSzerkesztesFirstWhenPageLoad())
+            {
+                closeModal();
+                return;
+            }
+            if (SelectHandler)
+            {
+                SelectedIndex();
+            }
+            else
+            {
+                changeState(STATE_EDIT);
+            }
+        }
+
+        private void TabChanged(object sender, EventArgs e)
+        {
+            if (!MasterTabChangeHandler || MyTabContainer.ActiveTab == null) return;
+            TempOperation to = getItemTempTable(MyTabContainer.ActiveTab.ID);
+            if (to != null && getState() != STATE_NEW)
+            {
+                using (SqlConnection con = openConnection(null))
+                {
+                    to.reloadTempControl(con, this);
+                }
+            }
+        }
+        #endregion
+
+        #region selected id
+        public static string getRowSelectedIdNameStat(string table, bool modal = false)
+        {
+            return SESSION_ROW_SELECTED_ID + table + (modal ? SESSION_MODAL : "");
+        }
+
+        public string getRowSelectedIdName() { return getRowSelectedIdNameStat(TBName, isModal()); }
+
+        public string getSelectedIdName() { return SESSION_SELECTED_ID + TBName + (isModal() ? SESSION_MODAL : ""); }
+
+        /// <summary>
+        /// A kiválasztott sor azonosítója; a részletező adatforrások Session paraméterként olvassák,
+        /// modális ablakban a hívó lap a getRowSelectedIdNameStat(tábla, true) kulcson kapja vissza.
+        /// </summary>
+        public void setSelectedID(string id, bool rowSelected = true)
+        {
+            ViewState[VS_SELECTED] = id;
+            Session[getSelectedIdName()] = id;
+            if (rowSelected && isModal())
+            {
+                Session[getRowSelectedIdNameStat(TBName, true)] = id;
+            }
+        }
+
+        public string getSelectedID()
+        {
+            return (string)ViewState[VS_SELECTED];
+        }
+
+        public int getSelectedIDInt32()
+        {
+            int id;
+            return int.TryParse(getSelectedID(), out id) ? id : -1;
+        }
+
+        public string SelectedValue { get { return getSelectedID(); } }
+
+        public string getPostedNewID() { return PostedNewId ?? (Session[SESSION_POSTEDNEWID] ?? "").ToString(); }
+
+        public string SelectFieldFromTable(string field)
+        {
+            using (SqlConnection con = openConnection(null))
+            using (SqlCommand cmd = new SqlCommand(string.Format("SELECT {0} FROM {1} WHERE {2}=@id", field, TBName, PK_field), con))
+            {
+                cmd.Parameters.AddWithValue("@id", getSelectedID());
+                object o = cmd.ExecuteScalar();
+                return o == null || o == DBNull.Value ? null : o.ToString();
+            }
+        }
+        #endregion
+
+        #region modal
+        public bool isModal()
+        {
+            return Page != null && Page.Request.Params["MODAL"] == "1";
+        }
+
+        /// <summary>
+        /// A hívó lap (SzukitesFirstSt) egy rekordra szűrve nyitotta meg az ablakot: azt kell szerkeszteni.
+        /// </summary>
+        public bool isSzerkesztesFirst()
+        {
+            return isModal() && Session[SzukitoControl.getSESSION_SZUKITES_MEZO(TBName)] != null;
+        }
+
+        public bool isSzerkesztesFirstWhenPageLoad()
+        {
+            return ViewState[VS_SZERKFIRST] != null && (bool)ViewState[VS_SZERKFIRST];
+        }
+
+        /// <summary>
+        /// A böngésző ablak megnyitása előtt a cél tábla szűrését teszi a Session-be (mező és érték).
+        /// </summary>
+        public static void SzukitesFirstSt(Page page, TextBoxInPairs control, string mezo, string tbname)
+        {
+            SzukitesFirstSt(page, control == null ? "" : control.TextId, mezo, tbname);
+        }
+
+        public static void SzukitesFirstSt(Page page, ListControl control, string mezo, string tbname)
+        {
+            SzukitesFirstSt(page, control == null ? "" : control.SelectedValue, mezo, tbname);
+        }
+
+        public static void SzukitesFirstSt(Page page, Control control, string mezo, string tbname)
+        {
+            string value = "";
+            ListControl list = control == null ? null : control.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).OfType<ListControl>().FirstOrDefault();
+            if (list != null) value = list.SelectedValue;
+            SzukitesFirstSt(page, value, mezo, tbname);
+        }
+
+        public static void SzukitesFirstSt(Page page, string value, string mezo, string tbname)
+        {
+            bool has = !string.IsNullOrEmpty(value);
+            page.Session[SzukitoControl.getSESSION_SZUKITES_MEZO(tbname)] = has ? mezo : null;
+            page.Session[SzukitoControl.getSESSION_SZUKITES_ERTEK(tbname)] = has ? value : null;
+        }
+
+        public void setCaptionIfModal(string caption)
+        {
+            if (isModal()) Page.Title = caption;
+        }
+
+        public void setCaptionIfModal(InterfaceMaster master, string caption, GridView grid, int column, string plus)
+        {
+            if (!isModal()) return;
+            Page.Title = caption;
+            if (grid != null && grid.Columns.Count > column)
+            {
+                grid.Columns[column].HeaderText = caption + plus;
+            }
+        }
+
+        private void closeModal()
+        {
+            ScriptManager.RegisterStartupScript(Page, typeof(Page), "MasterControlClose", "window.close();", true);
+        }
+
+        public void addPlusCloseButton(HttpRequest request)
+        {
+            if (request.Params["MODAL"] != "1") return;
+            Control[] close = buttonAddfirst("ButtonPlusClose", "~/images_elemek/KSZH_CANCEL_28_28.png", "Bezárás");
+            ((ImageButton)close[0]).OnClientClick = "window.close(); return false;";
+            addPlusControls(close, null, true, true);
+        }
+        #endregion
+
+        #region where and refresh
+        public void setOrigSQL(string sql) { ViewState[VS_ORIGSQL] = sql; }
+        public string getOrigSQL() { return (string)ViewState[VS_ORIGSQL] ?? (SDSLEszarmazott == null ? null : SDSLEszarmazott.SelectCommand); }
+
+        public void setWhere_plus(string where, string elvalaszto = " AND ")
+        {
+            where_plus = string.IsNullOrEmpty(where) ? "" : where + elvalaszto;
+            if (szukito != null) szukito.WherePlus = where_plus;
+        }
+
+        public string getWhere_plus() { return where_plus; }
+
+        /// <summary>
+        /// A lista rögzített szűrése: a "mind" érték nem szűr, más érték feltételként kerül az adatforrásba.
+        /// </summary>
+        public void setWhere_plusFix(SqlDataSource source, string mind, string value)
+        {
+            where_plusFix = value == null || value == mind ? "" : value;
+            source.SelectCommand = addCondition(where_plusFix, true);
+        }
+
+        /// <summary>
+        /// Az eredeti SQL a rögzített és a plusz feltétellel, és a megadott feltétellel.
+        /// </summary>
+        public string addCondition(string condition, bool withPlus)
+        {
+            string sql = getOrigSQL();
+            List<string> conds = new List<string>();
+            if (withPlus)
+            {
+                if (where_plusFix.Length > 0) conds.Add(where_plusFix);
+                if (where_plus.Length > 0) conds.Add(Regex.Replace(where_plus, "\\s*AND\\s*$", "", RegexOptions.IgnoreCase));
+            }
+            if (!string.IsNullOrEmpty(condition)) conds.Add(condition);
+            if (conds.Count == 0) return sql;
+            return SzukitoControl.addWhereSqlCommand(sql, string.Join(" AND ", conds.Select(c => "(" + c + ")")));
+        }
+
+        public void refresh()
+        {
+            if (SDSLEszarmazott == null) return;
+            string filter = null;
+            if (isModal() && TBName != null && Session[SzukitoControl.getSESSION_SZUKITES_MEZO(TBName)] != null)
+            {
+                string mezo = Session[SzukitoControl.getSESSION_SZUKITES_MEZO(TBName)].ToString();
+                SDSLEszarmazott.SelectParameters.Remove(SDSLEszarmazott.SelectParameters["SzukitesFirst"]);
+                SDSLEszarmazott.SelectParameters.Add("SzukitesFirst", (Session[SzukitoControl.getSESSION_SZUKITES_ERTEK(TBName)] ?? "").ToString());
+                filter = mezo + "=@SzukitesFirst";
+            }
+            refresh(addCondition(filter, true));
+        }
+
+        public void refresh(string sql)
+        {
+            SDSLEszarmazott.SelectCommand = sql;
+            if (GVLEszarmazott != null)
+            {
+                if (string.IsNullOrEmpty(GVLEszarmazott.DataSourceID) && GVLEszarmazott.DataSource == null)
+                {
+                    GVLEszarmazott.DataSourceID = SDSLEszarmazott.ID;
+                }
+                GVLEszarmazott.DataBind();
+            }
+        }
+
+        public void reChargeSzukito()
+        {
+            if (szukito != null)
+            {
+                szukito.Szukito_Panel_Control_Create(GVLEszarmazott, TBName, MyMaster != null ? MyMaster.getLBLMessage() : null, isModal(), where_plus);
+            }
+        }
+        #endregion
+
+        #region grid columns
+        public static bool isCommandFieldFromGrid(GridView grid)
+        {
+            return grid.Columns.OfType<CommandField>().Any();
+        }
+
+        /// <summary>
+        /// A sor kiválasztó képes parancsoszlopa a rács elejére: szerkesztés (RowEditing) vagy kiválasztás.
+        /// </summary>
+        public void insertFieldToGrid(bool? delete, GridView grid, bool select, string imageUrl)
+        {
+            CommandField field = new CommandField();
+            field.ButtonType = ButtonType.Image;
+            field.ShowSelectButton = select;
+            field.ShowEditButton = !select;
+            field.ShowDeleteButton = delete == true;
+            field.SelectImageUrl = field.EditImageUrl = string.IsNullOrEmpty(imageUrl) ? IMAGE_EDIT : imageUrl;
+            field.ItemStyle.Width = Unit.Pixel(SzukitoControl.WIDTH_COMMAND);
+            grid.Columns.Insert(0, field);
+        }
+
+        public static void insertFieldToGrid(GridView grid, string headerText, string imageUrl, int index)
+        {
+            ButtonField field = new ButtonField();
+            field.ButtonType = ButtonType.Image;
+            field.ImageUrl = imageUrl;
+            field.HeaderText = headerText;
+            field.CommandName = "Select";
+            grid.Columns.Insert(Math.Min(index, grid.Columns.Count), field);
+        }
+
+        public void changeVisibleToCommandField(bool visible)
+        {
+            foreach (CommandField field in GVLEszarmazott.Columns.OfType<CommandField>())
+            {
+                field.Visible = visible;
+            }
+        }
+
+        private void changeEditImage(GridView grid)
+        {
+            if (grid == null) return;
+            foreach (CommandField field in grid.Columns.OfType<CommandField>())
+            {
+                field.EditImageUrl = field.SelectImageUrl = (string)ViewState["EditUrl"];
+            }
+        }
+        #endregion
+
+        #region data panel
+        private SqlConnection openConnection(SqlConnection con)
+        {
+            if (con != null)
+            {
+                if (con.State != ConnectionState.Open) con.Open();
+                return con;
+            }
+            SqlConnection c = new SqlConnection(SDSLEszarmazott.ConnectionString);
+            c.Open();
+            return c;
+        }
+
+        private static IEnumerable<Control> fieldControls(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                InterfaceControls ic = c as InterfaceControls;
+                if (ic != null && !string.IsNullOrEmpty(ic.Field))
+                {
+                    yield return c;
+                }
+                else
+                {
+                    foreach (Control inner in fieldControls(c)) yield return inner;
+                }
+            }
+        }
+
+        private IEnumerable<Control> dataControls(Panel[] panels)
+        {
+            Panel[] all = panels ?? (AdatPanel == null ? new Panel[0] : new Panel[] { AdatPanel });
+            return all.SelectMany(p => fieldControls(p)).GroupBy(c => ((InterfaceControls)c).Field).Select(g => g.First());
+        }
+
+        private static object getValue(Control c)
+        {
+            string text;
+            if (c is TextBoxInPairs) text = ((TextBoxInPairs)c).TextId;
+            else if (c is ListControl) text = ((ListControl)c).SelectedValue;
+            else if (c is ICheckBoxControl) return ((ICheckBoxControl)c).Checked ? 1 : 0;
+            else if (c is ITextControl) text = ((ITextControl)c).Text;
+            else return DBNull.Value;
+            return string.IsNullOrEmpty(text) ? (object)DBNull.Value : text;
+        }
+
+        private static void setValue(SqlConnection con, Control c, object value)
+        {
+            string text = value == null || value == DBNull.Value ? "" :
+                value is DateTime ? ((DateTime)value).ToString("yyyy.MM.dd") :
+                value is bool ? ((bool)value ? "1" : "0") : value.ToString();
+            if (c is TextBoxInPairs)
+            {
+                TextBoxInPairs pairs = (TextBoxInPairs)c;
+                if (text.Length > 0) pairs.loadData(con, text); else pairs.resetData();
+            }
+            else if (c is ListControl)
+            {
+                ListControl list = (ListControl)c;
+                ListItem item = list.Items.FindByValue(text);
+                list.ClearSelection();
+                if (item != null) item.Selected = true;
+            }
+            else if (c is ICheckBoxControl) ((ICheckBoxControl)c).Checked = text == "1" || text.Equals("true", StringComparison.OrdinalIgnoreCase);
+            else if (c is ITextControl) ((ITextControl)c).Text = text;
+        }
+
+        private static void clearPanel(Control panel)
+        {
+            foreach (Control c in fieldControls(panel))
+            {
+                setValue(null, c, null);
+            }
+        }
+
+        /// <summary>
+        /// A kiválasztott rekord betöltése az adatpanelekbe, majd szerkesztő állapot.
+        /// </summary>
+        public void SelectedIndex(SqlConnection con, Panel[] panels, string table = null, string where = null, string sql = null)
+        {
+            SqlConnection c = openConnection(con);
+            try
+            {
+                using (SqlCommand cmd = new SqlCommand(sql ?? string.Format("SELECT * FROM {0} WHERE {1}", table ?? TBName, where ?? PK_field + "=@id"), c))
+                {
+                    cmd.Parameters.AddWithValue("@id", (object)getSelectedID() ?? DBNull.Value);
+                    DataTable dt = new DataTable();
+                    new SqlDataAdapter(cmd).Fill(dt);
+                    if (dt.Rows.Count > 0)
+                    {
+                        foreach (Control ctrl in dataControls(panels))
+                        {
+                            string field = ((InterfaceControls)ctrl).Field;
+                            if (dt.Columns.Contains(field))
+                            {
+                                setValue(c, ctrl, dt.Rows[0][field]);
+                                ((InterfaceControls)ctrl).OldValue = dt.Rows[0][field].ToString();
+                            }
+                        }
+                    }
+                }
+                foreach (TempOperation to in tempTables)
+                {
+                    to.setPostID(getSelectedID());
+                    to.reloadTempControl(c, this);
+                }
+            }
+            finally
+            {
+                if (con == null) c.Dispose();
+            }
+            changeState(STATE_EDIT);
+        }
+
+        public void SelectedIndex(SqlConnection con, Panel panel) { SelectedIndex(con, new Panel[] { panel }); }
+
+        public void SelectedIndex()
+        {
+            SelectedIndex(null, (Panel[])null);
+        }
+
+        /// <summary>Szerkesztő állapot a rekord betöltése nélkül (a lap maga tölti).</summary>
+        public void SelectedIndexDoNtLoad()
+        {
+            changeState(STATE_EDIT);
+        }
+
+        private SqlCommand insertCommand(SqlConnection con, Panel[] panels)
+        {
+            List<Control> controls = dataControls(panels).ToList();
+            SqlCommand cmd = new SqlCommand("", con);
+            List<string> fields = new List<string>(), pars = new List<string>();
+            for (int i = 0; i < controls.Count; i++)
+            {
+                fields.Add(((InterfaceControls)controls[i]).Field);
+                pars.Add("@p" + i);
+                cmd.Parameters.AddWithValue("@p" + i, getValue(controls[i]));
+            }
+            cmd.CommandText = string.Format("INSERT INTO {0} ({1}) OUTPUT INSERTED.{2} VALUES ({3})", TBName, string.Join(",", fields), PK_field, string.Join(",", pars));
+            return cmd;
+        }
+
+        private SqlCommand updateCommand(SqlConnection con, Panel[] panels)
+        {
+            List<Control> controls = dataControls(panels).Where(c => ((InterfaceControls)c).Field != PK_field).ToList();
+            SqlCommand cmd = new SqlCommand("", con);
+            List<string> sets = new List<string>();
+            for (int i = 0; i < controls.Count; i++)
+            {
+                sets.Add(((InterfaceControls)controls[i]).Field + "=@p" + i);
+                cmd.Parameters.AddWithValue("@p" + i, getValue(controls[i]));
+            }
+            cmd.Parameters.AddWithValue("@id", getSelectedID());
+            cmd.CommandText = string.Format("UPDATE {0} SET {1} WHERE {2}=@id", TBName, string.Join(",", sets), PK_field);
+            return cmd;
+        }
+        #endregion
+
+        #region New / Post / Edit / Delete / Cancel / Back
+        public void New()
+        {
+            setSelectedID(null, false);
+            PostedNewId = null;
+            foreach (TempOperation to in tempTables)
+            {
+                to.getTempControl().setDataTable(null);
+            }
+            changeState(STATE_NEW);
+        }
+
+        public void Post(bool saveData = true, bool selectPosted = false, Panel[] passPanelArray = null, bool isDontClose = false)
+        {
+            Post(null, saveData, selectPosted, passPanelArray, isDontClose);
+        }
+
+        /// <summary>
+        /// Új rekord mentése: az adatpanelek mezőit (saveData) beszúrja a táblába, a temp táblák sorait az új
+        /// azonosítóval menti, a listát frissíti; modális ablakot bezár, ha nem "bezárás nélküli" a mentés.
+        /// </summary>
+        public void Post(SqlConnection con, bool saveData = true, bool selectPosted = false, Panel[] DataPanels = null, bool DontClose = false)
+        {
+            IsPostError = false;
+            if (CheckBeforePost != null && !CheckBeforePost()) { IsPostError = true; return; }
+            SqlConnection c = openConnection(con);
+            try
+            {
+                if (BeforePost != null) BeforePost(c);
+                if (saveData)
+                {
+                    using (SqlCommand cmd = insertCommand(c, DataPanels))
+                    {
+                        PostedNewId = Convert.ToString(cmd.ExecuteScalar());
+                    }
+                    Session[SESSION_POSTEDNEWID] = PostedNewId;
+                    setPostData(c);
+                }
+            }
+            catch (Exception ex)
+            {
+                IsPostError = true;
+                if (MyMaster != null) MyMaster.SetExceptionLabel(ex); else throw;
+                return;
+            }
+            finally
+            {
+                if (con == null) c.Dispose();
+            }
+            finishSave(saveData || selectPosted ? getPostedNewID() : null, DontClose);
+        }
+
+        public void Edit(bool saveData = true, string where = null, bool noStateChange = false, Panel[] passPanelArray = null, bool isDontClose = false)
+        {
+            Edit(null, saveData, where, noStateChange, passPanelArray, isDontClose);
+        }
+
+        /// <summary>
+        /// A kiválasztott rekord módosításának mentése (UPDATE a kiválasztott azonosítóra, where: plusz feltétel).
+        /// </summary>
+        public void Edit(SqlConnection con, bool saveData = true, string where = null, bool noStateChange = false, Panel[] DataPanels = null, bool DontClose = false)
+        {
+            IsPostError = false;
+            if (CheckBeforeUpdate != null && !CheckBeforeUpdate()) { IsPostError = true; return; }
+            SqlConnection c = openConnection(con);
+            try
+            {
+                if (BeforeUpdate != null) BeforeUpdate(c);
+                if (saveData)
+                {
+                    using (SqlCommand cmd = updateCommand(c, DataPanels))
+                    {
+                        if (!string.IsNullOrEmpty(where)) cmd.CommandText += " AND (" + where + ")";
+                        cmd.ExecuteNonQuery();
+                    }
+                    setEditData(c);
+                }
+            }
+            catch (Exception ex)
+            {
+                IsPostError = true;
+                if (MyMaster != null) MyMaster.SetExceptionLabel(ex); else throw;
+                return;
+            }
+            finally
+            {
+                if (con == null) c.Dispose();
+            }
+            if (!noStateChange) finishSave(getSelectedID(), DontClose);
+        }
+
+        private void finishSave(string id, bool dontClose)
+        {
+            if (id != null) setSelectedID(id, true);
+            if (isModal() && !dontClose && !isDontCloseRunning && autoCloseIfModal)
+            {
+                closeModal();
+            }
+            refresh();
+            if (dontClose || isDontCloseRunning)
+            {
+                selectById(id);
+                changeState(STATE_EDIT, false);
+            }
+            else
+            {
+                changeState(STATE_BROWSE);
+            }
+        }
+
+        private void selectById(string id)
+        {
+            if (GVLEszarmazott == null || id == null) return;
+            for (int i = 0; i < GVLEszarmazott.DataKeys.Count; i++)
+            {
+                if (Convert.ToString(GVLEszarmazott.DataKeys[i].Value) == id) { GVLEszarmazott.SelectedIndex = i; return; }
+            }
+        }
+
+        /// <summary>
+        /// A lap által beszúrt rekord (PostedNewId, vagy a Session-ben hagyott új azonosító) temp tábláinak mentése.
+        /// </summary>
+        public string setPostData(SqlConnection con, bool acceptChanges = true)
+        {
+            string id = getPostedNewID();
+            if (BeforePostTemp != null) BeforePostTemp(con, id);
+            saveTempTables(con, id, acceptChanges);
+            return id;
+        }
+
+        public void setEditData(SqlConnection con, bool acceptChanges = true)
+        {
+            if (BeforeUpdateTemp != null) BeforeUpdateTemp(con);
+            saveTempTables(con, getSelectedID(), acceptChanges);
+        }
+
+        public void Delete(SqlConnection con = null, bool execDelete = true, bool noStateChange = false, bool dontClose = false)
+        {
+            IsPostError = false;
+            if (execDelete)
+            {
+                SqlConnection c = openConnection(con);
+                try
+                {
+                    if (BeforeDelete != null) BeforeDelete(c);
+                    using (SqlCommand cmd = new SqlCommand(string.Format("DELETE FROM {0} WHERE {1}=@id", TBName, PK_field), c))
+                    {
+                        cmd.Parameters.AddWithValue("@id", getSelectedID());
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    IsPostError = true;
+                    if (MyMaster != null) MyMaster.SetExceptionLabel(ex); else throw;
+                    return;
+                }
+                finally
+                {
+                    if (con == null) c.Dispose();
+                }
+            }
+            setSelectedID(null, false);
+            if (GVLEszarmazott != null) GVLEszarmazott.SelectedIndex = -1;
+            refresh();
+            if (!noStateChange) changeState(STATE_BROWSE);
+        }
+
+        public void Cancel(bool refreshGrid = false, bool clearPanels = true)
+        {
+            freeSessions(STATE_CANCEL);
+            if (refreshGrid) refresh();
+            if (clearPanels && AdatPanel != null) clearPanel(AdatPanel);
+            changeState(STATE_BROWSE);
+        }
+
+        public void TempCancelClick()
+        {
+            foreach (TempOperation to in tempTables)
+            {
+                to.getTempControl().tempCancel();
+            }
+        }
+
+        public void Back(bool refreshGrid = false, bool clearPanels = true)
+        {
+            if (GVLEszarmazott != null) GVLEszarmazott.SelectedIndex = -1;
+            Cancel(refreshGrid, clearPanels);
+        }
+
+        public void freeSessions(int state)
+        {
+            if (state == STATE_CANCEL)
+            {
+                Session[SESSION_POSTEDNEWID] = null;
+                PostedNewId = null;
+            }
+            foreach (TempOperation to in tempTables)
+            {
+                to.getTempControl().setDataTable(null);
+            }
+        }
+        #endregion
+
+        #region temp tables
+        public void putListTempTable(TempOperation to)
+        {
+            tempTables.RemoveAll(t => t.Tab_Panel_Name == to.Tab_Panel_Name);
+            tempTables.Add(to);
+        }
+
+        public List<TempOperation> getListTempTable() { return tempTables; }
+
+        public TempOperation getItemTempTable(string tabid)
+        {
+            return tempTables.FirstOrDefault(t => t.Tab_Panel_Name == tabid || t.Tab_Panel_Name == tabid + "_MODAL");
+        }
+
+        public void clearTempTable(string tabid)
+        {
+            TempOperation to = getItemTempTable(tabid);
+            if (to != null) to.getTempControl().clearTable();
+        }
+
+        /// <summary>
+        /// A temp táblák új, módosított és törölt sorait a saját táblájukba írja, a külső kulcs az id.
+        /// </summary>
+        private void saveTempTables(SqlConnection con, string id, bool acceptChanges)
+        {
+            foreach (TempOperation to in tempTables)
+            {
+                DataTable dt = to.getTempControl().getDataTable(Page);
+                if (dt == null) continue;
+                DataTable schema = new DataTable();
+                using (SqlCommand sc = new SqlCommand("SELECT TOP 0 * FROM " + to.getData_table_name(), con))
+                {
+                    new SqlDataAdapter(sc).FillSchema(schema, SchemaType.Source);
+                }
+                string key = to.getTemp_id(), fk = to.getForeign_key();
+                List<string> cols = dt.Columns.Cast<DataColumn>().Select(col => col.ColumnName)
+                    .Where(n => schema.Columns.Contains(n) && n != key && n != fk && !schema.Columns[n].AutoIncrement).ToList();
+                foreach (DataRow row in dt.Rows)
+                {
+                    using (SqlCommand cmd = new SqlCommand("", con))
+                    {
+                        if (row.RowState == DataRowState.Added)
+                        {
+                            cmd.CommandText = string.Format("INSERT INTO {0} ({1}{2}) VALUES ({3}@fk)", to.getData_table_name(),
+                                string.Concat(cols.Select(n => n + ",")), fk, string.Concat(cols.Select((n, i) => "@p" + i + ",")));
+                        }
+                        else if (row.RowState == DataRowState.Modified)
+                        {
+                            cmd.CommandText = string.Format("UPDATE {0} SET {1}{2}=@fk WHERE {3}=@key", to.getData_table_name(),
+                                string.Concat(cols.Select((n, i) => n + "=@p" + i + ",")), fk, key);
+                            cmd.Parameters.AddWithValue("@key", row[key]);
+                        }
+                        else if (row.RowState == DataRowState.Deleted)
+                        {
+                            cmd.CommandText = string.Format("DELETE FROM {0} WHERE {1}=@key", to.getData_table_name(), key);
+                            cmd.Parameters.AddWithValue("@key", row[key, DataRowVersion.Original]);
+                        }
+                        else continue;
+                        if (row.RowState != DataRowState.Deleted)
+                        {
+                            for (int i = 0; i < cols.Count; i++) cmd.Parameters.AddWithValue("@p" + i, row[cols[i]] ?? DBNull.Value);
+                            cmd.Parameters.AddWithValue("@fk", (object)id ?? DBNull.Value);
+                        }
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                to.setPostID(id);
+                if (acceptChanges) to.getTempControl().acceptChanges();
+            }
+        }
+        #endregion
+
+        #region plus controls
+        /// <summary>
+        /// Egy képes gomb és a felirata a gombsor elejére.
+        /// </summary>
+        public Control[] buttonAddfirst(string id, string imageUrl, string text)
+        {
+            ImageButton button = new ImageButton { ID = id, ImageUrl = imageUrl, ToolTip = text, CausesValidation = false };
+            Label label = new Label { ID = "Lbl" + id, Text = text };
+            return new Control[] { button, label };
+        }
+
+        public Control[] CheckBoxAddfirst(string id, string text, bool isChecked, bool autoPostBack)
+        {
+            CheckBox box = new CheckBox { ID = id, Text = text, Checked = isChecked, AutoPostBack = autoPostBack };
+            return new Control[] { box };
+        }
+
+        /// <summary>
+        /// A vezérlők a cél mellé kerülnek: ha a cél a gombsor egy gombja, a gombsorba, és annak látszását
+        /// követik; más cél esetén a cél vezérlőbe. kezdeti: a kezdő látszás, plusfelt: további feltétel.
+        /// </summary>
+        public void addPlusControls(Control[] controls, Control target = null, bool kezdeti = false, bool plusfelt = true)
+        {
+            bool onButtons = target == null || target.Parent == PanelBTN;
+            Control container = onButtons ? (Control)PanelButtonpluss_one : target;
+            foreach (Control c in controls)
+            {
+                if (c.Parent == null) container.Controls.Add(c);
+                c.Visible = kezdeti && plusfelt;
+            }
+            plusControls.Add(new plusControl { mycontrols = controls, target = onButtons ? target : null, kezdeti = kezdeti, plusfelt = plusfelt });
+        }
+
+        public void controlsVisible(Control[] controls, bool visible)
+        {
+            foreach (Control c in controls) c.Visible = visible;
+        }
+
+        public void controlsVisible(Control[] controls, Control target)
+        {
+            controlsVisible(controls, target.Visible);
+        }
+
+        public void addplusControlsOnState(Control[] controls, int state, bool visible = true)
+        {
+            plusControl plus = plusControls.FirstOrDefault(p => p.mycontrols == controls);
+            if (plus == null)
+            {
+                plus = new plusControl { mycontrols = controls, kezdeti = visible, plusfelt = true };
+                plusControls.Add(plus);
+            }
+            plus.state = state;
+            plus.kezdeti = visible;
+        }
+
+        /// <summary>A plusz vezérlők látszása: célgomb szerint, vagy az állapot szerint.</summary>
+        private void syncPlusControls()
+        {
+            foreach (plusControl plus in plusControls)
+            {
+                bool? vis = null;
+                if (plus.state >= 0) vis = plus.kezdeti == (getState() == plus.state);
+                else if (plus.target != null) vis = plus.target.Visible && plus.plusfelt;
+                if (vis.HasValue) controlsVisible(plus.mycontrols, vis.Value);
+            }
+        }
+
+        public void OnplussVis(object sender, EventArgs e)
+        {
+            syncPlusControls();
+        }
+
+        public void addEventVisiblePluss(EventHandler selectPlus = null, ImageClickEventHandler buttonPlus = null)
+        {
+            if (GVLEszarmazott != null)
+            {
+                GVLEszarmazott.SelectedIndexChanged += OnplussVis;
+                if (selectPlus != null) GVLEszarmazott.SelectedIndexChanged += selectPlus;
+            }
+            foreach (ImageButton b in new[] { ImageButtonMaster_NewButton, ImageButtonMaster_PostButton, ImageButtonMaster_EditButton,
+                ImageButtonMaster_DeleteButton, ImageButtonMaster_CancelButton, ImageButtonMaster_BackButton })
+            {
+                b.Click += OnplussVis;
+                if (buttonPlus != null) b.Click += buttonPlus;
+            }
+        }
+
+        public void addEventVisibleOnState()
+        {
+            addEventVisiblePluss();
+            if (GVLEszarmazott != null) GVLEszarmazott.RowEditing += OnplussVis;
+        }
+
+        /// <summary>
+        /// A gombsor, a rács és a lapozás eseményei után is lefut a megadott kezelő (pl. színezés).
+        /// </summary>
+        public void addToAllEvents(ImageClickEventHandler buttons, GridViewSortEventHandler sorting, EventHandler grid)
+        {
+            foreach (ImageButton b in new[] { ImageButtonMaster_NewButton, ImageButtonMaster_PostButton, ImageButtonMaster_PostDontCloseButton,
+                ImageButtonMaster_EditButton, ImageButtonMaster_EditDontCloseButton, ImageButtonMaster_DeleteButton, ImageButtonMaster_CancelButton, ImageButtonMaster_BackButton })
+            {
+                if (buttons != null) b.Click += buttons;
+            }
+            if (GVLEszarmazott == null) return;
+            if (sorting != null) GVLEszarmazott.Sorting += sorting;
+            if (grid != null)
+            {
+                GVLEszarmazott.SelectedIndexChanged += grid;
+                GVLEszarmazott.PageIndexChanged += grid;
+                GVLEszarmazott.DataBound += grid;
+            }
+        }
+
+        /// <summary>
+        /// Egy böngésző/törlő gombos vezérlő: a kattintásra a kezelő fut (delete: a törlő gombon), és a
+        /// gombjai csak új és szerkesztő állapotban használhatók.
+        /// </summary>
+        public void addEventToControl(Control control, ImageClickEventHandler handler, bool delete = false)
+        {
+            ImageButton button = control as ImageButton ?? (ImageButton)control.FindControl(delete ? "ImageButtonDelete" : "ImageButtonBrowse");
+            if (button != null && handler != null) button.Click += handler;
+            registerEventControl(control);
+        }
+
+        public void addEventToControl(UserControl control, EventHandler handler, bool enabledInBrowse = false)
+        {
+            if (handler != null)
+            {
+                foreach (ListControl list in allControls(control).OfType<ListControl>())
+                {
+                    list.SelectedIndexChanged += handler;
+                }
+            }
+            registerEventControl(control, enabledInBrowse);
+        }
+
+        private void registerEventControl(Control control, bool enabledInBrowse = false)
+        {
+            if (eventControls.Any(k => k.Key == control)) return;
+            eventControls.Add(new KeyValuePair<Control, bool>(control, enabledInBrowse));
+            setControlEnabled(control, enabledInBrowse || getState() != STATE_BROWSE);
+        }
+
+        private static IEnumerable<Control> allControls(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                yield return c;
+                foreach (Control inner in allControls(c)) yield return inner;
+            }
+        }
+
+        private static void setControlEnabled(Control control, bool enabled)
+        {
+            if (control is WebControl) ((WebControl)control).Enabled = enabled;
+            foreach (WebControl c in allControls(control).OfType<WebControl>().Where(w => w is ImageButton || w is ListControl))
+            {
+                c.Enabled = enabled;
+            }
+        }
+        #endregion
+    }
+}
