@@ -604,7 +604,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         public void setWhere_plusFix(SqlDataSource source, string mind, string value)
         {
             where_plusFix = value == null || value == mind ? "" : value;
-            source.SelectCommand = addCondition(where_plusFix, true);
+            source.SelectCommand = addCondition(null, true);
         }
 
         /// <summary>
