@@ -7,14 +7,14 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Web.UI.HtmlControls;
 using System.Security.Cryptography;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
 using Fuggvenyek.SelectlistFuncs;
 using Fuggvenyek.PageFunction;
 using Fuggvenyek;
 using Fuggvenyek.StringFunctions;
 using System.Data.SqlClient;
 using System.Web.Configuration;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using Fuggvenyek.Mail;
 using kozszolgalati.pages.Szoc;
 

@@ -3,7 +3,7 @@ using kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.GyamHivatal;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.Test;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.Test.Models;
 using System;

@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Data;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.Classes.ServerVariables;
 using Fuggvenyek;

@@ -1,6 +1,6 @@
 using Fuggvenyek;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;

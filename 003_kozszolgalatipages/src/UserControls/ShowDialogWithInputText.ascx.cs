@@ -1,4 +1,4 @@
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;

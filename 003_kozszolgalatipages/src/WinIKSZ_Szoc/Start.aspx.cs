@@ -1,6 +1,6 @@
 using kozszolgalati.pages.reg;
 using kozszolgalati.pages.Szoc;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using System;
 using System.Data;
 using System.Data.SqlClient;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 
 namespace kozszolgalati.pages.UserControls.SpecialControls
 {

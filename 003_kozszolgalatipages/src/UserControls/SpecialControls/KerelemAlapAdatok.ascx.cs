@@ -5,8 +5,8 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using kozszolgalati.pages.Szoc;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using Fuggvenyek;
 
 namespace kozszolgalati.pages.UserControls.SpecialControls

@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using pages.Kulso.PTRExport;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 
 
 namespace kozszolgalati.pages.UserControls.SpecialControls

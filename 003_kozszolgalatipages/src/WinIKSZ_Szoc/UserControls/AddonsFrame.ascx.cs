@@ -14,8 +14,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
     using kozszolgalati.pages.Szoc;
     using BelneDex;
     using Fuggvenyek;
-    using MasterControl;
-    using MasterControl.ControlFunctions;
+    using static MasterControl;
+    using static MasterControl.ControlFunctions;
     using System.Data.SqlClient;
     using System.Globalization;
     using System.Text;

@@ -6,7 +6,7 @@ using BelneDex;
 using System.Data.SqlClient;
 using System.Data;
 using Fuggvenyek;
-using MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 {

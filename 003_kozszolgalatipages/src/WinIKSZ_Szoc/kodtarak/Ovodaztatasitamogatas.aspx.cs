@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Text;
 using kozszolgalati.pages.Szoc;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using BelneDex;

@@ -3,14 +3,14 @@ using System.Data;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System.Data.SqlClient;
 using kozszolgalati.pages.UserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
 using AjaxControlToolkit;
 using System.Web.Services;
 using System.Linq;
 using System.Web.UI.WebControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
 using kozszolgalati.pages.UserControls.SpecialControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using System.Drawing;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk

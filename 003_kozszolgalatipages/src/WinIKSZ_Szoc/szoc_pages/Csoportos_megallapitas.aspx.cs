@@ -2,7 +2,7 @@ using Fuggvenyek;
 using kozszolgalati.pages;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using System;
 using System.Collections.Generic;
 using System.Data;
