@@ -52,6 +52,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         private static readonly string VS_SELECTED = "MC_SELECTED";
         private static readonly string VS_ORIGSQL = "MC_ORIGSQL";
         private static readonly string VS_SZERKFIRST = "MC_SZERKFIRST";
+        private static readonly string VS_SZFMEZO = "MC_SZFMEZO";
+        private static readonly string VS_SZFERTEK = "MC_SZFERTEK";
 
         /// <summary>
         /// Egy gomb mellé vagy egy panelbe tett plusz vezérlők: a cél látszása szerint látszanak.
@@ -128,7 +130,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         private string updateMessage = null;
         private readonly List<TempOperation> tempTables = new List<TempOperation>();
         private readonly List<plusControl> plusControls = new List<plusControl>();
-        private readonly List<KeyValuePair<Control, bool>> eventControls = new List<KeyValuePair<Control, bool>>();
+        private readonly List<Control> eventControls = new List<Control>();
 
         public PlusBeforeEvent CheckBeforePost;
         public PlusBeforeEvent CheckBeforeUpdate;
@@ -250,7 +252,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         public void setMasterAndDetail(bool b) { masterAndDetail = b; }
 
         /// <summary>
-        /// A gombok az állapot szerint: böngészéskor az Új (és a Nyomtatás), új rekordnál a Mentés és a Mégsem,
+        /// A gombok az állapot szerint (a ButtonModifyVisible a rács sorkiválasztó parancsoszlopáé): böngészéskor az Új (és a Nyomtatás), új rekordnál a Mentés és a Mégsem,
         /// szerkesztéskor a Módosítás, a Törlés, a Vissza (és a Nyomtatás); lezárt rekordot nem lehet módosítani, törölni.
         /// </summary>
         public void setButtonVisibilities(int state)
@@ -261,12 +263,13 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             ImageButtonMaster_PostButton.Visible = LblMaster_PostButton.Visible = uj;
             ImageButtonMaster_PostDontCloseButton.Visible = LblMaster_PostDontCloseButton.Visible = uj && CanPostDontClose;
             ImageButtonMaster_CancelButton.Visible = LblMaster_CancelButton.Visible = uj && ButtonCancelVisible;
-            ImageButtonMaster_EditButton.Visible = LblMaster_EditButton.Visible = edit && ButtonEditVisible && ButtonModifyVisible && !lezartRec;
+            ImageButtonMaster_EditButton.Visible = LblMaster_EditButton.Visible = edit && ButtonEditVisible && !lezartRec;
             ImageButtonMaster_EditDontCloseButton.Visible = LblMaster_EditDontCloseButton.Visible = edit && CanEditDontClose && ButtonEditVisible && !lezartRec;
             ImageButtonMaster_DeleteButton.Visible = LblMaster_DeleteButton.Visible = edit && ButtonDeleteVisible && !lezartRec;
             ImageButtonMaster_BackButton.Visible = LblMaster_BackButton.Visible = edit;
             ImageButtonMaster_PrintButton.Visible = LblPrint.Visible = !uj && ButtonPrintVisible;
             LblPrint_BackButton.Visible = LblPrint_BackButton.Text.Length > 0;
+            if (GVLEszarmazott != null) changeVisibleToCommandField(ButtonModifyVisible);
             if (ButtonManipulation != null) ButtonManipulation();
             syncPlusControls();
         }
@@ -288,9 +291,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             {
                 clearPanel(AdatPanel);
             }
-            foreach (var item in eventControls)
+            foreach (Control control in eventControls)
             {
-                setControlEnabled(item.Key, item.Value || state != STATE_BROWSE);
+                setControlEnabled(control, state != STATE_BROWSE);
             }
             setButtonVisibilities(state);
         }
@@ -395,6 +398,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             }
             if (!IssPostBack)
             {
+                if (isModal()) takeSzukitesFirst();
                 ViewState[VS_SZERKFIRST] = isSzerkesztesFirst();
                 refresh();
                 if (isSzerkesztesFirstWhenPageLoad() && GVLEszarmazott != null && GVLEszarmazott.Rows.Count > 0)
@@ -517,40 +521,52 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         }
 
         /// <summary>
-        /// A hívó lap (SzukitesFirstSt) egy rekordra szűrve nyitotta meg az ablakot: azt kell szerkeszteni.
+        /// A hívó lap (SzukitesFirstSt) egy rekordra szűrve nyitotta meg az ablakot: a lista arra szűr.
         /// </summary>
         public bool isSzerkesztesFirst()
         {
-            return isModal() && Session[SzukitoControl.getSESSION_SZUKITES_MEZO(TBName)] != null;
+            return ViewState[VS_SZFMEZO] != null;
         }
 
+        /// <summary>Az első betöltéskor a lap egy rekordra szűrve nyílt meg (a visszatéréseken is megmarad).</summary>
         public bool isSzerkesztesFirstWhenPageLoad()
         {
             return ViewState[VS_SZERKFIRST] != null && (bool)ViewState[VS_SZERKFIRST];
         }
 
         /// <summary>
-        /// A böngésző ablak megnyitása előtt a cél tábla szűrését teszi a Session-be (mező és érték).
+        /// Modális ablakban az első betöltéskor átveszi a hívó lap szűrését (a tábla, vagy a tábla nélküli kulcsról).
         /// </summary>
-        public static void SzukitesFirstSt(Page page, TextBoxInPairs control, string mezo, string tbname)
+        private void takeSzukitesFirst()
+        {
+            foreach (string table in new[] { TBName, "" })
+            {
+                object mezo = Session[SzukitoControl.getSESSION_SZUKITES_MEZO(table)];
+                if (mezo == null) continue;
+                ViewState[VS_SZFMEZO] = mezo.ToString();
+                ViewState[VS_SZFERTEK] = (Session[SzukitoControl.getSESSION_SZUKITES_ERTEK(table)] ?? "").ToString();
+                Session[SzukitoControl.getSESSION_SZUKITES_MEZO(table)] = null;
+                Session[SzukitoControl.getSESSION_SZUKITES_ERTEK(table)] = null;
+                return;
+            }
+        }
+
+        /// <summary>
+        /// A böngésző ablak megnyitása előtt a cél lista szűrését teszi a Session-be: a mező és a vezérlő értéke.
+        /// </summary>
+        public static void SzukitesFirstSt(Page page, TextBoxInPairs control, string mezo, string tbname = "")
         {
             SzukitesFirstSt(page, control == null ? "" : control.TextId, mezo, tbname);
         }
 
-        public static void SzukitesFirstSt(Page page, ListControl control, string mezo, string tbname)
+        public static void SzukitesFirstSt(Page page, Control control, string mezo, string tbname = "")
         {
-            SzukitesFirstSt(page, control == null ? "" : control.SelectedValue, mezo, tbname);
+            ListControl list = control as ListControl ?? (control == null ? null : allControls(control).OfType<ListControl>().FirstOrDefault());
+            ITextControl text = control as ITextControl;
+            SzukitesFirstSt(page, list != null ? list.SelectedValue : text != null ? text.Text : "", mezo, tbname);
         }
 
-        public static void SzukitesFirstSt(Page page, Control control, string mezo, string tbname)
-        {
-            string value = "";
-            ListControl list = control == null ? null : control.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.OfType<Control>())).OfType<ListControl>().FirstOrDefault();
-            if (list != null) value = list.SelectedValue;
-            SzukitesFirstSt(page, value, mezo, tbname);
-        }
-
-        public static void SzukitesFirstSt(Page page, string value, string mezo, string tbname)
+        public static void SzukitesFirstSt(Page page, string value, string mezo, string tbname = "")
         {
             bool has = !string.IsNullOrEmpty(value);
             page.Session[SzukitoControl.getSESSION_SZUKITES_MEZO(tbname)] = has ? mezo : null;
@@ -628,12 +644,12 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         {
             if (SDSLEszarmazott == null) return;
             string filter = null;
-            if (isModal() && TBName != null && Session[SzukitoControl.getSESSION_SZUKITES_MEZO(TBName)] != null)
+            Parameter old = SDSLEszarmazott.SelectParameters["SzukitesFirst"];
+            if (old != null) SDSLEszarmazott.SelectParameters.Remove(old);
+            if (isSzerkesztesFirst())
             {
-                string mezo = Session[SzukitoControl.getSESSION_SZUKITES_MEZO(TBName)].ToString();
-                SDSLEszarmazott.SelectParameters.Remove(SDSLEszarmazott.SelectParameters["SzukitesFirst"]);
-                SDSLEszarmazott.SelectParameters.Add("SzukitesFirst", (Session[SzukitoControl.getSESSION_SZUKITES_ERTEK(TBName)] ?? "").ToString());
-                filter = mezo + "=@SzukitesFirst";
+                SDSLEszarmazott.SelectParameters.Add("SzukitesFirst", (string)ViewState[VS_SZFERTEK]);
+                filter = (string)ViewState[VS_SZFMEZO] + "=@SzukitesFirst";
             }
             refresh(addCondition(filter, true));
         }
@@ -656,6 +672,54 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             if (szukito != null)
             {
                 szukito.Szukito_Panel_Control_Create(GVLEszarmazott, TBName, MyMaster != null ? MyMaster.getLBLMessage() : null, isModal(), where_plus);
+            }
+        }
+
+        /// <summary>
+        /// A kódtábla átvétele a járási adatbázisból: a MainID szerint párosított, nem saját (Ours) sorok
+        /// neve frissül, a hiányzó járási sorok nem sajátként bekerülnek.
+        /// </summary>
+        public void syncJarasTable(string table, bool refreshGrid, string idField, string mainIdField, string nameField, string oursField)
+        {
+            string jaras = MyMaster.getJarasDatabase();
+            using (SqlConnection con = openConnection(null))
+            {
+                syncTable(con, jaras + ".." + table, table, idField, mainIdField, nameField, oursField);
+            }
+            if (refreshGrid) refresh();
+        }
+
+        /// <summary>
+        /// Ugyanez minden beállított adatbázisba, amelyben a tábla megvan: azok e tábla sorait veszik át (a saját sorok maradnak).
+        /// </summary>
+        public void syncAllTable(string table, bool refreshGrid, string idField, string mainIdField, string nameField, string oursField)
+        {
+            using (SqlConnection con = openConnection(null))
+            {
+                foreach (string db in System.Configuration.ConfigurationManager.ConnectionStrings.Cast<System.Configuration.ConnectionStringSettings>()
+                    .Where(c => c.ProviderName == "" || c.ProviderName == "System.Data.SqlClient")
+                    .Select(c => { try { return new SqlConnectionStringBuilder(c.ConnectionString).InitialCatalog; } catch (ArgumentException) { return ""; } })
+                    .Where(d => d.Length > 0 && d != con.Database).Distinct())
+                {
+                    using (SqlCommand exists = new SqlCommand("SELECT OBJECT_ID(@t)", con))
+                    {
+                        exists.Parameters.AddWithValue("@t", db + ".." + table);
+                        if (exists.ExecuteScalar() == DBNull.Value) continue;
+                    }
+                    syncTable(con, con.Database + ".." + table, db + ".." + table, idField, mainIdField, nameField, oursField);
+                }
+            }
+            if (refreshGrid) refresh();
+        }
+
+        private static void syncTable(SqlConnection con, string source, string target, string idField, string mainIdField, string nameField, string oursField)
+        {
+            string sql = string.Format(@"UPDATE L SET L.{4}=J.{4} FROM {1} L JOIN {0} J ON L.{3}=J.{2} WHERE ISNULL(L.{5},0)=0;
+INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (SELECT 1 FROM {1} L WHERE L.{3}=J.{2});",
+                source, target, idField, mainIdField, nameField, oursField);
+            using (SqlCommand cmd = new SqlCommand(sql, con))
+            {
+                cmd.ExecuteNonQuery();
             }
         }
         #endregion
@@ -1262,28 +1326,22 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         /// </summary>
         public void addEventToControl(Control control, ImageClickEventHandler handler, bool delete = false)
         {
-            ImageButton button = control as ImageButton ?? (ImageButton)control.FindControl(delete ? "ImageButtonDelete" : "ImageButtonBrowse");
+            string id = delete ? "ImageButtonDelete" : "ImageButtonBrowse";
+            ImageButton button = control as ImageButton ?? allControls(control).OfType<ImageButton>().FirstOrDefault(b => b.ID == id);
             if (button != null && handler != null) button.Click += handler;
             registerEventControl(control);
         }
 
-        public void addEventToControl(UserControl control, EventHandler handler, bool enabledInBrowse = false)
+        public void addEventToControl(UserControl control, EventHandler handler, bool delete = false)
         {
-            if (handler != null)
-            {
-                foreach (ListControl list in allControls(control).OfType<ListControl>())
-                {
-                    list.SelectedIndexChanged += handler;
-                }
-            }
-            registerEventControl(control, enabledInBrowse);
+            addEventToControl(control, handler == null ? null : new ImageClickEventHandler((s, e) => handler(s, e)), delete);
         }
 
-        private void registerEventControl(Control control, bool enabledInBrowse = false)
+        private void registerEventControl(Control control)
         {
-            if (eventControls.Any(k => k.Key == control)) return;
-            eventControls.Add(new KeyValuePair<Control, bool>(control, enabledInBrowse));
-            setControlEnabled(control, enabledInBrowse || getState() != STATE_BROWSE);
+            if (eventControls.Contains(control)) return;
+            eventControls.Add(control);
+            setControlEnabled(control, getState() != STATE_BROWSE);
         }
 
         private static IEnumerable<Control> allControls(Control root)
@@ -1297,8 +1355,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 
         private static void setControlEnabled(Control control, bool enabled)
         {
-            if (control is WebControl) ((WebControl)control).Enabled = enabled;
-            foreach (WebControl c in allControls(control).OfType<WebControl>().Where(w => w is ImageButton || w is ListControl))
+            if (control is ImageButton) ((ImageButton)control).Enabled = enabled;
+            foreach (ImageButton c in allControls(control).OfType<ImageButton>())
             {
                 c.Enabled = enabled;
             }
