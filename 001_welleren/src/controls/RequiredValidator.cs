@@ -74,10 +74,10 @@ namespace welleren.controls
                         strIcon = TextBox.Page.ClientScript.GetWebResourceUrl(TextBox.GetType(),
                                                                               "welleren.resource.errorprovider_anim.gif");
                     }
-                    // ErrorMessage goes into alt and title unencoded, so a quote in the message
-                    // ends the attribute early.
+                    // ErrorMessage is encoded for the alt and title attributes.
+                    string message = System.Web.HttpUtility.HtmlAttributeEncode(this.ErrorMessage);
                     Text =
-                        "&nbsp;<img src=\"" + strIcon + "\" alt=\"" + this.ErrorMessage + "\" title=\"" + this.ErrorMessage +
+                        "&nbsp;<img src=\"" + strIcon + "\" alt=\"" + message + "\" title=\"" + message +
                         "\" />";
                     base.Render(writer);
                 }
