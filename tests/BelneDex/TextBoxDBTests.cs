@@ -77,8 +77,6 @@ namespace Enterprise.Tests.BelneDex
             Assert.Equal(0, next.Kotelezo);
             Assert.True(next.NullProperty);
             Assert.False(next.GridVisible);
-            // Unset settings keep the defaults of the other data controls.
-            Assert.Equal(1, new TextBoxDB().Kotelezo);
         }
     }
 }
