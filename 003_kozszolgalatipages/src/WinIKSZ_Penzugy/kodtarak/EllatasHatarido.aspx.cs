@@ -92,7 +92,7 @@ public class EllatasHatarido : System.Web.UI.Page
     private void GridViewData_SelectedIndexChangedBefore(object sender, System.EventArgs e)
     {
         TextBoxDBRogzitesDatuma.Visible = LabelRogzitesDatuma.Visible = true;
-        TextBoxDBRogzitesDatuma.Kotelezo = true;
+        TextBoxDBRogzitesDatuma.Kotelezo = 1;
     }
     private void GridViewData_SelectedIndexChanged(object sender, System.EventArgs e)
     {
@@ -115,7 +115,7 @@ public class EllatasHatarido : System.Web.UI.Page
         // A new record has no registration date yet, so the field is hidden and not required; a
         // grid selection turns it back on.
         TextBoxDBRogzitesDatuma.Visible = LabelRogzitesDatuma.Visible = false;
-        TextBoxDBRogzitesDatuma.Kotelezo = false;
+        TextBoxDBRogzitesDatuma.Kotelezo = 0;
         TextBoxDBRogzito.Text = MyMasterPage.getUpdater();
     }
     protected void onUpdate(object sender, System.EventArgs e)

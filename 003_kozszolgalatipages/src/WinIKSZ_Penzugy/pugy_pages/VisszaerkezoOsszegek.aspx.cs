@@ -153,7 +153,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             // On an existing record the registration date is shown and required; onNew hides it
             // and drops the requirement because a new record has no date yet.
             TextBoxDBRogzitesDatuma.Visible = LabelRogzitesDatuma.Visible = true;
-            TextBoxDBRogzitesDatuma.Kotelezo = true;
+            TextBoxDBRogzitesDatuma.Kotelezo = 1;
         }
         private void GridViewData_SelectedIndexChanged(object sender, System.EventArgs e)
         {
@@ -167,7 +167,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
         {
 
             TextBoxDBRogzitesDatuma.Visible = LabelRogzitesDatuma.Visible = false;
-            TextBoxDBRogzitesDatuma.Kotelezo = false;
+            TextBoxDBRogzitesDatuma.Kotelezo = 0;
             TextBoxDBRogzito.Text = MyMasterPage.getUpdater();
             BrowseButtonCimzett.Visible = true;
         }
