@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Web.UI.HtmlControls;
 using System.Security.Cryptography;
-using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
+using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek.SelectlistFuncs;
 using Fuggvenyek.PageFunction;
 using Fuggvenyek;

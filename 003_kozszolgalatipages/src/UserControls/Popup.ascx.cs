@@ -1,6 +1,6 @@
 using BelneDex;
 using Fuggvenyek;
-using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
+using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -288,7 +288,7 @@ namespace kozszolgalati.pages.UserControls
             }
         }
 
-        public ControlFunctions.PlusEventCon AfterLoadPairs
+        public MasterControl.PlusEventCon AfterLoadPairs
         {
             get;
             set;

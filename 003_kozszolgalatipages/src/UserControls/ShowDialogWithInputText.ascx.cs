@@ -1,4 +1,4 @@
-using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
+using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -73,7 +73,7 @@ namespace kozszolgalati.pages.UserControls
         /// <summary>
         /// Receives the entered text when OK is pressed; it is not called for empty input.
         /// </summary>
-        public ControlFunctions.PlusEventWithID ButtonOkClick
+        public MasterControl.PlusEventWithID ButtonOkClick
         {
             get;
             set;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using kozszolgalati.pages.Szoc;
-using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
+using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using Fuggvenyek;
 

@@ -1,6 +1,7 @@
 namespace kozszolgalati.pages.UserControls.SpecialControls
 {
     using System.Data.SqlClient;
+    using System.Web.UI;
     using System;
     using Fuggvenyek;
     using AjaxControlToolkit;

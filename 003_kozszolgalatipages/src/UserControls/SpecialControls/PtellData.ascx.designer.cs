@@ -30,7 +30,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         protected global::kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MessageControl MessageControlNyilatkozat2;
         protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxNyilatkozat2;
         protected global::System.Web.UI.WebControls.Panel PanelNyilatkozat;
-        protected global::BreakLine BreakLine5;
+        protected global::kozszolgalati.pages.UserControls.BreakLine BreakLine5;
         protected global::System.Web.UI.WebControls.Label LabelNyilatkozat;
         protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxNyilatkozat;
         protected global::System.Web.UI.WebControls.Literal LiteralNyilatkozat;

@@ -812,6 +812,11 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
         {
             string text;
             if (c is TextBoxInPairs) text = ((TextBoxInPairs)c).TextId;
+            else if (c is GraphicalCheckBox)
+            {
+                CheckState state = ((GraphicalCheckBox)c).CheckState;
+                return state == CheckState.Indeterminate ? DBNull.Value : (object)(state == CheckState.Checked ? 1 : 0);
+            }
             else if (c is ListControl) text = ((ListControl)c).SelectedValue;
             else if (c is ICheckBoxControl) return ((ICheckBoxControl)c).Checked ? 1 : 0;
             else if (c is ITextControl) text = ((ITextControl)c).Text;
@@ -835,6 +840,12 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
                 ListItem item = list.Items.FindByValue(text);
                 list.ClearSelection();
                 if (item != null) item.Selected = true;
+            }
+            else if (c is GraphicalCheckBox)
+            {
+                GraphicalCheckBox box = (GraphicalCheckBox)c;
+                box.CheckState = text.Length == 0 && box.ThreeState ? CheckState.Indeterminate :
+                    text == "1" || text.Equals("true", StringComparison.OrdinalIgnoreCase) ? CheckState.Checked : CheckState.Unchecked;
             }
             else if (c is ICheckBoxControl) ((ICheckBoxControl)c).Checked = text == "1" || text.Equals("true", StringComparison.OrdinalIgnoreCase);
             else if (c is ITextControl) ((ITextControl)c).Text = text;
