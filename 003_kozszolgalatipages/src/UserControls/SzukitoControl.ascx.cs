@@ -586,7 +586,7 @@ namespace kozszolgalati.pages.UserControls
         public static string addWhereSqlCommand(string command, string where_)
         {
             string result = command;
-            string fwhere = (where_).TrimEnd(" AND");
+            string fwhere = System.Text.RegularExpressions.Regex.Replace(where_, @"(\s*AND)+\s*$", "");
 
             try
             {
