@@ -37,7 +37,7 @@ namespace kozszolgalati.pages.UserControls
         /// <param name="sqlDatatable">a katalogushoz tartozó tábla neve</param>
         /// <param name="text">Text referencia</param>
         /// <param name="panels">Adatfeltoltes valasztás letiltasa</param>
-        public void myInit( BrowseButton button_find, string sqlDatatable, BelneDex.TextBoxInPairs text, string minositett_nev, params Panel[] panels )
+        public void myInit( BrowseButton button_find, string sqlDatatable, BelneDex.TextBoxInPairs text, string minositett_nev = null, params Panel[] panels )
         {
             // Applies the narrowing filter first, and only when a qualified name is given.
             if ( !string.IsNullOrEmpty( minositett_nev ) ) SzukitoControl.SzukitesFirst( Page, sqlDatatable, text, minositett_nev );

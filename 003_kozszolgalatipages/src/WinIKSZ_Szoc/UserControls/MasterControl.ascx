@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeBehind="MasterControl.ascx.cs" Inherits="kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl" %>
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl" %>
 <asp:Panel ID="PanelBTN" runat="server" CssClass="panel_btn">
     <asp:Panel ID="PanelButtonpluss_one" runat="server" />
     <asp:ImageButton ID="ImageButtonMaster_NewButton" runat="server" ImageUrl="~/images_elemek/KSZH_NEW_28_28.png" ToolTip="Új" CausesValidation="false" />

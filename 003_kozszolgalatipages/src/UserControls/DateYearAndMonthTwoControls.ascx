@@ -1,0 +1,31 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.UserControls.DateYearAndMonthTwoControls" %>
+<div id="Div1" runat="server"></div>
+<asp:Label ID="LabelEv" runat="server" />
+<ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderEv" runat="server" TargetControlID="TextBoxYear" FilterType="Custom, Numbers" ValidChars=". -" />
+<asp:RangeValidator ID="RangeValidatorYear" runat="server" ControlToValidate="TextBoxYear" Display="None" Type="Double" MinimumValue="0" MaximumValue="999999999" />
+<asp:RequiredFieldValidator ID="RequiredFieldValidatorYear" runat="server" ControlToValidate="TextBoxYear" Display="None" />
+<ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderYear" runat="server" TargetControlID="RangeValidatorYear" />
+<ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderYear1" runat="server" TargetControlID="RequiredFieldValidatorYear" />
+<asp:TextBox ID="TextBoxYear" runat="server" />
+<asp:Label ID="LabelMonth" runat="server" />
+<ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderMonth" runat="server" TargetControlID="TextBoxMonth" FilterType="Custom, Numbers" ValidChars=". -" />
+<asp:RangeValidator ID="RangeValidatorMonth" runat="server" ControlToValidate="TextBoxMonth" Display="None" Type="Double" MinimumValue="0" MaximumValue="999999999" />
+<ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderMonth" runat="server" TargetControlID="RangeValidatorMonth" />
+<asp:RequiredFieldValidator ID="RequiredFieldValidatorMonth" runat="server" ControlToValidate="TextBoxMonth" Display="None" />
+<ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderMonth1" runat="server" TargetControlID="RequiredFieldValidatorMonth" />
+<asp:TextBox ID="TextBoxMonth" runat="server" />
+<asp:Label ID="LabelSeparate" runat="server" />
+<asp:Label ID="LabelYearSecond" runat="server" />
+<ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderYearSecond" runat="server" TargetControlID="TextBoxYearSecond" FilterType="Custom, Numbers" ValidChars=". -" />
+<asp:RangeValidator ID="RangeValidatorYearSecond" runat="server" ControlToValidate="TextBoxYearSecond" Display="None" Type="Double" MinimumValue="0" MaximumValue="999999999" />
+<asp:RequiredFieldValidator ID="RequiredFieldValidatorYearSecond" runat="server" ControlToValidate="TextBoxYearSecond" Display="None" />
+<ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderYearSecond1" runat="server" TargetControlID="RequiredFieldValidatorYearSecond" />
+<ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderYearSecond2" runat="server" TargetControlID="RequiredFieldValidatorYearSecond" />
+<asp:TextBox ID="TextBoxYearSecond" runat="server" />
+<asp:Label ID="LabelMonthSecond" runat="server" />
+<ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderMonthSecond" runat="server" TargetControlID="TextBoxMonthSecond" FilterType="Custom, Numbers" ValidChars=". -" />
+<asp:RangeValidator ID="RangeValidatorMonthSecond" runat="server" ControlToValidate="TextBoxMonthSecond" Display="None" Type="Double" MinimumValue="0" MaximumValue="999999999" />
+<asp:RequiredFieldValidator ID="RequiredFieldValidatorMonthSecond" runat="server" ControlToValidate="TextBoxMonthSecond" Display="None" />
+<ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderMonthSecond1" runat="server" TargetControlID="RequiredFieldValidatorMonthSecond" />
+<ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderMonthSecond2" runat="server" TargetControlID="RequiredFieldValidatorMonthSecond" />
+<asp:TextBox ID="TextBoxMonthSecond" runat="server" />
