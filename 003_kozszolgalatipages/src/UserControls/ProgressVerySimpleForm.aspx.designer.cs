@@ -4,7 +4,6 @@ namespace kozszolgalati.pages.UserControls
     {
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
 
-
         protected global::kozszolgalati.pages.UserControls.ProgressBarVerySimple PBar;
     }
 }
