@@ -8,11 +8,11 @@
 <asp:TextBox ID="DatumIdoFromTextBox" runat="server" />
 <asp:Panel ID="DatumIdoFromPanel" runat="server" />
 <asp:TextBox ID="DatumIdoFromTextBoxHH" runat="server" />
-<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender1" runat="server" TargetControlID="DatumIdoFromTextBoxHH" Width="80" />
+<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender1" runat="server" TargetControlID="DatumIdoFromTextBoxHH" />
 <asp:TextBox ID="DatumIdoFromTextBoxMM" runat="server" />
-<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender2" runat="server" TargetControlID="DatumIdoFromTextBoxMM" Width="80" />
+<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender2" runat="server" TargetControlID="DatumIdoFromTextBoxMM" />
 <asp:TextBox ID="DatumIdoFromTextBoxSS" runat="server" />
-<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender3" runat="server" TargetControlID="DatumIdoFromTextBoxSS" Width="80" />
+<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender3" runat="server" TargetControlID="DatumIdoFromTextBoxSS" />
 <asp:ImageButton ID="DatumIdoFromImageButton" runat="server" OnClick="DatumIdoFromImageButton_Click" />
 <ajaxToolkit:PopupControlExtender ID="DatumIdoFromPopupControlExtender" runat="server" TargetControlID="DatumIdoFromPopupControlExtenderTarget" PopupControlID="DatumIdoFromPanel" />
 <asp:Label ID="kotojel" runat="server" />
@@ -24,11 +24,11 @@
 <asp:TextBox ID="DatumIdoToTextBox" runat="server" />
 <asp:Panel ID="DatumIdoToPanel" runat="server" />
 <asp:TextBox ID="DatumIdoToTextBoxHH" runat="server" />
-<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender4" runat="server" TargetControlID="DatumIdoToTextBoxHH" Width="80" />
+<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender4" runat="server" TargetControlID="DatumIdoToTextBoxHH" />
 <asp:TextBox ID="DatumIdoToTextBoxMM" runat="server" />
-<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender5" runat="server" TargetControlID="DatumIdoToTextBoxMM" Width="80" />
+<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender5" runat="server" TargetControlID="DatumIdoToTextBoxMM" />
 <asp:TextBox ID="DatumIdoToTextBoxSS" runat="server" />
-<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender6" runat="server" TargetControlID="DatumIdoToTextBoxSS" Width="80" />
+<ajaxToolkit:NumericUpDownExtender ID="NumericUpDownExtender6" runat="server" TargetControlID="DatumIdoToTextBoxSS" />
 <asp:ImageButton ID="DatumIdoToImageButton" runat="server" OnClick="DatumIdoToImageButton_Click" />
 <ajaxToolkit:PopupControlExtender ID="DatumIdoToPopupControlExtender" runat="server" TargetControlID="DatumIdoToPopupControlExtenderTarget" PopupControlID="DatumIdoToPanel" />
 <asp:Image ID="image" runat="server" />

@@ -11,7 +11,7 @@
 <asp:Label ID="lblPtellHibaMegjelenit" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel2" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:CheckBox ID="CheckBoxPTellmentes" runat="server" />
-<ajaxToolkit:ToggleButtonExtender ID="ToggleButtonExtenderPTelmentes" runat="server" TargetControlID="CheckBoxPTellmentes" ImageWidth="16" ImageHeight="16" UncheckedImageUrl="~/images_elemek/checkbox_unchecked.png" CheckedImageUrl="~/images_elemek/checkbox_checked.png" />
+<ajaxToolkit:ToggleButtonExtender ID="ToggleButtonExtenderPTelmentes" runat="server" TargetControlID="CheckBoxPTellmentes" />
 <asp:Panel ID="PanelAnotherEvents" runat="server" />
 <asp:Label ID="LabelInterface" runat="server" />
 <asp:Label ID="LabelInterfaceTitle" runat="server" />
@@ -23,7 +23,7 @@
 <BelneDex:DropDownListDB ID="DropDownListDBTovabblepesID" runat="server" />
 <asp:Panel ID="PanelLezaras" runat="server" />
 <asp:CheckBox ID="CheckBoxZarasFeloldasa" runat="server" />
-<ajaxToolkit:ToggleButtonExtender ID="ToggleButtonExtenderZarasFelold" runat="server" TargetControlID="CheckBoxZarasFeloldasa" ImageWidth="16" ImageHeight="16" UncheckedImageUrl="~/images_elemek/checkbox_unchecked.png" CheckedImageUrl="~/images_elemek/checkbox_checked.png" />
+<ajaxToolkit:ToggleButtonExtender ID="ToggleButtonExtenderZarasFelold" runat="server" TargetControlID="CheckBoxZarasFeloldasa" />
 <asp:Panel ID="PanelNyilatkozat2" runat="server" />
 <asp:Label ID="LabelNyilatkozat2" runat="server" />
 <my:MessageControl ID="MessageControlNyilatkozat2" runat="server" />
