@@ -249,6 +249,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         public void setCanEditDontCloseButtonVisible(bool b) { ViewState["BEditDC"] = b; setButtonVisibilities(getState()); }
         public void setIsDontCloseRunning(bool b) { isDontCloseRunning = b; }
         public void DisableAutoCloseIfModal() { autoCloseIfModal = false; }
+        /// <summary>A fej-tétel lap fejrésze: modális ablakban a sor kiválasztása nem zárja be az ablakot.</summary>
         public void setMasterAndDetail(bool b) { masterAndDetail = b; }
 
         /// <summary>
@@ -434,7 +435,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         {
             GVLEszarmazott.SelectedIndex = index;
             setSelectedID(GVLEszarmazott.SelectedValue == null ? null : GVLEszarmazott.SelectedValue.ToString(), true);
-            if (isModal() && autoCloseIfModal && !isSzerkesztesFirstWhenPageLoad())
+            if (isModal() && autoCloseIfModal && !masterAndDetail && !isSzerkesztesFirstWhenPageLoad())
             {
                 closeModal();
                 return;
@@ -610,6 +611,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         {
             where_plus = string.IsNullOrEmpty(where) ? "" : where + elvalaszto;
             if (szukito != null) szukito.WherePlus = where_plus;
+            if (SDSLEszarmazott != null) SDSLEszarmazott.SelectCommand = addCondition(szukitesFirstFilter(), true);
         }
 
         public string getWhere_plus() { return where_plus; }
@@ -643,15 +645,17 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         public void refresh()
         {
             if (SDSLEszarmazott == null) return;
-            string filter = null;
+            refresh(addCondition(szukitesFirstFilter(), true));
+        }
+
+        /// <summary>A hívó lap szűrése (SzukitesFirstSt) paraméterként az adatforrásban, és a feltétele.</summary>
+        private string szukitesFirstFilter()
+        {
             Parameter old = SDSLEszarmazott.SelectParameters["SzukitesFirst"];
             if (old != null) SDSLEszarmazott.SelectParameters.Remove(old);
-            if (isSzerkesztesFirst())
-            {
-                SDSLEszarmazott.SelectParameters.Add("SzukitesFirst", (string)ViewState[VS_SZFERTEK]);
-                filter = (string)ViewState[VS_SZFMEZO] + "=@SzukitesFirst";
-            }
-            refresh(addCondition(filter, true));
+            if (!isSzerkesztesFirst()) return null;
+            SDSLEszarmazott.SelectParameters.Add("SzukitesFirst", (string)ViewState[VS_SZFERTEK]);
+            return (string)ViewState[VS_SZFMEZO] + "=@SzukitesFirst";
         }
 
         public void refresh(string sql)
