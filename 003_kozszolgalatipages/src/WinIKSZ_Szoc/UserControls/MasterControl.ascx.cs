@@ -404,7 +404,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                 refresh();
                 if (isSzerkesztesFirstWhenPageLoad() && GVLEszarmazott != null && GVLEszarmazott.Rows.Count > 0)
                 {
-                    selectRow(0);
+                    GVLEszarmazott.SelectRow(0);
                 }
                 else
                 {
@@ -417,23 +417,12 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             }
         }
 
+        /// <summary>
+        /// A kiválasztott sor azonosítója mindig megmarad (a lap saját kezelője is ezt olvassa); modális
+        /// böngészéskor a kiválasztás visszamegy a hívó lapnak és az ablak bezárul; különben a rekord betöltődik.
+        /// </summary>
         protected void GridSelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!SelectHandler) return;
-            setSelectedID(GVLEszarmazott.SelectedValue == null ? null : GVLEszarmazott.SelectedValue.ToString(), true);
-            SelectedIndex();
-        }
-
-        public void RowEditing(object sender, GridViewEditEventArgs e)
-        {
-            e.Cancel = true;
-            if (!RowEditHandler) return;
-            selectRow(e.NewEditIndex);
-        }
-
-        private void selectRow(int index)
-        {
-            GVLEszarmazott.SelectedIndex = index;
             setSelectedID(GVLEszarmazott.SelectedValue == null ? null : GVLEszarmazott.SelectedValue.ToString(), true);
             if (isModal() && autoCloseIfModal && !masterAndDetail && !isSzerkesztesFirstWhenPageLoad())
             {
@@ -444,10 +433,14 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             {
                 SelectedIndex();
             }
-            else
-            {
-                changeState(STATE_EDIT);
-            }
+        }
+
+        /// <summary>A rács szerkesztés gombja a sort választja ki (a SelectedIndexChanged kezelői is lefutnak).</summary>
+        public void RowEditing(object sender, GridViewEditEventArgs e)
+        {
+            e.Cancel = true;
+            if (!RowEditHandler) return;
+            GVLEszarmazott.SelectRow(e.NewEditIndex);
         }
 
         private void TabChanged(object sender, EventArgs e)
@@ -1111,7 +1104,11 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             setSelectedID(null, false);
             if (GVLEszarmazott != null) GVLEszarmazott.SelectedIndex = -1;
             refresh();
-            if (!noStateChange) changeState(STATE_BROWSE);
+            if (!noStateChange)
+            {
+                if (AdatPanel != null) clearPanel(AdatPanel);
+                changeState(STATE_BROWSE);
+            }
         }
 
         public void Cancel(bool refreshGrid = false, bool clearPanels = true)
