@@ -951,16 +951,22 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             changeState(STATE_NEW);
         }
 
-        public void Post(bool saveData = true, bool selectPosted = false, Panel[] passPanelArray = null, bool isDontClose = false)
+        public void Post(bool Switch = true, bool loadNewID = false, Panel[] passPanelArray = null, bool isDontClose = false)
         {
-            Post(null, saveData, selectPosted, passPanelArray, isDontClose);
+            Post(null, Switch, loadNewID, passPanelArray, isDontClose);
+        }
+
+        public void Post(SqlConnection con, bool Switch, bool loadNewID, Panel[] panels)
+        {
+            Post(con, Switch, loadNewID, panels, false);
         }
 
         /// <summary>
-        /// Új rekord mentése: az adatpanelek mezőit (saveData) beszúrja a táblába, a temp táblák sorait az új
-        /// azonosítóval menti, a listát frissíti; modális ablakot bezár, ha nem "bezárás nélküli" a mentés.
+        /// Új rekord mentése: az adatpanelek mezőit (Switch; hamis, ha a lap maga szúrta be) beszúrja a táblába, a temp
+        /// táblák sorait az új azonosítóval menti, a listát frissíti (loadNewID: a lap adta új azonosító lesz a kiválasztott);
+        /// modális ablakot bezár, ha nem "bezárás nélküli" a mentés.
         /// </summary>
-        public void Post(SqlConnection con, bool saveData = true, bool selectPosted = false, Panel[] DataPanels = null, bool DontClose = false)
+        public void Post(SqlConnection con, bool Switch = true, bool loadNewID = false, Panel[] DataPanels = null, bool DontClose = false)
         {
             IsPostError = false;
             if (CheckBeforePost != null && !CheckBeforePost()) { IsPostError = true; return; }
@@ -968,7 +974,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             try
             {
                 if (BeforePost != null) BeforePost(c);
-                if (saveData)
+                if (Switch)
                 {
                     using (SqlCommand cmd = insertCommand(c, DataPanels))
                     {
@@ -988,18 +994,23 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             {
                 if (con == null) c.Dispose();
             }
-            finishSave(saveData || selectPosted ? getPostedNewID() : null, DontClose);
+            finishSave(Switch || loadNewID ? getPostedNewID() : null, DontClose);
         }
 
-        public void Edit(bool saveData = true, string where = null, bool noStateChange = false, Panel[] passPanelArray = null, bool isDontClose = false)
+        public void Edit(bool Switch = true, string where = null, bool noStateChange = false, Panel[] passPanelArray = null, bool DontClose = false)
         {
-            Edit(null, saveData, where, noStateChange, passPanelArray, isDontClose);
+            Edit(null, Switch, where, noStateChange, passPanelArray, DontClose);
+        }
+
+        public void Edit(SqlConnection con, bool Switch, Panel[] panels)
+        {
+            Edit(con, Switch, null, false, panels, false);
         }
 
         /// <summary>
         /// A kiválasztott rekord módosításának mentése (UPDATE a kiválasztott azonosítóra, where: plusz feltétel).
         /// </summary>
-        public void Edit(SqlConnection con, bool saveData = true, string where = null, bool noStateChange = false, Panel[] DataPanels = null, bool DontClose = false)
+        public void Edit(SqlConnection con, bool Switch = true, string where = null, bool noStateChange = false, Panel[] DataPanels = null, bool DontClose = false)
         {
             IsPostError = false;
             if (CheckBeforeUpdate != null && !CheckBeforeUpdate()) { IsPostError = true; return; }
@@ -1007,7 +1018,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             try
             {
                 if (BeforeUpdate != null) BeforeUpdate(c);
-                if (saveData)
+                if (Switch)
                 {
                     using (SqlCommand cmd = updateCommand(c, DataPanels))
                     {
@@ -1238,15 +1249,21 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
 
         /// <summary>
         /// A vezérlők a cél mellé kerülnek: ha a cél a gombsor egy gombja, a gombsorba, és annak látszását
-        /// követik; más cél esetén a cél vezérlőbe. kezdeti: a kezdő látszás, plusfelt: további feltétel.
+        /// követik; a szűrő vezérlő gombjai közé; panelbe; más cél (rács, kiterjesztő) elé. kezdeti: a kezdő
+        /// látszás, plusfelt: további feltétel.
         /// </summary>
         public void addPlusControls(Control[] controls, Control target = null, bool kezdeti = false, bool plusfelt = true)
         {
             bool onButtons = target == null || target.Parent == PanelBTN;
-            Control container = onButtons ? (Control)PanelButtonpluss_one : target;
             foreach (Control c in controls)
             {
-                if (c.Parent == null) container.Controls.Add(c);
+                if (c.Parent == null)
+                {
+                    if (onButtons) PanelButtonpluss_one.Controls.Add(c);
+                    else if (target is SzukitoControl) ((SzukitoControl)target).PanelSzukitoGombok.Controls.Add(c);
+                    else if (target is Panel || target is PlaceHolder || target.Parent == null) target.Controls.Add(c);
+                    else target.Parent.Controls.AddAt(target.Parent.Controls.IndexOf(target), c);
+                }
                 c.Visible = kezdeti && plusfelt;
             }
             plusControls.Add(new plusControl { mycontrols = controls, target = onButtons ? target : null, kezdeti = kezdeti, plusfelt = plusfelt });
