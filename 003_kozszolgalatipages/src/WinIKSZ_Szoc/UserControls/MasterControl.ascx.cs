@@ -104,6 +104,19 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             }
         }
 
+        #region parts in the other files
+        // MasterControl.2.ascx.cs: the filter control (SzukitoControl) and the opener's filter.
+        partial void initSzukito();
+        partial void setSzukitoWherePlus();
+        partial void takeSzukitesFirst();
+        partial void addWhere(ref string sql, string where);
+        // MasterControl.3.ascx.cs: the temp tables (TempOperation) of the tabs.
+        partial void tempNew();
+        partial void tempLoad(SqlConnection con);
+        partial void tempSave(SqlConnection con, string id, bool acceptChanges);
+        partial void tempTabChanged(string tabId);
+        #endregion
+
         #region fields
         public GridView GVLEszarmazott;
         public SqlDataSource SDSLEszarmazott;
@@ -128,7 +141,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         private string where_plusFix = "";
         private string postMessage = null;
         private string updateMessage = null;
-        private readonly List<TempOperation> tempTables = new List<TempOperation>();
         private readonly List<plusControl> plusControls = new List<plusControl>();
         private readonly List<Control> eventControls = new List<Control>();
 
@@ -393,9 +405,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             }
             if (szukito != null)
             {
-                szukito.Grid = GVLEszarmazott;
-                szukito.DsMaster = SDSLEszarmazott;
-                szukito.Szukito_Panel_Control_Create(GVLEszarmazott, TBName, MyMaster != null ? MyMaster.getLBLMessage() : null, isModal(), where_plus);
+                initSzukito();
             }
             if (!IssPostBack)
             {
@@ -445,15 +455,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 
         private void TabChanged(object sender, EventArgs e)
         {
-            if (!MasterTabChangeHandler || MyTabContainer.ActiveTab == null) return;
-            TempOperation to = getItemTempTable(MyTabContainer.ActiveTab.ID);
-            if (to != null && getState() != STATE_NEW)
-            {
-                using (SqlConnection con = openConnection(null))
-                {
-                    to.reloadTempControl(con, this);
-                }
-            }
+            if (!MasterTabChangeHandler || MyTabContainer.ActiveTab == null || getState() == STATE_NEW) return;
+            tempTabChanged(MyTabContainer.ActiveTab.ID);
         }
         #endregion
 
@@ -528,45 +531,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             return ViewState[VS_SZERKFIRST] != null && (bool)ViewState[VS_SZERKFIRST];
         }
 
-        /// <summary>
-        /// Modális ablakban az első betöltéskor átveszi a hívó lap szűrését (a tábla, vagy a tábla nélküli kulcsról).
-        /// </summary>
-        private void takeSzukitesFirst()
-        {
-            foreach (string table in new[] { TBName, "" })
-            {
-                object mezo = Session[SzukitoControl.getSESSION_SZUKITES_MEZO(table)];
-                if (mezo == null) continue;
-                ViewState[VS_SZFMEZO] = mezo.ToString();
-                ViewState[VS_SZFERTEK] = (Session[SzukitoControl.getSESSION_SZUKITES_ERTEK(table)] ?? "").ToString();
-                Session[SzukitoControl.getSESSION_SZUKITES_MEZO(table)] = null;
-                Session[SzukitoControl.getSESSION_SZUKITES_ERTEK(table)] = null;
-                return;
-            }
-        }
-
-        /// <summary>
-        /// A böngésző ablak megnyitása előtt a cél lista szűrését teszi a Session-be: a mező és a vezérlő értéke.
-        /// </summary>
-        public static void SzukitesFirstSt(Page page, TextBoxInPairs control, string mezo, string tbname = "")
-        {
-            SzukitesFirstSt(page, control == null ? "" : control.TextId, mezo, tbname);
-        }
-
-        public static void SzukitesFirstSt(Page page, Control control, string mezo, string tbname = "")
-        {
-            ListControl list = control as ListControl ?? (control == null ? null : allControls(control).OfType<ListControl>().FirstOrDefault());
-            ITextControl text = control as ITextControl;
-            SzukitesFirstSt(page, list != null ? list.SelectedValue : text != null ? text.Text : "", mezo, tbname);
-        }
-
-        public static void SzukitesFirstSt(Page page, string value, string mezo, string tbname = "")
-        {
-            bool has = !string.IsNullOrEmpty(value);
-            page.Session[SzukitoControl.getSESSION_SZUKITES_MEZO(tbname)] = has ? mezo : null;
-            page.Session[SzukitoControl.getSESSION_SZUKITES_ERTEK(tbname)] = has ? value : null;
-        }
-
         public void setCaptionIfModal(string caption)
         {
             if (isModal()) Page.Title = caption;
@@ -603,7 +567,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         public void setWhere_plus(string where, string elvalaszto = " AND ")
         {
             where_plus = string.IsNullOrEmpty(where) ? "" : where + elvalaszto;
-            if (szukito != null) szukito.WherePlus = where_plus;
+            if (szukito != null) setSzukitoWherePlus();
             if (SDSLEszarmazott != null) SDSLEszarmazott.SelectCommand = addCondition(szukitesFirstFilter(), true);
         }
 
@@ -632,7 +596,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             }
             if (!string.IsNullOrEmpty(condition)) conds.Add(condition);
             if (conds.Count == 0) return sql;
-            return SzukitoControl.addWhereSqlCommand(sql, string.Join(" AND ", conds.Select(c => "(" + c + ")")));
+            addWhere(ref sql, string.Join(" AND ", conds.Select(c => "(" + c + ")")));
+            return sql;
         }
 
         public void refresh()
@@ -661,14 +626,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                     GVLEszarmazott.DataSourceID = SDSLEszarmazott.ID;
                 }
                 GVLEszarmazott.DataBind();
-            }
-        }
-
-        public void reChargeSzukito()
-        {
-            if (szukito != null)
-            {
-                szukito.Szukito_Panel_Control_Create(GVLEszarmazott, TBName, MyMaster != null ? MyMaster.getLBLMessage() : null, isModal(), where_plus);
             }
         }
 
@@ -738,7 +695,6 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             field.ShowEditButton = !select;
             field.ShowDeleteButton = delete == true;
             field.SelectImageUrl = field.EditImageUrl = string.IsNullOrEmpty(imageUrl) ? IMAGE_EDIT : imageUrl;
-            field.ItemStyle.Width = Unit.Pixel(SzukitoControl.WIDTH_COMMAND);
             grid.Columns.Insert(0, field);
         }
 
@@ -882,11 +838,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
                         }
                     }
                 }
-                foreach (TempOperation to in tempTables)
-                {
-                    to.setPostID(getSelectedID());
-                    to.reloadTempControl(c, this);
-                }
+                tempLoad(c);
             }
             finally
             {
@@ -944,10 +896,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
         {
             setSelectedID(null, false);
             PostedNewId = null;
-            foreach (TempOperation to in tempTables)
-            {
-                to.getTempControl().setDataTable(null);
-            }
+            tempNew();
             changeState(STATE_NEW);
         }
 
@@ -1076,14 +1025,14 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
         {
             string id = getPostedNewID();
             if (BeforePostTemp != null) BeforePostTemp(con, id);
-            saveTempTables(con, id, acceptChanges);
+            tempSave(con, id, acceptChanges);
             return id;
         }
 
         public void setEditData(SqlConnection con, bool acceptChanges = true)
         {
             if (BeforeUpdateTemp != null) BeforeUpdateTemp(con);
-            saveTempTables(con, getSelectedID(), acceptChanges);
+            tempSave(con, getSelectedID(), acceptChanges);
         }
 
         public void Delete(SqlConnection con = null, bool execDelete = true, bool noStateChange = false, bool dontClose = false)
@@ -1130,14 +1079,6 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             changeState(STATE_BROWSE);
         }
 
-        public void TempCancelClick()
-        {
-            foreach (TempOperation to in tempTables)
-            {
-                to.getTempControl().tempCancel();
-            }
-        }
-
         public void Back(bool refreshGrid = false, bool clearPanels = true)
         {
             if (GVLEszarmazott != null) GVLEszarmazott.SelectedIndex = -1;
@@ -1151,82 +1092,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
                 Session[SESSION_POSTEDNEWID] = null;
                 PostedNewId = null;
             }
-            foreach (TempOperation to in tempTables)
-            {
-                to.getTempControl().setDataTable(null);
-            }
-        }
-        #endregion
-
-        #region temp tables
-        public void putListTempTable(TempOperation to)
-        {
-            tempTables.RemoveAll(t => t.Tab_Panel_Name == to.Tab_Panel_Name);
-            tempTables.Add(to);
-        }
-
-        public List<TempOperation> getListTempTable() { return tempTables; }
-
-        public TempOperation getItemTempTable(string tabid)
-        {
-            return tempTables.FirstOrDefault(t => t.Tab_Panel_Name == tabid || t.Tab_Panel_Name == tabid + "_MODAL");
-        }
-
-        public void clearTempTable(string tabid)
-        {
-            TempOperation to = getItemTempTable(tabid);
-            if (to != null) to.getTempControl().clearTable();
-        }
-
-        /// <summary>
-        /// A temp táblák új, módosított és törölt sorait a saját táblájukba írja, a külső kulcs az id.
-        /// </summary>
-        private void saveTempTables(SqlConnection con, string id, bool acceptChanges)
-        {
-            foreach (TempOperation to in tempTables)
-            {
-                DataTable dt = to.getTempControl().getDataTable(Page);
-                if (dt == null) continue;
-                DataTable schema = new DataTable();
-                using (SqlCommand sc = new SqlCommand("SELECT TOP 0 * FROM " + to.getData_table_name(), con))
-                {
-                    new SqlDataAdapter(sc).FillSchema(schema, SchemaType.Source);
-                }
-                string key = to.getTemp_id(), fk = to.getForeign_key();
-                List<string> cols = dt.Columns.Cast<DataColumn>().Select(col => col.ColumnName)
-                    .Where(n => schema.Columns.Contains(n) && n != key && n != fk && !schema.Columns[n].AutoIncrement).ToList();
-                foreach (DataRow row in dt.Rows)
-                {
-                    using (SqlCommand cmd = new SqlCommand("", con))
-                    {
-                        if (row.RowState == DataRowState.Added)
-                        {
-                            cmd.CommandText = string.Format("INSERT INTO {0} ({1}{2}) VALUES ({3}@fk)", to.getData_table_name(),
-                                string.Concat(cols.Select(n => n + ",")), fk, string.Concat(cols.Select((n, i) => "@p" + i + ",")));
-                        }
-                        else if (row.RowState == DataRowState.Modified)
-                        {
-                            cmd.CommandText = string.Format("UPDATE {0} SET {1}{2}=@fk WHERE {3}=@key", to.getData_table_name(),
-                                string.Concat(cols.Select((n, i) => n + "=@p" + i + ",")), fk, key);
-                            cmd.Parameters.AddWithValue("@key", row[key]);
-                        }
-                        else if (row.RowState == DataRowState.Deleted)
-                        {
-                            cmd.CommandText = string.Format("DELETE FROM {0} WHERE {1}=@key", to.getData_table_name(), key);
-                            cmd.Parameters.AddWithValue("@key", row[key, DataRowVersion.Original]);
-                        }
-                        else continue;
-                        if (row.RowState != DataRowState.Deleted)
-                        {
-                            for (int i = 0; i < cols.Count; i++) cmd.Parameters.AddWithValue("@p" + i, row[cols[i]] ?? DBNull.Value);
-                            cmd.Parameters.AddWithValue("@fk", (object)id ?? DBNull.Value);
-                        }
-                        cmd.ExecuteNonQuery();
-                    }
-                }
-                to.setPostID(id);
-                if (acceptChanges) to.getTempControl().acceptChanges();
-            }
+            tempNew();
         }
         #endregion
 
@@ -1260,7 +1126,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
                 if (c.Parent == null)
                 {
                     if (onButtons) PanelButtonpluss_one.Controls.Add(c);
-                    else if (target is SzukitoControl) ((SzukitoControl)target).PanelSzukitoGombok.Controls.Add(c);
+                    else if (target is SzukitoControl) target.FindControl("SzukitoGombok").Controls.Add(c);
                     else if (target is Panel || target is PlaceHolder || target.Parent == null) target.Controls.Add(c);
                     else target.Parent.Controls.AddAt(target.Parent.Controls.IndexOf(target), c);
                 }
