@@ -12,8 +12,8 @@ using kozszolgalati.pages.UserControls;
 namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 {
     /// <summary>
-    /// The rest of MasterControl: its link to the filter control (SzukitoControl), whose session keys and
-    /// where-clause rule it shares, and the filter that an opener page leaves for a modal list.
+    /// The rest of MasterControl: its link to the filter control (SzukitoControl), whose session keys it
+    /// shares, and the filter that an opener page leaves for a modal list.
     /// </summary>
     public partial class MasterControl
     {
@@ -27,11 +27,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         partial void setSzukitoWherePlus()
         {
             szukito.WherePlus = where_plus;
-        }
-
-        partial void addWhere(ref string sql, string where)
-        {
-            sql = SzukitoControl.addWhereSqlCommand(sql, where);
         }
 
         public void reChargeSzukito()

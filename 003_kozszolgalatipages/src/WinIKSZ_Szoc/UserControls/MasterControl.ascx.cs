@@ -109,7 +109,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         partial void initSzukito();
         partial void setSzukitoWherePlus();
         partial void takeSzukitesFirst();
-        partial void addWhere(ref string sql, string where);
         // MasterControl.3.ascx.cs: the temp tables (TempOperation) of the tabs.
         partial void tempNew();
         partial void tempLoad(SqlConnection con);
@@ -596,8 +595,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             }
             if (!string.IsNullOrEmpty(condition)) conds.Add(condition);
             if (conds.Count == 0) return sql;
-            addWhere(ref sql, string.Join(" AND ", conds.Select(c => "(" + c + ")")));
-            return sql;
+            // The filter control's rule (SzukitoControl.addWhereSqlCommand): the clause goes after the WHERE of
+            // the original SQL, or in place of its --!Where mark.
+            string where = string.Join(" AND ", conds.Select(c => "(" + c + ")"));
+            return sql.Replace("WHERE", "WHERE " + where + " AND ").Replace("--!Where", "WHERE " + where);
         }
 
         public void refresh()
