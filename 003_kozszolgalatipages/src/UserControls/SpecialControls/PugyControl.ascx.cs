@@ -11,6 +11,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
     using System.Web.UI;
     using System.Web.UI.WebControls;
     using kozszolgalati.pages.Szoc;
+    using Classes;
     public partial class PugyControl : System.Web.UI.UserControl, IDataPanelUserControl
     {
         #region Constants
