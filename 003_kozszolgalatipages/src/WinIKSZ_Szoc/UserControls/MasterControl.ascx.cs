@@ -53,6 +53,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         private static readonly string VS_ORIGSQL = "MC_ORIGSQL";
         private static readonly string VS_SZERKFIRST = "MC_SZERKFIRST";
         private static readonly string VS_SZFMEZO = "MC_SZFMEZO";
+        private static readonly string VS_LEZART = "MC_LEZART";
         private static readonly string VS_SZFERTEK = "MC_SZFERTEK";
 
         /// <summary>
@@ -135,7 +136,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             PostDontCloseHandler = true, EditDontCloseHandler = true, MasterTabChangeHandler = true;
         private bool autoCloseIfModal = true;
         private bool isDontCloseRunning = false;
-        private bool lezartRec = false;
         private string where_plus = "";
         private string where_plusFix = "";
         private string postMessage = null;
@@ -168,6 +168,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         public bool ButtonDeleteVisible { get { return getFlag("BDelete"); } set { ViewState["BDelete"] = value; setButtonVisibilities(getState()); } }
         public bool ButtonCancelVisible { get { return getFlag("BCancel"); } set { ViewState["BCancel"] = value; setButtonVisibilities(getState()); } }
         public bool ButtonPrintVisible { get { return ViewState["BPrint"] != null && (bool)ViewState["BPrint"]; } set { ViewState["BPrint"] = value; setButtonVisibilities(getState()); } }
+        private bool lezartRec { get { return ViewState[VS_LEZART] != null && (bool)ViewState[VS_LEZART]; } }
         private bool CanPostDontClose { get { return ViewState["BPostDC"] != null && (bool)ViewState["BPostDC"]; } }
         private bool CanEditDontClose { get { return ViewState["BEditDC"] != null && (bool)ViewState["BEditDC"]; } }
 
@@ -310,10 +311,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             setButtonVisibilities(state);
         }
 
+        /// <summary>A lezárt rekord (a kiválasztásig, ill. az új rekordig) nem módosítható, nem törölhető.</summary>
         public void setLezartRec()
         {
-            lezartRec = true;
-            if (AdatPanel != null) AdatPanel.BackColor = Color.LightGray;
+            ViewState[VS_LEZART] = true;
             setButtonVisibilities(getState());
         }
 
@@ -818,6 +819,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
         /// </summary>
         public void SelectedIndex(SqlConnection con, Panel[] panels, string table = null, string where = null, string sql = null)
         {
+            ViewState[VS_LEZART] = null;
             SqlConnection c = openConnection(con);
             try
             {
@@ -895,6 +897,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
         #region New / Post / Edit / Delete / Cancel / Back
         public void New()
         {
+            ViewState[VS_LEZART] = null;
             setSelectedID(null, false);
             PostedNewId = null;
             tempNew();
