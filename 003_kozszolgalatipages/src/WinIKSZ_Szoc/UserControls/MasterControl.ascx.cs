@@ -863,9 +863,27 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             changeState(STATE_EDIT);
         }
 
+        /// <summary>
+        /// The data-panel controls whose Field is a writable column of the table (not an identity, computed or
+        /// read-only column).
+        /// </summary>
+        private List<Control> writableControls(SqlConnection con, Panel[] panels)
+        {
+            DataTable schema = new DataTable();
+            using (SqlCommand sc = new SqlCommand("SELECT TOP 0 * FROM " + TBName, con))
+            {
+                new SqlDataAdapter(sc).FillSchema(schema, SchemaType.Source);
+            }
+            return dataControls(panels).Where(c =>
+            {
+                DataColumn col = schema.Columns[((InterfaceControls)c).Field];
+                return col != null && !col.AutoIncrement && !col.ReadOnly;
+            }).ToList();
+        }
+
         private SqlCommand insertCommand(SqlConnection con, Panel[] panels)
         {
-            List<Control> controls = dataControls(panels).ToList();
+            List<Control> controls = writableControls(con, panels);
             SqlCommand cmd = new SqlCommand("", con);
             List<string> fields = new List<string>(), pars = new List<string>();
             for (int i = 0; i < controls.Count; i++)
@@ -880,7 +898,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
 
         private SqlCommand updateCommand(SqlConnection con, Panel[] panels)
         {
-            List<Control> controls = dataControls(panels).Where(c => ((InterfaceControls)c).Field != PK_field).ToList();
+            List<Control> controls = writableControls(con, panels).Where(c => ((InterfaceControls)c).Field != PK_field).ToList();
             SqlCommand cmd = new SqlCommand("", con);
             List<string> sets = new List<string>();
             for (int i = 0; i < controls.Count; i++)
