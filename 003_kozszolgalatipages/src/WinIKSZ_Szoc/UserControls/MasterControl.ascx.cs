@@ -892,7 +892,11 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
                 pars.Add("@p" + i);
                 cmd.Parameters.AddWithValue("@p" + i, getValue(controls[i]));
             }
-            cmd.CommandText = string.Format("INSERT INTO {0} ({1}) OUTPUT INSERTED.{2} VALUES ({3})", TBName, string.Join(",", fields), PK_field, string.Join(",", pars));
+            // SCOPE_IDENTITY rather than OUTPUT, which a table with triggers refuses; a key that is no identity
+            // comes from its own field.
+            Control key = controls.FirstOrDefault(c => ((InterfaceControls)c).Field == PK_field);
+            cmd.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES ({2}); SELECT {3};", TBName, string.Join(",", fields), string.Join(",", pars),
+                key != null ? "@p" + controls.IndexOf(key) : "SCOPE_IDENTITY()");
             return cmd;
         }
 
