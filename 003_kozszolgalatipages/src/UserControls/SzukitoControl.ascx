@@ -10,8 +10,8 @@
                         <asp:Literal ID="LiteralBasic" runat="server" />
                         <asp:Panel ID="SzukitoGombok" runat="server">
                             <asp:DropDownList ID="DropDownListSzukitItemNumber" runat="server" AutoPostBack="true" />
-                            <asp:ImageButton ID="ImageButtonFind" runat="server" ImageUrl="~/images_elemek/KSZH_FIND_28_28.png" ToolTip="Keresés" CausesValidation="false" />
-                            <asp:ImageButton ID="ImageButtonFindDelete" runat="server" ImageUrl="~/images_elemek/KSZH_CANCEL_28_28.png" ToolTip="Szűrés törlése" CausesValidation="false" />
+                            <asp:ImageButton ID="ImageButtonFind" runat="server" ImageUrl="~/images_elemek/KSZH_SEARCH_24_24.png" ToolTip="Keresés" CausesValidation="false" />
+                            <asp:ImageButton ID="ImageButtonFindDelete" runat="server" ImageUrl="~/images_elemek/KSZH_CANCEL_24_24.png" ToolTip="Szűrés törlése" CausesValidation="false" />
                         </asp:Panel>
                     </div>
                 </td>

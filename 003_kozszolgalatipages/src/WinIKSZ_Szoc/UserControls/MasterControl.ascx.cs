@@ -47,7 +47,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         private static readonly string SESSION_POSTEDNEWID = "SESSION_POSTEDNEWID";
 
         public static readonly string ROW_COLOR_S = IREgyebLabelcaption.ROW_COLOR_S;
-        private static readonly string IMAGE_EDIT = "~/images_elemek/LORMETEC_EDIT_24_24.png";
+        private static readonly string IMAGE_EDIT = "~/images_elemek/KSZH_EDIT_NEW_24_24.png";
         private static readonly string VS_STATE = "MC_STATE";
         private static readonly string VS_SELECTED = "MC_SELECTED";
         private static readonly string VS_ORIGSQL = "MC_ORIGSQL";
