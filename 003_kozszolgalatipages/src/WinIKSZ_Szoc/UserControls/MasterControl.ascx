@@ -3,13 +3,13 @@
     <asp:Panel ID="PanelButtonpluss_one" runat="server" />
     <asp:ImageButton ID="ImageButtonMaster_NewButton" runat="server" ImageUrl="~/images_elemek/KSZH_NEW_28_28.png" ToolTip="Új elem felvitele" CausesValidation="false" />
     <asp:Label ID="LblMaster_NewButton" runat="server" Text="Új" />
-    <asp:ImageButton ID="ImageButtonMaster_PostButton" runat="server" ImageUrl="~/images_elemek/KSZH_SAVE_28_28.png" ToolTip="Elem mentése" ValidationGroup="InsData" />
+    <asp:ImageButton ID="ImageButtonMaster_PostButton" runat="server" ImageUrl="~/images_elemek/KSZH_SAVE_28_28.png" ToolTip="Elem mentése" ValidationGroup="InsAlapData" />
     <asp:Label ID="LblMaster_PostButton" runat="server" Text="Mentés" />
-    <asp:ImageButton ID="ImageButtonMaster_PostDontCloseButton" runat="server" ImageUrl="~/images_elemek/KSZH_SAVE_28_28.png" ToolTip="Mentés bezárás nélkül" ValidationGroup="InsData" />
+    <asp:ImageButton ID="ImageButtonMaster_PostDontCloseButton" runat="server" ImageUrl="~/images_elemek/KSZH_SAVE_28_28.png" ToolTip="Mentés bezárás nélkül" ValidationGroup="InsAlapData" />
     <asp:Label ID="LblMaster_PostDontCloseButton" runat="server" Text="Mentés bezárás nélkül" />
-    <asp:ImageButton ID="ImageButtonMaster_EditButton" runat="server" ImageUrl="~/images_elemek/KSZH_SAVE_28_28.png" ToolTip="Módosítás mentése" ValidationGroup="InsData" />
+    <asp:ImageButton ID="ImageButtonMaster_EditButton" runat="server" ImageUrl="~/images_elemek/KSZH_SAVE_28_28.png" ToolTip="Módosítás mentése" ValidationGroup="InsAlapData" />
     <asp:Label ID="LblMaster_EditButton" runat="server" Text="Mentés" />
-    <asp:ImageButton ID="ImageButtonMaster_EditDontCloseButton" runat="server" ImageUrl="~/images_elemek/KSZH_SAVE_28_28.png" ToolTip="Módosítás mentése bezárás nélkül" ValidationGroup="InsData" />
+    <asp:ImageButton ID="ImageButtonMaster_EditDontCloseButton" runat="server" ImageUrl="~/images_elemek/KSZH_SAVE_28_28.png" ToolTip="Módosítás mentése bezárás nélkül" ValidationGroup="InsAlapData" />
     <asp:Label ID="LblMaster_EditDontCloseButton" runat="server" Text="Mentés bezárás nélkül" />
     <asp:ImageButton ID="ImageButtonMaster_DeleteButton" runat="server" ImageUrl="~/images_elemek/KSZH_ERASE_28_28.png" ToolTip="Elem törlése" CausesValidation="false" OnClientClick="return confirm('Biztosan törli a tételt?');" />
     <asp:Label ID="LblMaster_DeleteButton" runat="server" Text="Törlés" />
