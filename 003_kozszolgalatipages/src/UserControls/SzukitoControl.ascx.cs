@@ -224,7 +224,7 @@ namespace kozszolgalati.pages.UserControls
             return getSESSION_SzukitoGridView(tbname, ID, modal);
         }
 
-        public static string getSESSION_SzukitoGridView(string table, string szukito_pan_id, bool mod)
+        public static string getSESSION_SzukitoGridView(string table, string szukito_pan_id, bool mod = false)
         {
             return SESSION_SzukitoGridView + (mod ? "Modal" : table) + szukito_pan_id;
         }
@@ -234,7 +234,7 @@ namespace kozszolgalati.pages.UserControls
             return getSESSION_SzukitoGridDataSource(tbname, this.ID, modal);
         }
 
-        public static string getSESSION_SzukitoGridDataSource(string table, string szukito_pan_id, bool mod)
+        public static string getSESSION_SzukitoGridDataSource(string table, string szukito_pan_id, bool mod = false)
         {
             return SESSION_SzukitoGridDataSource + (mod ? "Modal" : table) + szukito_pan_id;
         }
