@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using System.Data.SqlClient;
 
 namespace kozszolgalati.pages.Common

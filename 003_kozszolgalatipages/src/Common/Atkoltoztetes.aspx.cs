@@ -1,9 +1,9 @@
 using System;
 using System.Data.SqlClient;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using static Fuggvenyek;
+using static Fuggvenyek.DBFuncs;
 using static Fuggvenyek.Control_Functions;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using static kozszolgalati.Classes.ServerVariables.Store;
 using System.Data;
 using System.Linq;

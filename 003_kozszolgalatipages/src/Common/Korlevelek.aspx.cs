@@ -11,7 +11,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Configuration;
-using static Fuggvenyek.ConnS;
 
 namespace kozszolgalati.pages.Common
 {

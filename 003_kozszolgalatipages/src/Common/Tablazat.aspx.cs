@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using kozszolgalati.pages.Szoc;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using Fuggvenyek;
 using kozszolgalati.Classes;
 

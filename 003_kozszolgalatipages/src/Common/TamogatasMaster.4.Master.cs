@@ -7,7 +7,7 @@ using AjaxControlToolkit;
 using System.Data.SqlClient;
 using System.Data;
 using System.Data.OleDb;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 
 namespace kozszolgalati.pages.Common
 {

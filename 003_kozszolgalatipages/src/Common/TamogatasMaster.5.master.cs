@@ -1,4 +1,4 @@
-using static Fuggvenyek;
+using static Fuggvenyek.DBFuncs;
 using Microsoft.SqlServer.Server;
 using System;
 using System.Data;

@@ -3,7 +3,7 @@ using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.UserControls.SpecialControls;
 using kozszolgalati.pages.WinIKSZ_Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using System;
 using System.Data;
 using System.Data.SqlClient;

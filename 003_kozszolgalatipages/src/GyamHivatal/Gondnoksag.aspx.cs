@@ -1,7 +1,6 @@
 using AjaxControlToolkit;
 using BelneDex;
 using Fuggvenyek;
-using kozszolgalati.Fuggvenyek;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.GyamHivatal.Common;
 using kozszolgalati.pages.Szoc;

@@ -1,5 +1,4 @@
 
-using static Fuggvenyek;
 
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.GyamHivatal.Common;

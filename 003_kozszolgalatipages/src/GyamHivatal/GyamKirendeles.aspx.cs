@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using System.Data.SqlTypes;
 
 
-using static Fuggvenyek;
+using static Fuggvenyek.DBFuncs;
 
 namespace kozszolgalati.pages.GyamHivatal
 {

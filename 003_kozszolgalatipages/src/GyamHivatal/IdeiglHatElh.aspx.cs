@@ -1,7 +1,6 @@
 
 using BelneDex;
 
-using static Fuggvenyek;
 
 using kozszolgalati.Classes;
 using kozszolgalati.pages.Common;

@@ -13,7 +13,7 @@ using Fuggvenyek;
 using static Fuggvenyek.Design;
 using BelneDex;
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using static Fuggvenyek.StringFunctions;
 using static Fuggvenyek.DBFuncs;
 using static Fuggvenyek.Event_Func;

@@ -11,7 +11,6 @@ using AjaxControlToolkit;
 using System.Xml;
 
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using static Fuggvenyek;
 using BelneDex;
 using kozszolgalati.pages.UserControls;
 

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Security.Permissions;
 using AjaxControlToolkit;
 using System.Data;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using System.IO;
 using System.Xml;
 using System.Collections.Generic;

@@ -6,7 +6,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using static Fuggvenyek;
+using static Fuggvenyek.DBFuncs;
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy
 {

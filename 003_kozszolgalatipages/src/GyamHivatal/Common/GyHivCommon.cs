@@ -2,7 +2,6 @@ using System.Reflection;
 using System.Linq;
 using AjaxControlToolkit;
 using BelneDex;
-using static Fuggvenyek;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.iratminta;
 using kozszolgalati.pages.Szoc;

@@ -1,4 +1,4 @@
-using kozszolgalati.Fuggvenyek;
+using Fuggvenyek;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.UserControls.SpecialControls;

@@ -5,7 +5,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using static Fuggvenyek;
 using BelneDex;
 
 namespace kozszolgalati.pages.GyamHivatal.Common

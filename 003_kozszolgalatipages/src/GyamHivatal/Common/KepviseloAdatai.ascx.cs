@@ -9,7 +9,7 @@ using BelneDex;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.Szoc;
-using static Fuggvenyek;
+using static Fuggvenyek.DBFuncs;
 using System.Data;
 using kozszolgalati.pages.Common;
 using GyHiv = GyamHivatal.Common.GyHivCommon;

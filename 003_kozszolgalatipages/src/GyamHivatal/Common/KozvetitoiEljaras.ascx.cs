@@ -6,7 +6,6 @@ using BelneDex;
 using kozszolgalati.pages.UserControls;
 
 using kozszolgalati.pages.Szoc;
-using static Fuggvenyek;
 
 using KozvEList = GyamHivatal.Common.ListaData.KozvetitoiEljaras;  //Csak hogy rövidebb legyen
 

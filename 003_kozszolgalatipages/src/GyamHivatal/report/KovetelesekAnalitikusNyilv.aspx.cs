@@ -1,5 +1,5 @@
 using Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;
 using System;
 using System.Data;

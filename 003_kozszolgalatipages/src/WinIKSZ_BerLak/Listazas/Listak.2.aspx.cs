@@ -1,5 +1,5 @@
 using kozszolgalati.pages.WinIKSZ_BerLak.Listazas;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.UserControls;
 using System.Web.UI.WebControls;
 using kozszolgalati.pages.Common;

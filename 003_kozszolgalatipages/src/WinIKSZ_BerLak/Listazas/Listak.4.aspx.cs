@@ -1,11 +1,11 @@
 using kozszolgalati.Classes;
-using kozszolgalati.Fuggvenyek;
+using Fuggvenyek;
 using System;
 using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 
 namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
 {

@@ -1,6 +1,6 @@
 using kozszolgalati.Classes;
 using static kozszolgalati.Classes.ExcelFunctions;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;
 using System.Data;

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data;
 using System.Data.SqlClient;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using System.Web.Configuration;
 
 namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages

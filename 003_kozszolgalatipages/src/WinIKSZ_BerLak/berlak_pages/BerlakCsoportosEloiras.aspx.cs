@@ -9,7 +9,7 @@ using kozszolgalati.pages;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 
 namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
 {

@@ -7,7 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 
 namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
 {

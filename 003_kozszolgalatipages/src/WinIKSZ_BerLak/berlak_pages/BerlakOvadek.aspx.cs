@@ -1,4 +1,4 @@
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Web.UI;
-using static Fuggvenyek;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.Szoc;
 using pages.Kulso.PTRExport;

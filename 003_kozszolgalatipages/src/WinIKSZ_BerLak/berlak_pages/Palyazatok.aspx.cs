@@ -4,8 +4,8 @@ using System.Data;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using static Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using DesignFunctions = kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions.DesignFunctions;
 

@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using kozszolgalati.pages.UserControls;
-using kozszolgalati.Fuggvenyek;
+using Fuggvenyek;
 using kozszolgalati.Classes;
 using BelneDex;
 using System.Data.SqlClient;

@@ -10,7 +10,6 @@ using kozszolgalati.Classes;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using static Fuggvenyek;
 using static Fuggvenyek.Design;
 using static Fuggvenyek.DBFuncs;
 

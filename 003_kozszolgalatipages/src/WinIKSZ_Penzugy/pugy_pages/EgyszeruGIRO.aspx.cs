@@ -1,6 +1,6 @@
 using System;
 using Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.reg;
 using System.Collections.Generic;
 using System.Linq;

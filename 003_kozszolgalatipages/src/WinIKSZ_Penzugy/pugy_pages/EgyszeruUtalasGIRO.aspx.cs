@@ -4,7 +4,7 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using BelneDex;
 using kozszolgalati.pages.WinIKSZ_Penzugy;
 using kozszolgalati.pages.UserControls;

@@ -3,7 +3,7 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.reg;
 using kozszolgalati.pages.WinIKSZ_Penzugy;
 

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using kozszolgalati.pages.reg;
 using Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using Fuggvenyek;
 using Fuggvenyek.StringFunctions;
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.UserControls;
 using System.Web;
 using BelneDex;

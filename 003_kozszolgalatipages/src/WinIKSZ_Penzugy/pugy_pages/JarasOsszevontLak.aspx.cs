@@ -5,11 +5,10 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using static Fuggvenyek;
 using System.Web.UI.HtmlControls;
 using kozszolgalati.Classes;
 using static kozszolgalati.Classes.ExcelFunctions;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.reg;
 using kozszolgalati.pages.WinIKSZ_Penzugy.report;
 

@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using kozszolgalati.pages.WinIKSZ_Penzugy;
 using Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 {
     public partial class OsszevontUtalasKP : System.Web.UI.Page

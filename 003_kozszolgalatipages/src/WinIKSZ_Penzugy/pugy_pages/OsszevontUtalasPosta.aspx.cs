@@ -16,7 +16,7 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters;
 using Microsoft.Web.Services2;
 using Fuggvenyek;
-using Fuggvenyek.Constants;
+using static Fuggvenyek.Constants;
 using System.IO.Compression;
 
 using System.Security.Cryptography.X509Certificates;

@@ -7,7 +7,7 @@ using System.Data;
 using System.Data.SqlClient;
 using kozszolgalati.pages.reg;
 using Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.report

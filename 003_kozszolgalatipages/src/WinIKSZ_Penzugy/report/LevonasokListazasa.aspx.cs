@@ -5,9 +5,9 @@ using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using System.Data;
 using Fuggvenyek;
-using Fuggvenyek.Constants;
+using static Fuggvenyek.Constants;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.Classes;
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.report

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using Fuggvenyek;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
 {

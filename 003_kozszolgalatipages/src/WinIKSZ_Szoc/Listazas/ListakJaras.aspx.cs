@@ -12,7 +12,7 @@ using Microsoft.VisualBasic;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.WinIKSZ_Penzugy;
 using System.Linq.Expressions;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using COMS = Utility.COMS_WebService;
 using Fuggvenyek;
 using AjaxControlToolkit;

@@ -9,7 +9,7 @@ using AjaxControlToolkit;
 using Fuggvenyek;
 using DbFunc = Fuggvenyek.DBFuncs;
 using System.Data.SqlClient;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.Listazas;

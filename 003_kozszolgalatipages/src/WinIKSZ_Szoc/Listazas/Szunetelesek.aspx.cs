@@ -1,6 +1,6 @@
 using System;
 using Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using AjaxControlToolkit;
 using BelneDex;
 using Fuggvenyek;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using static Fuggvenyek.WebIKSZ;

@@ -3,7 +3,7 @@ using kozszolgalati.Classes;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;
-using Fuggvenyek.DBFuncs;
+using static Fuggvenyek.DBFuncs;
 using Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.GyamHivatal.Common;
 using BelneDex;

@@ -9,7 +9,7 @@ using System.Data;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.Common;
-using kozszolgalati.Fuggvenyek;
+using Fuggvenyek;
 using kozszolgalati.Fuggvenyek.WordExcel;
 using kozszolgalati.Fuggvenyek.StringFunctions;
 using kozszolgalati.Fuggvenyek.KodTarakFuggvenyek;

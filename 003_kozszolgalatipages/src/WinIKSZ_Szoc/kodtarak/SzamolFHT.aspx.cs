@@ -15,7 +15,7 @@ using Fuggvenyek;
 using Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.WinIKSZ_Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk;
-using Fuggvenyek.Constants;
+using static Fuggvenyek.Constants;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 {

@@ -1,12 +1,12 @@
 using AjaxControlToolkit;
 using BelneDex;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;
-using Fuggvenyek.Constants;
+using static Fuggvenyek.Constants;
 using Fuggvenyek.PageFunctions;
 using Fuggvenyek.StringFunctions;
 using kozszolgalati.Classes;

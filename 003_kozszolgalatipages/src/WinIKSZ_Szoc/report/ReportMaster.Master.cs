@@ -8,7 +8,7 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI.WebControls;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.Szoc;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;

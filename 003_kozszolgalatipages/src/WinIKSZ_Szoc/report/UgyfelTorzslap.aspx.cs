@@ -1,4 +1,4 @@
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using kozszolgalati.pages.Szoc;
 using Fuggvenyek;
 using System.Data.SqlClient;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.report
 {

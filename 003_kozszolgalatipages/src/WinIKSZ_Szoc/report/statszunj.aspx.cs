@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 using Fuggvenyek;
 using System.Data.SqlClient;
 using System.Data;
-using Fuggvenyek.Constants;
+using static Fuggvenyek.Constants;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.report
 {

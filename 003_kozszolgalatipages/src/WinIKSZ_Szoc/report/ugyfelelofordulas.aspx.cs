@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Fuggvenyek;
 using System.Data;
-using Fuggvenyek.Constants;
+using static Fuggvenyek.Constants;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.report
 {

@@ -1,4 +1,3 @@
-using static Fuggvenyek;
 using BelneDex;
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk;

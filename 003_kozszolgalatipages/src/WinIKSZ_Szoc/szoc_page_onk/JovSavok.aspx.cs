@@ -1,4 +1,4 @@
-using kozszolgalati.Fuggvenyek;
+using Fuggvenyek;
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;

@@ -1,6 +1,6 @@
 using BelneDex;
 using kozszolgalati.Classes;
-using kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.UserControls.SpecialControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
