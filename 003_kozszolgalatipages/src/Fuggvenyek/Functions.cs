@@ -665,10 +665,10 @@ namespace Fuggvenyek
             return DBFuncs.convertValue<TIP>(getStaticSessionObjByID(name));
         }
 
-        /// <summary>The session key of a value kept for one page: its path and the name.</summary>
+        /// <summary>The session key of a value kept for one page: its path (the request's) and the name.</summary>
         public static string getPageSessionName(Page page, string name)
         {
-            return page.Request.Path.ToLowerInvariant() + "_" + name;
+            return HttpContext.Current.Request.Path.ToLowerInvariant() + "_" + name;
         }
 
         public static void putStatSessionOnPage<TIP>(Page page, string name, TIP value)
