@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using static kozszolgalati.pages.Szoc.FunctionsSzoc;
+using static kozszolgalati.Fuggvenyek;
 using System.Diagnostics.Eventing.Reader;
 using static kozszolgalati.pages.Common.adatok;
 using static Fuggvenyek.DBFuncs;

@@ -1,7 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using static Fuggvenyek.Control_Functions;
 using static kozszolgalati.Classes.ServerVariables;
 using static kozszolgalati.Classes.ServerVariables.Store;

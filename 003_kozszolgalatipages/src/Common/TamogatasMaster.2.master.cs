@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Xml.Linq;
 using AjaxControlToolkit;
+using static kozszolgalati.Fuggvenyek;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.UserControls.SpecialControls;

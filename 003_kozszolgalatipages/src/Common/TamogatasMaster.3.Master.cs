@@ -20,7 +20,7 @@ using ExcelClasses = kozszolgalati.Classes.Printing;
 using pages = kozszolgalati.pages.Szoc.pages;
 using WebCls = kozszolgalati.Classes.ServerVariables.Classes.ClassCommon;
 using WebVars = kozszolgalati.Classes.ServerVariables;
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using static kozszolgalati.Classes.ServerVariables.Store;
 using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
 using static kozszolgalati.pages.WinIKSZ_Szoc.functions.RegiAdatok;

@@ -1,4 +1,4 @@
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using Microsoft.SqlServer.Server;
 using System;
 using System.Data;

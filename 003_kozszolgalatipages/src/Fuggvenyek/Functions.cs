@@ -581,6 +581,34 @@ namespace Fuggvenyek
             {
                 SetStrDBParam(con, name, value);
             }
+
+            /// <summary>The settings row (EllForma) of a form of care, or null.</summary>
+            public static DataRow getEllFormaBeallitasok(int ellFormaID, SqlConnection con = null)
+            {
+                string sql = "SELECT TOP 1 * FROM EllForma WHERE EllFormaID = @EllFormaID";
+                SqlParameter[] pars = new SqlParameter[] { new SqlParameter("@EllFormaID", ellFormaID) };
+                return con == null ? getValueFromSql<DataRow>(sql, pars) : getValueFromSqlCon<DataRow>(con, sql, pars);
+            }
+
+            /// <summary>The income bands (TTEgyfoJovSavok) of a form of care, or null when it has none.</summary>
+            public static DataRowCollection getJovSavok(int ellFormaID)
+            {
+                return getValueFromSql<DataRowCollection>("SELECT * FROM TTEgyfoJovSavok WHERE EllFormaID = @EllFormaID ORDER BY JovSavMin",
+                    new SqlParameter[] { new SqlParameter("@EllFormaID", ellFormaID) }, null, true);
+            }
+
+            /// <summary>
+            /// The ID of the currency marked default in Penznem, as text; connect is the
+            /// connection string to read (default: the current database).
+            /// </summary>
+            public static string getDefaultPenznem(string connect = null)
+            {
+                using (SqlConnection con = new SqlConnection(connect ?? ConnS_Func_Ret()))
+                {
+                    con.Open();
+                    return getValueFromSqlCon<string>(con, "SELECT TOP 1 PenznemID FROM Penznem WHERE [Default] = 1", null, "PenznemID", false);
+                }
+            }
         }
     }
 
@@ -671,9 +699,12 @@ namespace Fuggvenyek
             return HttpContext.Current.Request.Path.ToLowerInvariant() + "_" + name;
         }
 
-        public static void putStatSessionOnPage<TIP>(Page page, string name, TIP value)
+        /// <summary>Keeps a value for the page; returns the session key used.</summary>
+        public static string putStatSessionOnPage<TIP>(Page page, string name, TIP value)
         {
-            page.Session[getPageSessionName(page, name)] = value;
+            string key = getPageSessionName(page, name);
+            page.Session[key] = value;
+            return key;
         }
 
         public static TIP getStatSessionOnPage<TIP>(MasterPage master, string name)

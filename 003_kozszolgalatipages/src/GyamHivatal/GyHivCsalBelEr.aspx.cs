@@ -1,4 +1,5 @@
 
+using static kozszolgalati.Fuggvenyek;
 
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.GyamHivatal.Common;

@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using System.Data.SqlTypes;
 
 
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 
 namespace kozszolgalati.pages.GyamHivatal
 {

@@ -1,6 +1,7 @@
 
 using BelneDex;
 
+using static kozszolgalati.Fuggvenyek;
 
 using kozszolgalati.Classes;
 using kozszolgalati.pages.Common;

@@ -12,7 +12,7 @@ using System.Web.Configuration;
 using kozszolgalati;
 using kozszolgalati.Classes;
 
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.GyamHivatal.Common;

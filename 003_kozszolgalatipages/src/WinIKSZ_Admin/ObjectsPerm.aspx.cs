@@ -11,6 +11,7 @@ using AjaxControlToolkit;
 using System.Xml;
 
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
+using static kozszolgalati.Fuggvenyek;
 using BelneDex;
 using kozszolgalati.pages.UserControls;
 

@@ -6,7 +6,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy
 {

@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using AjaxControlToolkit;
 using BelneDex;
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using kozszolgalati.Classes;
 using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.iratminta;

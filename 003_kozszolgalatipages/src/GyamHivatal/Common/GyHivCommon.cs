@@ -2,6 +2,7 @@ using System.Reflection;
 using System.Linq;
 using AjaxControlToolkit;
 using BelneDex;
+using static kozszolgalati.Fuggvenyek;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.iratminta;
 using kozszolgalati.pages.Szoc;

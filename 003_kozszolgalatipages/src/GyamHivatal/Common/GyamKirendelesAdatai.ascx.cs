@@ -5,6 +5,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using static kozszolgalati.Fuggvenyek;
 using BelneDex;
 
 namespace kozszolgalati.pages.GyamHivatal.Common

@@ -9,7 +9,7 @@ using BelneDex;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.Szoc;
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using System.Data;
 using kozszolgalati.pages.Common;
 using GyHiv = GyamHivatal.Common.GyHivCommon;

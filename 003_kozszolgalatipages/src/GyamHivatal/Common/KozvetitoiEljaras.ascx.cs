@@ -6,6 +6,7 @@ using BelneDex;
 using kozszolgalati.pages.UserControls;
 
 using kozszolgalati.pages.Szoc;
+using static kozszolgalati.Fuggvenyek;
 
 using KozvEList = GyamHivatal.Common.ListaData.KozvetitoiEljaras;  //Csak hogy rövidebb legyen
 

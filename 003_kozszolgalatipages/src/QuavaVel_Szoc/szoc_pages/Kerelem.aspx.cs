@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using kozszolgalati.pages.UserControls.SpecialControls;
 using kozszolgalati.pages.iratminta;
 using kozszolgalati.pages.Szoc;

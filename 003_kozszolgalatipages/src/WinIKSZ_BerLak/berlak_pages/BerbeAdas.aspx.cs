@@ -13,7 +13,7 @@ using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.Classes;
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using static Fuggvenyek.Design;
 using kozszolgalati.pages.WinIKSZ_BerLak.kodtarak;
 using kozszolgalati.pages.iratminta;

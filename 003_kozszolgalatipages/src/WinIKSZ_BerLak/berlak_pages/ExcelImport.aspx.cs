@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Web.UI;
+using static kozszolgalati.Fuggvenyek;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.Szoc;
 using pages.Kulso.PTRExport;

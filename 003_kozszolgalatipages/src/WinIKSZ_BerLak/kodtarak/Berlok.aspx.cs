@@ -10,6 +10,7 @@ using kozszolgalati.Classes;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
+using static kozszolgalati.Fuggvenyek;
 using static Fuggvenyek.Design;
 using static Fuggvenyek.DBFuncs;
 

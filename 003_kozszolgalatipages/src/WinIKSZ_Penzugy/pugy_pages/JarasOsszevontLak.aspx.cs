@@ -5,6 +5,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using static kozszolgalati.Fuggvenyek;
 using System.Web.UI.HtmlControls;
 using kozszolgalati.Classes;
 using static kozszolgalati.Classes.ExcelFunctions;

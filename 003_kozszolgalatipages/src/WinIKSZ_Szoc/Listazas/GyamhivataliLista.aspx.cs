@@ -7,7 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using OfficeOpenXml;
 using OfficeOpenXml.Drawing;
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using static Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.UserControls;
 

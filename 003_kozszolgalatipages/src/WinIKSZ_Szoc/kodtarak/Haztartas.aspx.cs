@@ -8,7 +8,7 @@ using System.Data;
 using System.Data.SqlClient;
 using AjaxControlToolkit;
 
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.UserControls;
 using BelneDex;

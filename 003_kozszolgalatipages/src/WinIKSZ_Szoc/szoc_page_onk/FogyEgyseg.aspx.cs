@@ -1,3 +1,4 @@
+using static kozszolgalati.Fuggvenyek;
 using BelneDex;
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk;

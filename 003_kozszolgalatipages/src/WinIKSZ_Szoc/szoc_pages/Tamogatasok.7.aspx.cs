@@ -6,7 +6,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using static Fuggvenyek.DBFuncs;
+using static kozszolgalati.Fuggvenyek;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using DbFunc = Fuggvenyek.DBFuncs;
