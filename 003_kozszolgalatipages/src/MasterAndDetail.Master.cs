@@ -10,8 +10,8 @@ using BelneDex;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using static kozszolgalati.pages.Classes.Fuggvenyek;
-using static kozszolgalati.pages.Classes.Fuggvenyek.Control_Functions;
+using static kozszolgalati.Fuggvenyek;
+using static Fuggvenyek.Control_Functions;
 using Szukites = kozszolgalati.pages.UserControls.SzukitoControl;
 
 namespace kozszolgalati.pages

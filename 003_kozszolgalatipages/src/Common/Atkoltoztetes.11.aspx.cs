@@ -11,7 +11,6 @@ using static kozszolgalati.pages.Szoc.FunctionsSzoc;
 using static kozszolgalati.Fuggvenyek;
 using System.Diagnostics.Eventing.Reader;
 using static kozszolgalati.pages.Common.adatok;
-using static Fuggvenyek.DBFuncs;
 using static kozszolgalati.pages.Szoc.WinIKSZ;
 using static Fuggvenyek.GeneralFunctions;
 using static _123HtmlParse;
