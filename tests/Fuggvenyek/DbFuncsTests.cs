@@ -87,16 +87,16 @@ namespace Enterprise.Tests.Fuggvenyek
         }
 
         [Fact]
-        public void FromDataSet_EmptyResultIsDefaultUnlessNullValueHandling()
+        public void FromDataSet_EmptyResultIsDefaultButTheSetStaysASet()
         {
             DataSet ds = new DataSet();
             ds.Tables.Add(table());
 
             Assert.Null(DBFuncs.fromDataSet<DataTable>(ds, null, null));
+            Assert.Null(DBFuncs.fromDataSet<DataRowCollection>(ds, null, true));
             Assert.Null(DBFuncs.fromDataSet<DataRow>(ds));
             Assert.Equal(0, DBFuncs.fromDataSet<int>(ds, "ID"));
-            Assert.Empty(DBFuncs.fromDataSet<DataRowCollection>(ds, nullValueHandling: true));
-            Assert.Null(DBFuncs.fromDataSet<DataRow>(ds, nullValueHandling: true));
+            Assert.Same(ds, DBFuncs.fromDataSet<DataSet>(ds, null, null));
         }
 
         [Fact]

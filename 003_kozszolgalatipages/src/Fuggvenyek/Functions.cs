@@ -77,51 +77,43 @@ namespace Fuggvenyek
         }
 
         /// <summary>
-        /// Returns the shape TIP asks for: a DataSet, the first table, its rows, its first row, or
-        /// the given column (the first one when column is null) of the first row. An empty first
-        /// table gives default(TIP), or with nullValueHandling the empty table or rows. With
-        /// exceptionMode false a failing query gives default(TIP) instead of throwing.
+        /// Returns the shape TIP asks for: the DataSet, the first table, its rows, its first row,
+        /// or the given column (the first one when column is null) of the first row. An empty
+        /// first table gives default(TIP). As in the updater's copy, allrows tells the shapes
+        /// apart (null: set or table, true: rows, false: row or value); here TIP alone does, so a
+        /// call that names the shape in TIP gets it whatever allrows says.
         /// </summary>
-        public static TIP getValueFromSqlCon<TIP>(SqlConnection con, string commandString, SqlParameter[] parameters = null, string column = "COLUMN1", bool? allrows = false, string user = null, int timeout = 0, bool exceptionMode = true, bool nullValueHandling = false)
+        public static TIP getValueFromSqlCon<TIP>(SqlConnection con, string commandString, SqlParameter[] parameters = null, string column = "COLUMN1", bool? allrows = false, string user = null, int timeout = 0)
         {
             DataSet ds = new DataSet();
             if (parameters == null)
                 parameters = new SqlParameter[0];
 
-            try
+            using (SqlCommand cmd = new SqlCommand(commandString, con))
             {
-                using (SqlCommand cmd = new SqlCommand(commandString, con))
+                foreach (SqlParameter parameter in parameters)
+                    cmd.Parameters.Add(parameter);
+
+                if (timeout > 0)
+                    cmd.CommandTimeout = timeout;
+
+                try
                 {
-                    foreach (SqlParameter parameter in parameters)
-                        cmd.Parameters.Add(parameter);
-
-                    if (timeout > 0)
-                        cmd.CommandTimeout = timeout;
-
-                    try
-                    {
-                        new SqlDataAdapter(cmd).Fill(ds);
-                    }
-                    finally
-                    {
-                        // A SqlParameter can belong to only one command, so clearing lets callers
-                        // reuse them.
-                        cmd.Parameters.Clear();
-                    }
+                    new SqlDataAdapter(cmd).Fill(ds);
+                }
+                finally
+                {
+                    // A SqlParameter can belong to only one command, so clearing lets callers
+                    // reuse them.
+                    cmd.Parameters.Clear();
                 }
             }
-            catch (Exception)
-            {
-                if (exceptionMode)
-                    throw;
-                return default(TIP);
-            }
 
-            return fromDataSet<TIP>(ds, column, allrows, nullValueHandling);
+            return fromDataSet<TIP>(ds, column, allrows);
         }
 
         /// <summary>Picks the value of getValueFromSqlCon out of the filled DataSet.</summary>
-        public static TIP fromDataSet<TIP>(DataSet ds, string column = "COLUMN1", bool? allrows = false, bool nullValueHandling = false)
+        public static TIP fromDataSet<TIP>(DataSet ds, string column = "COLUMN1", bool? allrows = false)
         {
             if (ds == null)
                 return default(TIP);
@@ -131,14 +123,12 @@ namespace Fuggvenyek
                 return default(TIP);
 
             DataTable table = ds.Tables[0];
-            if (table.Rows.Count == 0 && !nullValueHandling)
+            if (table.Rows.Count == 0)
                 return default(TIP);
             if (table is TIP)
                 return (TIP)(object)table;
             if (table.Rows is TIP)
                 return (TIP)(object)table.Rows;
-            if (table.Rows.Count == 0)
-                return default(TIP);
 
             DataRow row = table.Rows[0];
             if (row is TIP)
@@ -170,21 +160,12 @@ namespace Fuggvenyek
         }
 
         /// <summary>getValueFromSqlCon on a connection of its own to the current database.</summary>
-        public static TIP getValueFromSql<TIP>(string commandString, SqlParameter[] parameters = null, string column = "COLUMN1", bool? allrows = false, string user = null, int timeout = 0, bool exceptionMode = true, bool nullValueHandling = false)
+        public static TIP getValueFromSql<TIP>(string commandString, SqlParameter[] parameters = null, string column = "COLUMN1", bool? allrows = false, string user = null, int timeout = 0)
         {
             using (SqlConnection con = new SqlConnection(ConnS_Func_Ret()))
             {
-                try
-                {
-                    con.Open();
-                }
-                catch (Exception)
-                {
-                    if (exceptionMode)
-                        throw;
-                    return default(TIP);
-                }
-                return getValueFromSqlCon<TIP>(con, commandString, parameters, column, allrows, user, timeout, exceptionMode, nullValueHandling);
+                con.Open();
+                return getValueFromSqlCon<TIP>(con, commandString, parameters, column, allrows, user, timeout);
             }
         }
 
