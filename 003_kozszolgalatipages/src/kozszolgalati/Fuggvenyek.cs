@@ -103,7 +103,9 @@ namespace kozszolgalati
             foreach (object par in constructorParameters)
                 types.Add(par.GetType());
 
-            UserControl control = (UserControl)base.LoadControl(userControlPath);
+            // The page of the current request loads it, as this helper object serves no request.
+            Page current = HttpContext.Current == null ? null : HttpContext.Current.Handler as Page;
+            UserControl control = (UserControl)(current != null ? current.LoadControl(userControlPath) : base.LoadControl(userControlPath));
             // The loaded type is the one compiled from the markup; its base is the code-behind.
             ConstructorInfo constructor = control.GetType().BaseType.GetConstructor(types.ToArray());
             if (constructor == null)
