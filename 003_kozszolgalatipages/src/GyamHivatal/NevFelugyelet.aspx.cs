@@ -12,9 +12,8 @@ using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 
-using static kozszolgalati.Fuggvenyek;
-using static kozszolgalati.Fuggvenyek.DBFuncs;
-using static kozszolgalati.Fuggvenyek.PageAndBrowserFunctions;
+using static Fuggvenyek.DBFuncs;
+using static Fuggvenyek.PageAndBrowserFunctions;
 using static kozszolgalati.Fuggvenyek.Control_Functions;
 
 using static kozszolgalati.pages.GyamHivatal.TempTables;
