@@ -1,4 +1,4 @@
-using static Fuggvenyek;
+using static kozszolgalati.Fuggvenyek;
 using BelneDex;
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk;
