@@ -11,7 +11,6 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
 using Fuggvenyek.SelectlistFuncs;
 using Fuggvenyek.PageFunction;
 using Fuggvenyek;
-using Fuggvenyek.StringFunctions;
 using System.Data.SqlClient;
 using System.Web.Configuration;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;

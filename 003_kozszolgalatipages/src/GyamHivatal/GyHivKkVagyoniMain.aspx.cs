@@ -9,7 +9,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BelneDex;
 using Fuggvenyek;
-using Fuggvenyek.StringFunctions;
 using Fuggvenyek.BeltenixFunctions.EditForm;
 using Fuggvenyek.BeltenixFunctions.GridView;
 using Fuggvenyek.Saves;

@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Fuggvenyek;
-using Fuggvenyek.StringFunctions;
+using static Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.GyamHivatal.Common;

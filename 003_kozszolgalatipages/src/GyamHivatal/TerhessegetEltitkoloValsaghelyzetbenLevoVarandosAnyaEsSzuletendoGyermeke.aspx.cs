@@ -6,7 +6,6 @@ using System.Web.UI;
 using BelneDex;
 using System.Web.UI.WebControls;
 using kozszolgalati.pages.UserControls;
-using Fuggvenyek.StringFunctions;
 using Fuggvenyek;
 using kozszolgalati.pages.GyamHivatal.Common;
 

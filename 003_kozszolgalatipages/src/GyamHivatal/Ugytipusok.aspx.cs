@@ -12,7 +12,6 @@ using Fuggvenyek;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System.Collections.Generic;
 using System.Data.Common;
-using Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.GyamHivatal.Common;
 using AjaxControlToolkit;
 using System.Data.SqlClient;

@@ -11,7 +11,6 @@ using kozszolgalati.pages.WinIKSZ_Szoc;
 using AjaxControlToolkit;
 using Fuggvenyek;
 using kozszolgalati.pages.Szoc;
-using Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.Common;
 using static kozszolgalati.pages.Common.SqlViews;
 

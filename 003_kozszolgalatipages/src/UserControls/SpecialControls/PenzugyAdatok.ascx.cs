@@ -8,7 +8,6 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
     using BelneDex;
     using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
     using System.Web.UI.WebControls;
-    using Fuggvenyek.StringFunctions;
     using System.Data;
 
     /// <summary>

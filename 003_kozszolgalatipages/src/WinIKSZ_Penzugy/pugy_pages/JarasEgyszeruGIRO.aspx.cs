@@ -5,7 +5,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Fuggvenyek;
-using Fuggvenyek.StringFunctions;
+using static Fuggvenyek.StringFunctions;
 using kozszolgalati.Classes;
 using kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.UserControls;

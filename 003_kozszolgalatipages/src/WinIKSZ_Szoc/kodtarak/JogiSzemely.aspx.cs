@@ -4,7 +4,6 @@ using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;
 using Fuggvenyek.DBFuncs;
-using Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.GyamHivatal.Common;
 using BelneDex;
 using System;

@@ -11,7 +11,6 @@ using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.Common;
 using kozszolgalati.Fuggvenyek;
 using kozszolgalati.Fuggvenyek.WordExcel;
-using kozszolgalati.Fuggvenyek.StringFunctions;
 using kozszolgalati.Fuggvenyek.KodTarakFuggvenyek;
 using System.Data.OleDb;
 

@@ -12,7 +12,7 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using AjaxControlToolkit;
 using kozszolgalati.pages.UserControls;
 using Fuggvenyek;
-using Fuggvenyek.StringFunctions;
+using static Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.WinIKSZ_Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk;
 using Fuggvenyek.Constants;

@@ -8,7 +8,6 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;
 using Fuggvenyek.Constants;
 using Fuggvenyek.PageFunctions;
-using Fuggvenyek.StringFunctions;
 using kozszolgalati.Classes;
 using System;
 using System.Data;

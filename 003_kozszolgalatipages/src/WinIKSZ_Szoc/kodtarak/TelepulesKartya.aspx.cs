@@ -2,7 +2,6 @@ using Fuggvenyek;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;
 using BelneDex;
-using Fuggvenyek.StringFunctions;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Fuggvenyek.GridViewFunctions;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using Fuggvenyek.StringFunctions;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 using Fuggvenyek;
-using Fuggvenyek.StringFunctions;
+using static Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System.Linq;

@@ -6,12 +6,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Fuggvenyek;
-using Fuggvenyek.Control_Functions;
 using BelneDex;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.UserControls.SpecialControls;
 using System.Data.OleDb;
-using Fuggvenyek.StringFunctions;
+using static Fuggvenyek.StringFunctions;
 using kozszolgalati.Classes;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages

@@ -8,7 +8,6 @@ using kozszolgalati.pages;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;
-using Fuggvenyek.Control_Functions;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
