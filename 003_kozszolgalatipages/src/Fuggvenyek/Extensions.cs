@@ -130,8 +130,9 @@ namespace kozszolgalati
         public static string cutFirst(this string s, string separator)
         {
             if (string.IsNullOrEmpty(s) || string.IsNullOrEmpty(separator)) return s;
-            string t = s.TrimStart();
-            return t.StartsWith(separator, StringComparison.OrdinalIgnoreCase) ? t.Substring(separator.Length) : s;
+            if (s.StartsWith(separator, StringComparison.OrdinalIgnoreCase)) return s.Substring(separator.Length);
+            string t = s.TrimStart(), sep = separator.TrimStart();
+            return sep.Length > 0 && t.StartsWith(sep, StringComparison.OrdinalIgnoreCase) ? t.Substring(sep.Length) : s;
         }
 
         /// <summary>Szavanként nagy kezdőbetű, a többi kicsi (nevekhez; a kötőjeles részeket is).</summary>

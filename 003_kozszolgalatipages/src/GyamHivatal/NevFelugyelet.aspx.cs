@@ -15,7 +15,7 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using static kozszolgalati.Fuggvenyek;
 using static kozszolgalati.Fuggvenyek.DBFuncs;
 using static kozszolgalati.Fuggvenyek.PageAndBrowserFunctions;
-using static kozszolgalati.Fuggvenyek.Control_Functions;
+using static Fuggvenyek.Control_Functions;
 
 using static kozszolgalati.pages.GyamHivatal.TempTables;
 using static kozszolgalati.pages.GyamHivatal.Common.GyHivCommon;

@@ -9,7 +9,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
     using BelneDex;
     using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
     using kozszolgalati.pages.Szoc;
-    using static Fuggvenyek.StringFunctions;
+    using static global::Fuggvenyek.StringFunctions;
     using System.Data.SqlClient;
     using System.Web.UI.WebControls;
 
