@@ -181,6 +181,12 @@ namespace Fuggvenyek
                 fillControl(con, new[] { control }, sql, valueField, textField, needNull);
         }
 
+        /// <summary>Újraköti a listát az adatforrásából és kiválasztja a selectedValue elemet (pl. a tallózóban választottat); needNull: üres első elemmel.</summary>
+        public static void fillControl(ListControl control, string selectedValue, bool needNull)
+        {
+            refreshDropDownListAndSelect(control, selectedValue, needNull);
+        }
+
         public static void fillControl(SqlConnection con, ListControl control, string sql, string valueField = "", string textField = "", bool needNull = false)
         {
             fillControl(con, new[] { control }, sql, valueField, textField, needNull);
@@ -195,7 +201,7 @@ namespace Fuggvenyek
             int text = !string.IsNullOrEmpty(textField) ? dt.Columns[textField].Ordinal
                 : dt.Columns.Count == 1 ? 0 : (value == 0 ? 1 : 0);
             foreach (ListControl c in controls)
-                fillItems(c, dt.Rows.Cast<DataRow>().Select(r => new ListItem(r[text].ToString(), r[value].ToString())), null, needNull, string.Empty);
+                kozszolgalati.Extensions.fillItems(c, dt.Rows.Cast<DataRow>().Select(r => new ListItem(r[text].ToString(), r[value].ToString())), null, needNull, string.Empty);
         }
 
         /// <summary>Lista feltöltése táblából: az első oszlop a szöveg, a második az érték.</summary>
@@ -204,43 +210,29 @@ namespace Fuggvenyek
             var items = table.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted)
                 .Select(r => new ListItem(r[0].ToString(), r[table.Columns.Count > 1 ? 1 : 0].ToString())).ToList();
             foreach (ListControl c in controls)
-                fillItems(c, items.Select(i => new ListItem(i.Text, i.Value)), selectedValue, NeedNullValue, plusName);
+                kozszolgalati.Extensions.fillItems(c, items.Select(i => new ListItem(i.Text, i.Value)), selectedValue, NeedNullValue, plusName);
         }
 
         /// <summary>Lista feltöltése tömbből: [i,0] a szöveg, [i,1] az érték.</summary>
         public static void fillControl(ListControl[] controls, string[,] elements, string selectedValue = null, bool NeedNullValue = false, string plusName = "")
         {
             foreach (ListControl c in controls)
-                fillItems(c, rows(elements).Select(r => new ListItem(r[0], r[1])), selectedValue, NeedNullValue, plusName);
+                kozszolgalati.Extensions.fillItems(c, kozszolgalati.Extensions.rows(elements).Select(r => new ListItem(r[0], r[1])), selectedValue, NeedNullValue, plusName);
         }
 
-        /// <summary>Tömbből ([i,0] szöveg, [i,1] érték); insertFirst: üres első elem plusName felirattal; keepSelection: az előző kijelölés marad.</summary>
         public static void fillControlWithArray2(ListControl control, string[,] elements, bool insertFirst = false, bool keepSelection = false, string plusName = "")
         {
-            fillItems(control, rows(elements).Select(r => new ListItem(r[0], r[1])), keepSelection ? control.SelectedValue : null, insertFirst, plusName);
+            kozszolgalati.Extensions.fillControlWithArray2(control, elements, insertFirst, keepSelection, plusName);
         }
 
-        /// <summary>
-        /// Tömbből, csak a values szövegben felsorolt kódú elemekkel (pl. "HVN"); a szóköz az üres kódú
-        /// elemet engedi. clear: előbb kiüríti a listát.
-        /// </summary>
         public static void fillControlWithArray2(ListControl control, string[,] elements, bool clear, string values)
         {
-            if (clear) control.Items.Clear();
-            foreach (string[] r in rows(elements))
-                if (r[1].Length == 0 ? values.Contains(" ") : values.Contains(r[1]))
-                    control.Items.Add(new ListItem(r[0], r[1]));
+            kozszolgalati.Extensions.fillControlWithArray2(control, elements, clear, values);
         }
 
-        /// <summary>
-        /// Háromoszlopos tömbből ([i,2] = "1": aktív elem). aktiv: null = mind, true = csak az aktívak,
-        /// false = csak az inaktívak; kétoszlopos tömbben minden elem aktív.
-        /// </summary>
         public static void fillControlWithArray3Aktiv(ListControl control, string[,] elements, bool? aktiv = null, bool insertFirst = false, bool keepSelection = false)
         {
-            var items = rows(elements).Where(r => aktiv == null || (r.Length < 3 || r[2] == "1") == aktiv.Value)
-                .Select(r => new ListItem(r[0], r[1]));
-            fillItems(control, items, keepSelection ? control.SelectedValue : null, insertFirst, string.Empty);
+            kozszolgalati.Extensions.fillControlWithArray3Aktiv(control, elements, aktiv, insertFirst, keepSelection);
         }
 
         /// <summary>Az elemeket szöveg szerint (magyar ábécé) rendezi; a kijelölés marad.</summary>
@@ -250,7 +242,7 @@ namespace Fuggvenyek
             var items = control.Items.Cast<ListItem>().OrderBy(i => i.Text, StringComparer.Create(CultureInfo.GetCultureInfo("hu-HU"), true)).ToList();
             control.Items.Clear();
             control.Items.AddRange(items.ToArray());
-            select(control, selected);
+            kozszolgalati.Extensions.select(control, selected);
         }
 
         /// <summary>Újraköti a listát az adatforrásából; appendDataBoundItems: üres első elem plusName felirattal.</summary>
@@ -266,42 +258,12 @@ namespace Fuggvenyek
         public static void refreshDropDownListAndSelect(ListControl control, string value, bool needNull)
         {
             refreshDropDownList(control, needNull, string.Empty);
-            select(control, value);
+            kozszolgalati.Extensions.select(control, value);
         }
 
         public static void regenListControl(ListControl control, string value)
         {
             refreshDropDownListAndSelect(control, value, control.AppendDataBoundItems);
-        }
-
-        static IEnumerable<string[]> rows(string[,] elements)
-        {
-            for (int i = 0; i < elements.GetLength(0); i++)
-            {
-                var r = new string[elements.GetLength(1)];
-                for (int j = 0; j < r.Length; j++) r[j] = elements[i, j] ?? string.Empty;
-                // A one-column array holds the text, and the text is the value too.
-                yield return r.Length > 1 ? r : new[] { r[0], r[0] };
-            }
-        }
-
-        static void fillItems(ListControl control, IEnumerable<ListItem> items, string selectedValue, bool needNull, string plusName)
-        {
-            control.Items.Clear();
-            if (needNull) control.Items.Add(new ListItem(plusName ?? string.Empty, string.Empty));
-            control.Items.AddRange(items.ToArray());
-            select(control, selectedValue);
-        }
-
-        static void select(ListControl control, string value)
-        {
-            if (value == null) return;
-            ListItem item = control.Items.FindByValue(value);
-            if (item != null)
-            {
-                control.ClearSelection();
-                item.Selected = true;
-            }
         }
 
         #endregion
@@ -322,10 +284,10 @@ namespace Fuggvenyek
                 i.Selected = i.Value.Length > 0 && values.Contains(i.Value);
         }
 
-        /// <summary>A kijelölt elemek értékei vesszővel elválasztva.</summary>
-        public static string getValues(CheckBoxList cbl)
+        /// <summary>A kijelölt elemek értékei.</summary>
+        public static List<string> getValues(CheckBoxList cbl)
         {
-            return string.Join(",", cbl.Items.Cast<ListItem>().Where(i => i.Selected).Select(i => i.Value));
+            return cbl.Items.Cast<ListItem>().Where(i => i.Selected).Select(i => i.Value).ToList();
         }
 
         /// <summary>

@@ -186,6 +186,22 @@ namespace kozszolgalati
             return s == null ? null : Regex.Replace(s, @"\s{2,}", " ");
         }
 
+        /// <summary>Leveszi az elejéről a trim szöveget, ahányszor ott áll (mint a karakteres TrimStart).</summary>
+        public static string TrimStart(this string s, string trim)
+        {
+            if (s == null || string.IsNullOrEmpty(trim)) return s;
+            while (s.StartsWith(trim, StringComparison.Ordinal)) s = s.Substring(trim.Length);
+            return s;
+        }
+
+        /// <summary>Leveszi a végéről a trim szöveget, ahányszor ott áll.</summary>
+        public static string TrimEnd(this string s, string trim)
+        {
+            if (s == null || string.IsNullOrEmpty(trim)) return s;
+            while (s.EndsWith(trim, StringComparison.Ordinal)) s = s.Substring(0, s.Length - trim.Length);
+            return s;
+        }
+
         public static double ToDouble(this string s)
         {
             if (string.IsNullOrWhiteSpace(s)) return 0;
@@ -392,9 +408,72 @@ namespace kozszolgalati
             return cb.Checked;
         }
 
-        public static void fillColorOnPattern(this GridView grid, string columnName, params Fuggvenyek.Design.ColorWithPattern[] patterns)
+        public static void fillColorOnPattern(this GridView grid, string columnName, params global::Fuggvenyek.Design.ColorWithPattern[] patterns)
         {
-            Fuggvenyek.Design.fillColorOnPattern(grid, columnName, patterns);
+            global::Fuggvenyek.Design.fillColorOnPattern(grid, columnName, patterns);
+        }
+
+        #endregion
+
+        #region ListControl
+
+        /// <summary>Tömbből ([i,0] szöveg, [i,1] érték); insertFirst: üres első elem plusName felirattal; keepSelection: az előző kijelölés marad.</summary>
+        public static void fillControlWithArray2(this ListControl control, string[,] elements, bool insertFirst = false, bool keepSelection = false, string plusName = "")
+        {
+            fillItems(control, rows(elements).Select(r => new ListItem(r[0], r[1])), keepSelection ? control.SelectedValue : null, insertFirst, plusName);
+        }
+
+        /// <summary>
+        /// Tömbből, csak a values szövegben felsorolt kódú elemekkel (pl. "HVN"); a szóköz az üres kódú
+        /// elemet engedi. clear: előbb kiüríti a listát.
+        /// </summary>
+        public static void fillControlWithArray2(this ListControl control, string[,] elements, bool clear, string values)
+        {
+            if (clear) control.Items.Clear();
+            foreach (string[] r in rows(elements))
+                if (r[1].Length == 0 ? values.Contains(" ") : values.Contains(r[1]))
+                    control.Items.Add(new ListItem(r[0], r[1]));
+        }
+
+        /// <summary>
+        /// Háromoszlopos tömbből ([i,2] = "1": aktív elem). aktiv: null = mind, true = csak az aktívak,
+        /// false = csak az inaktívak; kétoszlopos tömbben minden elem aktív.
+        /// </summary>
+        public static void fillControlWithArray3Aktiv(this ListControl control, string[,] elements, bool? aktiv = null, bool insertFirst = false, bool keepSelection = false)
+        {
+            var items = rows(elements).Where(r => aktiv == null || (r.Length < 3 || r[2] == "1") == aktiv.Value)
+                .Select(r => new ListItem(r[0], r[1]));
+            fillItems(control, items, keepSelection ? control.SelectedValue : null, insertFirst, string.Empty);
+        }
+
+        internal static IEnumerable<string[]> rows(string[,] elements)
+        {
+            for (int i = 0; i < elements.GetLength(0); i++)
+            {
+                var r = new string[elements.GetLength(1)];
+                for (int j = 0; j < r.Length; j++) r[j] = elements[i, j] ?? string.Empty;
+                // A one-column array holds the text, and the text is the value too.
+                yield return r.Length > 1 ? r : new[] { r[0], r[0] };
+            }
+        }
+
+        internal static void fillItems(ListControl control, IEnumerable<ListItem> items, string selectedValue, bool needNull, string plusName)
+        {
+            control.Items.Clear();
+            if (needNull) control.Items.Add(new ListItem(plusName ?? string.Empty, string.Empty));
+            control.Items.AddRange(items.ToArray());
+            select(control, selectedValue);
+        }
+
+        internal static void select(ListControl control, string value)
+        {
+            if (value == null) return;
+            ListItem item = control.Items.FindByValue(value);
+            if (item != null)
+            {
+                control.ClearSelection();
+                item.Selected = true;
+            }
         }
 
         #endregion

@@ -3,7 +3,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
     using System.Data;
     using System;
     using System.Linq;
-    using Fuggvenyek;
+    using global::Fuggvenyek;
     using AjaxControlToolkit;
     using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
     using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;

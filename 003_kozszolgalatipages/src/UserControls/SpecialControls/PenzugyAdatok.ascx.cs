@@ -2,7 +2,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
 {
     using System.Data.SqlClient;
     using System;
-    using Fuggvenyek;
+    using global::Fuggvenyek;
     using AjaxControlToolkit;
     using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
     using BelneDex;

@@ -1,7 +1,7 @@
 namespace kozszolgalati.pages.UserControls.SpecialControls
 {
     using BelneDex;
-    using Fuggvenyek;
+    using global::Fuggvenyek;
     using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
     using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
     using System;

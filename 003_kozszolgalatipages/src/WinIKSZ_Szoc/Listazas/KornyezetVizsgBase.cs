@@ -11,7 +11,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
 {
     using BelneDex;
     using System.Data.SqlClient;
-    using Fuggvenyek;
+    using global::Fuggvenyek;
     using kornyezetVizsgalat = kozszolgalati.pages.WinIKSZ_Szoc.report.KornyezetVizsgalat;
 
     public class KornyezetVizsgBase : System.Web.UI.Page

@@ -13,7 +13,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
     using kozszolgalati.Classes;
     using kozszolgalati.pages.Szoc;
     using BelneDex;
-    using Fuggvenyek;
+    using global::Fuggvenyek;
     using MasterControl;
     using MasterControl.ControlFunctions;
     using System.Data.SqlClient;

@@ -1,6 +1,6 @@
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {
-    using Fuggvenyek;
+    using global::Fuggvenyek;
     using kozszolgalati.Classes;
     using kozszolgalati.pages.UserControls;
     using kozszolgalati.pages.UserControls.SpecialControls;

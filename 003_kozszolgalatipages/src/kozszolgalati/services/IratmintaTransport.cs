@@ -12,7 +12,7 @@ namespace kozszolgalati.services
     using System.Text;
     using kozszolgalati.pages.reg;
 
-    using Fuggvenyek;
+    using global::Fuggvenyek;
 
     /// <summary>
     /// Summary description for IratmintaTransport
