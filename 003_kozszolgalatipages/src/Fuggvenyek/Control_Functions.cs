@@ -124,6 +124,21 @@ namespace Fuggvenyek
             }
         }
 
+        /// <summary>
+        /// Rövid dátum (yyyy.MM) ellenőrzése a hónap day napjával; hibásnál az üzenet a mester oldal
+        /// setLBLMessage-ével jelenik meg, és a válasz false.
+        /// </summary>
+        public static bool checkShortDate(string date_text, MasterPage master, string day = "01")
+        {
+            DateTime d;
+            if (date_text != null && date_text.Length == 7 && date_text[4] == '.'
+                && DateTime.TryParseExact(date_text + "." + day, "yyyy.MM.dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
+                return true;
+            // The masters that call this (WinIKSZ and its kin) all have setLBLMessage(string, bool).
+            ((dynamic)master).setLBLMessage("A dátum megadása yyyy.MM alakban", false);
+            return false;
+        }
+
         /// <summary>Az ellenőrzésben (alapértékre állításban) részt vevő vezérlő: nem felirat, nem literál, nem érvényesítő.</summary>
         public static bool megfeleloVizsgaltControl(Control c)
         {

@@ -14,7 +14,7 @@ using kozszolgalati.pages.GyamHivatal.Common;
 using kozszolgalati.pages.UserControls;
 using System.Data.Common;
 using Fuggvenyek;
-using static Fuggvenyek.Extensions;
+using static kozszolgalati.Extensions;
 using static Fuggvenyek.Constants;
 using static Fuggvenyek.LocalizationInfo;
 using static Fuggvenyek.Resources;
