@@ -12,7 +12,7 @@ using System.Web.UI.WebControls;
 namespace Fuggvenyek
 {
     //---------------[[ Vezérlők kezelése: láthatóság, kötelezőség, listák feltöltése ]]---------------//
-    public class Control_Functions
+    public partial class Control_Functions
     {
         /// <summary>A csak olvasható beviteli mezők háttérszíne (Color.FromName-mel olvassák).</summary>
         public static readonly string COLOR_READONLY = "Gainsboro";
