@@ -75,8 +75,8 @@ namespace Enterprise.Tests.Fuggvenyek
         }
 
         [Theory]
-        [InlineData("123456788", "")]
-        [InlineData("111 111 110", "")]
+        [InlineData("123456788", null)]
+        [InlineData("111 111 110", null)]
         [InlineData("123456789", "Hibás TAJ szám (az ellenőrző számjegy nem egyezik)!")]
         [InlineData("12345678", "A TAJ szám 9 számjegyből áll!")]
         [InlineData("12345678X", "A TAJ szám 9 számjegyből áll!")]
@@ -86,8 +86,8 @@ namespace Enterprise.Tests.Fuggvenyek
         }
 
         [Theory]
-        [InlineData("11773016-11111018", "")]
-        [InlineData("11773016-11111018-00000000", "")]
+        [InlineData("11773016-11111018", null)]
+        [InlineData("11773016-11111018-00000000", null)]
         [InlineData("11773017-11111018", "Hibás számlaszám (az első nyolc számjegy ellenőrzése)!")]
         [InlineData("11773016-11111019", "Hibás számlaszám (a második rész ellenőrzése)!")]
         [InlineData("11773016-1111101", "A számlaszám 2x8 vagy 3x8 számjegyből áll!")]

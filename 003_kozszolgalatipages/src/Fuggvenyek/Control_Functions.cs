@@ -149,11 +149,16 @@ namespace Fuggvenyek
 
         #region postback
 
-        /// <summary>A postback-et kiváltó vezérlő azonosítója (ID); nincs: üres szöveg.</summary>
+        /// <summary>
+        /// A postback-et kiváltó vezérlő azonosítója (ID); ha a vezérlő nincs (még) a lapon, az __EVENTTARGET
+        /// utolsó tagja; nincs postback: üres szöveg.
+        /// </summary>
         public static string GetPostBackControlId(Page page)
         {
             Control c = GetPostBackControl(page);
-            return c != null ? c.ID : string.Empty;
+            if (c != null) return c.ID;
+            string target = page != null && page.IsPostBack ? page.Request.Params.Get("__EVENTTARGET") : null;
+            return string.IsNullOrEmpty(target) ? string.Empty : target.Substring(target.LastIndexOf('$') + 1);
         }
 
         /// <summary>A postback-et kiváltó vezérlő: __EVENTTARGET, vagy a beküldött gomb / képes gomb.</summary>
