@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Web.UI.WebControls;
 using Fuggvenyek;
 using kozszolgalati;
 using Xunit;
@@ -133,6 +135,23 @@ namespace Enterprise.Tests.Fuggvenyek
             Assert.False(StringFunctions.NumberFunctions.isNumber(""));
             Assert.Equal("null", StringFunctions.EllenorzoFuggvenyek.isNull(DBNull.Value, "null"));
             Assert.Equal(3, StringFunctions.EllenorzoFuggvenyek.numOfWords(" Kiss  Nagy Éva "));
+        }
+
+        [Fact]
+        public void Code_lists_fill_by_code_filter_and_active_flag()
+        {
+            string[,] hat = { { " ", "" }, { "Határozat", "H" }, { "Egyezség", "E" }, { "Végzés", "V" } };
+            var ddl = new DropDownList();
+            ddl.fillControlWithArray2(hat, true, "HV");
+            Assert.Equal(new[] { "H", "V" }, ddl.Items.Cast<ListItem>().Select(i => i.Value));
+            ddl.fillControlWithArray2(hat, true, " E");
+            Assert.Equal(new[] { "", "E" }, ddl.Items.Cast<ListItem>().Select(i => i.Value));
+
+            string[,] titulus = { { "Szülő", "A", "1" }, { "Hivatásos gyám", "B", "0" } };
+            ddl.fillControlWithArray3Aktiv(titulus, true, true);
+            Assert.Equal(new[] { "", "A" }, ddl.Items.Cast<ListItem>().Select(i => i.Value));
+            ddl.fillControlWithArray3Aktiv(titulus, null);
+            Assert.Equal(new[] { "A", "B" }, ddl.Items.Cast<ListItem>().Select(i => i.Value));
         }
 
         [Fact]

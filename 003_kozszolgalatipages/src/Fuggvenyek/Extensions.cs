@@ -266,11 +266,6 @@ namespace kozszolgalati
             return (int)(Math.Ceiling(value / (double)step) * step);
         }
 
-        public static double RoundUp(this double value, int step)
-        {
-            return Math.Ceiling(value / step) * step;
-        }
-
         #endregion
 
         #region Exception
