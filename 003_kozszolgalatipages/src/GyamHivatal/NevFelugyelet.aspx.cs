@@ -14,7 +14,7 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 
 using static Fuggvenyek.DBFuncs;
 using static Fuggvenyek.PageAndBrowserFunctions;
-using static kozszolgalati.Fuggvenyek.Control_Functions;
+using static Fuggvenyek.Control_Functions;
 
 using static kozszolgalati.pages.GyamHivatal.TempTables;
 using static kozszolgalati.pages.GyamHivatal.Common.GyHivCommon;
