@@ -150,7 +150,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
 
             // Opens its own connection just to prefill the issuing authority after a reset; the
             // using block closes it even if the lookup throws.
-            using (SqlConnection sqlConn = new SqlConnection(Fuggvenyek.Fuggvenyek.ConnS_Func_Ret().ToString()))
+            using (SqlConnection sqlConn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 if (!sqlConn.State.Equals(System.Data.ConnectionState.Open)) { sqlConn.Open(); } 
                 TextBoxInPairsMegszHatSzerv.loadDataNullable(pages.Common.SqlViews.getSajatSzervezetunk(sqlConn));

@@ -373,7 +373,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
             string sqlLe = "SELECT DolgozoID,DolgozoNev FROM DOLGOZO WHERE UserID=" + SqlId(Convert.ToString(MyMasterPage.getUser()));
             try
             {
-                using (SqlConnection sqlC = new SqlConnection(kozszolgalati.Classes.Fuggvenyek.ConnS_Func_Ret().ToString()))
+                using (SqlConnection sqlC = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
                 {
                     sqlC.Open();
                     System.Data.DataTable dt = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(sqlC, sqlLe);

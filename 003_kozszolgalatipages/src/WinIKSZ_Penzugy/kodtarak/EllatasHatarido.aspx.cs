@@ -120,7 +120,7 @@ public class EllatasHatarido : System.Web.UI.Page
     }
     protected void onUpdate(object sender, System.EventArgs e)
     {
-        TextBoxDBRogzitesDatuma.Text = kozszolgalati.pages.Fuggvenyek.StringFunctions.DateAndAgeFunctions.formatDateNow();
+        TextBoxDBRogzitesDatuma.Text = Fuggvenyek.StringFunctions.DateAndAgeFunctions.formatDateNow();
         MyMasterControl.Edit();
     }
 

@@ -95,7 +95,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
         {
             MyMasterPage = (kozszolgalati.pages.Szoc.WinIKSZ)this.Page.Master;
             MyMasterControl = MyMasterPage.getMasterControl();
-            kozszolgalati.pages.Fuggvenyek.Control_Functions.setKotelezo(LabelUtalasOsszeg, LabelCimzettNev, LabelVisszaErkezesOkaID);
+            Fuggvenyek.Control_Functions.setKotelezo(LabelUtalasOsszeg, LabelCimzettNev, LabelVisszaErkezesOkaID);
             // This handler is attached before InitLeszarmazottDataSzukito and the second one after
             // it, so on a grid selection the registration-date field is made visible and required
             // first, then the recorder is filled in.
@@ -176,7 +176,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
         {
             // On edit the registration date is overwritten with today's date before the master
             // control switches to edit mode.
-            TextBoxDBRogzitesDatuma.Text = kozszolgalati.pages.Fuggvenyek.StringFunctions.DateAndAgeFunctions.formatDateNow();
+            TextBoxDBRogzitesDatuma.Text = Fuggvenyek.StringFunctions.DateAndAgeFunctions.formatDateNow();
             MyMasterControl.Edit();
         }
         private void onPost(object sender, System.EventArgs e)

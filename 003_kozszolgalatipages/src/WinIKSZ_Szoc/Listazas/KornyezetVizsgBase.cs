@@ -120,7 +120,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
         protected void PrintButton_Click(object sender, EventArgs e)
         {
             ServerVariables.Store.storeReportParams<kornyezetVizsgalat.ListForm>(this.Page, "", WebIKSZ.getModulIDStat().ToString(), ListCondition());
-            kozszolgalati.pages.Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../../pages/WinIKSZ_Szoc/report/KornyezetVizsgalat.aspx?MODAL=1", 1000, 670, '1',
+            Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../../pages/WinIKSZ_Szoc/report/KornyezetVizsgalat.aspx?MODAL=1", 1000, 670, '1',
                 '0', '0', false);
         }
 
