@@ -11,7 +11,6 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek.SelectlistFuncs;
 using Fuggvenyek.PageFunction;
 using Fuggvenyek;
-using Fuggvenyek.StringFunctions;
 using System.Data.SqlClient;
 using System.Web.Configuration;
 using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;

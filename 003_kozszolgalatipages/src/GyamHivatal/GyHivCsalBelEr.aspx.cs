@@ -1,5 +1,5 @@
 
-using static Fuggvenyek;
+using static kozszolgalati.Fuggvenyek;
 
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.GyamHivatal.Common;

@@ -3,13 +3,13 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
     using System.Data;
     using System;
     using System.Linq;
-    using Fuggvenyek;
+    using global::Fuggvenyek;
     using AjaxControlToolkit;
     using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
     using BelneDex;
     using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
     using kozszolgalati.pages.Szoc;
-    using Fuggvenyek.StringFunctions;
+    using static global::Fuggvenyek.StringFunctions;
     using System.Data.SqlClient;
     using System.Web.UI.WebControls;
 
