@@ -12,6 +12,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
     using System.Web.UI.WebControls;
     using kozszolgalati.pages.Szoc;
     using Classes;
+    using static kozszolgalati.Fuggvenyek;
     public partial class PugyControl : System.Web.UI.UserControl, IDataPanelUserControl
     {
         #region Constants
