@@ -1,12 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using BelneDex;
-using kozszolgalati.Classes;
 using kozszolgalati.pages.UserControls;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls

@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Web.UI;
-using System.Web.UI.WebControls;
-using BelneDex;
 using kozszolgalati.Classes;
-using kozszolgalati.pages.UserControls;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 {
