@@ -11,7 +11,7 @@ namespace kozszolgalati.pages
     {
         #region Változók
 
-        private LORMETEC_Future MyMasterPage;
+        private KSZH_Future MyMasterPage;
         protected global::System.Web.UI.WebControls.Label LabelErrorMessage;
         private Fuggvenyek F = new Fuggvenyek();
         public static readonly string COOCKIE_NINCSMODUL = "nincsmodul";
@@ -23,7 +23,7 @@ namespace kozszolgalati.pages
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            MyMasterPage = (LORMETEC_Future)(this.Page.Master);
+            MyMasterPage = (KSZH_Future)(this.Page.Master);
 
             MembershipUser MyMembershipUser = UserAdatok.getUser(this.Page, null, true);
             String aspnet_UserName = User.Identity.Name;
@@ -31,7 +31,7 @@ namespace kozszolgalati.pages
             {
                 // Response.Redirect without a second argument ends the response, so a user found
                 // by getUser never reaches the sign-out or cookie handling below.
-                Response.Redirect("~/pages/winiksz_szoc/Start.aspx");
+                Response.Redirect("~/pages/WinIKSZ_Szoc/Start.aspx");
             }
             
             // Runs only on the first GET, so postbacks from this page keep their authentication.

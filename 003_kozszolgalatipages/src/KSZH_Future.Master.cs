@@ -259,7 +259,7 @@ namespace kozszolgalati.pages
                     WorklfowHelper.setKuldemenyWorkflow(kuldemenyId, this.Page);
 
                 }
-                Response.Redirect("~/pages/winiksz_szoc/Start.aspx");
+                Response.Redirect("~/pages/WinIKSZ_Szoc/Start.aspx");
             }
             if (!Request.IsAuthenticated && !Fuggvenyek.PageAndBrowserFunctions.GetUrlFileName(false).ToLower().StartsWith("default.aspx"))
             {
@@ -1012,7 +1012,7 @@ namespace kozszolgalati.pages
             {
                 Name = "user_permissionSoap",
             };
-            System.ServiceModel.EndpointAddress myEndpointAddress = new System.ServiceModel.EndpointAddress("http://203.0.113.10:5678/user_permission.asmx");
+            System.ServiceModel.EndpointAddress myEndpointAddress = new System.ServiceModel.EndpointAddress(ConfigurationManager.AppSettings["UserPermissionServiceUrl"]);
             try
             {
                 user_permissionSoapClient myUserProperty = new user_permissionSoapClient(myBinding, myEndpointAddress);
@@ -1031,7 +1031,7 @@ namespace kozszolgalati.pages
             {
                 Name = "user_permissionSoap",
             };
-            System.ServiceModel.EndpointAddress myEndpointAddress = new System.ServiceModel.EndpointAddress("http://203.0.113.10:5678/user_permission.asmx");
+            System.ServiceModel.EndpointAddress myEndpointAddress = new System.ServiceModel.EndpointAddress(ConfigurationManager.AppSettings["UserPermissionServiceUrl"]);
             try
             {
                 user_permissionSoapClient myUserProperty = new user_permissionSoapClient(myBinding, myEndpointAddress);

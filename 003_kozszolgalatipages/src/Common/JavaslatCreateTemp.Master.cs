@@ -197,7 +197,7 @@ namespace kozszolgalati.pages.Common
             GraphicalCheckBoxLezaras.CheckedChanged += GraphicalCheckBoxLezaras_CheckedChanged;
             // A missing session value turns into an empty string, which matches none of the names
             // below, so the checkbox stays visible.
-            string session_connected_telepules = (Session[LORMETEC_Future.SESSION_CONNECTEDTELEPULES] ?? "").ToString();
+            string session_connected_telepules = (Session[KSZH_Future.SESSION_CONNECTEDTELEPULES] ?? "").ToString();
             // The list of settlement names is checked only when the database type is 1. For other
             // types the checkbox keeps its default state.
             if (MyMasterPage.getDBTipus() == 1)

@@ -21,7 +21,7 @@ namespace kozszolgalati.pages.Common
         {
             page.Session[SESSION_PRINTHTML] = html;
 
-            Fuggvenyek.PageAndBrowserFunctions.popupNewPageSt(page, Fuggvenyek.PageAndBrowserFunctions.Map("pages/common/PrintHTML.aspx"),
+            Fuggvenyek.PageAndBrowserFunctions.popupNewPageSt(page, Fuggvenyek.PageAndBrowserFunctions.Map("pages/Common/PrintHTML.aspx"),
                 900, 650, '1', '0', '0', true);
         }
 

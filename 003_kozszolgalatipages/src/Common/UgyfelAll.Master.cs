@@ -2723,7 +2723,7 @@ namespace kozszolgalati.pages.Common
                 ServerVariables.Store.storeReportParams(this.Page, "", WebIKSZ.getModulIDStat().ToString(), sqlCom);
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(
                     this.Page,
-                    "../../../../pages/WinIKSZ_Szoc/report/UgyfelCimReport.aspx?MODAL=1",
+                    "../../../../pages/WinIKSZ_Szoc/report/ugyfelcimreport.aspx?MODAL=1",
                     1000, 670, '1', '0', '0', true);
             }
         }
@@ -2741,7 +2741,7 @@ namespace kozszolgalati.pages.Common
                 ServerVariables.Store.storeReportParams(this.Page, "", WebIKSZ.getModulIDStat().ToString(), sqlCom);
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(
                     this.Page,
-                    "../../../pages/WinIKSZ_Szoc/report/UgyfelekReport.aspx?MODAL=1",
+                    "../../../pages/WinIKSZ_Szoc/report/ugyfelekreport.aspx?MODAL=1",
                     1000, 670, '1', '0', '0', true);
             }
         }

@@ -418,12 +418,12 @@ namespace kozszolgalati.pages.GyamHivatal
 
 		private void OnErtekPKamatBrowse(object sender, ImageClickEventArgs e)
 		{
-			var s = Map("pages/common/KodTablak.aspx?MODAL=1&tipus=x&table=GyHivKodErtekP");
+			var s = Map("pages/Common/KodTablak.aspx?MODAL=1&tipus=x&table=GyHivKodErtekP");
 			BrowseControlKamatErtekPIDBrowse.execute(sender, TextBoxInPairsKamatErtekPID, MyMasterControl, PanelErtekPKamat, s, "ID", "GyHivKodErtekP");
 		}
 		private void OnErtekPBrowse(object sender, ImageClickEventArgs e)
 		{
-			var s = Map("pages/common/KodTablak.aspx?MODAL=1&tipus=x&table=GyHivKodErtekP");
+			var s = Map("pages/Common/KodTablak.aspx?MODAL=1&tipus=x&table=GyHivKodErtekP");
 			BrowseControlErtekPIDBrowse.execute(sender, TextBoxInPairsErtekPID, MyMasterControl, PanelTempControlGyHivKkVagyoniErtekp, s, "ID", "GyHivKodErtekP");
 		}
 

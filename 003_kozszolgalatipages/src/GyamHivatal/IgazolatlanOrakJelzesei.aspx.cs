@@ -88,7 +88,7 @@ namespace kozszolgalati.pages.GyamHivatal
         private void OnTanuloiStatusz(object sender, ImageClickEventArgs e)
         {
             string rslt = this.BrowseControlTanuloStatuszBrowse.browseWindow(this, sender
-                , PageAndBrowserFunctions.Map("pages/common/KodTablak.aspx?tipus=x&table=GyHivKodTanuloiStatusz&MODAL=1")
+                , PageAndBrowserFunctions.Map("pages/Common/KodTablak.aspx?tipus=x&table=GyHivKodTanuloiStatusz&MODAL=1")
                 , PanelAdatok, "GyHivKodTanuloiStatusz", null
                 , null, null
                 , MyMasterControl.getPanelBTN(), false, true, 1000, 670);

@@ -274,7 +274,7 @@ namespace kozszolgalati.pages.user_azon
       if (ViewState["ElozoOldal"] != null && ViewState["ElozoOldal"].ToString().LastIndexOf("Default.aspx") == -1)
         Response.Redirect(ViewState["ElozoOldal"].ToString());
       else
-        Response.Redirect("~/pages/winiksz_szoc/Start.aspx");
+        Response.Redirect("~/pages/WinIKSZ_Szoc/Start.aspx");
     }
     private void OKButton_Click(object sender, ImageClickEventArgs e)
     {

@@ -750,7 +750,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                     }
                                 }
                             }
-                            Response.Redirect("~/pages/winiksz_szoc/Start.aspx");
+                            Response.Redirect("~/pages/WinIKSZ_Szoc/Start.aspx");
                         }
                     }
                 }
