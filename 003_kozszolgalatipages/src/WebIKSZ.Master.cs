@@ -559,6 +559,7 @@ ImageButton returnButton)
        
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            this.MyMaster.MyToolkitScriptManager.AsyncPostBackError += ScriptManager1_AsyncPostBackError;
             if (!IsPostBack)
             {
                 try

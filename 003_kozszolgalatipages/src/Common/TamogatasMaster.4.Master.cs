@@ -473,14 +473,5 @@ namespace kozszolgalati.pages.Common
 
             PugyControlBase.repairSzamlaszam();
         }
-
-        #region Események
-
-        /// <param name="biUjEloiras">Ez jelzi, hogy új előírás e, true:új.</param>
-        public delegate void PlusEventWithBool(bool biUjEloiras);
-        public delegate void PlusEventEloirasDEL(string ellatasformaID, DataTable dtTemp, string keresettDatum);
-        public delegate void PlusEventEloirasCANCEL(string ellatasformaID, DataTable dtTemp, string keresettDatum, bool isNewMode);
-
-        #endregion
     }
 }

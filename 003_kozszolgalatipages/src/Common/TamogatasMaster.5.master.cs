@@ -406,19 +406,13 @@ namespace kozszolgalati.pages.Common
         public MasterControl.PlusEvent OnAllapotChange { get; set; }
         public MasterControl.PlusEventWithID OnSelectEloirasPlus { get; set; }
         public MasterControl.PlusEventWithID OnNewEloirasPlus { get; set; }
-        public delegate int PlusEventWithBool(SqlConnection con, string b);
         public PlusEventWithBool OnSaveEloirasBefore { get; set; }
         public MasterControl.PlusEventCon OnPlusSaveBefore { get; set; }
-        public delegate void PlusSave(SqlConnection con);
         public PlusSave OnPlusSaveAfter { get; set; }
         public PlusSave OnSaveBeforeTemp { get; set; }
-        public delegate void PlusEventEloirasDEL();
         public PlusEventEloirasDEL OnDeleteEloirasPlus { get; set; }
-        public delegate void PlusEventEloirasCANCEL(string n);
         public PlusEventEloirasCANCEL OnCancelEloirasPlus { get; set; }
-        public delegate string PlusEventEloirasSELECT();
         public PlusEventEloirasSELECT OnSelectPlus { get; set; }
-        public delegate void PlusEventEloirasTABLE(DataTable dataTable, SqlConnection con);
         /// <summary>
         /// Rokoni ág betöltésénél plus funkció
         /// </summary>

@@ -440,19 +440,6 @@ namespace kozszolgalati.pages.Common
             OnPost(false);
         }
 
-        public struct PostID
-        {
-            public string KerelemPostID;
-            public string FelvetelPostID;
-            public PostID(string newKerelemPostID, string newFelvetelPostID)
-            {
-                KerelemPostID = newKerelemPostID;
-                FelvetelPostID = newFelvetelPostID;
-            }
-        }
-
-        public delegate void PlusSave(SqlConnection con, int? PostKerelemID, int? PostFelvetelID);
-       
         private PostID OnPost(bool mustCheck = false, bool dontClose = false)
         {
             string PostFelvetelID = null;
