@@ -284,6 +284,8 @@ namespace kozszolgalati.pages.Common
         /// </summary>
         protected void Page_Init(object sender, EventArgs e)
         {
+            // A master page has no LoadComplete event of its own: Page_LoadComplete runs on the page's.
+            Page.LoadComplete += Page_LoadComplete;
             MyMasterPage = (WinIKSZ)this.Master;
             this.MyMasterControl = ((WinIKSZ)this.Master).getMasterControl();
             ModulID = ((WinIKSZ)this.Master).getModulID().ToString();
