@@ -67,7 +67,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy
         protected System.Web.UI.WebControls.Label LabelPrintview;
 
         public enum OperationType { TAH_TARGYHAVI, TAH_ELMARADT}
-        public enum Order { Left, Right, Center}
+        public enum Order { Left, Right, Center, None }
         public enum Kifizetesek { TAH_KIFIZETES, TAH_KIFMOTARTSZERINT, TAH_KIFKORSZERINT, TAH_KIFFOGLALKOZTATAS, TAH_KIFELHELYEZKEDETT}
 
         static String TAH_KIFIZETES = "SELECT COUNT(DISTINCT F.UgyfelID) fo, ISNULL(SUM(P.UtalasOsszeg),0) osszeg FROM PugyPenzugy P, EllFelvetel F \n "

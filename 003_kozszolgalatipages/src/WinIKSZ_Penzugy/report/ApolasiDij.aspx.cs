@@ -257,15 +257,15 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
         string right = "border-right-style:none;";
         IgenyloLapok.Cell cell(string cella, bool? rend = null, string style_plus = "")
         {
-            // A null rend becomes Order.always, true becomes Order.yes and false becomes Order.no.
-            return new IgenyloLapok.Cell(cella, rend == null ? IgenyloLapok.Order.always : rend == true ? IgenyloLapok.Order.yes : IgenyloLapok.Order.no, style_plus);
+            // A null rend becomes Order.None, true becomes Order.Right and false becomes Order.Left.
+            return new IgenyloLapok.Cell(cella, rend == null ? IgenyloLapok.Order.None : rend == true ? IgenyloLapok.Order.Right : IgenyloLapok.Order.Left, style_plus);
         }
         /// <summary>
         /// Same as the overload above, with an extra HTML attribute such as a colspan or rowspan.
         /// </summary>
         IgenyloLapok.Cell cell(string cella, string attribute, bool? rend = null, string style_plus = "")
         {
-            return new IgenyloLapok.Cell(cella, attribute, rend == null ? IgenyloLapok.Order.always : rend == true ? IgenyloLapok.Order.yes : IgenyloLapok.Order.no, style_plus);
+            return new IgenyloLapok.Cell(cella, attribute, rend == null ? IgenyloLapok.Order.None : rend == true ? IgenyloLapok.Order.Right : IgenyloLapok.Order.Left, style_plus);
         }
 
         /// <summary>

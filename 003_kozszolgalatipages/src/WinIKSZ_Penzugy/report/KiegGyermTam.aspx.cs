@@ -125,12 +125,12 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
         /// </summary>
         private IgenyloLapok.Cell cell(String cella, bool? rend = null, String style_plus = "")
         {
-            return new IgenyloLapok.Cell(cella, (rend == null) ? IgenyloLapok.Order.NINCS : ((bool)rend ? IgenyloLapok.Order.JOBBRA : IgenyloLapok.Order.BALRA), style_plus);
+            return new IgenyloLapok.Cell(cella, (rend == null) ? IgenyloLapok.Order.None : ((bool)rend ? IgenyloLapok.Order.Right : IgenyloLapok.Order.Left), style_plus);
         }
 
         private IgenyloLapok.Cell cell(string cella, string attribute, bool? rend = null, String style_plus = "")
         {
-            return new IgenyloLapok.Cell(cella, attribute, (rend == null) ? IgenyloLapok.Order.NINCS : ((bool)rend ? IgenyloLapok.Order.JOBBRA : IgenyloLapok.Order.BALRA), style_plus);
+            return new IgenyloLapok.Cell(cella, attribute, (rend == null) ? IgenyloLapok.Order.None : ((bool)rend ? IgenyloLapok.Order.Right : IgenyloLapok.Order.Left), style_plus);
         }
 
         private String tagol(double d)

@@ -279,11 +279,11 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
         /// </summary>
         private IgenyloLapok.Cell cell(string cella, bool? rend = null, string style_plus = "")
         {
-            return new IgenyloLapok.Cell(cella, rend == null ? IgenyloLapok.Order.NULL : (rend??false) ? IgenyloLapok.Order.BAL : IgenyloLapok.Order.JOBB, style_plus);
+            return new IgenyloLapok.Cell(cella, rend == null ? IgenyloLapok.Order.None : (rend??false) ? IgenyloLapok.Order.Left : IgenyloLapok.Order.Right, style_plus);
         }
         private IgenyloLapok.Cell cell(string cella, string attribute, bool? rend = null, string style_plus = "")
         {
-            return new IgenyloLapok.Cell(cella, attribute, rend == null ? IgenyloLapok.Order.NULL : (rend??false) ? IgenyloLapok.Order.BAL : IgenyloLapok.Order.JOBB, style_plus);
+            return new IgenyloLapok.Cell(cella, attribute, rend == null ? IgenyloLapok.Order.None : (rend??false) ? IgenyloLapok.Order.Left : IgenyloLapok.Order.Right, style_plus);
         }
         /// <summary>
         /// Formats with digit grouping and at most two decimals, so 1234567 becomes "1 234 567".
