@@ -21,7 +21,7 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.Common.common_pages;
 using Fuggvenyek;
-using Microsoft.Web.Services2.Messaging;
+using DefaultMasterData = kozszolgalati.pages.Szoc.WinIKSZ.DefaultMasterData;
 
 namespace kozszolgalati.pages
 {

@@ -16,8 +16,6 @@ using kozszolgalati.pages.WinIKSZ_Admin;
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
 using AlapParameterStore = kozszolgalati.Classes.ServerVariables.Store;
 using DECOMMON = Fuggvenyek;
-using ExcelClasses = kozszolgalati.Classes.Printing;
-using pages = kozszolgalati.pages.Szoc.pages;
 using WebCls = kozszolgalati.Classes.ServerVariables.Classes.ClassCommon;
 using WebVars = kozszolgalati.Classes.ServerVariables;
 using static Fuggvenyek;

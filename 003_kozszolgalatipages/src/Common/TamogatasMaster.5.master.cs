@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using static KSZH_Future;
+using static kozszolgalati.pages.KSZH_Future;
 using System.Linq;
 using static System.DateTime;
 namespace kozszolgalati.pages.Common

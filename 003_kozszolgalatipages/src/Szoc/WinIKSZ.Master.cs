@@ -19,7 +19,6 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System.Configuration;
 using Fuggvenyek;
 using AjaxControlToolkit;
-using MasterData = kozszolgalati.pages.Common.uzenofal.MasterData;
 using System.Web.UI.HtmlControls;
 using kozszolgalati.pages.reg;
 
