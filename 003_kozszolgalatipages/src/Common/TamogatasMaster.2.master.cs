@@ -12,7 +12,6 @@ using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.UserControls.SpecialControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using NPOI.SS.Formula;
 using BelneDex;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls.WebParts;
