@@ -1,7 +1,7 @@
 
 using BelneDex;
 
-using static Fuggvenyek;
+using static kozszolgalati.Fuggvenyek;
 
 using kozszolgalati.Classes;
 using kozszolgalati.pages.Common;

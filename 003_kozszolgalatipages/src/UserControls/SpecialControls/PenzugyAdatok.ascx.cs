@@ -2,13 +2,12 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
 {
     using System.Data.SqlClient;
     using System;
-    using Fuggvenyek;
+    using global::Fuggvenyek;
     using AjaxControlToolkit;
     using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
     using BelneDex;
     using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
     using System.Web.UI.WebControls;
-    using Fuggvenyek.StringFunctions;
     using System.Data;
 
     /// <summary>

@@ -95,7 +95,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
         {
             MyMasterPage = (kozszolgalati.pages.Szoc.WinIKSZ)this.Page.Master;
             MyMasterControl = MyMasterPage.getMasterControl();
-            kozszolgalati.pages.Fuggvenyek.Control_Functions.setKotelezo(LabelUtalasOsszeg, LabelCimzettNev, LabelVisszaErkezesOkaID);
+            Fuggvenyek.Control_Functions.setKotelezo(LabelUtalasOsszeg, LabelCimzettNev, LabelVisszaErkezesOkaID);
             // This handler is attached before InitLeszarmazottDataSzukito and the second one after
             // it, so on a grid selection the registration-date field is made visible and required
             // first, then the recorder is filled in.
@@ -153,7 +153,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             // On an existing record the registration date is shown and required; onNew hides it
             // and drops the requirement because a new record has no date yet.
             TextBoxDBRogzitesDatuma.Visible = LabelRogzitesDatuma.Visible = true;
-            TextBoxDBRogzitesDatuma.Kotelezo = true;
+            TextBoxDBRogzitesDatuma.Kotelezo = 1;
         }
         private void GridViewData_SelectedIndexChanged(object sender, System.EventArgs e)
         {
@@ -167,7 +167,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
         {
 
             TextBoxDBRogzitesDatuma.Visible = LabelRogzitesDatuma.Visible = false;
-            TextBoxDBRogzitesDatuma.Kotelezo = false;
+            TextBoxDBRogzitesDatuma.Kotelezo = 0;
             TextBoxDBRogzito.Text = MyMasterPage.getUpdater();
             BrowseButtonCimzett.Visible = true;
         }
@@ -176,7 +176,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
         {
             // On edit the registration date is overwritten with today's date before the master
             // control switches to edit mode.
-            TextBoxDBRogzitesDatuma.Text = kozszolgalati.pages.Fuggvenyek.StringFunctions.DateAndAgeFunctions.formatDateNow();
+            TextBoxDBRogzitesDatuma.Text = Fuggvenyek.StringFunctions.DateAndAgeFunctions.formatDateNow();
             MyMasterControl.Edit();
         }
         private void onPost(object sender, System.EventArgs e)
