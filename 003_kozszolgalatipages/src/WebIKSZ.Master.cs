@@ -22,6 +22,7 @@ using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.Common.common_pages;
 using Fuggvenyek;
 using DefaultMasterData = kozszolgalati.pages.Szoc.WinIKSZ.DefaultMasterData;
+using MenuData = kozszolgalati.pages.Szoc.WinIKSZ.MenuData;
 
 namespace kozszolgalati.pages
 {

@@ -731,9 +731,9 @@ namespace kozszolgalati.pages.Szoc
                 {
                     setMenuXml(con);
                 }
-                if (getModulID() == (int)KSZH_Modulok.ALOMIGENYLES)
+                if (getModulID() == (int)Constans.Modulok.KSZR)
                 {
-                    // The flag is read only for the ALOMIGENYLES module; elsewhere the session
+                    // The flag is read only for the rental flats module; elsewhere the session
                     // keeps whatever it held before.
                     int berlemenyellenorzes = Fuggvenyek.DBFuncs.Settings.GetIntDBParam(con, "IsBerlemenyEllenorzes", 0 );
                     Session[SESSION_ISBERLEMENYELLENORZES] = berlemenyellenorzes == 1;

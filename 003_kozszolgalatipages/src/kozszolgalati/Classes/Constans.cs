@@ -131,6 +131,13 @@ namespace kozszolgalati.Classes
             addFilteredExtender(filter, anything);
         }
 
+        /// <summary>
+        /// The modules by their ids (KSZH_Future's sign-in list, Moduls): KSZH social policy, KSZK child
+        /// protection (the modules whose requests and grants are mailed with a return receipt), KSZR the
+        /// rental flats.
+        /// </summary>
+        public enum Modulok { KSZK = 13, KSZH = 14, KSZR = 21 }
+
 
     }
 }
