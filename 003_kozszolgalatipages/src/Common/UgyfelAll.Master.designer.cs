@@ -156,5 +156,8 @@ namespace kozszolgalati.pages.Common
         protected global::System.Web.UI.WebControls.Label LBLMessage;
         protected global::BelneDex.DropDownListDB DropDownListDBIskola;
         protected global::kozszolgalati.pages.UserControls.BrowseButton BrowseButtonIntezmeny;
+        protected global::kozszolgalati.pages.UserControls.InputDropDown KozepfokuOktInputDropDown;
+        protected global::kozszolgalati.pages.UserControls.InputDropDown FelsofokuOktInputDropDown;
+        protected global::System.Web.UI.WebControls.Label LabelIskola;
     }
 }

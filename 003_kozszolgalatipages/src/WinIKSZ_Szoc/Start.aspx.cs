@@ -1,3 +1,4 @@
+using kozszolgalati.Classes;
 using kozszolgalati.pages.reg;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
