@@ -1,7 +1,7 @@
 using kozszolgalati.Classes;
 using kozszolgalati.pages.reg;
 using kozszolgalati.pages.Szoc;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
 using System;
 using System.Data;
 using System.Data.SqlClient;
