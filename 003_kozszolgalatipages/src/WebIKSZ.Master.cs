@@ -21,7 +21,8 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.Common.common_pages;
 using Fuggvenyek;
-using Microsoft.Web.Services2.Messaging;
+using DefaultMasterData = kozszolgalati.pages.Szoc.WinIKSZ.DefaultMasterData;
+using MenuData = kozszolgalati.pages.Szoc.WinIKSZ.MenuData;
 
 namespace kozszolgalati.pages
 {
@@ -559,6 +560,7 @@ ImageButton returnButton)
        
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            this.MyMaster.MyToolkitScriptManager.AsyncPostBackError += ScriptManager1_AsyncPostBackError;
             if (!IsPostBack)
             {
                 try

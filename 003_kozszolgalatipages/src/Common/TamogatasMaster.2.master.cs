@@ -12,7 +12,6 @@ using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.UserControls.SpecialControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using NPOI.SS.Formula;
 using BelneDex;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls.WebParts;
@@ -284,6 +283,8 @@ namespace kozszolgalati.pages.Common
         /// </summary>
         protected void Page_Init(object sender, EventArgs e)
         {
+            // A master page has no LoadComplete event of its own: Page_LoadComplete runs on the page's.
+            Page.LoadComplete += Page_LoadComplete;
             MyMasterPage = (WinIKSZ)this.Master;
             this.MyMasterControl = ((WinIKSZ)this.Master).getMasterControl();
             ModulID = ((WinIKSZ)this.Master).getModulID().ToString();

@@ -19,7 +19,6 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System.Configuration;
 using Fuggvenyek;
 using AjaxControlToolkit;
-using MasterData = kozszolgalati.pages.Common.uzenofal.MasterData;
 using System.Web.UI.HtmlControls;
 using kozszolgalati.pages.reg;
 
@@ -732,9 +731,9 @@ namespace kozszolgalati.pages.Szoc
                 {
                     setMenuXml(con);
                 }
-                if (getModulID() == (int)KSZH_Modulok.ALOMIGENYLES)
+                if (getModulID() == (int)Constans.Modulok.KSZR)
                 {
-                    // The flag is read only for the ALOMIGENYLES module; elsewhere the session
+                    // The flag is read only for the rental flats module; elsewhere the session
                     // keeps whatever it held before.
                     int berlemenyellenorzes = Fuggvenyek.DBFuncs.Settings.GetIntDBParam(con, "IsBerlemenyEllenorzes", 0 );
                     Session[SESSION_ISBERLEMENYELLENORZES] = berlemenyellenorzes == 1;
