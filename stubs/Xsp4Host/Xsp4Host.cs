@@ -87,6 +87,10 @@ namespace Xsp4Host
             }
         }
 
+        public override string GetUriPath() { return m_Context.Request.Url.AbsolutePath; }
+        public override string GetFilePath() { return m_Context.Request.Url.AbsolutePath; }
+        public override string GetPathInfo() { return ""; }
+        public override string GetFilePathTranslated() { return MapPath(GetFilePath()); }
         public override string GetHttpVerbName() { return m_Context.Request.HttpMethod; }
         public override string GetHttpVersion() { return "HTTP/" + m_Context.Request.ProtocolVersion; }
         public override string GetRawUrl() { return m_Context.Request.RawUrl; }

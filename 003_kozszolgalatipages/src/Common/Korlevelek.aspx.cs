@@ -98,7 +98,7 @@ namespace kozszolgalati.pages.Common
             }
 
             SzukitoControlDetail.DsMaster.SelectCommand =
-                SzukitoControlDetail.DsMaster.SelectCommand.Replace("$", Session[LORMETEC_Future.SESSION_IRATDB].ToString());//new iratdb adatbazisból olvassa az iratmintát
+                SzukitoControlDetail.DsMaster.SelectCommand.Replace("$", Session[KSZH_Future.SESSION_IRATDB].ToString());//new iratdb adatbazisból olvassa az iratmintát
 
             //grid design színek
             WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions.DesignFunctions.setGridColor(SzukitoControlMaster.Grid);
@@ -110,7 +110,7 @@ namespace kozszolgalati.pages.Common
                     ,PanelReszletesAdatMegjelenito
             });
             // betoltöm a tablakolumn változókba a nézetből a mezök nevét, hosszát , tipusát, 
-            MyMasterPage.InitLeszarmazottDataSzukito(SzukitoControlDetail.Grid, SzukitoControlDetail, TabContainerDetail, PanelAdatokDetail, Session[LORMETEC_Future.SESSION_IRATDB]?.ToString() + "..Iratminta", "IratmintaID", SzukitoControlDetail.DsMaster, IsPostBack, ImageButtonReturnDetail);
+            MyMasterPage.InitLeszarmazottDataSzukito(SzukitoControlDetail.Grid, SzukitoControlDetail, TabContainerDetail, PanelAdatokDetail, Session[KSZH_Future.SESSION_IRATDB]?.ToString() + "..Iratminta", "IratmintaID", SzukitoControlDetail.DsMaster, IsPostBack, ImageButtonReturnDetail);
 
             CreateSzukitoPanel();
 
@@ -259,7 +259,7 @@ namespace kozszolgalati.pages.Common
             }
             else
             {
-                string document = DBFuncs.getValueFromSql<DataRowCollection>(string.Format("select top 1 Iratminta from {0}..Iratminta where IratmintaID = {1}", Session[LORMETEC_Future.SESSION_IRATDB].ToString(), Convert.ToInt32(MyMasterControl.getGridView().SelectedValue)), showmessage: true)[0][0].ToString();
+                string document = DBFuncs.getValueFromSql<DataRowCollection>(string.Format("select top 1 Iratminta from {0}..Iratminta where IratmintaID = {1}", Session[KSZH_Future.SESSION_IRATDB].ToString(), Convert.ToInt32(MyMasterControl.getGridView().SelectedValue)), showmessage: true)[0][0].ToString();
 
                 string filename = StringFunctions.buildCorrectFileName(MyMasterControl.getGridView().SelectedRow.Cells[4].Text+"_"+DBFuncs.getDBName() + "_" + MyMasterPage.getUser() + ".rtf");
 
@@ -281,7 +281,7 @@ namespace kozszolgalati.pages.Common
 
                 File.Delete(savePath);
 
-                SqlConnection sqlcon = new SqlConnection(ConfigurationManager.ConnectionStrings[Session[LORMETEC_Future.SESSION_IRATCONNECTION].ToString()].ConnectionString);
+                SqlConnection sqlcon = new SqlConnection(ConfigurationManager.ConnectionStrings[Session[KSZH_Future.SESSION_IRATCONNECTION].ToString()].ConnectionString);
                 char changeCharTo = '$';
                 document = document.Replace('&', changeCharTo);
 

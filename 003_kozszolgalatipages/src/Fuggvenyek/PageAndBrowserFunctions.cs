@@ -81,10 +81,12 @@ namespace Fuggvenyek
         }
 
         /// <summary>The file name of the current request's page, with or without its extension.</summary>
-        public static string GetUrlFileName(bool withExtension)
+        /// <summary>The page's file name (default.aspx), with its query string when withQuery is set.</summary>
+        public static string GetUrlFileName(bool withQuery)
         {
-            string path = HttpContext.Current.Request.Path;
-            return withExtension ? System.IO.Path.GetFileName(path) : System.IO.Path.GetFileNameWithoutExtension(path);
+            HttpRequest request = HttpContext.Current.Request;
+            string name = System.IO.Path.GetFileName(request.Path);
+            return withQuery ? name + request.Url.Query : name;
         }
 
         public static bool IsChrome(Page page)

@@ -759,7 +759,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
 
         public string getPrintModulText()
         {
-            object pModulID = Session[LORMETEC_Future.SESSION_MODULID];
+            object pModulID = Session[KSZH_Future.SESSION_MODULID];
             if (pModulID != null)
             {
 

@@ -105,7 +105,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             ((ImageButton)controlek[0]).Click += MyMasterControl.OnplussVis;
 
 
-            MyMasterControl.addPlusControls(controlek, MyMasterControl.getEditButton(), !LORMETEC_Future.IsReadOnlyUse(this.Page) ? true : false, true);
+            MyMasterControl.addPlusControls(controlek, MyMasterControl.getEditButton(), !KSZH_Future.IsReadOnlyUse(this.Page) ? true : false, true);
 
 
             MyMasterControl.addEventVisiblePluss(null, null);

@@ -125,7 +125,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             {
                 // Assignment controls are hidden in read-only use, and also when the master
                 // control does not allow editing.
-                PanelNewData.Visible = LORMETEC_Future.IsReadOnlyUse(Page)? false : MyMasterControl.ButtonEditVisible;
+                PanelNewData.Visible = KSZH_Future.IsReadOnlyUse(Page)? false : MyMasterControl.ButtonEditVisible;
             }
 
             //////////////////////

@@ -19,7 +19,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
                 MyMasterPage.SetControlMax(null, null, null);
                 Control_Functions.setKotelezo(new System.Web.UI.Control[] { LabelCondition });
             }
-            if (!IsPostBack && LORMETEC_Future.IsReadOnlyUse(Page))
+            if (!IsPostBack && KSZH_Future.IsReadOnlyUse(Page))
             {
                 ImageButton_PrintButton.Visible = false;
                 ImageButton_PrintButton.Enabled = false;

@@ -41,7 +41,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
             MyMasterPage.initLeszarmazottData(true);
             MyMasterPage.getMasterControl().showButtons(false);
 
-            (MyMasterPage.Master as LORMETEC_Future).MyToolkitScriptManager.AsyncPostBackTimeout = 150000;
+            (MyMasterPage.Master as KSZH_Future).MyToolkitScriptManager.AsyncPostBackTimeout = 150000;
 
             ButtonExport.setEvent(new EventHandler(OnLevalogat));
             ButtonUPLOAD.setEvent(new EventHandler(OnUPLOAD));
@@ -728,7 +728,7 @@ commit tran;   END ";
             string reszleges =  (DDLAllomanyTipus.SelectedValue.Equals("R")) ? "1" : "0";
             string virtualpath = this.Page.Request.PhysicalApplicationPath + FileStoreTemp.DIR_TEMP + "\\" +
                     (Fuggvenyek.StringFunctions.buildCorrectFileName(
-                    string.Format("FHT" + (MyMasterPage.Master as LORMETEC_Future).GetCaption() + "{0:yyyyMMdd_hhmmss_fff_}{1}.log",
+                    string.Format("FHT" + (MyMasterPage.Master as KSZH_Future).GetCaption() + "{0:yyyyMMdd_hhmmss_fff_}{1}.log",
                     DateTime.Now, new Random().Next(1000000, 9999999))
                     , "_"));
 
@@ -1061,7 +1061,7 @@ delete FHTCsaladExport where isnull(Sikeres,0)=0 and EllatasTAJ = '" + SqlText(F
 
             string virtualpath = this.Page.Request.PhysicalApplicationPath + FileStoreTemp.DIR_TEMP + "\\" +
                     (Fuggvenyek.StringFunctions.buildCorrectFileName(
-                    string.Format("FHT" + (MyMasterPage.Master as LORMETEC_Future).GetCaption() +
+                    string.Format("FHT" + (MyMasterPage.Master as KSZH_Future).GetCaption() +
                     "{0:yyyyMMdd_hhmmss_fff_}{1}.log", DateTime.Now, new Random().Next(1000000, 9999999))
                     , "_"));
 

@@ -269,12 +269,12 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             (langPlusButtons[0] as ImageButton).ValidationGroup = "InsAlapData";
             ((ImageButton)langPlusButtons[0]).Click += this.onPrintIratminta;
             ((ImageButton)langPlusButtons[0]).Click += this.MyMasterControl.OnplussVis;
-            MyMasterControl.addPlusControls(langPlusButtons, this.MyMasterControl.getEditButton(), !LORMETEC_Future.IsReadOnlyUse(Page));
+            MyMasterControl.addPlusControls(langPlusButtons, this.MyMasterControl.getEditButton(), !KSZH_Future.IsReadOnlyUse(Page));
             Control[] langPlusButtons2 = MyMasterControl.buttonAddfirst("BrowseIratminta2", WinIKSZ.IMG_PRINT_28, "Mentés határozat nyomtatással");
             (langPlusButtons2[0] as ImageButton).ValidationGroup = "InsAlapData";
             ((ImageButton)langPlusButtons2[0]).Click += this.onPrintIratminta;
             ((ImageButton)langPlusButtons2[0]).Click += this.MyMasterControl.OnplussVis;
-            MyMasterControl.addPlusControls(langPlusButtons2, this.MyMasterControl.getPostButton(), !LORMETEC_Future.IsReadOnlyUse(Page));
+            MyMasterControl.addPlusControls(langPlusButtons2, this.MyMasterControl.getPostButton(), !KSZH_Future.IsReadOnlyUse(Page));
             MyMasterControl.addEventVisibleOnState();
 
             if (kozszolgalati.pages.UserControls.SpecialControls.FokaControl.IsFOKAJogosult(this.Page) || MyMasterPage.IsAdmin)
