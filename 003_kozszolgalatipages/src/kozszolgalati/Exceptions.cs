@@ -82,7 +82,8 @@ namespace kozszolgalati
                 case SQL_TIMEOUT:
                     return "Az adatbázis nem válaszolt időben, próbálja újra!";
             }
-            return sql.Message;
+            // The errors' own messages (Mono's SqlException.Message repeats them).
+            return string.Join("\n", errors.Select(e => e.Message).Distinct());
         }
 
         /// <summary>The master of the current request's page that shows messages, if any.</summary>
