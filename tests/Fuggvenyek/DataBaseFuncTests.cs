@@ -157,6 +157,8 @@ namespace Enterprise.Tests.Fuggvenyek
                 cmd.Parameters.Cast<SqlParameter>().Select(x => x.ParameterName).ToArray());
             Assert.Equal(7, value(cmd, "@KEY0"));
             Assert.Equal(9, value(cmd, "@KEY1"));
+            // No panel, nothing to set: only the caller's extra statements would run.
+            Assert.Equal("", DataBase_Func.updateSqlComman(new[] { new UpdatedTableData(7, "EllKerelem", "KerelemID", null) }).CommandText);
         }
 
         private static SqlException sqlException(params (int number, string message)[] errors)

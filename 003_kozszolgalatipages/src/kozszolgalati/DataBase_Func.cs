@@ -50,7 +50,7 @@ namespace kozszolgalati
                          "WHERE M.ModulID=@ModulID AND (M.DBTipus IS NULL OR (M.DBTipus & @DBTipus) > 0) " +
                          "AND (@Admin=1 OR M.Tag IS NULL OR EXISTS(SELECT 1 FROM AdmSzerepkor SZ INNER JOIN AdmJogCsop JC ON JC.CsoportID=SZ.CsoportID " +
                          "WHERE SZ.UserID=@UserID AND JC.JogID=M.Tag)) " +
-                         "ORDER BY M.ParentID, M.Sorrend, M.MenuID";
+                         "ORDER BY M.ParentID, M.MenuID";
 
             DataTable rows = global::Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sql, new SqlParameter[] {
                 new SqlParameter("@ModulID", modulID),
@@ -163,20 +163,28 @@ namespace kozszolgalati
         {
             UpdatedTableData[] tables = new UpdatedTableData[] { new UpdatedTableData(id, table, keyName, null) };
             SqlCommand update = buildUpdate(tables, con, panels);
-            global::Fuggvenyek.DBFuncs.execSqlcon(con, withPlusSql(update.CommandText, plusSql, after), mergeParameters(update.Parameters, null).ToArray(), CommandType.Text, getPersId);
+            exec(con, withPlusSql(update.CommandText, plusSql, after), mergeParameters(update.Parameters, null), getPersId);
         }
 
         /// <summary>UpdateDBPluss for several tables at once, each with its key and its fields, in one transaction.</summary>
         public static void UpdateDBPlus(SqlConnection con, UpdatedTableData[] tables, string[] plusSql, bool after, string getPersId, params Panel[] panels)
         {
             SqlCommand update = buildUpdate(tables, con, panels);
-            global::Fuggvenyek.DBFuncs.execSqlcon(con, withPlusSql(update.CommandText, plusSql, after), mergeParameters(update.Parameters, null).ToArray(), CommandType.Text, getPersId);
+            exec(con, withPlusSql(update.CommandText, plusSql, after), mergeParameters(update.Parameters, null), getPersId);
         }
 
         /// <summary>Runs the given delete with the extra statements before or after it, in one transaction.</summary>
         public static void DeleteDBPluss(SqlConnection con, string deleteSql, string[] plusSql, bool after)
         {
-            global::Fuggvenyek.DBFuncs.execSqlcon(con, withPlusSql(deleteSql, plusSql, after));
+            exec(con, withPlusSql(deleteSql, plusSql, after), null, null);
+        }
+
+        /// <summary>Runs the batch in one transaction (DBFuncs.execSqlcon); an empty batch does nothing.</summary>
+        private static void exec(SqlConnection con, string sql, List<SqlParameter> parameters, string user)
+        {
+            if (string.IsNullOrWhiteSpace(sql))
+                return;
+            global::Fuggvenyek.DBFuncs.execSqlcon(con, sql, parameters == null ? null : parameters.ToArray(), CommandType.Text, user);
         }
 
         /// <summary>
@@ -232,7 +240,8 @@ namespace kozszolgalati
                 pars.Add("@" + field);
                 cmd.Parameters.AddWithValue("@" + field, fieldValue(c));
             }
-            cmd.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES ({2});", table, string.Join(",", names), string.Join(",", pars));
+            cmd.CommandText = names.Count == 0 ? string.Format("INSERT INTO {0} DEFAULT VALUES;", table)
+                : string.Format("INSERT INTO {0} ({1}) VALUES ({2});", table, string.Join(",", names), string.Join(",", pars));
             return cmd;
         }
 
@@ -244,7 +253,8 @@ namespace kozszolgalati
         {
             SqlCommand cmd = new SqlCommand();
             string text = "";
-            for (int t = 0; t < tables.Length; t++)
+            // Without a control there is nothing to set (nor a table schema to read).
+            for (int t = 0; panels != null && panels.Length > 0 && t < tables.Length; t++)
             {
                 UpdatedTableData data = tables[t];
                 List<string> sets = new List<string>();
