@@ -18,7 +18,7 @@ namespace kozszolgalati
     /// Database helpers of the pages: the menu read from the menu table, and the INSERT/UPDATE/DELETE
     /// commands built from the data-entry controls of the pages' panels.
     /// </summary>
-    public partial class DataBase_Func
+    public class DataBase_Func
     {
         /// <summary>The page that serves the current request (null outside a page request).</summary>
         public Page GetPage()
