@@ -16,7 +16,7 @@ using static Fuggvenyek.DBFuncs;
 using static Fuggvenyek.PageAndBrowserFunctions;
 using static Fuggvenyek.Control_Functions;
 
-using static kozszolgalati.pages.GyamHivatal.TempTables;
+using static kozszolgalati.pages.TempTables;
 using static kozszolgalati.pages.GyamHivatal.Common.GyHivCommon;
 
 namespace kozszolgalati.pages.GyamHivatal
