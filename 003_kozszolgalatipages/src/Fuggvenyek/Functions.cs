@@ -563,6 +563,13 @@ namespace Fuggvenyek
                 SetStrDBParam(con, name, value);
             }
 
+            /// <summary>Deletes the parameter, so that its readers fall back on their default.</summary>
+            public static void RemoveDBParam(SqlConnection con, string name)
+            {
+                execSqlcon(con, "DELETE FROM DBParams WHERE ParamName = @ParamName",
+                    new SqlParameter[] { new SqlParameter("@ParamName", name) });
+            }
+
             /// <summary>The settings row (EllForma) of a form of care, or null.</summary>
             public static DataRow getEllFormaBeallitasok(int ellFormaID, SqlConnection con = null)
             {

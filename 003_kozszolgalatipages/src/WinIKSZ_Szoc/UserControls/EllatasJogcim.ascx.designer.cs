@@ -1,4 +1,4 @@
-namespace elnedor.pages.WinIKSZ_Szoc.UserControls
+namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 {
     public partial class EllatasJogcim
     {
@@ -16,7 +16,7 @@ namespace elnedor.pages.WinIKSZ_Szoc.UserControls
 
         protected global::BelneDex.DropDownListDB DropDownListJogcimID;
 
-        protected global::elnedor.pages.UserControls.BrowseButton BrowseButtonJogcim;
+        protected global::kozszolgalati.pages.UserControls.BrowseButton BrowseButtonJogcim;
 
         protected global::BelneDex.TextBoxDB TextBoxDBEgyszeri;
     }

@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-namespace elnedor.pages.WinIKSZ_Szoc.UserControls
+namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 {
     public partial class EgyFoJovExtendedControl : UserControl, IInputControls
     {

@@ -1,13 +1,16 @@
-using elnedor.pages;
+using kozszolgalati.Classes;
+using kozszolgalati.pages;
+using kozszolgalati.pages.UserControls;
+using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.classes;
 using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Web;
 using System.Web.UI.WebControls;
-using static elnedor.Classes.MasterControl;
+using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
 
-namespace elnedor.pages.WinIKSZ_Szoc.UserControls
+namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 {
     public partial class EllatasJogcim : System.Web.UI.UserControl, InterfaceBrowse, Classes.IDataPanelUserControl
     {
@@ -372,7 +375,7 @@ namespace elnedor.pages.WinIKSZ_Szoc.UserControls
                 {
                     if (EllatasValue != null)
                     {
-                        TempTables.SetControl(DropDownListEllFormaID, EllatasValue);
+                        TempTables.setControl(DropDownListEllFormaID, EllatasValue);
                         Classes.ServerVariables.Store.storeLocalParams<string>(this.Page, "WhereFix", WebIKSZ.getModulIDStat().ToString(), DropDownListEllFormaID.SelectedValue);
                     }
                     else
