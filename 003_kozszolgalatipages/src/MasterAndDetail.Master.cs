@@ -128,7 +128,7 @@ namespace kozszolgalati.pages
             if (Page.Request.Params["MODAL"] == "1" && whereFixId != null)
             {
                 SqlCommand command = new SqlCommand(SDSLEszarmazott.SelectCommand, new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()));
-                Szukites.addWhereSqlCommand(command, PK_field + "=" + whereFixId);
+                command.CommandText = Szukites.addWhereSqlCommand(command.CommandText, PK_field + "=" + whereFixId);
                 SDSLEszarmazott.SelectCommand = command.CommandText;
             }
             MyMasterPage.initLeszarmazottData(false);

@@ -716,6 +716,18 @@ namespace kozszolgalati.pages.UserControls
             return where_resz;
         }
 
+        /// <summary>The where part of the filter fields of another panel (a derived page's own filter panel).</summary>
+        public static string Szukites_Where_Create2(Control con)
+        {
+            string where_resz = "";
+            for (int i = 0; i < con.Controls.Count; i++)
+            {
+                where_resz += getControlWhere(con.Controls[i]);
+            }
+
+            return where_resz;
+        }
+
         /// <summary>
         /// Bére ír elé and 
         /// </summary>

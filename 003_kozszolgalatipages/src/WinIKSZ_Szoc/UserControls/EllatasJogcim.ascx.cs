@@ -1,4 +1,3 @@
-using kozszolgalati.Classes;
 using kozszolgalati.pages;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.classes;
