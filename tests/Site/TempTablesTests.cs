@@ -50,7 +50,7 @@ namespace Enterprise.Tests.Site
             TempTables.removeControls(From, To, adatok, true);
             Assert.Same(inner, nev.Parent);
             Assert.Equal(0, inner.Controls.IndexOf(nev));
-            Assert.Equal(1, inner.Controls.Count);
+            Assert.Single(inner.Controls.Cast<Control>());
             Assert.Empty(adatok.Controls.Cast<Control>());
             Assert.Equal("Béla", nev.Text);
         }
