@@ -697,7 +697,13 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             field.ShowEditButton = !select;
             field.ShowDeleteButton = delete == true;
             field.SelectImageUrl = field.EditImageUrl = string.IsNullOrEmpty(imageUrl) ? IMAGE_EDIT : imageUrl;
-            grid.Columns.Insert(0, field);
+            // Added in order rather than inserted at 0: under Mono an inserted field comes back
+            // from view state without its settings on the next postback.
+            List<DataControlField> columns = new List<DataControlField>();
+            foreach (DataControlField column in grid.Columns) columns.Add(column);
+            grid.Columns.Clear();
+            grid.Columns.Add(field);
+            foreach (DataControlField column in columns) grid.Columns.Add(column);
         }
 
         public static void insertFieldToGrid(GridView grid, string headerText, string imageUrl, int index)
