@@ -10,6 +10,7 @@ using System.Web;
 using AjaxControlToolkit;
 using BelneDex;
 using kozszolgalati.Classes;
+using static kozszolgalati.IR_fgv;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 {
