@@ -2075,7 +2075,7 @@ namespace kozszolgalati.pages.Common
                 LoadInputDropDownMoTartozkodasJogcimID(con, moValue);
                 this.InputDropDownMoTartozkodasJogcimID.Value = moItemText;
 
-                TempControl.TempControlGridInitManual(con, this.MasterPage, this.TabPanelTempControlSzeUgyfelCim);
+                TempControl.TempControlGridInitManual(con, this.MasterPage, this.TabPanelTempControlSzeUgyfelCim, null);
 
                 this.repairSzamlaszam();
                 this.repairutalasicim();
