@@ -1,6 +1,8 @@
 namespace kozszolgalati.pages.UserControls.SpecialControls
 {
     using BelneDex;
+    using DBFuncs = global::Fuggvenyek.DBFuncs;
+    using Control_Functions = global::Fuggvenyek.Control_Functions;
     using global::Fuggvenyek;
     using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
     using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;

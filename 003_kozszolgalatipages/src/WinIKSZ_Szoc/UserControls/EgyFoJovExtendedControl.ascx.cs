@@ -2,6 +2,8 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using kozszolgalati.pages.UserControls;
+using kozszolgalati.pages.UserControls.SpecialControls;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 {

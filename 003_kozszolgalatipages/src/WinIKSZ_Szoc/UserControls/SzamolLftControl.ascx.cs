@@ -166,7 +166,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                     processType = "F";
                     if (this.isLog)
                     {
-                        log = Classes.ServerVariables.Store.GetLogOldEllatasParams<DataTable>(this.Page, "SzeUgyfelJov",
+                        log = Classes.ServerVariables.Store.GetLogOldEllatasParams(this.Page, "SzeUgyfelJov",
                             WebIKSZ.getModulIDStat().ToString());
                         if (log != null)
                         {
