@@ -12,7 +12,6 @@ using static Fuggvenyek.StringFunctions;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using BelneDex;
-using Szukites = Fuggvenyek.Szukito;
 using kozszolgalati.Classes;
 
 namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages

@@ -12,7 +12,7 @@ using Fuggvenyek;
 using static kozszolgalati.Classes.ServerVariables;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using static Fuggvenyek.WebIKSZ;
+using static kozszolgalati.pages.WebIKSZ;
 
 #endregion
 
