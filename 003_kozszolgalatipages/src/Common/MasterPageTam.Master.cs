@@ -4,8 +4,6 @@ using kozszolgalati.pages.GyamHivatal;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.Test;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.Test.Models;
 using System;
 using System.Globalization;
 using System.Linq;
@@ -15,8 +13,6 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.Generic;
-using kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.Generic.Base;
 
 namespace kozszolgalati.pages.Common
 {
@@ -173,8 +169,8 @@ namespace kozszolgalati.pages.Common
                 DataTable dtCheckSql = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(
                     con,
                     sqlExec
-                    , executeCommand: WinIKSZ.TextAdminStatic(page)
-                    , sqlCommandTimeout: 36000
+                    , user: WinIKSZ.TextAdminStatic(page)
+                    , timeout: 36000
                     );
             }
             catch (Exception ex)
@@ -410,7 +406,7 @@ namespace kozszolgalati.pages.Common
                 DataTable dtCheckSql = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(
                     con,
                     sql
-                    , executeCommand: MyMasterPage.TextAdmin
+                    , user: MyMasterPage.TextAdmin
                     );
                 /* 0-készpénz, 1-banki, 2-postai, 3-jöv.adóval csökk., 4-ált.j. elhagy.*/
                 if (dtCheckSql != null && dtCheckSql.Rows.Count > 0)
@@ -419,7 +415,7 @@ namespace kozszolgalati.pages.Common
                     DataTable dtCheckClient = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(
                      con,
                      sql
-                     , executeCommand: MyMasterPage.TextAdmin
+                     , user: MyMasterPage.TextAdmin
                      );
                     if (dtCheckClient != null && dtCheckClient.Rows.Count > 0)
                     {

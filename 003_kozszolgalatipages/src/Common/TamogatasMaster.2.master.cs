@@ -17,7 +17,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls.WebParts;
 using kozszolgalati.pages.Common;
 using System.ServiceModel.Channels;
-using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.SpecialControls.PugyPopup;
 
 namespace kozszolgalati.pages.Common
 {

@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using kozszolgalati.Classes;
 using static kozszolgalati.Classes.ServerVariables;
-using kozszolgalati.Classes.ServerVariables.Classes;
 using kozszolgalati.pages;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
@@ -16,12 +15,10 @@ using kozszolgalati.pages.WinIKSZ_Admin;
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
 using AlapParameterStore = kozszolgalati.Classes.ServerVariables.Store;
 using DECOMMON = Fuggvenyek;
-using WebCls = kozszolgalati.Classes.ServerVariables.Classes.ClassCommon;
 using WebVars = kozszolgalati.Classes.ServerVariables;
 using static kozszolgalati.Fuggvenyek;
 using static kozszolgalati.Classes.ServerVariables.Store;
 using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl;
-using static kozszolgalati.pages.WinIKSZ_Szoc.functions.RegiAdatok;
 using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.TempControl;
 
 namespace kozszolgalati.pages.Common
@@ -101,7 +98,7 @@ namespace kozszolgalati.pages.Common
             }
             PtellDataBAsic.IsVisiblePtellData = IsVisibleUgymenet && PtellVisible(con);
 
-            EgyFoJovControlMegall.resetControl();
+            EgyFoJovControlMegall.resetControl(true, true);
             if (IsEgyFoJov)
             {
                 EgyFoJovControlMegall.Label = "Egy főre eső jövedelem:";
@@ -408,7 +405,7 @@ namespace kozszolgalati.pages.Common
             Classes.Controls_Muveletek.ControlDefault(con, MyMasterPage, SelectedPanel);
             WinIKSZ_Szoc.UserControls.SzamolFhtControl.resetControl(Page);
             EgyFoJovControl.resetControl(Page);
-            KozgyogyControlMain.resetControl();
+            KozgyogyControlMain.resetControl(false);
             TabPanelVisszafizetes.Enabled = false;
         }
         void setVisible(bool? isNew)

@@ -153,7 +153,7 @@ namespace kozszolgalati.pages.Common
                 if (!con.State.Equals(ConnectionState.Open)) { con.Open(); }
                 string strsql = "SELECT RokoniAgID FROM SzeCsaladTag WHERE UgyfelID=@ApoltID AND ID IN (SELECT ISNULL(ID,-300) FROM SzeCsaladTag WHERE UgyfelID=@UgyfelID)";
                 SqlParameter[] pr = { new SqlParameter("@ApoltID", (object)InputPairsButtonApolt_ID.TextId), new SqlParameter("@UgyfelID", (object)InputPairsButtonUgyfelID.TextId) };
-                DataTable dt = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, strsql, pr, adminname: MyMasterPage.TextAdmin);
+                DataTable dt = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, strsql, pr, user: MyMasterPage.TextAdmin);
 
                 if (dt != null && dt.Rows.Count > 0)
                 {
@@ -167,7 +167,7 @@ namespace kozszolgalati.pages.Common
 
         protected void OnNewEloiras(object sender, EventArgs e)
         {
-            TextBoxDBPenznem.Text = Classes.ServerVariables.Store.getPenznem<string>(Page, modulID: MyMasterPage.getModulID().ToString());
+            TextBoxDBPenznem.Text = Classes.ServerVariables.Store.getPenznem<string>(Page, table_name: null, modulID: MyMasterPage.getModulID().ToString());
             if (TempControlEloiras.GridViewtemp.Rows.Count == 0)
             {
                 TextBoxDBEloirasDatum.Text = InputDateFolyositasDatum.GetTextBoxDB.Text.Length > 6 ? InputDateFolyositasDatum.GetTextBoxDB.Text.Substring(0, 7) : InputDateFolyositasDatum.GetTextBoxDB.Text;
@@ -436,7 +436,7 @@ namespace kozszolgalati.pages.Common
                 }
                 else
                 {
-                    PugyControlBase.PenznemID.Text = Classes.ServerVariables.Store.getPenznem<string>(Page, modulID: MyMasterPage.getModulID().ToString());
+                    PugyControlBase.PenznemID.Text = Classes.ServerVariables.Store.getPenznem<string>(Page, table_name: null, modulID: MyMasterPage.getModulID().ToString());
                 }
                 PugyControlBase.setVisibleTempPenzugy();
             }

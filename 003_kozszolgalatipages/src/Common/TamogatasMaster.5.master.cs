@@ -309,7 +309,7 @@ namespace kozszolgalati.pages.Common
                     if (MyMasterPage.getDBTipus().Equals("1"))
                     {
                         string q = string.Format("SELECT * FROM PugyUtalasTipus WHERE PugyUtalasTipusID={0} AND UtalasFajta=5", sqlId(LevonasControlBase.DropDownPugyUtalasTipusID.Value));
-                        DataTable DT = DBFuncs.getValueFromSqlCon<DataTable>(scon, q, DrCompanySession: MyMasterPage.TextAdmin);
+                        DataTable DT = DBFuncs.getValueFromSqlCon<DataTable>(scon, q, user: MyMasterPage.TextAdmin);
 
                         // When an account number is entered, the chosen payment type must be of
                         // kind 5. When no number is entered but a kind 5 type is chosen, the
@@ -327,7 +327,7 @@ namespace kozszolgalati.pages.Common
                         if (LevonasControlBase.TextFogyasztoiSzam.Text == "" && DT != null && DT.Rows.Count > 0)
                         {
                             string q2 = string.Format("SELECT * FROM SzeUgyfel WHERE UgyfelID={0} ", sqlId(LevonasControlBase.TextCelUgyfelID.TextId));
-                            DataTable DT2 = DBFuncs.getValueFromSqlCon<DataTable>(scon, q2, DrCompanySession: MyMasterPage.TextAdmin);
+                            DataTable DT2 = DBFuncs.getValueFromSqlCon<DataTable>(scon, q2, user: MyMasterPage.TextAdmin);
                             if (DT2 != null && DT2.Rows.Count > 0 && DT2.Rows[0]["Szamlaszam"].ToString().Length > 0)
                             {
                             }
@@ -346,7 +346,7 @@ namespace kozszolgalati.pages.Common
                 {
                     //Ha ezekbe semmi nem volt beleírva, de egyik select-et kiválasztottuk amibe be van állítva, akkor ezt lekérdezzük
                     string q = "SELECT ISNULL(CelJogiSzemelyID,0) CelJogiSzemelyID FROM LevonasJogcim WHERE LevonasJogcimID=" + sqlId(LevonasControlBase.DropDownLevonasJogcimID.Value);
-                    DataTable DT = DBFuncs.getValueFromSqlCon<DataTable>(scon, q, DrCompanySession: MyMasterPage.TextAdmin);
+                    DataTable DT = DBFuncs.getValueFromSqlCon<DataTable>(scon, q, user: MyMasterPage.TextAdmin);
                     if (DT != null && DT.Rows.Count > 0)
                     {
                         if (!DT.Rows[0]["CelJogiSzemelyID"].ToString().Equals("0"))
@@ -425,7 +425,7 @@ namespace kozszolgalati.pages.Common
         /// <summary>
         /// Ptell feltételek módosultak így ezekre is szükség volt eseményekre, hogy eldöntsük jelenik e meg a Ptell vagy sem.
         /// </summary>
-        private bool PtellVisible(SqlConnection con)
+        private bool PtellVisible(SqlConnection con = null)
         {
             // The pension-office panel needs two things. The benefit form must be on the day-care
             // list or within 5000–5999, and the user must have interface permission or be an

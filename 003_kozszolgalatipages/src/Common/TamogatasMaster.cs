@@ -520,7 +520,7 @@ namespace kozszolgalati.pages.Common
                             // is not read as this one.
                             this.Page.Session[WinIKSZ.SESSION_POSTEDNEWID] = null;
                             string vsp = DBFuncs.getValueFromSqlCon<string>
-                                    (con, ColumTit, Params.ToArray(), "COLUMN1", ToLogFile: false);
+                                    (con, ColumTit, Params.ToArray(), "COLUMN1");
 
                             string[] xid = vsp.Split(new char[] { ';' });
                             PostKerelemID = xid[0];
@@ -580,7 +580,7 @@ namespace kozszolgalati.pages.Common
                             int? fPost = null; int? fPostK = null;
                             if (!string.IsNullOrEmpty(PostFelvetelID))
                             {
-                                AfterPost(con, PostFelvetelID);
+                                AfterPost(con, PostFelvetelID, true);
                                 fPost = int.Parse(PostFelvetelID);
                             }
                             if (!string.IsNullOrEmpty(PostKerelemID))

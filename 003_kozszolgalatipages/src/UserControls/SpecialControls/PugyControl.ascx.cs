@@ -406,7 +406,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                 if (DateTime.Parse(folyositasDatum) <= DateTime.Parse(esedekesDatum) && (megszuntetesDatum == "" || DateTime.Parse(megszuntetesDatum) >= DateTime.Parse(esedekesDatum)))
                 {
                     string kerdes = $@"DECLARE @KIEG int; DECLARE @PENZOSSZEG money; DECLARE @PENZNEMID int; exec DBO.EllGetHaviOsszeg " + (string.IsNullOrEmpty(felvetelId) ? "-1" : felvetelId) + $",'{esedekesDatum}',@KIEG OUTPUT,@PENZOSSZEG OUTPUT,@PENZNEMID OUTPUT,'{eloirasTable}',{szamolasModId},'{folyositasDatum}',{megszunt},null,''; SELECT @PENZOSSZEG AS PENZ,@PENZNEMID AS TIP,@KIEG AS KIE";
-                    DataRow dr = DBFuncs.getValueFromSqlCon<DataRow>(con, kerdes, nullValueHandling: false);
+                    DataRow dr = DBFuncs.getValueFromSqlCon<DataRow>(con, kerdes);
                     if (dr != null && Convert.ToDecimal(dr["PENZ"]) > 0)
                     {
                         penznem = Convert.ToInt32(dr["TIP"] == DBNull.Value ? 0 : dr["TIP"]);
@@ -554,7 +554,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
             dataRow["UtalasOsszeg"] = osszeg;
             dataRow["UtalasPenznemID"] = penznem;
             String query = "SELECT Folyositas,Ellkeres from EllJogcim where JogcimID=" + adatok.JogcimID;
-            DataRow dr = DBFuncs.getValueFromSqlCon<DataRow>(con, query, nullValueHandling: false);
+            DataRow dr = DBFuncs.getValueFromSqlCon<DataRow>(con, query);
             String folyositas = dr["Folyositas"].ToString();
             if (folyositas.Equals("R"))
             {

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {
-    [Obsolete("Az elszunetokat ne töltse mindig, csak az elformachangeban")]
     public partial class Tamogatasok : System.Web.UI.Page
     {
         protected void onSaveLevonas(object sender, EventArgs e)

@@ -8,13 +8,10 @@ using System.Web.UI.WebControls;
 
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using Constants = kozszolgalati.pages.WinIKSZ_Szoc.kodtarak.Constants;
-using VC = kozszolgalati.VezetoiControlsCs;
 
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {
-    [Obsolete("Az elszunetokat ne töltse mindig, csak az elformachangeban")]
     public partial class Tamogatasok : System.Web.UI.Page
     {
         [Obsolete("Nem kell minden mező a kérelemből!!+ loadData nem mindíg kell!")]

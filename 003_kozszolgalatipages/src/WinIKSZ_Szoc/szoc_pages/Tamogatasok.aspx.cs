@@ -15,7 +15,6 @@ using KOZOSPAGEIKSZ = kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using SPECIAL = kozszolgalati.pages.UserControls.SpecialControls;
 using System.Linq;
 using KOZOSPAGEIKSZESZOC = kozszolgalati.pages.WinIKSZ_Szoc;
-using CsoportTok = kozszolgalati.pages.Szoc.CsoportTok;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {
