@@ -676,7 +676,7 @@ namespace kozszolgalati.pages.Common
                 if (rowKer["FelvUgyiratszam"].ToString() != "") setEnabledAndImageDataK(false);
                 else setEnabledAndImageDataK(true);
 
-                LabelHatralek.Text = WinIKSZ_Szoc.Listazas.Visszefizetes.GetHatralekOsszeg(con, TextBoxInPairsUgyfelID.TextId, isadmin: MyMasterPage.IsAdmin);
+                LabelHatralek.Text = WinIKSZ_Szoc.Listazas.Visszefizetes.GetHatralekOsszeg(con, TextBoxInPairsUgyfelID.TextId, IsAdmin: MyMasterPage.IsAdmin);
 
             }
             #endregion
@@ -790,7 +790,7 @@ namespace kozszolgalati.pages.Common
                         if (ProxyId != 0) TextBoxInPairsKerelmezoID.loadData(con, ProxyId.ToString());
                         else TextBoxInPairsKerelmezoID.loadData(con, TextBoxInPairsUgyfelID.TextId);
 
-                        LabelHatralek.Text = WinIKSZ_Szoc.Listazas.Visszefizetes.GetHatralekOsszeg(con, TextBoxInPairsUgyfelID.TextId, isadmin: MyMasterPage.IsAdmin);
+                        LabelHatralek.Text = WinIKSZ_Szoc.Listazas.Visszefizetes.GetHatralekOsszeg(con, TextBoxInPairsUgyfelID.TextId, IsAdmin: MyMasterPage.IsAdmin);
                     }
                 }
             }
@@ -1372,7 +1372,7 @@ namespace kozszolgalati.pages.Common
             DataTable dtTC = TempControlEloiras.getDataTable();
             if (dtTC == null)
             {
-                kozszolgalati.pages.WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllEloiras);
+                kozszolgalati.pages.WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllEloiras, null);
                 dtTC = TempControlEloiras.getDataTable();
             }
 

@@ -67,11 +67,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 #region
 
 
-                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllEloiras);
-                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlPugyLevonas);
-                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlPugyPenzugy);
-                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllFelulvizsgalat);
-                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllSzunet);
+                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllEloiras, null);
+                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlPugyLevonas, null);
+                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlPugyPenzugy, null);
+                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllFelulvizsgalat, null);
+                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllSzunet, null);
 
                 SetLabelIfIsLevonas();
 

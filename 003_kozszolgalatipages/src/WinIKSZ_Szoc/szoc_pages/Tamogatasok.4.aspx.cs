@@ -585,7 +585,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 System.Data.DataTable temp = TempControlEloiras.getDataTable();
                 if (temp == null)
                 {
-                UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllEloiras);
+                UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllEloiras, null);
                 temp = TempControlEloiras.getDataTable();
 
                 }

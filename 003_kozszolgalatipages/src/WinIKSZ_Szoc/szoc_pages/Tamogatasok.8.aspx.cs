@@ -113,7 +113,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     {
                         Con.Open();
                     }
-                    WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(Con, MyMasterPage, TabPanelTempControlPugyPenzugy);
+                    WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(Con, MyMasterPage, TabPanelTempControlPugyPenzugy, null);
                     dtpugyiadatok = TempControlPenzugy.getDataTable();
                 }
             }
