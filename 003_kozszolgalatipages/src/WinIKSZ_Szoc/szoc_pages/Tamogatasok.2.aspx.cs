@@ -1196,7 +1196,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             if (MyMasterControl.getCancelButton().Visible == false && MyMasterControl.getBackButton().Visible == false && SzukitoControlMaster.Visible) { } else
             {
                 this.ifEllformaChange();
-                this.ifAutomatikusMegszuntetes(EllatasJogcim1.getEllFormaID(), ImageButtonKorabbiAthoz);
+                ifAutomatikusMegszuntetes(EllatasJogcim1.getEllFormaID(), ImageButtonKorabbiAthoz);
             }
             #region ctEgyfojov
             EgyFoJovExtendedControlMegsz.addEvent(new ImageClickEventHandler(ButtonMegszEgyFoJovClick));
