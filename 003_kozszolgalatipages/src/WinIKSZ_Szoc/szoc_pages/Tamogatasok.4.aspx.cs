@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {
-    [Obsolete("Az elszunetokat ne töltse mindig, csak az elformachangeban")]
     public partial class Tamogatasok : System.Web.UI.Page
     {
         protected void onSaveLevonas(object sender, EventArgs e)
@@ -586,7 +585,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 System.Data.DataTable temp = TempControlEloiras.getDataTable();
                 if (temp == null)
                 {
-                UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllEloiras);
+                UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelTempControlEllEloiras, null);
                 temp = TempControlEloiras.getDataTable();
 
                 }
