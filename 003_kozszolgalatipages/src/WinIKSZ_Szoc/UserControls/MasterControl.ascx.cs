@@ -821,10 +821,12 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
         }
 
         /// <summary>
-        /// A kiválasztott rekord betöltése az adatpanelekbe, majd szerkesztő állapot.
+        /// A kiválasztott rekord betöltése az adatpanelekbe, majd szerkesztő állapot; a betöltött sor
+        /// (vagy null) visszaadva.
         /// </summary>
-        public void SelectedIndex(SqlConnection con, Panel[] panels, string table = null, string where = null, string sql = null)
+        public DataRow SelectedIndex(SqlConnection con, Panel[] panels, string table = null, string where = null, string sql = null)
         {
+            DataRow row = null;
             ViewState[VS_LEZART] = null;
             SqlConnection c = openConnection(con);
             try
@@ -836,6 +838,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
                     new SqlDataAdapter(cmd).Fill(dt);
                     if (dt.Rows.Count > 0)
                     {
+                        row = dt.Rows[0];
                         foreach (Control ctrl in dataControls(panels))
                         {
                             string field = ((InterfaceControls)ctrl).Field;
@@ -854,6 +857,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
                 if (con == null) c.Dispose();
             }
             changeState(STATE_EDIT);
+            return row;
         }
 
         public void SelectedIndex(SqlConnection con, Panel panel) { SelectedIndex(con, new Panel[] { panel }); }
