@@ -12,7 +12,7 @@ using kozszolgalati.pages.Szoc;
 using static kozszolgalati.Fuggvenyek;
 using System.Data;
 using kozszolgalati.pages.Common;
-using GyHiv = GyamHivatal.Common.GyHivCommon;
+using GyHiv = kozszolgalati.pages.GyamHivatal.Common.GyHivCommon;
 
 
 namespace kozszolgalati.pages.GyamHivatal.Common

@@ -8,7 +8,7 @@ using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.Szoc;
 using static kozszolgalati.Fuggvenyek;
 
-using KozvEList = GyamHivatal.Common.ListaData.KozvetitoiEljaras;  //Csak hogy rövidebb legyen
+using KozvEList = kozszolgalati.pages.GyamHivatal.Common.ListaData.KozvetitoiEljaras;  //Csak hogy rövidebb legyen
 
 namespace kozszolgalati.pages.GyamHivatal.Common
 {

@@ -154,7 +154,7 @@ namespace kozszolgalati.pages.GyamHivatal.UserControls
 
                             foreach (Panel p in myPanel)
                             {
-                                TempTables.Select_LoadContent_Controls(conn, p, dtPar,null,null,null,null, page);
+                                TempTables.Select_LoadContent_Controls(conn, p, dtPar,null,null,null,null, page, null, null);
                             }
                         }
                     }
@@ -172,7 +172,7 @@ namespace kozszolgalati.pages.GyamHivatal.UserControls
         {
             foreach (Panel p in myPanel)
             {
-                Classes.Controls_Muveletek.ControlDefaultRecursive(p);
+                Classes.Controls_Muveletek.ControlDefaultRecursive(p, 1);
             }
 
         }

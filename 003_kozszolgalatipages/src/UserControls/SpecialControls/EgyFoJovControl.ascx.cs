@@ -900,7 +900,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                                          + " FROM ONYMSavokLFT");
                 ONYMSzTD.Visible = true;
 
-                DataRowCollection dt = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql, addAdminStateToQuery: true);
+                DataRowCollection dt = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql);
                 if (dt != null)
                 {
                     foreach (DataRow dr in dt)

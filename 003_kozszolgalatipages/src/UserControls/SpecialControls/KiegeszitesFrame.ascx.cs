@@ -7,7 +7,6 @@ using System.Data;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Utils = kozszolgalati.pages.GyamHivatal.Common.GyHivCommon;
 
 namespace kozszolgalati.pages.UserControls.SpecialControls
 {

@@ -313,7 +313,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
                 }
                 AllapotDropdownCharge(con, true);
 
-                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelBerlo);
+                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelBerlo, null);
                 LoadLastBerles(con);
 
             }
@@ -787,7 +787,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
 
         private void SetVisibleEgyediAzon(SqlConnection con)
         {
-            string azonosito = Fuggvenyek.DBFuncs.Settings.GetStrDBParam(con, "BerAzonosito");
+            string azonosito = Fuggvenyek.DBFuncs.Settings.GetStrDBParam(con, "BerAzonosito", string.Empty);
             if (azonosito.Length > 0)
             {
                 InputTextKikForAzon.Label = azonosito;
