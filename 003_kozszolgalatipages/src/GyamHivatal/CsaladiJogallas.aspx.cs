@@ -12,6 +12,7 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using BelneDex;
 using System.Collections.Generic;
 using kozszolgalati.pages.GyamHivatal.Common;
+using Szukites = kozszolgalati.pages.UserControls.SzukitoControl;
 
 namespace kozszolgalati.pages.GyamHivatal
 {

@@ -17,6 +17,7 @@ using AjaxControlToolkit;
 using System.Data.SqlClient;
 using kozszolgalati.pages.Common;
 using BelneDex;
+using Szukites = kozszolgalati.pages.UserControls.SzukitoControl;
 
 namespace kozszolgalati.pages.GyamHivatal
 {

@@ -8,6 +8,7 @@ using System;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Szukites = kozszolgalati.pages.UserControls.SzukitoControl;
 
 
 namespace kozszolgalati.pages.GyamHivatal.Common
@@ -163,7 +164,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            PopupFamily.myInit(BrowsButtonCsaladiOssz, TextBoxDBCsaladiOssz);
+            PopupFamily.myInit(BrowsButtonCsaladiOssz, TextBoxDBCsaladiOssz, true);
             PopupFamily.ButtonOK.Visible = false;
             PopupFamily.ButtonClose.ImageUrl = PopupFamily.ButtonOK.ImageUrl;
             // The close button takes the OK button's image and does the refresh, so closing the

@@ -9,6 +9,7 @@ using BelneDex;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.Szoc;
+using Szukites = kozszolgalati.pages.UserControls.SzukitoControl;
 
 namespace kozszolgalati.pages.GyamHivatal.Common
 {

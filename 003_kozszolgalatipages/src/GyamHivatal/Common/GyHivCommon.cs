@@ -17,6 +17,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using static Fuggvenyek.Design;
+using Szukites = kozszolgalati.pages.UserControls.SzukitoControl;
 
 namespace kozszolgalati.pages.GyamHivatal.Common
 {

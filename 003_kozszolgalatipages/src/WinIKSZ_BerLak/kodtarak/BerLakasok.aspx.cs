@@ -27,7 +27,6 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
         public static readonly string[,] ArrayTipus = { { "Társasház", "0" }, { "Lakóház", "1" } };
         public static readonly string[,] ArrayErtekesites = { { "Értékesítés", "0" }, { "Kedvezményes értékesítés", "1" } };
         public static readonly string[,] ArrayOraTipus = { { "Villanyóra 1", "0" }, { "Villanyóra 2", "1" }, { "Vízóra (hideg)", "2" }, { "Vízóra (meleg)", "3" }, { "Gázóra (fűtés)", "4" }, { "Hőmennyiségmérő ", "5" }, { "Gázóra (főzés)", "6" } };
-        readonly static public string FILEDIR = "files";
 
         private WinIKSZ MyMasterPage;
         private MasterControl MyMasterControl;
