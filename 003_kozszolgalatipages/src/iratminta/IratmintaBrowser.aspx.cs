@@ -461,15 +461,15 @@ namespace kozszolgalati.pages.iratminta
                 if (!IratmintaIntezo.isTaskMgr(int.Parse(GVIratminta.SelectedValue.ToString())) && !IratmintaIntezo.isBerlakas)
                 {
                     csere = IratmintaValtozoCsere.IratmintaValtozoCsereAndOpenFileStatic(Page, int.Parse(GVIratminta.SelectedValue.ToString()),
-                        int.Parse((string)Session[KSZH_Future.SESSION_MODULID]), int.Parse(Request.Params[PARAM_UGYFELID]),
+                        int.Parse((string)Session[KSZH_Future.SESSION_MODULID]), int.Parse(Request.Params[PARAM_UGYFELID]), true,
                         IntezkedesMain: Request.Params[PARAM_INTEZKEDESTYPE]
-                        , KerelemID: int.Parse(Request.Params[PARAM_KERELEMID])
-                        , TamogatasID: int.Parse(Request.Params[PARAM_TAMOGATASID])
-                        , UgyintezoID: int.Parse(Request.Params[PARAM_DOLGOZOID])
+                        , kerelemid: int.Parse(Request.Params[PARAM_KERELEMID])
+                        , felvetelid: int.Parse(Request.Params[PARAM_TAMOGATASID])
+                        , Dolgozoid: int.Parse(Request.Params[PARAM_DOLGOZOID])
                         , IntezkedesID: int.Parse(Request.Params[PARAM_INTEZKEDESID])
                         , PostazoID: int.Parse(Request.Params[PARAM_POSTAZOID])
                         , MetaadatID: int.Parse(Request.Params[PARAM_METAADATID])
-                        , ellatasID: int.Parse(Request.Params[PARAM_ELLFORMAID])
+                        , EllFormaID: int.Parse(Request.Params[PARAM_ELLFORMAID])
                     );
                 }
                 else
@@ -485,10 +485,10 @@ namespace kozszolgalati.pages.iratminta
                     else
                     {
                         csere = IratmintaValtozoCsere.IratmintaValtozoCsereAndOpenFileBERLAKStatic(Page, int.Parse(GVIratminta.SelectedValue.ToString()),
-                       int.Parse(Request.Params[PARAM_UGYFELID]),
+                       int.Parse(Request.Params[PARAM_UGYFELID]), true,
                        PalyazatID: int.Parse(Request.Params[PARAM_PALYAZATID])
                        , BerlesID: int.Parse(Request.Params[PARAM_BERLESID])
-                       , lakasID: int.Parse(Request.Params[PARAM_LAKASID])
+                       , LakasID: int.Parse(Request.Params[PARAM_LAKASID])
                        , EllenorzesID: int.Parse(Request.Params[PARAM_ELLENORZESID])
                        , HibabejelentoID: int.Parse(Request.Params[PARAM_HIBABEJELENTO])
                        );
@@ -566,15 +566,15 @@ namespace kozszolgalati.pages.iratminta
                 if (File.Exists(filenamePath)) {ClearDBContent(Page, GVIratminta.SelectedValue.ToString());}
 
                 csere = IratmintaValtozoCsere.IratmintaValtozoCsereAndOpenFileStatic(Page, int.Parse(GVIratminta.SelectedValue.ToString()),
-                        int.Parse((string)Session[KSZH_Future.SESSION_MODULID]), int.Parse(Request.Params[PARAM_UGYFELID]),
+                        int.Parse((string)Session[KSZH_Future.SESSION_MODULID]), int.Parse(Request.Params[PARAM_UGYFELID]), true,
                         IntezkedesMain: Request.Params[PARAM_INTEZKEDESTYPE]
-                        , KerelemID: int.Parse(Request.Params[PARAM_KERELEMID])
-                        , TamogatasID: int.Parse(Request.Params[PARAM_TAMOGATASID])
-                        , UgyintezoID: int.Parse(Request.Params[PARAM_DOLGOZOID])
+                        , kerelemid: int.Parse(Request.Params[PARAM_KERELEMID])
+                        , felvetelid: int.Parse(Request.Params[PARAM_TAMOGATASID])
+                        , Dolgozoid: int.Parse(Request.Params[PARAM_DOLGOZOID])
                         , IntezkedesID: int.Parse(Request.Params[PARAM_INTEZKEDESID])
                         , PostazoID: int.Parse(Request.Params[PARAM_POSTAZOID])
                         , MetaadatID: int.Parse(Request.Params[PARAM_METAADATID])
-                        , ellatasID: int.Parse(Request.Params[PARAM_ELLFORMAID])
+                        , EllFormaID: int.Parse(Request.Params[PARAM_ELLFORMAID])
                     );
 
             }

@@ -223,7 +223,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
             // once, since later calls find no "$" left.
             dsFelulvizsgalat.SelectCommand = dsFelulvizsgalat.SelectCommand.Replace("$", fkid);
             dsFelulvizsgalat.UpdateCommand = dsFelulvizsgalat.UpdateCommand.Replace("$", fkid);
-            TempControlFelulvizsgalat.initPage(PanelTempControlFelulvizsgalat, MyMasterPage, MyMasterControl.isModal(), IsLezart: IsLezart);
+            TempControlFelulvizsgalat.initPage(PanelTempControlFelulvizsgalat, MyMasterPage, MyMasterControl.isModal(), IsLezartRec: IsLezart);
             this.MyMasterControl.putListTempTable(new TempOperation(TabPanelFelulvizsgalat.ID, TempControlFelulvizsgalat, dsFelulvizsgalat, "GyHivFelulv", fkid, "FelulvID", MyMasterPage, MyMasterControl.isModal()));
             // The default new and save handlers are disabled, so only OnAddFelulv and OnSaveFelulv
             // run for those buttons.

@@ -78,12 +78,12 @@ namespace kozszolgalati.pages.GyamHivatal.Common
                 SzukitesID = ServerVariables.Store.getLocalParams<string>(Page, "WhereFix", WebIKSZ.getModulIDStat().ToString());
             }
 
-            MyMasterPage.InitLeszarmazottMasterDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainerMaster, PanelCsaladAdatok, "GyHivCsalad", "CsaladID", SzukitoControlMaster.DsMaster, IsPostBack);
+            MyMasterPage.InitLeszarmazottMasterDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainerMaster, PanelCsaladAdatok, "GyHivCsalad", "CsaladID", SzukitoControlMaster.DsMaster, IsPostBack, null);
             if (SzukitesID != null)
             {
                 TextBoxDBCsaladID.Text = SzukitesID.ToString();
             }
-            MyMasterPage.InitLeszarmazottDetailDataSzukito(GridViewTag, null, TabContainerDetail, PanelAdatokTag, "GyHivCsaladTag", "ID", dsTag, IsPostBack, TextBoxDBCsaladID, "CsaladID");
+            MyMasterPage.InitLeszarmazottDetailDataSzukito(GridViewTag, null, TabContainerDetail, PanelAdatokTag, "GyHivCsaladTag", "ID", dsTag, IsPostBack, TextBoxDBCsaladID, "CsaladID", null);
 
 
             MyMasterControl.DisableAutoCloseIfModal();
@@ -601,7 +601,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
         {
             string query = "SELECT ID FROM GyHivCsaladTag WHERE CsaladID IN (SELECT CsaladID FROM GyHivCsaladTag WHERE UgyfelID=@UgyfelID)";
             SqlParameter[] spar = new SqlParameter[] { new SqlParameter("@UgyfelID", SqlDbType.Int) { Value = ugyfel_id } };
-            DataTable dt = DBFuncs.getValueFromSqlCon<DataTable>(con, query, spar, null, null, WebIKSZ.TextAdminStatic(page), 0);
+            DataTable dt = DBFuncs.getValueFromSqlCon<DataTable>(con, query, spar, null, null, Szoc.WinIKSZ.TextAdminStatic(page), 0);
 
             if (dt != null && dt.Rows.Count > 0)
             {

@@ -546,9 +546,9 @@ namespace kozszolgalati.pages.GyamHivatal.Common {
             if (BrowseControlUgyfelBrowse.isBrowseMode(sender, null)) {
                 kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.SzukitesFirstSt(source, TextBoxInPairsUgyfelID, "u.ugyfelid", "");
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(source, "../../../../pages/Common/common_pages/UgyfelGyam.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
-                BrowseControlUgyfelBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false, null);
+                BrowseControlUgyfelBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false, (string)null);
             } else {
-                BrowseControlUgyfelBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), true, null);
+                BrowseControlUgyfelBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), true, (string)null);
                 // The selection is taken from session, so it is consumed only once. egyezoTagok
                 // blocks a claimant who is the same person as the obliged party.
                 if (!Fuggvenyek.SessionFunctions.isSelectedIDNull(this.Page, kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.getRowSelectedIdNameStat("SzeUgyfel", true))) {
@@ -568,9 +568,9 @@ namespace kozszolgalati.pages.GyamHivatal.Common {
             if (BrowseControlKepviseltIDBrowse.isBrowseMode(sender, null)) {
                 kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.SzukitesFirstSt(source, TextBoxInPairsKepviseltID, "u.ugyfelid", "");
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(source, "../../../../pages/Common/common_pages/UgyfelGyam.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
-                BrowseControlKepviseltIDBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false, null);
+                BrowseControlKepviseltIDBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false, (string)null);
             } else {
-                BrowseControlKepviseltIDBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), true, null);
+                BrowseControlKepviseltIDBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), true, (string)null);
                 if (!Fuggvenyek.SessionFunctions.isSelectedIDNull(this.Page, kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.getRowSelectedIdNameStat("SzeUgyfel", true))) {
                     string selectedID = Fuggvenyek.SessionFunctions.popSelectedID(this.Page, kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.getRowSelectedIdNameStat("SzeUgyfel", true));
                     if (egyezoTagok(TextBoxInPairsUgyfelID.TextId, selectedID, TextBoxInPairsVisszafizetoID.TextId)) {
@@ -588,9 +588,9 @@ namespace kozszolgalati.pages.GyamHivatal.Common {
             if (BrowseControlVisszafizetoIDBrowse.isBrowseMode(sender, null)) {
                 kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.SzukitesFirstSt(source, TextBoxInPairsVisszafizetoID, "u.ugyfelid", "");
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(source, "../../../../pages/Common/common_pages/UgyfelGyam.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
-                BrowseControlVisszafizetoIDBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false, null);
+                BrowseControlVisszafizetoIDBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false, (string)null);
             } else {
-                BrowseControlVisszafizetoIDBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), true, null);
+                BrowseControlVisszafizetoIDBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), true, (string)null);
                 if (!Fuggvenyek.SessionFunctions.isSelectedIDNull(this.Page, kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.getRowSelectedIdNameStat("SzeUgyfel", true))) {
                     string selectedID = Fuggvenyek.SessionFunctions.popSelectedID(this.Page, kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.getRowSelectedIdNameStat("SzeUgyfel", true));
                     if (egyezoTagok(TextBoxInPairsUgyfelID.TextId, TextBoxInPairsKepviseltID.TextId, selectedID)) {
