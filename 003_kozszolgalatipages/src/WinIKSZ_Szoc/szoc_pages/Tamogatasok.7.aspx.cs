@@ -340,30 +340,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             catch
             { }
         }
-        /// <summary>
-        /// Accepts "yyyy.MM" by appending the day; for example "2020.03" with day "01" becomes
-        /// 2020-03-01. A wrong separator, a non-numeric part, an invalid date or a short or null
-        /// input shows the format message and returns false.
-        /// </summary>
-        public static bool checkShortDate(string date_text, MessageControl mc, string day = "01")
-        {
-            try
-            {
-                string tag = date_text + "." + day;
-                if (!date_text.Substring(4, 1).Equals("."))
-                {
-                    throw new Exception();
-                }
-                DateTime tag2 = DateTime.MinValue;
-                tag2 = new DateTime(int.Parse(tag.Substring(0, 4)), int.Parse(tag.Substring(5, 2)), int.Parse(tag.Substring(8, 2)));
-                return true;
-            }
-            catch (Exception)
-            {
-                mc.myInitPage(false, "A dátum megadása yyyy.MM alakban", "350", null);
-            }
-            return false;
-        }
 
         /// <summary>
         /// Runs every pre-save check in order and stops at the first failure, which shows a message
