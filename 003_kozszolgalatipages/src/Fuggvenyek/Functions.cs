@@ -81,9 +81,10 @@ namespace Fuggvenyek
         /// or the given column (the first one when column is null) of the first row. An empty
         /// first table gives default(TIP). As in the updater's copy, allrows tells the shapes
         /// apart (null: set or table, true: rows, false: row or value); here TIP alone does, so a
-        /// call that names the shape in TIP gets it whatever allrows says.
+        /// call that names the shape in TIP gets it whatever allrows says. With nullValueHandling,
+        /// no rows give an empty row collection instead of null, so the caller can loop over it.
         /// </summary>
-        public static TIP getValueFromSqlCon<TIP>(SqlConnection con, string commandString, SqlParameter[] parameters = null, string column = "COLUMN1", bool? allrows = false, string user = null, int timeout = 0)
+        public static TIP getValueFromSqlCon<TIP>(SqlConnection con, string commandString, SqlParameter[] parameters = null, string column = "COLUMN1", bool? allrows = false, string user = null, int timeout = 0, bool nullValueHandling = false)
         {
             DataSet ds = new DataSet();
             if (parameters == null)
@@ -109,6 +110,8 @@ namespace Fuggvenyek
                 }
             }
 
+            if (nullValueHandling && typeof(TIP) == typeof(DataRowCollection) && (ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0))
+                return (TIP)(object)(ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable()).Rows;
             return fromDataSet<TIP>(ds, column, allrows);
         }
 

@@ -23,6 +23,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         private static readonly string PAYBACK_LABEL_ID = "PAY_BACK_LABEL";
         private static readonly string COMPLEMENT_BUTTON_ID = "COMPLEMENT";
         private static readonly string COMPLEMENT_LABEL_ID = "COMPLEMENT_LABEL";
+        public static readonly string POTUTALAS = "Pótutalás kifizetése";
         private static readonly string COMPLBACK_BUTTON_ID = "COMPLEMENT_BACK";
         private static readonly string COMPLBACK_LABEL_ID = "COMPLEMENT_BACK_LABEL";
         private static readonly string DETAIL_BUTTON_ID = "DETAIL_BACK";
