@@ -308,7 +308,8 @@ namespace kozszolgalati
             }).GroupBy(c => ((InterfaceControls)c).Field, StringComparer.OrdinalIgnoreCase).Select(g => g.First()).ToList();
         }
 
-        private static IEnumerable<Control> fieldControls(Control root)
+        /// <summary>The data controls (those with a Field) anywhere under root.</summary>
+        internal static IEnumerable<Control> fieldControls(Control root)
         {
             foreach (Control c in root.Controls)
             {
@@ -352,7 +353,8 @@ namespace kozszolgalati
             return text;
         }
 
-        private static void setValue(SqlConnection con, Control c, object value)
+        /// <summary>Shows a column value in a data control (MasterControl loads its panels with it too).</summary>
+        internal static void setValue(SqlConnection con, Control c, object value)
         {
             string text = value == null || value == DBNull.Value ? "" :
                 value is DateTime ? ((DateTime)value).ToString("yyyy.MM.dd") :

@@ -747,76 +747,17 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             return c;
         }
 
-        private static IEnumerable<Control> fieldControls(Control root)
-        {
-            foreach (Control c in root.Controls)
-            {
-                InterfaceControls ic = c as InterfaceControls;
-                if (ic != null && !string.IsNullOrEmpty(ic.Field))
-                {
-                    yield return c;
-                }
-                else
-                {
-                    foreach (Control inner in fieldControls(c)) yield return inner;
-                }
-            }
-        }
-
         private IEnumerable<Control> dataControls(Panel[] panels)
         {
             Panel[] all = panels ?? (AdatPanel == null ? new Panel[0] : new Panel[] { AdatPanel });
-            return all.SelectMany(p => fieldControls(p)).GroupBy(c => ((InterfaceControls)c).Field).Select(g => g.First());
-        }
-
-        private static object getValue(Control c)
-        {
-            string text;
-            if (c is TextBoxInPairs) text = ((TextBoxInPairs)c).TextId;
-            else if (c is GraphicalCheckBox)
-            {
-                CheckState state = ((GraphicalCheckBox)c).CheckState;
-                return state == CheckState.Indeterminate ? DBNull.Value : (object)(state == CheckState.Checked ? 1 : 0);
-            }
-            else if (c is ListControl) text = ((ListControl)c).SelectedValue;
-            else if (c is ICheckBoxControl) return ((ICheckBoxControl)c).Checked ? 1 : 0;
-            else if (c is ITextControl) text = ((ITextControl)c).Text;
-            else return DBNull.Value;
-            return string.IsNullOrEmpty(text) ? (object)DBNull.Value : text;
-        }
-
-        private static void setValue(SqlConnection con, Control c, object value)
-        {
-            string text = value == null || value == DBNull.Value ? "" :
-                value is DateTime ? ((DateTime)value).ToString("yyyy.MM.dd") :
-                value is bool ? ((bool)value ? "1" : "0") : value.ToString();
-            if (c is TextBoxInPairs)
-            {
-                TextBoxInPairs pairs = (TextBoxInPairs)c;
-                if (text.Length > 0) pairs.loadData(con, text); else pairs.resetData();
-            }
-            else if (c is ListControl)
-            {
-                ListControl list = (ListControl)c;
-                ListItem item = list.Items.FindByValue(text);
-                list.ClearSelection();
-                if (item != null) item.Selected = true;
-            }
-            else if (c is GraphicalCheckBox)
-            {
-                GraphicalCheckBox box = (GraphicalCheckBox)c;
-                box.CheckState = text.Length == 0 && box.ThreeState ? CheckState.Indeterminate :
-                    text == "1" || text.Equals("true", StringComparison.OrdinalIgnoreCase) ? CheckState.Checked : CheckState.Unchecked;
-            }
-            else if (c is ICheckBoxControl) ((ICheckBoxControl)c).Checked = text == "1" || text.Equals("true", StringComparison.OrdinalIgnoreCase);
-            else if (c is ITextControl) ((ITextControl)c).Text = text;
+            return all.SelectMany(p => DataBase_Func.fieldControls(p)).GroupBy(c => ((InterfaceControls)c).Field).Select(g => g.First());
         }
 
         private static void clearPanel(Control panel)
         {
-            foreach (Control c in fieldControls(panel))
+            foreach (Control c in DataBase_Func.fieldControls(panel))
             {
-                setValue(null, c, null);
+                DataBase_Func.setValue(null, c, null);
             }
         }
 
@@ -844,7 +785,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
                             string field = ((InterfaceControls)ctrl).Field;
                             if (dt.Columns.Contains(field))
                             {
-                                setValue(c, ctrl, dt.Rows[0][field]);
+                                DataBase_Func.setValue(c, ctrl, dt.Rows[0][field]);
                                 ((InterfaceControls)ctrl).OldValue = dt.Rows[0][field].ToString();
                             }
                         }
@@ -900,7 +841,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             {
                 fields.Add(((InterfaceControls)controls[i]).Field);
                 pars.Add("@p" + i);
-                cmd.Parameters.AddWithValue("@p" + i, getValue(controls[i]));
+                cmd.Parameters.AddWithValue("@p" + i, DataBase_Func.fieldValue(controls[i]));
             }
             // SCOPE_IDENTITY rather than OUTPUT, which a table with triggers refuses; a key that is no identity
             // comes from its own field.
@@ -918,7 +859,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             for (int i = 0; i < controls.Count; i++)
             {
                 sets.Add(((InterfaceControls)controls[i]).Field + "=@p" + i);
-                cmd.Parameters.AddWithValue("@p" + i, getValue(controls[i]));
+                cmd.Parameters.AddWithValue("@p" + i, DataBase_Func.fieldValue(controls[i]));
             }
             cmd.Parameters.AddWithValue("@id", getSelectedID());
             cmd.CommandText = string.Format("UPDATE {0} SET {1} WHERE {2}=@id", TBName, string.Join(",", sets), PK_field);
