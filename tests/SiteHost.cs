@@ -49,6 +49,35 @@ namespace Enterprise.Tests
             throw new TimeoutException("The site host did not start on port " + port);
         }
 
+        /// <summary>
+        /// A temporary site for one test page: the built assemblies in bin/, the given markup files of 003's src
+        /// under ~/pages/ (paths as under src), a web.config with the BelneDex and toolkit tag prefixes, and the page.
+        /// </summary>
+        public static string TempSite(string pageName, string page, params string[] srcMarkup)
+        {
+            string root = Path.Combine(Path.GetTempPath(), "site-" + Guid.NewGuid().ToString("N"));
+            string src = Path.Combine(RepositoryRoot(), "003_kozszolgalatipages", "src");
+            string built = Path.GetDirectoryName(typeof(SiteHost).Assembly.Location);
+            Directory.CreateDirectory(Path.Combine(root, "bin"));
+            Directory.CreateDirectory(Path.Combine(root, "temp"));
+            foreach (string markup in srcMarkup)
+            {
+                string target = Path.Combine(root, "pages", markup);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(Path.Combine(src, markup), target);
+            }
+            foreach (string dll in new[] { "kozszolgalati.dll", "BelneDex.dll", "AjaxControlToolkit.dll", "NPOI.Core.dll", "EPPlus.dll" })
+                if (File.Exists(Path.Combine(built, dll)))
+                    File.Copy(Path.Combine(built, dll), Path.Combine(root, "bin", dll));
+            File.WriteAllText(Path.Combine(root, "web.config"),
+                "<?xml version=\"1.0\"?><configuration><system.web><compilation debug=\"true\" /><pages><controls>" +
+                "<add tagPrefix=\"BelneDex\" assembly=\"BelneDex\" namespace=\"BelneDex\" />" +
+                "<add tagPrefix=\"ajaxToolkit\" assembly=\"AjaxControlToolkit\" namespace=\"AjaxControlToolkit\" />" +
+                "</controls></pages></system.web></configuration>");
+            File.WriteAllText(Path.Combine(root, pageName), page);
+            return root;
+        }
+
         /// <summary>The folder that holds the repository, found upwards from the test assembly.</summary>
         public static string RepositoryRoot()
         {

@@ -169,26 +169,6 @@ namespace kozszolgalati.pages
         }
 
         /// <summary>
-        /// The value of a data control as it is written: the id of a pair box, the value of a list, 1/0 of a
-        /// check box (DBNull for the grey third state), the text of a text box; empty is DBNull.
-        /// </summary>
-        private static object controlValue(Control c)
-        {
-            string text;
-            if (c is TextBoxInPairs) text = ((TextBoxInPairs)c).TextId;
-            else if (c is GraphicalCheckBox)
-            {
-                CheckState state = ((GraphicalCheckBox)c).CheckState;
-                return state == CheckState.Indeterminate ? DBNull.Value : (object)(state == CheckState.Checked ? 1 : 0);
-            }
-            else if (c is ListControl) text = ((ListControl)c).SelectedValue;
-            else if (c is ICheckBoxControl) return ((ICheckBoxControl)c).Checked ? 1 : 0;
-            else if (c is ITextControl) text = ((ITextControl)c).Text;
-            else return DBNull.Value;
-            return string.IsNullOrEmpty(text) ? (object)DBNull.Value : text;
-        }
-
-        /// <summary>
         /// The text a stored value shows in a box: a date as yyyy.MM.dd, a bool as 1/0, a decimal without its
         /// trailing zeros.
         /// </summary>
@@ -314,7 +294,7 @@ namespace kozszolgalati.pages
                     string field = ((InterfaceControls)c).Field;
                     if (done.Contains(field)) continue;
                     done.Add(field);
-                    setColumn(row, field, id, controlValue(c));
+                    setColumn(row, field, id, DataBase_Func.fieldValue(c));
                     if (c is ListControl && !string.IsNullOrEmpty(((ListControl)c).DataTextField))
                     {
                         ListItem item = ((ListControl)c).SelectedItem;
@@ -447,7 +427,7 @@ namespace kozszolgalati.pages
                     if (!string.Equals(ic.Table, table, StringComparison.OrdinalIgnoreCase) || data.Field.Contains(ic.Field)) continue;
                     data.Field.Add(ic.Field);
                     data.FieldText.Add("@" + ic.Field);
-                    data.Par.Add(new SqlParameter("@" + ic.Field, controlValue(c)));
+                    data.Par.Add(new SqlParameter("@" + ic.Field, DataBase_Func.fieldValue(c)));
                 }
                 return data;
             }

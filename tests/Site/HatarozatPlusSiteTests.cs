@@ -14,24 +14,7 @@ namespace Enterprise.Tests.Site
         [Fact]
         public void TempSaveKeepsTheTypedDecisionForTheDueDate()
         {
-            string repo = SiteHost.RepositoryRoot();
-            string root = Path.Combine(Path.GetTempPath(), "hatarozatplus-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(root, "pages", "GyamHivatal", "UserControls"));
-            Directory.CreateDirectory(Path.Combine(root, "pages", "UserControls"));
-            Directory.CreateDirectory(Path.Combine(root, "bin"));
-            File.Copy(Path.Combine(repo, "003_kozszolgalatipages", "src", "GyamHivatal", "UserControls", "HatarozatPlus.ascx"),
-                Path.Combine(root, "pages", "GyamHivatal", "UserControls", "HatarozatPlus.ascx"));
-            File.Copy(Path.Combine(repo, "003_kozszolgalatipages", "src", "UserControls", "InputDate.ascx"),
-                Path.Combine(root, "pages", "UserControls", "InputDate.ascx"));
-            string built = Path.GetDirectoryName(typeof(SiteHost).Assembly.Location);
-            foreach (string dll in new[] { "kozszolgalati.dll", "BelneDex.dll", "AjaxControlToolkit.dll" })
-                File.Copy(Path.Combine(built, dll), Path.Combine(root, "bin", dll));
-            File.WriteAllText(Path.Combine(root, "web.config"),
-                "<?xml version=\"1.0\"?><configuration><system.web><compilation debug=\"true\" /><pages><controls>" +
-                "<add tagPrefix=\"BelneDex\" assembly=\"BelneDex\" namespace=\"BelneDex\" />" +
-                "<add tagPrefix=\"ajaxToolkit\" assembly=\"AjaxControlToolkit\" namespace=\"AjaxControlToolkit\" />" +
-                "</controls></pages></system.web></configuration>");
-            File.WriteAllText(Path.Combine(root, "Hat.aspx"),
+            string root = SiteHost.TempSite("Hat.aspx",
                 "<%@ Page Language=\"C#\" %>\n" +
                 "<%@ Import Namespace=\"System.Data\" %>\n" +
                 "<%@ Register TagPrefix=\"uc\" TagName=\"HatarozatPlus\" Src=\"~/pages/GyamHivatal/UserControls/HatarozatPlus.ascx\" %>\n" +
@@ -47,7 +30,8 @@ namespace Enterprise.Tests.Site
                 "  }\n" +
                 "}</script>\n" +
                 "<html><body><form id=\"form1\" runat=\"server\"><asp:ScriptManager ID=\"SM\" runat=\"server\" /><uc:HatarozatPlus ID=\"H\" runat=\"server\" />\n" +
-                "<asp:Literal ID=\"Result\" runat=\"server\" /></form></body></html>");
+                "<asp:Literal ID=\"Result\" runat=\"server\" /></form></body></html>",
+                "GyamHivatal/UserControls/HatarozatPlus.ascx", "UserControls/InputDate.ascx");
             using (var host = new SiteHost(root))
             {
                 string page = host.Get("Hat.aspx");

@@ -16,26 +16,13 @@ namespace Enterprise.Tests.Site
 
         public MasterControlSite()
         {
-            string root = Path.Combine(Path.GetTempPath(), "mastercontrol-" + Guid.NewGuid().ToString("N"));
-            string controls = Path.Combine(root, "pages", "WinIKSZ_Szoc", "UserControls");
-            Directory.CreateDirectory(controls);
-            Directory.CreateDirectory(Path.Combine(root, "bin"));
-            File.Copy(Path.Combine(SiteHost.RepositoryRoot(), "003_kozszolgalatipages", "src", "WinIKSZ_Szoc", "UserControls", "MasterControl.ascx"),
-                Path.Combine(controls, "MasterControl.ascx"));
-            string built = Path.GetDirectoryName(typeof(SiteHost).Assembly.Location);
-            foreach (string dll in new[] { "kozszolgalati.dll", "BelneDex.dll", "AjaxControlToolkit.dll" })
-                File.Copy(Path.Combine(built, dll), Path.Combine(root, "bin", dll));
-            File.WriteAllText(Path.Combine(root, "web.config"),
-                "<?xml version=\"1.0\"?><configuration><system.web><compilation debug=\"true\" /><pages><controls>" +
-                "<add tagPrefix=\"BelneDex\" assembly=\"BelneDex\" namespace=\"BelneDex\" />" +
-                "<add tagPrefix=\"ajaxToolkit\" assembly=\"AjaxControlToolkit\" namespace=\"AjaxControlToolkit\" />" +
-                "</controls></pages></system.web></configuration>");
-            File.WriteAllText(Path.Combine(root, "Grid.aspx"),
+            string root = SiteHost.TempSite("Grid.aspx",
                 "<%@ Page Language=\"C#\" %>\n" +
                 "<%@ Import Namespace=\"kozszolgalati.pages.WinIKSZ_Szoc.UserControls\" %>\n" +
                 "<%@ Register TagPrefix=\"uc\" TagName=\"MasterControl\" Src=\"~/pages/WinIKSZ_Szoc/UserControls/MasterControl.ascx\" %>\n" +
                 "<script runat=\"server\">protected void Page_Load(object s, EventArgs e) { if (!IsPostBack) MC.changeState(MasterControl.STATE_BROWSE); }</script>\n" +
-                "<html><body><form id=\"form1\" runat=\"server\"><uc:MasterControl ID=\"MC\" runat=\"server\" /></form></body></html>");
+                "<html><body><form id=\"form1\" runat=\"server\"><uc:MasterControl ID=\"MC\" runat=\"server\" /></form></body></html>",
+                "WinIKSZ_Szoc/UserControls/MasterControl.ascx");
             Host = new SiteHost(root);
         }
 

@@ -15,27 +15,12 @@ namespace Enterprise.Tests.Site
 
         public PtrExportSite()
         {
-            string root = Path.Combine(Path.GetTempPath(), "ptrexport-" + Guid.NewGuid().ToString("N"));
-            string src = Path.Combine(SiteHost.RepositoryRoot(), "003_kozszolgalatipages", "src");
-            string special = Path.Combine(root, "pages", "UserControls", "SpecialControls");
-            string szoc = Path.Combine(root, "pages", "WinIKSZ_Szoc", "UserControls");
-            Directory.CreateDirectory(special);
-            Directory.CreateDirectory(szoc);
-            Directory.CreateDirectory(Path.Combine(root, "bin"));
-            Directory.CreateDirectory(Path.Combine(root, "temp"));
-            File.Copy(Path.Combine(src, "UserControls", "SpecialControls", "PtrExportControl.ascx"), Path.Combine(special, "PtrExportControl.ascx"));
-            File.Copy(Path.Combine(src, "WinIKSZ_Szoc", "UserControls", "ImageLinkButton.ascx"), Path.Combine(szoc, "ImageLinkButton.ascx"));
-            string built = Path.GetDirectoryName(typeof(SiteHost).Assembly.Location);
-            foreach (string dll in new[] { "kozszolgalati.dll", "BelneDex.dll", "AjaxControlToolkit.dll", "NPOI.Core.dll", "EPPlus.dll" })
-                if (File.Exists(Path.Combine(built, dll)))
-                    File.Copy(Path.Combine(built, dll), Path.Combine(root, "bin", dll));
-            File.WriteAllText(Path.Combine(root, "web.config"),
-                "<?xml version=\"1.0\"?><configuration><system.web><compilation debug=\"true\" /></system.web></configuration>");
-            File.WriteAllText(Path.Combine(root, "Ptr.aspx"),
+            string root = SiteHost.TempSite("Ptr.aspx",
                 "<%@ Page Language=\"C#\" %>\n" +
                 "<%@ Register TagPrefix=\"uc\" TagName=\"PtrExportControl\" Src=\"~/pages/UserControls/SpecialControls/PtrExportControl.ascx\" %>\n" +
                 "<script runat=\"server\">protected void Page_Load(object s, EventArgs e) { PE.init(null, true); }</script>\n" +
-                "<html><body><form id=\"form1\" runat=\"server\"><uc:PtrExportControl ID=\"PE\" runat=\"server\" /></form></body></html>");
+                "<html><body><form id=\"form1\" runat=\"server\"><uc:PtrExportControl ID=\"PE\" runat=\"server\" /></form></body></html>",
+                "UserControls/SpecialControls/PtrExportControl.ascx", "WinIKSZ_Szoc/UserControls/ImageLinkButton.ascx");
             Host = new SiteHost(root);
         }
 

@@ -13,22 +13,7 @@ namespace Enterprise.Tests.Site
         [Fact]
         public void CheckShortDateTakesYearDotMonthAndShowsTheFormatMessageOtherwise()
         {
-            string repo = SiteHost.RepositoryRoot();
-            string root = Path.Combine(Path.GetTempPath(), "tamogatasok-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(root, "pages", "WinIKSZ_Szoc", "UserControls"));
-            Directory.CreateDirectory(Path.Combine(root, "bin"));
-            File.Copy(Path.Combine(repo, "003_kozszolgalatipages", "src", "WinIKSZ_Szoc", "UserControls", "MessageControl.ascx"),
-                Path.Combine(root, "pages", "WinIKSZ_Szoc", "UserControls", "MessageControl.ascx"));
-            string built = Path.GetDirectoryName(typeof(SiteHost).Assembly.Location);
-            foreach (string dll in new[] { "kozszolgalati.dll", "BelneDex.dll", "AjaxControlToolkit.dll" })
-                File.Copy(Path.Combine(built, dll), Path.Combine(root, "bin", dll));
-            File.WriteAllText(Path.Combine(root, "web.config"),
-                "<?xml version=\"1.0\"?><configuration><system.web><compilation debug=\"true\" /><pages><controls>" +
-                "<add tagPrefix=\"ajaxToolkit\" assembly=\"AjaxControlToolkit\" namespace=\"AjaxControlToolkit\" />" +
-                "</controls></pages></system.web></configuration>");
-            // Each check on a message control of its own, so that the page shows which ones raised the message
-            // (after the controls' Page_Load, which clears them, as a click handler would).
-            File.WriteAllText(Path.Combine(root, "Datum.aspx"),
+            string root = SiteHost.TempSite("Datum.aspx",
                 "<%@ Page Language=\"C#\" %>\n" +
                 "<%@ Register TagPrefix=\"uc\" TagName=\"Message\" Src=\"~/pages/WinIKSZ_Szoc/UserControls/MessageControl.ascx\" %>\n" +
                 "<script runat=\"server\">protected void Page_PreRender(object s, EventArgs e) {\n" +
@@ -40,7 +25,8 @@ namespace Enterprise.Tests.Site
                 "}</script>\n" +
                 "<html><body><form id=\"form1\" runat=\"server\"><asp:ScriptManager ID=\"SM\" runat=\"server\" />\n" +
                 "<uc:Message ID=\"M1\" runat=\"server\" /><uc:Message ID=\"M2\" runat=\"server\" /><uc:Message ID=\"M3\" runat=\"server\" /><uc:Message ID=\"M4\" runat=\"server\" />\n" +
-                "<asp:Literal ID=\"Result\" runat=\"server\" /></form></body></html>");
+                "<asp:Literal ID=\"Result\" runat=\"server\" /></form></body></html>",
+                "WinIKSZ_Szoc/UserControls/MessageControl.ascx");
             using (var host = new SiteHost(root))
             {
                 string page = host.Get("Datum.aspx");

@@ -16,20 +16,7 @@ namespace Enterprise.Tests.Site
 
         public TempControlSite()
         {
-            string root = Path.Combine(Path.GetTempPath(), "tempcontrol-" + Guid.NewGuid().ToString("N"));
-            string controls = Path.Combine(root, "pages", "WinIKSZ_Szoc", "UserControls");
-            Directory.CreateDirectory(controls);
-            Directory.CreateDirectory(Path.Combine(root, "bin"));
-            File.Copy(Path.Combine(SiteHost.RepositoryRoot(), "003_kozszolgalatipages", "src", "WinIKSZ_Szoc", "UserControls", "TempControl.ascx"),
-                Path.Combine(controls, "TempControl.ascx"));
-            string built = Path.GetDirectoryName(typeof(SiteHost).Assembly.Location);
-            foreach (string dll in new[] { "kozszolgalati.dll", "BelneDex.dll", "AjaxControlToolkit.dll" })
-                File.Copy(Path.Combine(built, dll), Path.Combine(root, "bin", dll));
-            File.WriteAllText(Path.Combine(root, "web.config"),
-                "<?xml version=\"1.0\"?><configuration><system.web><compilation debug=\"true\" /><pages><controls>" +
-                "<add tagPrefix=\"BelneDex\" assembly=\"BelneDex\" namespace=\"BelneDex\" />" +
-                "</controls></pages></system.web></configuration>");
-            File.WriteAllText(Path.Combine(root, "Temp.aspx"),
+            string root = SiteHost.TempSite("Temp.aspx",
                 "<%@ Page Language=\"C#\" %>\n" +
                 "<%@ Import Namespace=\"System.Data\" %>\n" +
                 "<%@ Register TagPrefix=\"uc\" TagName=\"TempControl\" Src=\"~/pages/WinIKSZ_Szoc/UserControls/TempControl.ascx\" %>\n" +
@@ -43,7 +30,8 @@ namespace Enterprise.Tests.Site
                 "<html><body><form id=\"form1\" runat=\"server\"><uc:TempControl ID=\"TC\" runat=\"server\" />\n" +
                 "<asp:Panel ID=\"PanelTemp\" runat=\"server\"><asp:Label ID=\"LabelNev\" runat=\"server\" Text=\"Név\" />" +
                 "<BelneDex:TextBoxDB ID=\"TextBoxDBNev\" runat=\"server\" Field=\"Nev\" /><BelneDex:TextBoxDB ID=\"TextBoxDBID\" runat=\"server\" Field=\"ID\" /></asp:Panel>\n" +
-                "</form></body></html>");
+                "</form></body></html>",
+                "WinIKSZ_Szoc/UserControls/TempControl.ascx");
             Host = new SiteHost(root);
         }
 
