@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 
 namespace Fuggvenyek
 {
@@ -61,6 +62,71 @@ namespace Fuggvenyek
             ibm852 = 852,
             windows_1250 = 1250,
             utf_8 = 65001
+        }
+
+        /// <summary>
+        /// Amounts and rates that change by date: rows of table KedvOsszeg (KedvValtozoID, Kezdete,
+        /// Osszeg), one series per KedvValtozoID. The value at a date is the Osszeg of the latest row
+        /// whose Kezdete is not after that date.
+        /// </summary>
+        public class DatumhozKotottKonstansok
+        {
+            /// <summary>The old-age pension minimum (the social base amount).</summary>
+            public const int CONST_OREGSEGI = 1;
+            /// <summary>The ceiling of the regular social benefit.</summary>
+            public const int CONST_REND_SZOC_PLAF = 2;
+            /// <summary>The ceiling of the regular social benefit beside FHT.</summary>
+            public const int CONST_REND_SZOC_PLAF_RSZS = 3;
+            /// <summary>The percentage of the old-age minimum for the regular social benefit beside FHT.</summary>
+            public const int CONST_OREGSEGI_SZAZ_RSZSVanFHT = 4;
+            /// <summary>Above 0 where the FHT amount is deducted from the regular social benefit.</summary>
+            public const int CONST_FHT_LEVONAS = 5;
+            /// <summary>The first parameter of the housing benefit's rate.</summary>
+            public const int CONST_TAM_MERT_PAR1 = 6;
+            /// <summary>The second parameter of the housing benefit's rate.</summary>
+            public const int CONST_TAM_MERT_PAR2 = 7;
+            /// <summary>The upper income limit of the housing benefit, in percent.</summary>
+            public const int CONST_JOV_FELSO = 8;
+            /// <summary>The lower limit of the recognised monthly costs, in percent.</summary>
+            public const int CONST_HAVI_KOLT_ALSO = 9;
+
+            /// <summary>The FHT amount, in percent of the old-age minimum.</summary>
+            private const int FHT_SZAZALEK = 80;
+
+            /// <summary>The Osszeg of the series at the date, or null when it has no row by then.</summary>
+            private static object getOsszeg(int kedvValtozoID, DateTime datum)
+            {
+                string sql = "SELECT TOP 1 Osszeg FROM KedvOsszeg WHERE KedvValtozoID=@KedvValtozoID AND Kezdete<=@Kezdete ORDER BY Kezdete DESC";
+                SqlParameter[] pars = new SqlParameter[] {
+                    new SqlParameter("@KedvValtozoID", kedvValtozoID),
+                    new SqlParameter("@Kezdete", datum.Date)
+                };
+                return DBFuncs.getValueFromSql<object>(sql, pars, "Osszeg");
+            }
+
+            /// <summary>The value at the date as text (as the text boxes show it), or "" when there is none.</summary>
+            public static string getKonstansErtek(int kedvValtozoID, DateTime datum)
+            {
+                object osszeg = getOsszeg(kedvValtozoID, datum);
+                if (osszeg == null || osszeg == DBNull.Value)
+                    return string.Empty;
+                return Convert.ToDouble(osszeg).ToString();
+            }
+
+            /// <summary>The value at the date as a number, 0 when there is none.</summary>
+            public static double getKonstansErtek2(int kedvValtozoID, DateTime datum)
+            {
+                object osszeg = getOsszeg(kedvValtozoID, datum);
+                if (osszeg == null || osszeg == DBNull.Value)
+                    return 0;
+                return Convert.ToDouble(osszeg);
+            }
+
+            /// <summary>The monthly FHT amount at the date: FHT_SZAZALEK percent of the old-age minimum, rounded to forints.</summary>
+            public static double getTamogatasOsszeg(DateTime datum)
+            {
+                return Math.Round(getKonstansErtek2(CONST_OREGSEGI, datum) * FHT_SZAZALEK / 100);
+            }
         }
     }
 }
