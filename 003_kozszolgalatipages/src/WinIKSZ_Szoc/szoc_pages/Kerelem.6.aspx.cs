@@ -10,7 +10,6 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using help = kozszolgalati.pages.Szoc.help4;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {

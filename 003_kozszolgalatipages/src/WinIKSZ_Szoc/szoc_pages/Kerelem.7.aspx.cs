@@ -45,7 +45,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
         private static readonly List<string> ElutasitasokJelzese = new List<string>(new string[] { "N", "V" });
 
         #region Autócompletek
-        public static readonly string PTELL_VISIBLE = "PTELL_VISIBLE";
         #endregion
     }
 }
