@@ -241,7 +241,7 @@ namespace kozszolgalati.pages.Common
 
             // The guardianship child-support module uses its own record-sheet report. Every other
             // module uses the shared one.
-            if (MyMasterPage.getModulID() != WinIKSZ.Modules.GyhivGyermektamogatas)
+            if (MyMasterPage.getModulID() != 17)
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(Page, "../../../pages/WinIKSZ_Szoc/report/UgyfelTorzslap.aspx?MODAL=1", 1000, 670, '1', '0', '0', false);
             else
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(Page, "../../../../pages/GyamHivatal/report/GyHivUgyfelTorzslap.aspx?MODAL=1", 1000, 670, '1', '0', '0', false);

@@ -91,7 +91,7 @@ namespace kozszolgalati.pages.Common
             // that no household is expected to have, so the grid and details come back empty.
             String HaztartasID = (-Fuggvenyek.Constants.NUM_NAGYONSOK).ToString();
             DataRowCollection rows = Fuggvenyek.DBFuncs.getValueFromSql<DataRowCollection>(
-                $"select top 1 haztartasid from SzeTag where TagID={UgyfelID}", null, null, true, null, Timeout: 300000);
+                $"select top 1 haztartasid from SzeTag where TagID={UgyfelID}", null, null, true, null, timeout: 300000);
             if (rows != null && rows.Count > 0)
             {
                 HaztartasID = rows[0][0].ToString();

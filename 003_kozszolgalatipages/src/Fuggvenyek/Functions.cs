@@ -600,6 +600,22 @@ namespace Fuggvenyek
                     return getValueFromSqlCon<string>(con, "SELECT TOP 1 PenznemID FROM Penznem WHERE [Default] = 1", null, "PenznemID", false);
                 }
             }
+
+            /// <summary>
+            /// The old-age pension minimum (ONYM) in force today: the KedvOsszeg amount of
+            /// Constants.DatumhozKotottKonstansok.CONST_OREGSEGI; connect is the connection string
+            /// to read (default: the current database).
+            /// </summary>
+            public static double getONYM(string connect = null)
+            {
+                using (SqlConnection con = new SqlConnection(connect ?? ConnS_Func_Ret()))
+                {
+                    con.Open();
+                    return getValueFromSqlCon<double>(con, "SELECT TOP 1 Osszeg FROM KedvOsszeg WHERE KedvValtozoID = @KedvValtozoID AND Kezdete <= @Kezdete ORDER BY Kezdete DESC",
+                        new SqlParameter[] { new SqlParameter("@KedvValtozoID", Constants.DatumhozKotottKonstansok.CONST_OREGSEGI), new SqlParameter("@Kezdete", DateTime.Today) },
+                        "Osszeg", false);
+                }
+            }
         }
     }
 

@@ -9,7 +9,7 @@ using static kozszolgalati.Fuggvenyek;
 using kozszolgalati.pages.UserControls.SpecialControls;
 using kozszolgalati.pages.iratminta;
 using kozszolgalati.pages.Szoc;
-namespace kozszolgalati.pages.QuavaVel_Szoc.szoc_pages
+namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {
     public partial class Kerelem : System.Web.UI.Page
     {
@@ -78,7 +78,7 @@ namespace kozszolgalati.pages.QuavaVel_Szoc.szoc_pages
                         DataBase_Func.InsertDBPlus(con, this.Page, "EllKerelem", new string[] { insertTable }, true,
                             new Panel[] { PanelAdatok  });
 
-                        string newId = (Session[Szoc.QuavaVel.SESSION_POSTEDNEWID] ?? "").ToString();
+                        string newId = (Session[Szoc.WinIKSZ.SESSION_POSTEDNEWID] ?? "").ToString();
                         if (new GetEllatasParams(EllatasJogcim1.getEllFormaID()).GetJovSzamolas == 1)
                             SzamolFhtControlUpdate.setTempTable(MyMasterControl, MyMasterPage, newId);
                         else
@@ -370,8 +370,8 @@ namespace kozszolgalati.pages.QuavaVel_Szoc.szoc_pages
                     LEFT OUTER JOIN EllKerelem F ON P.KerelemID=F.KerelemID 
                     WHERE F.UgyfelID=@ID AND Ready IS NOT NULL AND (Ready BETWEEN 100 AND 199 OR Ready BETWEEN 300 AND 399) ";
             }
-            try { DBFuncs.execSqlcon(con, Kozosit, new SqlParameter[] { new SqlParameter("@ID", (object)ID ?? DBNull.Value) }, CommandType.Text, Szoc.QuavaVel.TextAdminStatic(page)); }
-            catch (Exception ex) { if (Szoc.QuavaVel.IsAdminStatic(page)) { throw ex; } }
+            try { DBFuncs.execSqlcon(con, Kozosit, new SqlParameter[] { new SqlParameter("@ID", (object)ID ?? DBNull.Value) }, CommandType.Text, Szoc.WinIKSZ.TextAdminStatic(page)); }
+            catch (Exception ex) { if (Szoc.WinIKSZ.IsAdminStatic(page)) { throw ex; } }
         }
 
         protected void DropDownListEllFormaChanged(object sender, EventArgs e)
@@ -389,9 +389,9 @@ namespace kozszolgalati.pages.QuavaVel_Szoc.szoc_pages
 
             if (EllFormaIDWithLft.Contains(EllatasJogcim1.getEllFormaID()))
             {
-                BrowseControlSzamolBrowse.setBrowseMode(sender, PanelAdatok, MyMasterControl.getPanelBTN(), Szoc.QuavaVel.Img_CALC, true);
-                AktualSzamoloBrowseControl.setBrowseMode(sender, PanelAdatok, MyMasterControl.getPanelBTN(), Szoc.QuavaVel.Img_CALC, true);
-                BrowseControlSzamolLFTBrowse.setBrowseImage(BrowseControlSzamolLFTBrowse.getImageButtonBrowse(), true, Szoc.QuavaVel.Img_CALC);
+                BrowseControlSzamolBrowse.setBrowseMode(sender, PanelAdatok, MyMasterControl.getPanelBTN(), Szoc.WinIKSZ.Img_CALC, true);
+                AktualSzamoloBrowseControl.setBrowseMode(sender, PanelAdatok, MyMasterControl.getPanelBTN(), Szoc.WinIKSZ.Img_CALC, true);
+                BrowseControlSzamolLFTBrowse.setBrowseImage(BrowseControlSzamolLFTBrowse.getImageButtonBrowse(), true, Szoc.WinIKSZ.Img_CALC);
             }
 
             int EllFormaID = int.Parse(EllatasJogcim1.getEllFormaID());
@@ -605,7 +605,7 @@ namespace kozszolgalati.pages.QuavaVel_Szoc.szoc_pages
         {
                 bool csaladFo = false;
 
-                if (Szoc.QuavaVel.getModulIDStat() == 13)
+                if (Szoc.WinIKSZ.getModulIDStat() == 13)
                 {
                     BrowseButtonKerelmezo.CurrentEnabled = true;
                     DataRowCollection csalFo = DBFuncs.getValueFromSqlCon<DataRowCollection>(con, "SELECT TOP 1 TipusID, KepviseloID FROM SzeUgyfel WHERE UgyfelID = " + TextBoxInPairsUgyfelID.TextId, null, null, true);
@@ -637,12 +637,12 @@ namespace kozszolgalati.pages.QuavaVel_Szoc.szoc_pages
                 }
 
           
-                LabelHatralek.Text = kozszolgalati.pages.QuavaVel_Szoc.Listazas.Visszefizetes.GetHatralekOsszeg(con, TextBoxInPairsUgyfelID.TextId, MyMasterPage.IsAdmin);
+                LabelHatralek.Text = kozszolgalati.pages.WinIKSZ_Szoc.Listazas.Visszefizetes.GetHatralekOsszeg(con, TextBoxInPairsUgyfelID.TextId, MyMasterPage.IsAdmin);
                 AdossagRendezesMain.SelectElozoKerelem(con, EllatasJogcim1.getEllFormaID(), TextBoxInPairsUgyfelID.TextId,
                         MyMasterControl.getPostButton().Visible);
 
-                string modulid = Szoc.QuavaVel.getModulIDStat().ToString();
-                if (Szoc.QuavaVel.getModulIDStat() == 13)
+                string modulid = Szoc.WinIKSZ.getModulIDStat().ToString();
+                if (Szoc.WinIKSZ.getModulIDStat() == 13)
                 {
                     try
                     {
@@ -711,7 +711,7 @@ namespace kozszolgalati.pages.QuavaVel_Szoc.szoc_pages
                 /*
                  Ha feltölt kérelmezőt, akkor töltse fel a rendszer a kérelmező ügyfélvonalon szereplő számlaszámot a szociálnál
                 */
-                if (Szoc.QuavaVel.getModulIDStat() == 13)
+                if (Szoc.WinIKSZ.getModulIDStat() == 13)
                 {
                     if (TextBoxInPairsKerelmezoID.Text.Length > 0)
                     {

@@ -398,7 +398,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 
             DataRowCollection rows = 
               Fuggvenyek.DBFuncs.getValueFromSql<DataRowCollection>(sSqlSelectText, 
-              ARParameters, null, servExcLog: true, pageTimeOut: 300000);
+              ARParameters, null, timeout: 300000);
 
             System.Data.DataTable Temp = TempTable.Clone();
             Temp.Clear();
@@ -461,7 +461,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 
             string query = @" SELECT SzeHaztartas.* FROM (SELECT HaztartasID FROM SzeTag WHERE TagID = @Ugyfel) tag LEFT OUTER JOIN SzeHaztartas ON tag.HaztartasID=SzeHaztartas.HaztartasID";
 
-            DataRow TempRow = Fuggvenyek.DBFuncs.getValueFromSql<DataRow>(query, ARParameters, servExcLog:false, pageTimeOut:300000);
+            DataRow TempRow = Fuggvenyek.DBFuncs.getValueFromSql<DataRow>(query, ARParameters, timeout: 300000);
 
             // When several children are recorded, adults = occupants minus children; otherwise all
             // occupants count as adults.
@@ -503,7 +503,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             string query = "SELECT TOP 1 * FROM EllFogyArany WHERE Ervenyes <= @Datum ORDER BY Ervenyes DESC";
             SqlParameter[] ARParameters = new SqlParameter[]{new SqlParameter("@Datum", ((TextBox)TextBoxDBDatum).Text)};
 
-            DataRow TempRow = Fuggvenyek.DBFuncs.getValueFromSql<DataRow>(query, ARParameters, servExcLog: false, pageTimeOut: 300000);
+            DataRow TempRow = Fuggvenyek.DBFuncs.getValueFromSql<DataRow>(query, ARParameters, timeout: 300000);
 
             // A dated row from EllFogyArany replaces every default. A NULL column becomes 0, not
             // the default, so a partly filled row lowers the total.
@@ -1041,8 +1041,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             ARParameters[0].Value = ((TextBox)TextBoxDBKerelem).Text == "" ? "-1" : ((TextBox)TextBoxDBKerelem).Text;
             ARParameters[1].Value = ((TextBox)TextBoxDBFelvetel).Text == "" ? "-1" : ((TextBox)TextBoxDBFelvetel).Text;
 
-            results = Fuggvenyek.DBFuncs.getValueFromSql<DataRowCollection>(query, ARParameters, servExcLog: true,
-                      pageTimeOut: 300000);
+            results = Fuggvenyek.DBFuncs.getValueFromSql<DataRowCollection>(query, ARParameters, timeout: 300000);
 
             if (results == null || results.Count == 0)
             {
@@ -1531,7 +1530,7 @@ Támogatás összege: {19}
 
             SqlParameter[] ARParameters = new SqlParameter[]{new SqlParameter("@ID", Azonosito)};
 
-            DataRow Row = Fuggvenyek.DBFuncs.getValueFromSql<DataRow>(Softer, ARParameters, servExcLog: false, pageTimeOut: 300000);
+            DataRow Row = Fuggvenyek.DBFuncs.getValueFromSql<DataRow>(Softer, ARParameters, timeout: 300000);
 
             if (Row == null)
             {

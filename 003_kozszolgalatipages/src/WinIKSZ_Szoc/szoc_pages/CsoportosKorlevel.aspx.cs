@@ -126,7 +126,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             SzukitoControlMaster.DsMaster.SelectCommand = SQLWS;
 
             MyMasterPage.InitLeszarmazottDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainer2,
-                PanelAdatok, "EllFelvetel", "F.FelvetelID", SzukitoControlMaster.DsMaster, IsPostBack);
+                PanelAdatok, "EllFelvetel", "F.FelvetelID", SzukitoControlMaster.DsMaster, IsPostBack, null);
 
             SzukitoControlMaster.Szukites_Panel_SQL_Create(SzukitoControlMaster.Grid, SzukitoControlMaster.DsMaster, true, null);
 
@@ -316,7 +316,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             using (SqlConnection _con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 _con.Open();
-                Szoc_esem.CreateEventTable(_con);
+                Szoc_esem.CreateEventTable(_con, "");
 
                 DBFuncs.execSqlcon(_con, "CREATE TABLE #EllFelvTmp0 (TableID int PRIMARY KEY IDENTITY (1, 1) NOT NULL, FelvetelID int NOT NULL)");
 

@@ -76,7 +76,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             }
 
             MyMasterPage.InitLeszarmazottDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainer2, PanelAdatok,
-                "EllFelvetel", "F.FelvetelID", SzukitoControlMaster.DsMaster, IsPostBack);
+                "EllFelvetel", "F.FelvetelID", SzukitoControlMaster.DsMaster, IsPostBack, null);
 
             SzukitoControlMaster.ButtonFind.ValidationGroup = "Szurofelt";
 
@@ -142,7 +142,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 {
                     _con.Open();
                 }
-                Szoc_esem.CreateEventTable(_con);
+                Szoc_esem.CreateEventTable(_con, "");
 
                 String Nmodosit;
                 if (GraphicalCheckBoxNemModosit.Checked)

@@ -130,7 +130,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 if (MyMasterPage.getModulID().ToString().Equals("13"))
                 {
                     string sqlcommand = string.Format("EXEC dbo.EllVisszafizGeneral {0},{1};SELECT 0;", StringFunctions.OtherTransformFunctions.QuotedStr(this.InputDateFelvetelDatuma.Text.Substring(0, 7) + ".01"), MyMasterPage.getModulID().ToString());
-                    DBFuncs.getValueFromSql<DataTable>(sqlcommand, adatb: MyMasterPage.TextAdmin, timeout: 300000);
+                    DBFuncs.getValueFromSql<DataTable>(sqlcommand, user: MyMasterPage.TextAdmin, timeout: 300000);
                 }
                 sqlcon.Close();
             }

@@ -143,7 +143,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
             SzukitoControlMaster.DsMaster.SelectCommand = SQLWS;
 
-            MyMasterPage.InitLeszarmazottDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainer2, PanelAdatok, "EllFelvetel", "F.FelvetelID", SzukitoControlMaster.DsMaster, IsPostBack);
+            MyMasterPage.InitLeszarmazottDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainer2, PanelAdatok, "EllFelvetel", "F.FelvetelID", SzukitoControlMaster.DsMaster, IsPostBack, null);
             SzukitoControlMaster.Szukites_Panel_SQL_Create(SzukitoControlMaster.Grid, SzukitoControlMaster.DsMaster, true);
 
             MyMasterPage.getMasterControl().showButtons(false);

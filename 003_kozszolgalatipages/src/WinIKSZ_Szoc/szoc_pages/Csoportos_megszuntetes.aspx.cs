@@ -444,7 +444,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     // A kapcsolat megnyitása                
                     con.Open();
 
-                    Szoc_esem.CreateEventTable(con);
+                    Szoc_esem.CreateEventTable(con, "");
 
                     if (InputTextSimpleUgyiratszam.Text != "")
                     {
@@ -500,7 +500,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 // A kapcsolat megnyitása                
                 con.Open();
 
-                Szoc_esem.CreateEventTable(con);
+                Szoc_esem.CreateEventTable(con, "");
 
                 string szoveg =
                     "DECLARE @RETURN_VALUE int; " +

@@ -113,7 +113,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     return;
                 }
 
-                Szoc_esem.CreateEventTable(Sqlconn);
+                Szoc_esem.CreateEventTable(Sqlconn, "");
 
                 string mysql = "DECLARE @RETURN_VALUE int; exec @RETURN_VALUE=EllCsoptorol " + MyMasterPage.getUser() + "," + MyMasterPage.getModulID().ToString() +
                 "," + EllatasJogcim1.getEllFormaID() + "," + EllatasJogcim1.getJogcimID() + ",6,'" + (InputDateFelvetelDatuma.Text ?? "").Replace("'", "''") + "'; SELECT Esemeny FROM #EsemenyTmp WHERE nType=3";

@@ -10,6 +10,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Func = Fuggvenyek.DBFuncs;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
     {
