@@ -7,6 +7,19 @@ using System;
 public class GetEllatasParams
 {
     public int jaras { get; private set; }
+
+    /// <summary>EllForma.SzamolasTip: Fogy takes the base amount from the income bands (TTEgyfoJovSavok).</summary>
+    public enum EEllBeall
+    {
+        Fogy = 2
+    }
+
+    /// <summary>EllForma.JovSzamolas: FogyEgys is the per-capita income form, Szamolt the calculated one (SzamolFht).</summary>
+    public enum EJovesSzamolas
+    {
+        FogyEgys = 0,
+        Szamolt = 1
+    }
     int EllFormaID = 0;
     public GetEllatasParams(string strEllFormaID)
     {

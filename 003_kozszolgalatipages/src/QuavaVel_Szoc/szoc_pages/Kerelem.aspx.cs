@@ -59,7 +59,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                                     el.Megsz_HatJogero IS NULL", 
                                                     TextBoxInPairsKerelmezoID.TextId, EllatasJogcim1.getEllFormaID(), EllatasJogcim1.getJogcimID());
 
-                        string insertTable = szamolParamsUpdate();
+                        string insertTable = szamolParamsUpdate(false);
 
                         FokaTamogatas.Aktiv = FokaTamogatas.Visible;
                         FokaTamogatas.savePlusszAdatok(GraphicalCheckBoxKerHatBizt);
@@ -85,7 +85,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             EgyFoJovControlKerel.setTempTable(MyMasterControl, MyMasterPage, newId);
 
                         if (IsAdosagRendezesi)
-                            AdossagRendezesMain.setTempTable(MyMasterControl, MyMasterPage, int.Parse(newId));
+                            AdossagRendezesMain.setTempTable(MyMasterControl, MyMasterPage, int.Parse(newId), null);
 
                         newId = MyMasterControl.setPostData(con, true);
 

@@ -710,7 +710,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 // submission date for its calculation.
                 if (new GetEllatasParams(EllatasJogcim1.getEllFormaID()).GetJovSzamolas == (int)GetEllatasParams.EJovesSzamolas.Szamolt)
                 {
-                    SzamolFhtControlUpdate.initPage(conn, MyMasterControl.getSelectedID(), null, TextBoxInPairsUgyfelID.TextId, EllatasJogcim1.getEllFormaID(), TextBoxInPairsUgyfelID.Text, InputDateBeadasDatuma.GetTextBoxDB.Text);
+                    SzamolFhtControlUpdate.initPage(conn, MyMasterControl.getSelectedID(), null, TextBoxInPairsUgyfelID.TextId, EllatasJogcim1.getEllFormaID(), TextBoxInPairsUgyfelID.Text, InputDateBeadasDatuma.GetTextBoxDB.Text, true);
                 }
 
             }

@@ -655,7 +655,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             // have debt settlement.
                             if (IsAdosagRendezesi)
                             {
-                                AdossagRendezesMain.setTempTable(this.MyMasterControl, this.MyMasterPage, int.Parse(KerelemID));
+                                AdossagRendezesMain.setTempTable(this.MyMasterControl, this.MyMasterPage, int.Parse(KerelemID), null);
                             }
 
                             #region módosítás 2020.05.15 - adóazonosító

@@ -681,7 +681,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                 if (row["KepletID"].ToString() != "")
                                 {
                                     kepletID = int.Parse(row["KepletID"].ToString());
-                                    osszegFromColumnNum = GetOsszegValue(kepletID, DateTime.Parse(((TextBox)InputDateBeadasDatuma.GetTextBoxDB).Text));
+                                    osszegFromColumnNum = Tamogatasok.GetOsszegValue(kepletID, DateTime.Parse(((TextBox)InputDateBeadasDatuma.GetTextBoxDB).Text));
                                     if (osszegFromColumnNum != 0)
                                     {
                                         ((TextBox)SzamolFhtControlUpdate.GetTextBoxDB).Text = Convert.ToDouble(osszegFromColumnNum).ToString();
@@ -694,7 +694,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             if (row["KepletID"].ToString() != "")
                             {
                                 kepletID = int.Parse(row["KepletID"].ToString());
-                                double osszeg = GetOsszegValue(kepletID, DateTime.Parse(((TextBox)InputDateBeadasDatuma.GetTextBoxDB).Text));
+                                double osszeg = Tamogatasok.GetOsszegValue(kepletID, DateTime.Parse(((TextBox)InputDateBeadasDatuma.GetTextBoxDB).Text));
                                 if (osszeg != 0)
                                 {
                                     ((TextBox)SzamolFhtControlUpdate.GetTextBoxDB).Text = Convert.ToDouble(osszeg).ToString();

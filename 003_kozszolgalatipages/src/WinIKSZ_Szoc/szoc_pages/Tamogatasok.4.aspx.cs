@@ -425,7 +425,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             // When GetJovSzamolas is 1, the income calculator starts again from an empty state.
             if (parameter.GetJovSzamolas == 1)
             {
-                SzamolFhtControlUpdate.resetControl(true);
+                SzamolFhtControlUpdate.resetControl(true, true);
             }
 
             using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
@@ -464,7 +464,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             GetEllatasParams parameter = new GetEllatasParams(EllatasJogcim1.getEllFormaID());
             if (parameter.GetJovSzamolas == 1)
             {
-                SzamolFhtControlUpdate.resetControl(true);
+                SzamolFhtControlUpdate.resetControl(true, true);
             } 
         }
 

@@ -335,7 +335,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             Fuggvenyek.SessionFunctions.setStaticSessionByID<string>(this.Page, kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.SESSION_PARAMETER_VALUE + "Kerelem", "1");
             kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.SzukitesFirstSt(Page, TextBoxInPairsKerelem, "T.KerelemID", "");
            
-            BrowseControlKerelemBrowse.browseWindow((Page)this, sender, "../../../../pages/WinIKSZ_Szoc/szoc_pages/Kerelem.aspx?MODAL=1", PanelAdatok, "EllKerelem", TextBoxInPairsKerelem, null, null, MyMasterControl.getPanelBTN(), false, Modosithatoak, 1000, 670);
+            BrowseControlKerelemBrowse.browseWindow((Page)this, sender, "../../../../pages/WinIKSZ_Szoc/szoc_pages/Kerelem.aspx?MODAL=1", PanelAdatok, "EllKerelem", TextBoxInPairsKerelem, null, null, MyMasterControl.getPanelBTN(), false, modosithatoak, 1000, 670);
             if (!isTol)
             {
                 if (TextBoxInPairsKerelem.Text.Length > 0)

@@ -259,12 +259,12 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 this.InputDropDownSimpleFoglalkOsztalyID.Visible;
             this.FokaTamogatas.Aktiv = ellforma.Equals(EllformaConst.IDS_FHT_P) && (FokaControl.IsFOKAJogosult(this.Page) || this.MyMasterPage.IsAdmin);
             this.FokaTamogatas.Visible = this.FokaTamogatas.Aktiv;
-            this.SzamolFhtControlUpdate.ButtonShowOsszeg.Visible = EllFormaIDWithRSz.Contains(EllatasJogcim1.getEllFormaID());
-            this.BrowseControlPenzOsszeg.getImageButtonBrowse().Visible = EllFormaIDWithLft.Contains(EllatasJogcim1.getEllFormaID());
+            this.SzamolFhtControlUpdate.ButtonShowOsszeg.Visible = Kerelem.EllFormaIDWithRSz.Contains(EllatasJogcim1.getEllFormaID());
+            this.BrowseControlPenzOsszeg.getImageButtonBrowse().Visible = Kerelem.EllFormaIDWithLft.Contains(EllatasJogcim1.getEllFormaID());
             this.EgyFoJovControlMegall.resetControl(true, true);
             this.ChangeEllformaBeallitasok(EllatasJogcim1.getEllFormaID());
-            this.EgyFoJovExtendedControlMegsz.resetControl(EllatasJogcim1.getEllFormaID());
-            this.SzamolFhtControlUpdate.resetControl();
+            this.EgyFoJovExtendedControlMegsz.resetControl(EllatasJogcim1.getEllFormaID(), true, true);
+            this.SzamolFhtControlUpdate.resetControl(true, true);
             this.FelulvizsgFrameBase.ChangeEllformaBeallitasok(EllatasJogcim1.getEllFormaID());
 
             this.setPtlVisible(this.PtellVisible(con));
@@ -560,8 +560,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             {
                 return;
             }
-            if (!(EllFormaIDWithRSz.Contains(this.EllatasJogcim1.getEllFormaID()) || 
-                EllFormaIDWithLft.Contains(this.EllatasJogcim1.getEllFormaID())))
+            if (!(Kerelem.EllFormaIDWithRSz.Contains(this.EllatasJogcim1.getEllFormaID()) || 
+                Kerelem.EllFormaIDWithLft.Contains(this.EllatasJogcim1.getEllFormaID())))
             {
                 string penzname; 
                 double dOsszeg = kozszolgalati.pages.Common.TamogatasAlap.osszegPenznemInit(con, this.EllatasJogcim1.getJogcimID(), this.TextBoxDBEloirasDatum.Text, out penzname, EllatasJogcim1.getEllFormaID());
@@ -589,7 +589,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
         /// Evaluates formula nKepletID at Datum through a stored procedure. A null ID or null date
         /// is passed as SQL null.
         /// </summary>
-        private static double GetOsszegValue(int? nKepletID, DateTime? Datum)
+        internal static double GetOsszegValue(int? nKepletID, DateTime? Datum)
         {
             StoredProcedure sp = new StoredProcedure("EllGetFunctionValue");
             sp.addVariablesQ(
