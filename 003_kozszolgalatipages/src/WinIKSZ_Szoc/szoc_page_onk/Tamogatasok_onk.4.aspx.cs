@@ -116,14 +116,14 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
             // Adósság - beállítjuk a adósság kötelezőséget/megjelenítést
             if (IsAdosagRendezesi)
             {
-                InputDropDownAdosagMegszOkaID.Kotelezo = true;
-                InputDropDownSimpleMegszOkaID.Kotelezo = false;
+                InputDropDownAdosagMegszOkaID.Kotelezo = 1;
+                InputDropDownSimpleMegszOkaID.Kotelezo = 0;
                 InputDropDownAdosagMegszOkaID.Visible = true;
             }
             else
             {
-                InputDropDownAdosagMegszOkaID.Kotelezo = false;
-                InputDropDownSimpleMegszOkaID.Kotelezo = true;
+                InputDropDownAdosagMegszOkaID.Kotelezo = 0;
+                InputDropDownSimpleMegszOkaID.Kotelezo = 1;
                 InputDropDownAdosagMegszOkaID.Visible = false;
             }
 

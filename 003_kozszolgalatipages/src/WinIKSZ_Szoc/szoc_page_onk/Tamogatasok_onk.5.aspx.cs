@@ -624,7 +624,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                 MyMasterControl.putListTempTable(new TempOperation("TempControlHaztartasLFT",
                                                                         new pages.WinIKSZ_Szoc.UserControls.TempControl() { ID = "TempControlHaztartasLFT", SessionDataTableName = "TempControlHaztartasLFT" },
                                                                                  (SqlDataSource)Session["TempControlHaztartasLFTDataSource"],
-                                                                                 "EllLftUgyfelParam", "FelvetelID", "ID", MyMasterPage));
+                                                                                 "EllLftUgyfelParam", "FelvetelID", "ID", MyMasterPage, false));
             }
             return sqlAll;
         }

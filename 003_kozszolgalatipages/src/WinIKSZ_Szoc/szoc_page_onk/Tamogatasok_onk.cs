@@ -239,7 +239,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                                                          + "ELSE Bankszamlaszam END "
                                                         + "FROM EllKerelem WHERE KerelemID = {0}", TextBoxInPairsKerelem.TextId);
 
-                            DataRowCollection rows = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql, desc: true);
+                            DataRowCollection rows = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql, allrows: true);
 
                             foreach (DataRow dr in rows)
                             {
@@ -345,7 +345,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                     if (TextBoxInPairsKerelem.TextId.Length != 0 && GraphicalCheckBoxRontott.Checked == false)
                     {
                         string sql = String.Format("SELECT ParamName FROM DBParams DBP WHERE DBP.ParamName LIKE 'SzunideiTobbKerelem'");
-                        DataRowCollection paramnames = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(connection, sql, desc: true);
+                        DataRowCollection paramnames = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(connection, sql, allrows: true);
                         if (paramnames == null || this.EllatasJogcim1.DropDownEllforma.SelectedItem.Text != "Szociális gyermdekétkeztetés / Pénzben")
                         {
                             sql = "SELECT COUNT(*) FROM ellfelvetel WHERE Rontott=0 AND kerelemid=" + TextBoxInPairsKerelem.TextId.ToString()
@@ -365,11 +365,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
 
 
                 string sql_ = "SELECT Folyositas,Ellkeres FROM EllJogcim WHERE JogcimID=" + EllatasJogcim1.getJogcimID();
-                dr_folyosFolyosDatum = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRow>(connection, sql_, desc: false);
+                dr_folyosFolyosDatum = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRow>(connection, sql_, allrows: false);
                 if (ds_state == "dsinsert" && TabPanelTempControlEllFelulvizsgalat.Enabled && FelulvizsgFrameBase.InputDateKovFelulVizsgal.Length == 0)
                 {
                     sql_ = "SELECT FelvizsgalatIdoszakeve FROM EllForma WHERE EllFormaID=" + EllatasJogcim1.getEllFormaID();
-                    DataRow drSzocForma = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRow>(connection, sql_, desc: false);
+                    DataRow drSzocForma = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRow>(connection, sql_, allrows: false);
                     if (drSzocForma["FelvizsgalatIdoszakeve"].ToString().Length > 0 && !drSzocForma["FelvizsgalatIdoszakeve"].ToString().Equals("0"))
                     {
                         try
@@ -547,7 +547,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
             else
             {
                 var sql = String.Format("SELECT Visszafizetendo FROM EllJogcim WHERE JogcimID IN (SELECT JogcimID FROM EllFelvetel WHERE FelvetelID={0})", FelvetelID);
-                DataRow dr = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRow>(con, sql, desc: false);
+                DataRow dr = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRow>(con, sql, allrows: false);
                 if (dr != null && Convert.ToBoolean(dr["Visszafizetendo"]))
                 {
                     var updvf = String.Format("INSERT INTO ELL_Visszafizetendo (FelvetelID,EV,Honap,Osszeg,Tipus,PugyID) SELECT {0} AS FelvetelID,YEAR(EsedekesDatum) AS EV,MONTH(EsedekesDatum) AS Honap,UtalasOsszeg AS Osszeg,'D',PugyID FROM PugyPenzugy WHERE Fizetve='N' AND FelvetelID={0}", FelvetelID);
@@ -574,7 +574,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                         connection.Open();
                     }
 
-                    TempControl.TempControlGridInitManual(connection, MyMasterPage, TabPanelTempControlPugyPenzugy);
+                    TempControl.TempControlGridInitManual(connection, MyMasterPage, TabPanelTempControlPugyPenzugy, null);
                     dt = TempControlPenzugy.getDataTable();
                 }
 
