@@ -1,0 +1,24 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.WinIKSZ_Szoc.UserControls.KozgyogyControl" %>
+    <asp:Panel ID="PanelAlapAdatok" runat="server" />
+    <asp:Label ID="LabelCaption" runat="server" />
+    <uc:InputDate ID="InputDateErv" runat="server" />
+    <uc:InputDate ID="InputDateGyogyszerKer" runat="server" />
+    <uc:InputTextSimple ID="InputTextSimpleIgazolvanySzama" runat="server" />
+    <uc:InputDate ID="InputDateElozoIgazolvanyLejarta" runat="server" />
+    <uc:BreakLine ID="BreakLine1" runat="server" />
+    <ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderEgyeniGyKeret" runat="server" />
+    <uc:InputText ID="InputTextEgyeniGyKeret" runat="server" />
+    <ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderKoltsege" runat="server" />
+    <uc:InputTextSimple ID="InputTextSimpleKoltsege" runat="server" />
+    <uc:InputDate ID="InputDateSzakhatosagKelte" runat="server" />
+    <uc:InputTextSimple ID="InputTextSimpleSzakhatosagSzama" runat="server" />
+    <ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderEsetiKeret" runat="server" />
+    <uc:InputText ID="InputTextEsetiKeret" runat="server" />
+    <uc:BreakLine ID="BreakLine2" runat="server" />
+    <asp:Panel ID="PanelFelulvizsgalat" runat="server" />
+    <asp:Label ID="LabelFelulvCaption" runat="server" />
+    <uc:InputDate ID="InputDateTovabbFoly" runat="server" />
+    <uc:InputTextSimple ID="InputTextSimpleFelEgyeniGyKeret" runat="server" />
+    <uc:InputTextSimple ID="InputTextSimpleFelKoltsege" runat="server" />
+    <uc:InputDate ID="InputDateFelSzakhatosagKelte" runat="server" />
+    <uc:InputTextSimple ID="InputTextSimpleFelSzakhatosagSzama" runat="server" />
