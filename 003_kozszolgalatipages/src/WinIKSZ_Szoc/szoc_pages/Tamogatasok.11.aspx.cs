@@ -600,26 +600,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             SzukitoControlMaster.Find_Click();
         }
 
-        /// <summary>
-        /// The receipt of a mailed decision cannot come before its dispatch: a receipt date before
-        /// the dispatch date is refused with a message and emptied. True when the pair is in order.
-        /// </summary>
-        internal static bool checkKikuldAtvetel(kozszolgalati.pages.UserControls.InputDate kikuld, kozszolgalati.pages.UserControls.InputDate atvetel, MessageControl mc)
-        {
-            if (kikuld.IsEmpty || atvetel.IsEmpty)
-            {
-                return true;
-            }
-            DateTime k, a;
-            if (!DateTime.TryParse(kikuld.Text, out k) || !DateTime.TryParse(atvetel.Text, out a) || a >= k)
-            {
-                return true;
-            }
-            mc.myInitPage(false, "Az átvétel dátuma nem lehet korábbi a kiküldés dátumánál!", "350", null);
-            atvetel.Text = "";
-            return false;
-        }
-
         private void KikuldDatuma_GetTextBoxDB_TextChanged(object sender, EventArgs e)
         {
             checkKikuldAtvetel(InputDateKikuldDatuma, InputDateAtvetelDatuma, MyMasterPage.getMessageControl());
