@@ -310,6 +310,15 @@ namespace kozszolgalati
             return table == null ? 0 : table.Rows.Cast<DataRow>().Count(r => r.RowState != DataRowState.Deleted);
         }
 
+        /// <summary>A tábla sorai a sort rendezés (DataView.Sort alakú, pl. "db ASC,erv DESC") szerint, új táblában; null táblára null.</summary>
+        public static DataTable OrderBy(this DataTable table, string sort)
+        {
+            if (table == null) return null;
+            DataView view = new DataView(table);
+            view.Sort = sort;
+            return view.ToTable();
+        }
+
         #endregion
 
         #region GridView

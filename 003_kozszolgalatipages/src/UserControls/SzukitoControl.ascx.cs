@@ -327,7 +327,7 @@ namespace kozszolgalati.pages.UserControls
 
         [TemplateContainer(typeof(MyTemplateContainer)),
          PersistenceMode(PersistenceMode.InnerProperty),
-         TemplateInstance(TemplateInstance.Multiple),
+         TemplateInstance(TemplateInstance.Single),
          Browsable(true),
          DefaultValue(null),
          DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]

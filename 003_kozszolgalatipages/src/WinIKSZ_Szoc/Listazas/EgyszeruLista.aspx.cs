@@ -24,10 +24,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
             // Months below 10 get a leading zero; e.g. 2024 and 3 give the bound '2024.03.01' for
             // the pension-age comparison.
             string parameters = string.Format(" AND dbo.nyugdijkor(SzulIdo)>'{0}.{1}.01' ", DateYearAndMonthControl.Year, DateYearAndMonthControl.Month > 9 ? DateYearAndMonthControl.Month.ToString() : "0" + DateYearAndMonthControl.Month.ToString());
-            Store.storeReportParams<string>(this, "", MyUsers.WebIKSZ.getModulIDStat().ToString(), parameters);
+            Store.storeReportParams<string>(this, "", WebIKSZ.getModulIDStat().ToString(), parameters);
             // VedettKor reads the fragment stored just above, so it must be stored before the
             // popup opens.
-            Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, @"../../../../pages/WinIKSZ_Szoc/report/VedettKor.aspx?MODAL=1", 1000, 670);
+            Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, @"../../../../pages/WinIKSZ_Szoc/report/VedettKor.aspx?MODAL=1", 1000, 670, '1', '0', '0');
         }
     }
 }

@@ -31,8 +31,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
 
         protected void PrintButton_Click(object sender, EventArgs e)
         {
-            Store.storeReportParams<string>(this, "", MyUsers.WebIKSZ.getModulIDStat().ToString(), TextBoxYear.Text);
-            Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, @"../../../../pages/WinIKSZ_Szoc/report/AdatszolgGyamhat.aspx?MODAL=1", 1000, 670);
+            Store.storeReportParams<string>(this, "", WebIKSZ.getModulIDStat().ToString(), TextBoxYear.Text);
+            Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, @"../../../../pages/WinIKSZ_Szoc/report/AdatszolgGyamhat.aspx?MODAL=1", 1000, 670, '1', '0', '0');
         }
 
         /// <summary>

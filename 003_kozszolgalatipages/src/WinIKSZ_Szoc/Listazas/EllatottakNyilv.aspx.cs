@@ -51,7 +51,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
 
             if (!IsPostBack)
             {
-                MyMasterPage.SetControlMax(PanelTamogatasok);
+                MyMasterPage.SetControlMax(PanelTamogatasok, null, null);
                 using (SqlConnection connMaster = new SqlConnection(ConnS_Func_Ret().ToString()))
                 {
                     if (!connMaster.State.Equals(ConnectionState.Open))
@@ -280,7 +280,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
                     string fn = string.Format("tablazat{0}.{1}", MyMasterPage.getUser(), format_);
                     string fnKieg = string.Format("{0}{1}\\{2}", Page.Request.PhysicalApplicationPath, FileStoreTemp.DIR_TEMP, fn);
                     string diskFile = string.Format("~/{0}/{1}", FileStoreTemp.DIR_TEMP, fn);
-                    DataTable dt = DBFuncs.getValueFromSql<DataTable>(sqlComm, commandTimeout: 300000);
+                    DataTable dt = DBFuncs.getValueFromSql<DataTable>(sqlComm, timeout: 300000);
                     try
                     {
                         if ((dt != null) && (dt.Rows.Count > 0))

@@ -119,7 +119,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
         }
         protected void PrintButton_Click(object sender, EventArgs e)
         {
-            ServerVariables.Store.storeReportParams<kornyezetVizsgalat.ListForm>(this.Page, "", WebIKSZ.getModulIDStat().ToString(), ListCondition());
+            kozszolgalati.Classes.ServerVariables.Store.storeReportParams<kornyezetVizsgalat.ListForm>(this.Page, "", WebIKSZ.getModulIDStat().ToString(), ListCondition());
             Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../../pages/WinIKSZ_Szoc/report/KornyezetVizsgalat.aspx?MODAL=1", 1000, 670, '1',
                 '0', '0', false);
         }
@@ -134,7 +134,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
             string[] sqlLabel = kornyezetVizsgalat.getSqlLabel(lf);
             string[] fields = kornyezetVizsgalat.getFields(lf);
             string sql = kornyezetVizsgalat.getSqlCommand(lf) + " ORDER BY U.UgyfelNev,U.SzulIdo,U.Cim";
-            DataTable res = DBFuncs.getValueFromSql<DataTable>(sql, null, null, null, null, 300000);
+            DataTable res = DBFuncs.getValueFromSql<DataTable>(sql, kornyezetVizsgalat.getSqlParameters(lf), null, null, null, 300000);
             kozszolgalati.Classes.ExcelFunctions.exportFinish(this.Page, PanelPopup, sqlLabel, fields, fileName, pathCSV, temp_path, res);
             Session[kozszolgalati.Classes.ExcelFunctions.SESSION_EXCEL_CONFIRM_PANEL] = null;
         }
@@ -148,7 +148,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
             }
             var listForm = ListCondition();
             string sql = kornyezetVizsgalat.getSqlCommand(listForm) + " ORDER BY U.UgyfelNev,U.SzulIdo,U.Cim";
-            DataTable res = DBFuncs.getValueFromSql<DataTable>(sql, null, null, null, null, 300000);
+            DataTable res = DBFuncs.getValueFromSql<DataTable>(sql, kornyezetVizsgalat.getSqlParameters(listForm), null, null, null, 300000);
             if (res == null || res.Rows.Count == 0)
             {
                 MessageControlError.myInitPage(false, "Nincs a feltételeknek megfeleltethető rekordszám!", "640");

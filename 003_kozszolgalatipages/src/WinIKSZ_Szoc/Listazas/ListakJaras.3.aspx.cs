@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 
 using kozszolgalati.Classes;
 using static kozszolgalati.Classes.ServerVariables;
+using static kozszolgalati.pages.GyamHivatal.report.KovetelesekAnalitikusNyilv;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
 {
@@ -1144,10 +1145,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
             {
                 if (DropDownListListaTipus.SelectedValue == "9")
                 {
-                    DataTable dt = kozszolgalati.Databases.getDatabase();
+                    DataTable dt = Databases.getDatabase();
                     if (dt != null && dt.Rows.Count > 0)
                     {
-                        Store.storeReportParams<KovetelesekDatas>(Page, "", WebIKSZ.getModulIDStat().ToString(), new KovetelesekDatas(kozszolgalati.Databases.getDatabase(), sqlOGA, sqlPA, sqlPN));
+                        Store.storeReportParams<KovetelesekDatas>(Page, "", WebIKSZ.getModulIDStat().ToString(), new KovetelesekDatas(Databases.getDatabase(), sqlOGA, sqlPA, sqlPN));
                     }
                     else
                     {

@@ -13,7 +13,6 @@ using kozszolgalati.Classes;
 using kozszolgalati.pages.WinIKSZ_Penzugy;
 using System.Linq.Expressions;
 using static kozszolgalati.Classes.ServerVariables;
-using COMS = Utility.COMS_WebService;
 using Fuggvenyek;
 using AjaxControlToolkit;
 using HiddenItem = System.Tuple<System.Collections.Generic.List<System.Xml.Linq.XElement>, System.Collections.Generic.List<kozszolgalati.pages.UserControls.Popup>, System.Collections.Generic.Dictionary<object, object>, int>;

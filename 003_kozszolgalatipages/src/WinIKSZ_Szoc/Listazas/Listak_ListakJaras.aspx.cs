@@ -284,7 +284,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
             // The max settings are applied only once, so they do not overwrite what the user
             // changed later.
             if (!IsPostBack)
-                MyMasterPage.SetControlMax(PanelTamogatas);
+                MyMasterPage.SetControlMax(PanelTamogatas, null, null);
             #region Poppok
             PopupApoloUgyfel.myInit(this.ApoloAdatBrowseButton, "SzeUgyfel", this.UgyfelAdatTextBoxInPairs, "Ugyfelid", PanelUgyfel, this.MyMasterControl.getPanelBTN());
             PopupUtcaApolo.myInit(this.ApoloUgyfelCimBrowseButton, "CimUtca", this.ApoloUgyfelCimTextBoxInPairs, "UtcaID", PanelUgyfel, this.MyMasterControl.getPanelBTN());

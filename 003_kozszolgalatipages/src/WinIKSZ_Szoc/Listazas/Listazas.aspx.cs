@@ -11,6 +11,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
     using static Classes.ExcelFunctions;
     using BelneDex;
     using static Fuggvenyek;
+    using kozszolgalati.Classes;
+    using kozszolgalati.pages.UserControls;
 
     public partial class ListakJaras : Page
     {

@@ -76,9 +76,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
             MyDetailControl.getPostButton().Click += OnPostDetail;
             MyDetailControl.disableEditHandler();
             MyDetailControl.getEditButton().Click += OnEditDetail;
-            MyMasterPage.InitLeszarmazottMasterDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainerMaster, PanelVisszafizetendo, "ELL_Visszafizetendo", "VisszafizetendoID", SzukitoControlMaster.DsMaster, IsPostBack);
+            MyMasterPage.InitLeszarmazottMasterDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainerMaster, PanelVisszafizetendo, "ELL_Visszafizetendo", "VisszafizetendoID", SzukitoControlMaster.DsMaster, IsPostBack, null);
             Fuggvenyek.Control_Functions.setPanelAdatokWidth(PanelVisszafizetendo);
-            MyMasterPage.InitLeszarmazottDetailDataSzukito(SzukitoControlDetail.Grid, SzukitoControlDetail, TabContainerDetail, PanelVisszafizetve, "Ell_visszafizetve", "VisszafizetveID", SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBVisszafizetendoID, "VisszafizetendoID");
+            MyMasterPage.InitLeszarmazottDetailDataSzukito(SzukitoControlDetail.Grid, SzukitoControlDetail, TabContainerDetail, PanelVisszafizetve, "Ell_visszafizetve", "VisszafizetveID", SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBVisszafizetendoID, "VisszafizetendoID", null);
             Fuggvenyek.Control_Functions.setPanelAdatokWidth(PanelVisszafizetve);
             object _refEvent = Fuggvenyek.Control_Functions.GetPostBackControlId(Page);
 
@@ -562,7 +562,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
         protected void OnPrintUgyfel(object sender, EventArgs e)
         {
             ServerVariables.Store.storeReportParams(Page, "", WebIKSZ.getModulIDStat().ToString(), InputPairsButtonUgyfelID.TextId);
-            Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Szoc/report/Visszafizetesek.aspx?MODAL=1");
+            Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Szoc/report/Visszafizetesek.aspx?MODAL=1", 1000, 670, '1', '0', '0', false);
         }
         protected void onPrint(object sender, EventArgs e)
         {
@@ -583,7 +583,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
             // The report receives the filtered command together with the "Tartozo" selection as
             // its parameters.
             ServerVariables.Store.storeReportParams(Page, "", WebIKSZ.getModulIDStat().ToString(), new object[] { _cmd, DropDownListTartozo.SelectedValue });
-            Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../../../pages/WinIKSZ_Szoc/report/VisszafizetesekMind.aspx?MODAL=1");
+            Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../../../pages/WinIKSZ_Szoc/report/VisszafizetesekMind.aspx?MODAL=1", 1000, 670, '1', '0', '0', false);
         }
 
         /// <summary>
@@ -643,7 +643,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
                 var _tempdata = TempControlUtemezes.getDataTable();
                 if (_tempdata == null)
                 {
-                    kozszolgalati.pages.WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage.getMyMasterPage(), TabPanelTempControlUtemezes);
+                    kozszolgalati.pages.WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage.getMyMasterPage(), TabPanelTempControlUtemezes, null);
                     _tempdata = TempControlUtemezes.getDataTable();
                 }
                 DataRow _newsor = _tempdata.NewRow();

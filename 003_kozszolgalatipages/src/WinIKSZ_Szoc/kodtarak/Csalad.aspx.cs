@@ -62,7 +62,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             {
                 MyMasterPage.SetControlMax(PanelKodtarak, null, TabContainerMaster);
 
-                using (var con = new SqlConnection(ConnS_Func_Ret().ToString()))
+                using (var con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
                 {
                     if (!con.State.Equals(ConnectionState.Open))
                         con.Open();
@@ -91,7 +91,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                 InputDropDownRokoniAgIDMaster.Required = true;
             }
 
-            MyMasterPage.InitLeszarmazottMasterDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainerMaster, PanelCsaladAdatok, "SzeCsalad", "CsaladID", SzukitoControlMaster.DsMaster, IsPostBack);
+            MyMasterPage.InitLeszarmazottMasterDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainerMaster, PanelCsaladAdatok, "SzeCsalad", "CsaladID", SzukitoControlMaster.DsMaster, IsPostBack, null);
 
             //Modalkor előtöltés értékekkel 
             if (SzukitesID != null)
@@ -99,7 +99,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                 TextBoxDBCsaladID.Text = SzukitesID.ToString();
             }
 
-            MyMasterPage.InitLeszarmazottDetailDataSzukito(GridViewTag, null, TabContainerDetail, PanelAdatokTag, "SzeCsaladTag", "ID", dsTag, IsPostBack, TextBoxDBCsaladID, "CsaladID");
+            MyMasterPage.InitLeszarmazottDetailDataSzukito(GridViewTag, null, TabContainerDetail, PanelAdatokTag, "SzeCsaladTag", "ID", dsTag, IsPostBack, TextBoxDBCsaladID, "CsaladID", null);
 
 
             #endregion Preload
@@ -432,7 +432,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             // statement deletes nothing.
             var sql = string.Format("DELETE SzeCsalad WHERE ID NOT IN (SELECT DISTINCT CsaladID FROM SzeCsaladTag) AND ID = @CsaladID ");
 
-            using (var con = new SqlConnection(ConnS_Func_Ret().ToString()))
+            using (var con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 if (!con.State.Equals(ConnectionState.Open))
                     con.Open();
@@ -473,7 +473,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                 DELETE SzeCsaladTag WHERE CsaladID = @CsaladID
                 DELETE SzeCsalad WHERE ID = @CsaladID ";
 
-            using (var con = new SqlConnection(ConnS_Func_Ret().ToString()))
+            using (var con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 if (!con.State.Equals(ConnectionState.Open))
                     con.Open();
@@ -498,7 +498,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                 }
             }
 
-            using (var con = new SqlConnection(ConnS_Func_Ret().ToString()))
+            using (var con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 if (!con.State.Equals(ConnectionState.Open))
                     con.Open();
@@ -532,7 +532,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                 }
             }
 
-            using (var con = new SqlConnection(ConnS_Func_Ret().ToString()))
+            using (var con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 con.Open();
 
@@ -556,7 +556,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 
             try
             {
-                using (var con = new SqlConnection(ConnS_Func_Ret().ToString()))
+                using (var con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
                 {
                     if (!con.State.Equals(ConnectionState.Open))
                         con.Open();
@@ -841,7 +841,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 
             try
             {
-                using (var con = new SqlConnection(ConnS_Func_Ret().ToString()))
+                using (var con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
                 {
                     con.Open();
 

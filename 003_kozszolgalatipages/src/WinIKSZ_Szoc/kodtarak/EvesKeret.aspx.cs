@@ -95,7 +95,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             // Detail rows are tied to the selected frame through TextBoxDBEloiranyzatID and
             // filtered on J.EloiranyzatID.
             MyMasterPage.InitLeszarmazottDetailDataSzukito(SzukitoControlDetail.Grid, SzukitoControlDetail,
-                TabContainerDetail, PanelAdatokJogcim, "EllEloiranyzatTetel", "TetelID", SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBEloiranyzatID, "J.EloiranyzatID");
+                TabContainerDetail, PanelAdatokJogcim, "EllEloiranyzatTetel", "TetelID", SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBEloiranyzatID, "J.EloiranyzatID", null);
 
             if (!IsPostBack)
             {

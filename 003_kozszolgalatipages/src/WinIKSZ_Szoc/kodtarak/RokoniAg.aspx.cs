@@ -10,8 +10,6 @@ using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.Common;
 using Fuggvenyek;
-using kozszolgalati.Fuggvenyek.WordExcel;
-using kozszolgalati.Fuggvenyek.KodTarakFuggvenyek;
 using System.Data.OleDb;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak

@@ -7,7 +7,6 @@ using kozszolgalati.pages.WinIKSZ_Szoc;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using Fuggvenyek;
 using static Fuggvenyek.Constants;
-using Fuggvenyek.PageFunctions;
 using kozszolgalati.Classes;
 using System;
 using System.Data;
@@ -288,7 +287,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             MyMasterPage.InitLeszarmazottMasterDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainerMaster, PanelEllatasAdatok,
                 "EllForma", "EllFormaID", SzukitoControlMaster.DsMaster, IsPostBack, ImageButtonReturnMaster);
             MyMasterPage.InitLeszarmazottDetailDataSzukito(SzukitoControlDetail.Grid, SzukitoControlDetail, TabContainerDetail, PanelAdatokJogcim,
-                "EllJogcim", "JogcimID", SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBEllFormaID, "J.[EllFormaID]");
+                "EllJogcim", "JogcimID", SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBEllFormaID, "J.[EllFormaID]", null);
 
             MasterControl.ControlFunctions.DesignFunctions.setPanelColor(PanelAdatokNevelesiIdoszak, true);
 

@@ -4,7 +4,6 @@ using System;
 using BelneDex;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Fuggvenyek.GridViewFunctions;
 using System.Data.SqlClient;
 
 namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
@@ -54,7 +53,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                                                            SzukitoControlMaster.DsMaster, IsPostBack, ImageButtonReturnMaster);
             MyMasterPage.InitLeszarmazottDetailDataSzukito(SzukitoControlDetail.Grid, SzukitoControlDetail,
                                                             TabContainerDetail, PanelZsebAdatok, "TelepKartyaZseb", "ZsebID",
-                                                            SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBKartyaID, "Zs.[KartyaID]");
+                                                            SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBKartyaID, "Zs.[KartyaID]", null);
             if (Request.Params.Get("MODAL") == "1")
             {
                 MyMasterPage.PanelMaster.Visible = false;

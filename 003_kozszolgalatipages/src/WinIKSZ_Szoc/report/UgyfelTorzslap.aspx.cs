@@ -1,4 +1,6 @@
 using static kozszolgalati.Classes.ServerVariables;
+using kozszolgalati.Classes;
+using static kozszolgalati.pages.Szoc.WinIKSZ;
 using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using System;

@@ -52,7 +52,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
         {
             // The stored value is a ready SQL fragment beginning with AND, so it is appended after
             // the fixed conditions unchanged.
-            string where = Store.getReportParams<string>(this, "", MyUsers.WebIKSZ.getModulIDStat().ToString());
+            string where = Store.getReportParams<string>(this, "", WebIKSZ.getModulIDStat().ToString());
             if (where != null)
             {
                 commandString = @"SELECT UgyfelNev, ISNULL(ti.MEGNEVEZES + ' ','') + U.Ugyfelnev AS FullName, convert(VARCHAR(10),SzulIdo,102) AS  SzulIdo,AnyjaNeve,convert(VARCHAR(10),dbo.vedett_koru2(SzulIdo),102)  AS VK 

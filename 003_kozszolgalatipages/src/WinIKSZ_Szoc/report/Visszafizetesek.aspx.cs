@@ -67,7 +67,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
         /// </summary>
         private void setParameters(int tagtip = 1)
         {
-            string flowid = Store.getReportParams<string>(this, "", MyUsers.WebIKSZ.getModulIDStat().ToString());
+            string flowid = Store.getReportParams<string>(this, "", WebIKSZ.getModulIDStat().ToString());
             long ugyfelId;
 
             // TryParse guarantees the value is numeric, so formatting it straight into the SQL
@@ -87,7 +87,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
         /// </summary>
         private void setEmployeeData()
         {
-            string temp2 = Store.getReportParams<string>(this, "", MyUsers.WebIKSZ.getModulIDStat().ToString());
+            string temp2 = Store.getReportParams<string>(this, "", WebIKSZ.getModulIDStat().ToString());
             long ugyfelId;
             if (temp2 != null && long.TryParse(temp2, out ugyfelId))
             {

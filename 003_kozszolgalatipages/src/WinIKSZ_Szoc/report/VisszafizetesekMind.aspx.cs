@@ -57,7 +57,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
         {
             // Expects an array whose first item is an SqlCommand holding the filter and whose
             // second item must be non-null.
-            object[] o = Store.getReportParams<object[]>(this, "", MyUsers.WebIKSZ.getModulIDStat().ToString());
+            object[] o = Store.getReportParams<object[]>(this, "", WebIKSZ.getModulIDStat().ToString());
             
             Object o2 = o == null ? null : o[0];
             Object o3 = o == null ? null : o[1];
