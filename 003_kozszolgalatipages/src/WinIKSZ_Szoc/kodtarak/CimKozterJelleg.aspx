@@ -3,13 +3,8 @@
     <asp:Panel ID="PanelKodtarak" runat="server">
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
-                <asp:GridView ID="GridViewData" runat="server" DataKeyNames="KozJellegID">
-                    <Columns>
-                        <asp:CheckBoxField DataField="CBPTellKodID" HeaderText="PTELL kód" />
-                    </Columns>
-                </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server"
-                    SelectCommand="SELECT T.*, CAST(CASE WHEN T.PtellID IS NULL THEN 0 ELSE 1 END AS bit) AS CBPTellKodID FROM CimKozterJellege T" />
+                <asp:GridView ID="GridViewData" runat="server" DataKeyNames="KozJellegID" />
+                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT T.* FROM CimKozterJellege T" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -18,7 +13,7 @@
             <ContentTemplate>
                 <asp:Panel ID="PanelAdatok" runat="server">
                     <asp:ImageButton ID="ImageButtonReturn" runat="server" />
-                    <asp:Label ID="LabelPtellID" runat="server" Text="PTELL kód" />
+                    <asp:Label ID="LabelPtellID" runat="server" />
                     <BelneDex:TextBoxInPairs ID="TextBoxInPairsPtellID" runat="server" />
                     <uc:BrowseButton ID="BrowseButtonKozteruletJellege" runat="server" />
                     <uc:InputTextSimple ID="InputTextSimpleFSZH_ID" runat="server" Visible="false" />

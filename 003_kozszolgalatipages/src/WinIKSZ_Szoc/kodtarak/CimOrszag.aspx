@@ -3,13 +3,8 @@
     <asp:Panel ID="PanelKodtarak" runat="server">
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
-                <asp:GridView ID="GridViewData" runat="server" DataKeyNames="OrszagID">
-                    <Columns>
-                        <asp:CheckBoxField DataField="CBPTellKodID" HeaderText="PTELL kód" />
-                    </Columns>
-                </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server"
-                    SelectCommand="SELECT T.*, CAST(CASE WHEN T.PTellKodID IS NULL THEN 0 ELSE 1 END AS bit) AS CBPTellKodID FROM CimOrszag T" />
+                <asp:GridView ID="GridViewData" runat="server" DataKeyNames="OrszagID" />
+                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT T.* FROM CimOrszag T" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

@@ -1,0 +1,25 @@
+<%@ Page Language="C#" MasterPageFile="~/WebIKSZ.Master" AutoEventWireup="true" Inherits="kozszolgalati.pages.WinIKSZ_Szoc.kodtarak.AfaKulcs" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolderWinIKSZ" runat="server">
+    <asp:Panel ID="PanelKodtarak" runat="server" />
+    <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
+        <ContentTemplate>
+            <asp:GridView ID="GridViewData" runat="server" DataKeyNames="AfaKulcsID" />
+            <asp:SqlDataSource ID="dsAFA" runat="server" SelectCommand="SELECT * FROM AfaKulcs" />
+        </ContentTemplate>
+    </uc:SzukitoControl>
+    <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />
+    <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
+        <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">
+            <ContentTemplate>
+                <asp:Panel ID="PanelAdatok" runat="server">
+                    <asp:ImageButton ID="ImageButtonReturn" runat="server" />
+                    <uc:InputText ID="InputTextMegnevezes" runat="server" />
+                    <ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderKulcs" runat="server" TargetControlID="InputTextSimpleKulcs" />
+                    <uc:InputTextSimple ID="InputTextSimpleKulcs" runat="server" />
+                    <uc:InputText ID="InputTextRovidNev" runat="server" />
+                    <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxAktiv" runat="server" />
+                </asp:Panel>
+            </ContentTemplate>
+        </ajaxToolkit:TabPanel>
+    </ajaxToolkit:TabContainer>
+</asp:Content>

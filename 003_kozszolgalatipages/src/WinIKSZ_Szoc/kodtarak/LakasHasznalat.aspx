@@ -1,0 +1,26 @@
+<%@ Page Language="C#" MasterPageFile="~/WebIKSZ.Master" AutoEventWireup="true" Inherits="kozszolgalati.pages.WinIKSZ_Szoc.kodtarak.LakasHasznalat" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolderWinIKSZ" runat="server">
+    <asp:Panel ID="PanelKodtarak" runat="server" />
+    <asp:Panel ID="PanelAdatMegjelenito" runat="server" />
+    <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
+        <ContentTemplate>
+            <asp:GridView ID="GridViewData" runat="server" DataKeyNames="ID" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM SzeLakHasznalat" />
+        </ContentTemplate>
+    </uc:SzukitoControl>
+    <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />
+    <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
+        <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">
+            <ContentTemplate>
+                <asp:Panel ID="PanelAdatok" runat="server">
+                    <asp:ImageButton ID="ImageButtonReturn" runat="server" />
+                    <uc:InputText ID="InputTextMEGNEVEZES" runat="server" />
+                    <asp:Label ID="LabelPtellID" runat="server" />
+                    <BelneDex:TextBoxInPairs ID="TextBoxInPairsPtellID" runat="server" />
+                    <uc:BrowseButton ID="BrowseButtonLakashasznalat" runat="server" />
+                    <uc:Popup ID="PopupPtellKodtar" runat="server" />
+                </asp:Panel>
+            </ContentTemplate>
+        </ajaxToolkit:TabPanel>
+    </ajaxToolkit:TabContainer>
+</asp:Content>

@@ -1,0 +1,27 @@
+<%@ Page Language="C#" MasterPageFile="~/WebIKSZ.Master" AutoEventWireup="true" Inherits="kozszolgalati.pages.WinIKSZ_Szoc.kodtarak.Penznem" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolderWinIKSZ" runat="server">
+    <asp:Panel ID="PanelKodtarak" runat="server" />
+    <asp:Panel ID="PanelAdatMegjelenito" runat="server" />
+    <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
+        <ContentTemplate>
+            <asp:GridView ID="GridViewData" runat="server" DataKeyNames="PenznemID" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT T.* FROM Penznem T" />
+        </ContentTemplate>
+    </uc:SzukitoControl>
+    <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />
+    <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
+        <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">
+            <ContentTemplate>
+                <asp:Panel ID="PanelAdatok" runat="server">
+                    <asp:ImageButton ID="ImageButtonReturn" runat="server" />
+                    <uc:InputText ID="InputTextRovidNev" runat="server" />
+                    <ajaxToolkit:FilteredTextBoxExtender ID="PenznemNev_FilteredTextBoxExtender" runat="server" />
+                    <uc:InputText ID="InputTextPenznemNev" runat="server" />
+                    <ajaxToolkit:FilteredTextBoxExtender ID="Precizio_FilteredTextBoxExtender" runat="server" />
+                    <uc:InputTextSimple ID="InputTextSimplePrecizio" runat="server" />
+                    <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxDefault" runat="server" />
+                </asp:Panel>
+            </ContentTemplate>
+        </ajaxToolkit:TabPanel>
+    </ajaxToolkit:TabContainer>
+</asp:Content>

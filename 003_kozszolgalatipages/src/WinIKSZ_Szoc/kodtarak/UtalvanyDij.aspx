@@ -1,0 +1,23 @@
+<%@ Page Language="C#" MasterPageFile="~/WebIKSZ.Master" AutoEventWireup="true" Inherits="kozszolgalati.pages.WinIKSZ_Szoc.kodtarak.UtalvanyDij" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolderWinIKSZ" runat="server">
+    <asp:Panel ID="PanelKodtarak" runat="server" />
+    <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
+        <ContentTemplate>
+            <asp:GridView ID="GridViewData" runat="server" DataKeyNames="UtalvanyDijID" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT T.* FROM PugyUtalvanyDij T" />
+        </ContentTemplate>
+    </uc:SzukitoControl>
+    <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />
+    <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
+        <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">
+            <ContentTemplate>
+                <asp:Panel ID="PanelAdatok" runat="server">
+                    <asp:ImageButton ID="ImageButtonReturn" runat="server" />
+                    <uc:InputText ID="InputTextAlsoHatar" runat="server" />
+                    <uc:InputText ID="InputTextFelsoHatar" runat="server" />
+                    <uc:InputText ID="InputTextUtalvanyDij" runat="server" />
+                </asp:Panel>
+            </ContentTemplate>
+        </ajaxToolkit:TabPanel>
+    </ajaxToolkit:TabContainer>
+</asp:Content>
