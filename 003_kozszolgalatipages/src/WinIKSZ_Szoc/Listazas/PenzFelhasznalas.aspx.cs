@@ -75,7 +75,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
 
             //Nyomtatás plusz gombok hozzáadása
 
-            ButtonPrint.Click += new ImageClickEventHandler(onPrintHavi);
+            ButtonPrint.Click += new ImageClickEventHandler(onPrint);
             ButtonPrint.Click += new ImageClickEventHandler(MyMasterControl.OnplussVis);
             MyMasterControl.addPlusControls(new Control[] { ButtonPrint, LblPrint }, SzukitoControlMaster, true, true);
 
