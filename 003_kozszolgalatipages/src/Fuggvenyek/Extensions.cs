@@ -149,6 +149,12 @@ namespace kozszolgalati
             return sb.ToString();
         }
 
+        /// <summary>A szöveg betűi fordított sorrendben (szövegként, nem karaktersorozatként).</summary>
+        public static string Reverse(this string s)
+        {
+            return s == null ? null : new string(Enumerable.Reverse(s).ToArray());
+        }
+
         public static string Capitalize(this IEnumerable<char> chars)
         {
             return chars == null ? null : new string(chars.ToArray()).Capitalize();

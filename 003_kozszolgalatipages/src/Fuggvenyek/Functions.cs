@@ -531,6 +531,16 @@ namespace Fuggvenyek
                     "Value", false) ?? defaultValue;
             }
 
+            /// <summary>GetStrDBParam on a connection of its own to the current database.</summary>
+            public static string GetStrDBParam(string name, string defaultValue)
+            {
+                using (SqlConnection con = new SqlConnection(ConnS_Func_Ret()))
+                {
+                    con.Open();
+                    return GetStrDBParam(con, name, defaultValue);
+                }
+            }
+
             public static void SetStrDBParam(SqlConnection con, string name, string value)
             {
                 execSqlcon(con, "EXEC dbo.SetStrDBParam @ParamName, @Value",

@@ -473,7 +473,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy
             }
         }
 
-        public static System.Data.DataTable getFalseLengths(System.Data.DataTable dt, String columNname, String columnTown, int maxlength, String type, String message,int start)
+        public static System.Data.DataTable getFalseLengths(System.Data.DataTable dt, String columNname, String columnTown, int maxlength, String type, String message, int start = 1)
         {
             System.Data.DataTable result = new System.Data.DataTable();
             result.Columns.Add("ID", typeof(Int32));

@@ -692,7 +692,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy
 
 
             }
-            MyMasterPage.InitLeszarmazottDataSzukito(GVLEszarmazott, szukitocontrol, MyTabContainer_Leszarmazott, AdatPanel, TBName, PK_field, SDSgrid, IssPostBack);
+            MyMasterPage.InitLeszarmazottDataSzukito(GVLEszarmazott, szukitocontrol, MyTabContainer_Leszarmazott, AdatPanel, TBName, PK_field, SDSgrid, IssPostBack, null);
             keszOKButton.Click += new ImageClickEventHandler(AdatkuldesVeglegesit);
             keszNOButton.Click += new ImageClickEventHandler(AdatkuldesMegse);
             UtalasiAdatokJarasBasic.ButtonDatumraAlkalmaz.Click += new ImageClickEventHandler(ButtonDatumAlkalmaz_Click);

@@ -1,6 +1,5 @@
 using BelneDex;
 using Fuggvenyek;
-using Fuggvenyek.Classes;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_BerLak;

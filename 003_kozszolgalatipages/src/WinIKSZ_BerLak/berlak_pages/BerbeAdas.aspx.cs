@@ -1516,16 +1516,16 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                 {
                     TempControlAtadas.isLezartRec = true;
                 }
-                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlLevonas);
-                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlNoveles);
-                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlEllEloiras);
-                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlDij);
-                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelBefizetesek);
+                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlLevonas, null);
+                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlNoveles, null);
+                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlEllEloiras, null);
+                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlDij, null);
+                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelBefizetesek, null);
 
                 // Co-tenants are reloaded by hand only for terminated records.
                 if (GraphicalCheckBoxMegszunt.Checked)
                 {
-                    TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlCsaladtagok);
+                    TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlCsaladtagok, null);
                 }
                 ((TextBox)TextBoxDBEljarasAllapot).Text = InputDropDownEljarasAllapot.Value ?? "";
             }

@@ -93,7 +93,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             MyMasterPage.InitLeszarmazottDataSzukito(
                 SzukitoControlMasterCsopEloiras.Grid, SzukitoControlMasterCsopEloiras,
                     TabContainer2, PanelAdatok, "BerLakBerbeAdas", "BA.ID",
-                        SzukitoControlMasterCsopEloiras.DsMaster, IsPostBack);
+                        SzukitoControlMasterCsopEloiras.DsMaster, IsPostBack, null);
             //register events
             ButtonPrint.Click += OnPrint;
             onlyRanger( );

@@ -61,7 +61,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             MyMasterControl.ButtonManipulation = new MasterControl.PlusEvent(ButtonManipulation);
 
 
-            MyMasterPage.InitLeszarmazottMasterDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainerMaster, PanelVisszafizetendo, "BerLakOvadekEloiras", "V.ID", SzukitoControlMaster.DsMaster, IsPostBack);
+            MyMasterPage.InitLeszarmazottMasterDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainerMaster, PanelVisszafizetendo, "BerLakOvadekEloiras", "V.ID", SzukitoControlMaster.DsMaster, IsPostBack, null);
             Fuggvenyek.Control_Functions.setPanelAdatokWidth(PanelVisszafizetendo);
 
             MyMasterPage.InitLeszarmazottDetailDataSzukito(SzukitoControlDetail.Grid, SzukitoControlDetail, TabContainerDetail, PanelVisszafizetve, "BerLakOvadek", "ID", SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBOvadekEloirasID, "OvadekEloirasID", ImageButtonReturnDetail);

@@ -695,7 +695,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             // If no query was built, because no group matched, the previous candidate list stays.
             if (select.Length > 0)
             {
-                DataTable tables = DBFuncs.getValueFromSqlCon<DataTable>(con, select, MyMasterPage.TextAdmin);
+                DataTable tables = DBFuncs.getValueFromSqlCon<DataTable>(con, select, null, null, null, MyMasterPage.TextAdmin);
                 Adatok.Streets = tables;
                 Store.storeLocalParams<Common.AltalanosEGyesites.Datas>(this.Page, "BerLakPalyazat", MyMasterPage.getModulID().ToString(), Adatok);
             }
@@ -712,7 +712,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                     WHERE PalyazatID={0}
                     ORDER BY Nev,PlusN", MyMasterControl.getSelectedID());
 
-            DataTable tables = DBFuncs.getValueFromSqlCon<DataTable>(con, select, MyMasterPage.TextAdmin);
+            DataTable tables = DBFuncs.getValueFromSqlCon<DataTable>(con, select, null, null, null, MyMasterPage.TextAdmin);
             if (tables != null && tables.Rows.Count > 0)
             {
                 // If any assigned applicant has status 'E', the tender counts as judged and the

@@ -249,8 +249,8 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                 // the query would be run with NULL.
                 if (InputPairsButtonUgyfelID.TextId.Length > 0)
                     loadEltartoAdat(con);
-                WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelAlapAdatok);
-                WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabpanelEgyuttlakok);
+                WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelAlapAdatok, null);
+                WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabpanelEgyuttlakok, null);
                 var kerelemTipus = GetTypeKerelem;
                 CalculatePersonPerArea(kerelemTipus);
             }
@@ -278,8 +278,8 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             {
                 if (!con.State.Equals(System.Data.ConnectionState.Open))
                     con.Open();
-                WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelAlapAdatok);
-                WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabpanelEgyuttlakok);
+                WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelAlapAdatok, null);
+                WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabpanelEgyuttlakok, null);
             }
             TextBoxDBEljarasAllapot.Text = "";
         }

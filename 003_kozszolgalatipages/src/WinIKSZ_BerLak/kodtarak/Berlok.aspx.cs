@@ -491,7 +491,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
 
         private void SetVisibleEgyediAzon( SqlConnection con)
         {
-            string labelName = Settings.GetStrDBParam(con, "BerAzonosito");
+            string labelName = Settings.GetStrDBParam(con, "BerAzonosito", "");
             if (labelName.Length > 0)
             {
                 InputTextKikForAzon.Label = labelName;

@@ -120,7 +120,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.kodtarak
         {
             if(InputTextSimpleOsszeg.Text != "" && InputTextSimpleSzazalek.Text != "")
             {
-                MessageControlMertek.myInitPage(false, "Nem adható meg mindkét mérték", width: "640");
+                MessageControlMertek.myInitPage(false, "Nem adható meg mindkét mérték", hossz: "640");
                 return false;
             }
             return true;
@@ -146,7 +146,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.kodtarak
                         {
                             con.Open();
                         }
-                        int? PugyUtalasTipusID = Fuggvenyek.DBFuncs.getValueFromSqlCon<int>(con, sqlstr, null, "PugyUtalasTipusID", exceptionMode: false);
+                        int? PugyUtalasTipusID = Fuggvenyek.DBFuncs.getValueFromSqlCon<int>(con, sqlstr, null, "PugyUtalasTipusID");
                         // If the chosen target has no transfer type, nothing is updated.
                         if (PugyUtalasTipusID.HasValue)
                         {

@@ -210,7 +210,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                     cmd.CommandText = cmdText;
                     Store.storeReportParams(this.Page, "", WebIKSZ.getModulIDStat().ToString(), cmd);
 
-                    PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruOTPFiokRpt.aspx?MODAL=1", 1000, 670);
+                    PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruOTPFiokRpt.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
                 }
             }
         }
@@ -518,7 +518,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                     cmd.CommandText = cmdText;
                     Store.storeReportParams(this.Page, "", WebIKSZ.getModulIDStat().ToString(), cmd);
 
-                    PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruOTPFiokRpt.aspx?MODAL=1", 1000, 670);
+                    PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruOTPFiokRpt.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
                 }
             }
         }

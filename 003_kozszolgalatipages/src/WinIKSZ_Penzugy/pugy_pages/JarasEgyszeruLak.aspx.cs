@@ -186,7 +186,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                                 if (dt_temp_output != null && dt_temp_output.Rows.Count > 0)
                                 {
                                     // megjelenítjük
-                                    kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", kozszolgalati.pages.WinIKSZ.WebIKSZ.getModulIDStat().ToString(),
+                                    kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", kozszolgalati.pages.WebIKSZ.getModulIDStat().ToString(),
                                                         dt_temp_output);
                                     Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/PugyLengthErrorReport.aspx?MODAL=1",
                                         1000, 670, '1', '0', '0', false);
@@ -328,7 +328,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                             if (dt_temp_output != null && dt_temp_output.Rows.Count > 0)
                             {
                                 // megjelenítjük
-                                kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", kozszolgalati.pages.WinIKSZ.WebIKSZ.getModulIDStat().ToString(),
+                                kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", kozszolgalati.pages.WebIKSZ.getModulIDStat().ToString(),
                                                     dt_temp_output);
                                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/PugyLengthErrorReport.aspx?MODAL=1",
                                     1000, 670, '1', '0', '0', false);
@@ -1171,7 +1171,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                             if (dt_temp_output != null && dt_temp_output.Rows.Count > 0)
                             {
                                 // megjelenítjük
-                                kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", kozszolgalati.pages.WinIKSZ.WebIKSZ.getModulIDStat().ToString(),
+                                kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", kozszolgalati.pages.WebIKSZ.getModulIDStat().ToString(),
                                                     dt_temp_output);
                                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/PugyLengthErrorReport.aspx?MODAL=1",
                                     1000, 670, '1', '0', '0', false);
@@ -1374,7 +1374,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 
             // The summary command holds only SQL text and no connection. The report page runs it
             // later.
-            kozszolgalati.Classes.ServerVariables.Store.storeReportSummary(this.Page, "", kozszolgalati.pages.WinIKSZ.WebIKSZ.getModulIDStat().ToString(), cmd);
+            kozszolgalati.Classes.ServerVariables.Store.storeReportSummary(this.Page, "", kozszolgalati.pages.WebIKSZ.getModulIDStat().ToString(), cmd);
 
             // The transfer list and its popup are only produced when the handover list box is
             // ticked. The summary above is always stored.
@@ -1409,11 +1409,11 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                     System.Data.SqlClient.SqlCommand cmd4 = new System.Data.SqlClient.SqlCommand();
                     cmd4.CommandText = SQLstr3;
          
-                kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", kozszolgalati.pages.WinIKSZ.WebIKSZ.getModulIDStat().ToString(),
+                kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", kozszolgalati.pages.WebIKSZ.getModulIDStat().ToString(),
                             cmd4);
                 // Parameters are stored twice, once as the bare command and once wrapped with the
                 // office head and summary command. The report page reads the one it expects.
-                kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", kozszolgalati.pages.WinIKSZ.WebIKSZ.getModulIDStat().ToString(),
+                kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", kozszolgalati.pages.WebIKSZ.getModulIDStat().ToString(),
                        new JarasEgyszeruRptParam(cmd4, MyMasterPage.TextHivatalVezeto, cmd));
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/JarasPostaRpt.aspx?MODAL=1",
                         1000, 670, '1', '0', '0', true);

@@ -71,7 +71,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 MyMasterControl.setWhere_plus(plus, "");
             }
             MyMasterPage.InitLeszarmazottDataSzukito(SzukitoControlMaster.Grid, SzukitoControlMaster, TabContainer2, PanelAdatok, "PugyPenzugyBontas", "PugyBontasID",
-                  SzukitoControlMaster.DsMaster, IsPostBack);
+                  SzukitoControlMaster.DsMaster, IsPostBack, null);
 
             if (!IsPostBack)
             {

@@ -289,7 +289,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 // bank reads; the name is "MU", the first five account digits, the sequence
                 // character, a dot and either the 3-digit day of year or a fixed "121".
                 Fuggvenyek.StringFunctions.SaveCorrectFile(Page.Request.PhysicalApplicationPath + "utalas\\" + basename, outstr, Fuggvenyek.Constants.CodePage.ibm852);
-                this.MyMasterPage.setLinkUzenet("~/utalas/" + basename);
+                this.MyMasterPage.setLinkUzenet("~/utalas/", basename);
                 MyMasterPage.setLinkUzenet("~/utalas/", basename);
                 OK = true;
             }

@@ -81,7 +81,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 
             if (this.RadioButtonListNyomtatvanyok.SelectedIndex == 0)
             {
-                osszevonas = this.MyMasterPage.getOsszevonasMertek(out list, out csoport);
+                osszevonas = this.MyMasterPage.GetOsszevonasMertek(out list, out csoport);
                 select =
                 " SELECT B.EllFormaTeljesNev,B.CimzettNevSzul+'<br/>'+B.UtalasCim as CimzettNev,isnull(B.Adoszam,'') as Adoszam, convert(VARCHAR(10), convert(int, round(sum(B.KifizetendoKerek),0)) )" + ((list.Length > 0) ? "+'<br/>'+" + list : "") + " AS Kifizetendo, '_________________________' as Alairas ," +
                 "row_number() over ( PARTITION BY B.EllFormaTeljesNev ORDER BY B.CimzettNevSzul" + ((csoport.Length > 1) ? "," + csoport.Substring(0, csoport.Length - 1) : "") + ") AS rank " +
@@ -94,7 +94,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 KifizetesiJegyzek.CommandText = select;
                 kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page,"",WebIKSZ.getModulIDStat().ToString(),KifizetesiJegyzek);
 
-                PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruKPRpt_KifJegyz.aspx?MODAL=1", 1000, 670);
+                PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruKPRpt_KifJegyz.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
             }
             if (this.RadioButtonListNyomtatvanyok.SelectedIndex == 1)
             {
@@ -107,7 +107,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 
                 KifizetesiJegyzek.CommandText = select;
                 kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page,"",WebIKSZ.getModulIDStat().ToString(),KifizetesiJegyzek);
-                PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruKPRpt_KifJegyzTom.aspx?MODAL=1", 1000, 670);
+                PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruKPRpt_KifJegyzTom.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
 
             }
             if (this.RadioButtonListNyomtatvanyok.SelectedIndex == 2)
@@ -134,7 +134,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 
                 KifizetesiJegyzek.CommandText = select;
                 kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", WebIKSZ.getModulIDStat().ToString(), KifizetesiJegyzek);
-                PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruKPRpt_CimletJegyzek.aspx?MODAL=1", 1000, 670);
+                PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruKPRpt_CimletJegyzek.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
             }
 
             if (this.RadioButtonListNyomtatvanyok.SelectedIndex == 3)
@@ -165,7 +165,7 @@ Group by X.EllFormaTeljesNev";
                 KifizetesiJegyzek.CommandText = select;
                 kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", WebIKSZ.getModulIDStat().ToString(), KifizetesiJegyzek);
                 kozszolgalati.Classes.ServerVariables.Store.storeReportSummary(this.Page, "", WebIKSZ.getModulIDStat().ToString(), new string[] { where, alairasok });
-                PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruKPRpt_CimletJegyzekOssz.aspx?MODAL=1", 800, 670);
+                PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/EgyszeruKPRpt_CimletJegyzekOssz.aspx?MODAL=1", 800, 670, '1', '0', '0', true);
             }
 
             if (this.RadioButtonListNyomtatvanyok.SelectedIndex == 4)
@@ -186,7 +186,7 @@ LEFT OUTER JOIN CimTelepules T ON (T.TelepulesID = P.SzulHely)
 WHERE " + where.Replace("B.","P.") ;
                 KifizetesiJegyzek.CommandText = select;
                 kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this.Page, "", WebIKSZ.getModulIDStat().ToString(), KifizetesiJegyzek);
-                PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/AtadasAtveteliJegyzek.aspx?MODAL=1", 1000, 670);
+                PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/AtadasAtveteliJegyzek.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
             }
         }
 

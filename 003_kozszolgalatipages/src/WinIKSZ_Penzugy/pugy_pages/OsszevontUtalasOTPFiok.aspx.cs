@@ -309,7 +309,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 // the same day with the same sequence number overwrites the earlier file.
                 StringFunctions.SaveCorrectFile(Page.Request.PhysicalApplicationPath + "utalas\\" + OIS, masfileba, global::Fuggvenyek.Constants.CodePage.ibm852);
 
-                MyMasterPage.setLinkUzenet("~/utalas/" + OIS);
+                MyMasterPage.setLinkUzenet("~/utalas/", OIS);
                 MyMasterPage.setLinkUzenet("~/utalas/", OIS);
                 ret = true;
             }

@@ -191,7 +191,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 string masfileba = TransformFunctions.ListToString(alldata);
                 StringFunctions.SaveCorrectFile(Page.Request.PhysicalApplicationPath + "utalas\\" + nap + O_azon, masfileba, global::Fuggvenyek.Constants.CodePage.ibm852);
 
-                MyMasterPage.setLink2Uzenet("~/utalas/" + nap + O_azon);
+                MyMasterPage.setLink2Uzenet("~/utalas/" + nap, O_azon);
                 MyMasterPage.setLink2Uzenet("~/utalas/" + nap, O_azon);
 
                 O_azon = "T" + InputTextNapiSorszam.Text.LPAD(2) + ".dat";
@@ -246,7 +246,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 }
                 masfileba = TransformFunctions.ListToString(alldata);
                 StringFunctions.SaveCorrectFile(Page.Request.PhysicalApplicationPath + "utalas\\" + nap + O_azon, masfileba, global::Fuggvenyek.Constants.CodePage.ibm852);
-                MyMasterPage.setLinkUzenet("~/utalas/" + nap + O_azon);
+                MyMasterPage.setLinkUzenet("~/utalas/" + nap, O_azon);
                 MyMasterPage.setLinkUzenet("~/utalas/" + nap, O_azon);
                 ret = true;
             }

@@ -20,7 +20,6 @@ using static Fuggvenyek.Constants;
 using System.IO.Compression;
 
 using System.Security.Cryptography.X509Certificates;
-using Fuggvenyek.PolgarTraceExtensions;
 
 
 using System.Text.RegularExpressions;
@@ -363,7 +362,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 string file = szamlatulaj + PPName;
                 string pp = StringFunctions.TransformFunctions.ListToString(fajl);
                 Fuggvenyek.StringFunctions.SaveCorrectFile(this.Page.Request.PhysicalApplicationPath + "utalas\\" + file, pp, Fuggvenyek.Constants.CodePage.ibm852);
-                MyMasterPage.setLinkUzenet("~/utalas/" + file);
+                MyMasterPage.setLinkUzenet("~/utalas/", file);
                 MyMasterPage.setLinkUzenet("~/utalas/", file);
 
                 rt = true;

@@ -20,7 +20,6 @@ using static Fuggvenyek.Constants;
 using System.IO.Compression;
 
 using System.Security.Cryptography.X509Certificates;
-using Fuggvenyek.PolgarTraceExtensions;
 
 using System.Text.RegularExpressions;
 
@@ -247,7 +246,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 string file = restricted_name;
                 string ff = StringFunctions.TransformFunctions.ListToString(fajl);
                 Fuggvenyek.StringFunctions.SaveCorrectFile(this.Page.Request.PhysicalApplicationPath + "utalas\\" + file, ff, Fuggvenyek.Constants.CodePage.ibm852);
-                MyMasterPage.setLinkUzenet("~/utalas/" + file);
+                MyMasterPage.setLinkUzenet("~/utalas/", file);
                 MyMasterPage.setLinkUzenet("~/utalas/",file);
 
                 rt = true;

@@ -202,7 +202,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 String TextFajl = Ugyfelcode + ".pom";
                 string txstr = StringFunctions.TransformFunctions.ListToString(sorok);
                 StringFunctions.SaveCorrectFile(this.Page.Request.PhysicalApplicationPath + "utalas\\" + TextFajl, txstr, Constants.CodePage.ibm852);
-                MyMasterPage.setLinkUzenet("~/utalas/" + TextFajl);
+                MyMasterPage.setLinkUzenet("~/utalas/", TextFajl);
                 MyMasterPage.setLinkUzenet("~/utalas/", TextFajl);
                 result = true;
             }

@@ -17,14 +17,14 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 
     #region Master oldal részek
 
-        private kozszolgalati.MasterAndDetail MyMasterPage;        
+        private kozszolgalati.pages.MasterAndDetail MyMasterPage;        
         private kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl MyMasterControl;
         private kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl MyDetailControl;
         protected void Page_Load(object sender, EventArgs e)
         {
             #region Master oldal betöltések
 
-            MyMasterPage = (kozszolgalati.MasterAndDetail)Page.Master;
+            MyMasterPage = (kozszolgalati.pages.MasterAndDetail)Page.Master;
 
             MyMasterControl = MyMasterPage.getGridMasterControl();
             MyDetailControl = MyMasterPage.getGridDetailControl();
@@ -88,7 +88,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             #region Belső
             System.Web.UI.WebControls.SqlDataSource DSBelso = SzukitoControlDetail.DsMaster;
 
-            MyMasterPage.InitLeszarmazottDetailDataSzukito(SzukitoControlDetail.Grid, SzukitoControlDetail, TabContainerDetail, PanelAdatokTag, "PugyBontasView", "PugyBontasID", DSBelso, IsPostBack, TextBoxDBTranzakcioID, "B.TranzakcioID");
+            MyMasterPage.InitLeszarmazottDetailDataSzukito(SzukitoControlDetail.Grid, SzukitoControlDetail, TabContainerDetail, PanelAdatokTag, "PugyBontasView", "PugyBontasID", DSBelso, IsPostBack, TextBoxDBTranzakcioID, "B.TranzakcioID", null);
             #endregion
             #endregion //master page-es alapok
 

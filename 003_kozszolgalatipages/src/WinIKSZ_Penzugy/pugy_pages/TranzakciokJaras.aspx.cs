@@ -87,10 +87,10 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             this.MyDetailControl.getDeleteButton().ToolTip = "Kifizetés visszavonása";
 
 
-            MyMasterPage.InitLeszarmazottMasterDataSzukito(this.SzukitoControlMaster.Grid, this.SzukitoControlMaster, this.TabContainerMaster, PanelTranzakciok, "PugyTranzakcio", "TranzakcioID", dsSz, IsPostBack);
+            MyMasterPage.InitLeszarmazottMasterDataSzukito(this.SzukitoControlMaster.Grid, this.SzukitoControlMaster, this.TabContainerMaster, PanelTranzakciok, "PugyTranzakcio", "TranzakcioID", dsSz, IsPostBack, null);
 
             MyMasterPage.InitLeszarmazottDetailDataSzukito(this.SzukitoControlDetail.Grid, this.SzukitoControlDetail, this.TabContainerDetail, PanelAdatokTag, "PugyBontasView", "PugyBontasID"
-                , SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBTranzakcioID, "B.TranzakcioID");
+                , SzukitoControlDetail.DsMaster, IsPostBack, TextBoxDBTranzakcioID, "B.TranzakcioID", null);
 
 
 
@@ -473,7 +473,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 
             MyMasterControl.Delete();
 
-            Controls_Muveletek.ControlDefault(null, this.SzukitoControlMaster.PanelSzukitomezok, 1);
+            Controls_Muveletek.ControlDefault(null, this.SzukitoControlMaster.PanelSzukitomezok, 1, null, null, null);
         }
 
 

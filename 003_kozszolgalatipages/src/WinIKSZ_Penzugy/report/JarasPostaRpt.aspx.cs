@@ -99,7 +99,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
             string hVezeto = Reg.getCurrentReg(this.Page).getLocation_name();
             LiteralHivatalVezeto.Text = JarasEgyszeruRpt.getHivatalVezeto(hivatalVezeto, hVezeto);
             MyMasterPage.setTitle_name("Átadó jegyzék postai utaláshoz");
-            MyMasterPage.setField(fieldnames, fields, fieldwidths, rowsStyleHeadOrData: rowsStyleHeadOrData, fieldsgroup: fieldsgroup, fieldsgroupStyle: fieldsgroupStyle);
+            MyMasterPage.setField(fieldnames, fields, fieldwidths, null, rowsStyleHeadOrData: rowsStyleHeadOrData, fieldsgroup: fieldsgroup, fieldsgroupStyle: fieldsgroupStyle);
             MyMasterPage.setDatumFormatumAllColumns(DateFormat.SHORT);
 
             // Index 6 is Cim with the case number column and 5 without, for example fields index 6

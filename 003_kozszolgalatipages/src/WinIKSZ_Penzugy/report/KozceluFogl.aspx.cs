@@ -72,11 +72,11 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                                         , " align='center'", "border-style:inset; border-width:thin;"));
 
             int db_t, o_t;
-            // The jogcim_szuro value "T" and, below, "R" select the two title groups whose rows
-            // are added up in lines 400-404.
-            MyMasterPage.foOsszeg(CheckBoxListChLB_Kozcelu, IgenyloLapok.Kifizetesek.TAH_KIFFOGLALKOZTATAS, IgenyloLapok.OperationType.TAH_TARGYHAVI, out db_t, out o_t, jogcim_szuro: "T");
+            // The cbl2_text value "T" and, below, "R" is the work mark (EF.Munkajel) of the
+            // full-time and part-time rows that are added up in lines 400-404.
+            MyMasterPage.foOsszeg(CheckBoxListChLB_Kozcelu, IgenyloLapok.Kifizetesek.TAH_KIFFOGLALKOZTATAS, IgenyloLapok.OperationType.TAH_TARGYHAVI, out db_t, out o_t, cbl2_text: "T");
             int db_e, o_e;
-            MyMasterPage.foOsszeg(CheckBoxListChLB_Kozcelu, IgenyloLapok.Kifizetesek.TAH_KIFFOGLALKOZTATAS, IgenyloLapok.OperationType.TAH_ELMARADT, out db_e, out o_e, jogcim_szuro: "T");
+            MyMasterPage.foOsszeg(CheckBoxListChLB_Kozcelu, IgenyloLapok.Kifizetesek.TAH_KIFFOGLALKOZTATAS, IgenyloLapok.OperationType.TAH_ELMARADT, out db_e, out o_e, cbl2_text: "T");
 
             adat.Append(MyMasterPage.createDataRow(new IgenyloLapok.Cell[]                                 // 1.sor - teljes
             {
@@ -102,9 +102,9 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
             }));
 
             int r_t, ro_t;
-            MyMasterPage.foOsszeg(CheckBoxListChLB_Kozcelu, IgenyloLapok.Kifizetesek.TAH_KIFFOGLALKOZTATAS, IgenyloLapok.OperationType.TAH_TARGYHAVI, out r_t, out ro_t, jogcim_szuro: "R");
+            MyMasterPage.foOsszeg(CheckBoxListChLB_Kozcelu, IgenyloLapok.Kifizetesek.TAH_KIFFOGLALKOZTATAS, IgenyloLapok.OperationType.TAH_TARGYHAVI, out r_t, out ro_t, cbl2_text: "R");
             int r_e, ro_e;
-            MyMasterPage.foOsszeg(CheckBoxListChLB_Kozcelu, IgenyloLapok.Kifizetesek.TAH_KIFFOGLALKOZTATAS, IgenyloLapok.OperationType.TAH_ELMARADT, out r_e, out ro_e, jogcim_szuro: "R");
+            MyMasterPage.foOsszeg(CheckBoxListChLB_Kozcelu, IgenyloLapok.Kifizetesek.TAH_KIFFOGLALKOZTATAS, IgenyloLapok.OperationType.TAH_ELMARADT, out r_e, out ro_e, cbl2_text: "R");
 
             adat.Append(MyMasterPage.createDataRow(new IgenyloLapok.Cell[]                                 // 1.sor - Részidős
             {

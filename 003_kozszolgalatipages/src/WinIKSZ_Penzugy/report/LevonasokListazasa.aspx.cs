@@ -63,7 +63,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
 
 
             MyMasterPage.setTitle_name("Levonások listája");
-            MyMasterPage.setField(fieldnames, fields, fieldwidths, rowsStyleHeadOrData: rowsStyleHeadOrData, fieldsgroup: fieldsgroup, fieldsgroupStyle: fieldsgroupStyle);
+            MyMasterPage.setField(fieldnames, fields, fieldwidths, null, rowsStyleHeadOrData: rowsStyleHeadOrData, fieldsgroup: fieldsgroup, fieldsgroupStyle: fieldsgroupStyle);
             MyMasterPage.setDatumFormatumAllColumns(DateFormat.SHORT);
 
             // The SQL is loaded only on the first request, so on postback the command string stays
