@@ -77,6 +77,15 @@ namespace Fuggvenyek
         }
 
         /// <summary>
+        /// The database (initial catalog) of the document-template connection of the current
+        /// request: the folder under which the documents of the rented flats are kept.
+        /// </summary>
+        public static string getIratmintaDatabase()
+        {
+            return new SqlConnectionStringBuilder(GetIratmintaConnectionStringByPage((Page)HttpContext.Current.Handler)).InitialCatalog;
+        }
+
+        /// <summary>
         /// Returns the shape TIP asks for: the DataSet, the first table, its rows, its first row,
         /// or the given column (the first one when column is null) of the first row. An empty
         /// first table gives default(TIP). As in the updater's copy, allrows tells the shapes

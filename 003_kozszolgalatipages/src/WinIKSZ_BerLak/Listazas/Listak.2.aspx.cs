@@ -379,7 +379,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
 
         private void initPanel()
         {
-            WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions.DesignFunctions.setPanelColor(
+            foreach (Panel panel in new Panel[] {
                         PanelFieldsLakas,
                         PanelSelectedFieldsLakas,
 
@@ -402,7 +402,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                         PanelSelectedFieldsHibaBejelento,
 
                         PanelFieldsKesedelmek,
-                        PanelSelectedFieldsKesedelmek);
+                        PanelSelectedFieldsKesedelmek }) WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions.DesignFunctions.setPanelColor(panel);
         }
 
         /// <summary>

@@ -201,7 +201,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
         {
             MyMasterPage = (kozszolgalati.pages.Szoc.WinIKSZ)Page.Master;
             MyMasterControl = MyMasterPage.getMasterControl();
-            MyMasterPage.initLeszarmazottData(isInit: true);
+            MyMasterPage.initLeszarmazottData(true);
             MyMasterPage.setHelpUrl(null, Page);
             MyMasterControl.showButtons(false);
             if (!IsPostBack)

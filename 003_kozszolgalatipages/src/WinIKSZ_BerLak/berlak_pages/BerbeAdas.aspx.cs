@@ -14,6 +14,7 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.Classes;
 using static kozszolgalati.Fuggvenyek;
+using static Fuggvenyek.DBFuncs;
 using static Fuggvenyek.Design;
 using kozszolgalati.pages.WinIKSZ_BerLak.kodtarak;
 using kozszolgalati.pages.iratminta;
@@ -124,7 +125,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             if (Page.Request.Params.Get("MODAL") == "1")
             {
                 SzukitoControlMaster.DsMaster.SelectCommand = SzukitoControlMaster.DsMaster.SelectCommand.Replace("WHERE 1=1", String.Format(@"WHERE 1=1 AND ISNULL(EljarasAllapot,'Q') IN ('E','M')"));
-                object _Obj = MyMasterPage.getElementFromHashTable("/berbeadas.aspx?id=399");
+                object _Obj = MyMasterPage.getElementFromHashTable("/berbeadas.aspx?id=399", false);
                 if (!IsPostBack)
                 {
                     MyMasterControl.ButtonNewVisible = MyMasterControl.ButtonEditVisible = MyMasterControl.ButtonModifyVisible = MyMasterControl.ButtonDeleteVisible = (_Obj != null);

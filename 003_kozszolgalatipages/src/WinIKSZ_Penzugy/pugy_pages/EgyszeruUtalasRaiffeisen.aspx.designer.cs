@@ -1,0 +1,16 @@
+namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
+{
+    public partial class EgyszeruUtalasRaiffeisen
+    {
+        protected global::kozszolgalati.pages.UserControls.InputDate InputDateTerhelesDatuma;
+        protected global::System.Web.UI.WebControls.DropDownList DropDownListHivatalSzamlaszam;
+        protected global::System.Web.UI.WebControls.TextBox TextBoxKezdemenyezokozl;
+        protected global::System.Web.UI.WebControls.Label LabelHivatalSzamlaszam;
+        protected global::System.Web.UI.WebControls.Panel PanelAdatok;
+        protected global::kozszolgalati.pages.UserControls.SzukitoControl SzukitoControlMaster;
+        protected global::AjaxControlToolkit.TabContainer TabContainer2;
+        protected global::System.Web.UI.WebControls.Panel PanelKodtarak;
+        protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxKozlemeny;
+        protected global::BelneDex.GraphicalCheckBox GraphicalCheckBoxAtadojegyzek;
+    }
+}
