@@ -45,7 +45,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.UserControls
                 INNER JOIN {0}EllFelvetel F ON P.FelvetelID=F.FelvetelID";
         private const string SQL_WHERE = " WHERE B.EsedekesDatum BETWEEN @datumtol AND @datumig AND B.UtalasDatum IS NULL AND B.Fizetve<>'F'";
 
-        public const string SQL_UTALASTIPUS = "SELECT DISTINCT B.UtalasTipusID, UT.PugyUtalasTipus, @db{1} AS db" + SQL_FROM +
+        public const string SQL_UTALASTIPUS = "SELECT DISTINCT B.UtalasTipusID, UT.PugyUtalasTipus, UT.UtalasFajta, @db{1} AS db" + SQL_FROM +
             " INNER JOIN {0}PugyUtalasTipus UT ON B.UtalasTipusID=UT.PugyUtalasTipusID" + SQL_WHERE + " ORDER BY UT.PugyUtalasTipus;";
         public const string SQL_TAMOGATASOK = "SELECT DISTINCT F.EllFormaID, FO.EllFormaTeljesNev" + SQL_FROM +
             " INNER JOIN {0}EllForma FO ON F.EllFormaID=FO.EllFormaID" + SQL_WHERE + " ORDER BY FO.EllFormaTeljesNev;";
@@ -400,15 +400,30 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.UserControls
         }
 
         /// <summary>
-        /// Ticks in each database's transfer types only those of the master's kind: the post
-        /// ("Posta") or the bank transfer ("GIRO"), the names the masters close the transfer with.
+        /// Ticks in each database's transfer types only those of the master's kind, by the type's
+        /// UtalasFajta as the benefit pages read it: the post (2) or the bank transfer (1 and 5).
         /// </summary>
         public void kijelolFajta(bool posta)
         {
-            string name = EgyszeruUtalas.UtTipNev[posta ? 1 : 4].Trim();
+            DataSet set = SessionFunctions.getStaticSessionByID<DataSet>(SESSION_UTTIP_IN_UTALAS);
+            if (set == null) return;
             foreach (CheckBoxList list in PanelUtalasTipusok.Controls.OfType<CheckBoxList>())
+            {
+                string database = list.Attributes["data-database"];
+                if (!set.Tables.Contains(database)) continue;
+                DataTable table = set.Tables[database];
                 foreach (ListItem item in list.Items)
-                    item.Selected = item.Text.IndexOf(name, StringComparison.OrdinalIgnoreCase) > -1;
+                {
+                    DataRow row = table.AsEnumerable().FirstOrDefault(r => r["UtalasTipusID"].ToString() == item.Value);
+                    item.Selected = row != null && Fajta(row["UtalasFajta"].ToString(), posta);
+                }
+            }
+        }
+
+        /// <summary>Whether a transfer type of the given UtalasFajta belongs to the post (2) or to the bank (1, 5).</summary>
+        public static bool Fajta(string utalasFajta, bool posta)
+        {
+            return posta ? utalasFajta == "2" : (utalasFajta == "1" || utalasFajta == "5");
         }
     }
 }

@@ -1,0 +1,61 @@
+<%@ Page Language="C#" MasterPageFile="~/pages/WinIKSZ_Penzugy/JarasEgyszUtalas.Master" AutoEventWireup="true" Inherits="kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages.JarasEgyszeruGIRO" %>
+<asp:Content ID="ContentContentPlaceHolderWinIKSZ2" ContentPlaceHolderID="ContentPlaceHolderWinIKSZ2" runat="server">
+    <asp:Panel ID="PanelKodtarak" runat="server">
+        <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
+            <ContentTemplate>
+                <asp:GridView ID="GridViewData" runat="server" AutoGenerateColumns="false" DataKeyNames="PugyBontasID" AllowPaging="true" AllowSorting="true">
+                    <Columns>
+                        <asp:BoundField DataField="PugyBontasID" HeaderText="Azonosító" />
+                        <asp:BoundField DataField="CimzettNev" HeaderText="Címzett" SortExpression="CimzettNev" />
+                        <asp:BoundField DataField="EllFormaTeljesNev" HeaderText="Ellátás" SortExpression="EllFormaTeljesNev" />
+                        <asp:BoundField DataField="EsedekesDatum" HeaderText="Esedékes" SortExpression="EsedekesDatum" DataFormatString="{0:yyyy.MM.dd}" />
+                        <asp:BoundField DataField="Kifizetendo" HeaderText="Fizetendő" SortExpression="Kifizetendo" />
+                        <asp:BoundField DataField="KifizetendoKerek" HeaderText="Fizetendő" SortExpression="KifizetendoKerek" />
+                        <asp:BoundField DataField="JogcimTeljesNev" HeaderText="Jogcím" SortExpression="JogcimTeljesNev" />
+                        <asp:BoundField DataField="FelvUgyiratszam" HeaderText="Ügyiratszám" SortExpression="FelvUgyiratszam" />
+                    </Columns>
+                </asp:GridView>
+                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT B.PugyBontasID, B.CimzettNev, B.EllFormaTeljesNev, B.EsedekesDatum, B.Kifizetendo, B.KifizetendoKerek, B.JogcimTeljesNev, B.FelvUgyiratszam FROM PugyTetelekWebViewFirst B WHERE 1=1"></asp:SqlDataSource>
+            </ContentTemplate>
+        </uc:SzukitoControl>
+    </asp:Panel>
+    <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
+        <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
+            <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="Állomány adatai">
+                <ContentTemplate>
+                    <asp:Panel ID="PanelAdatok" runat="server">
+                        <uc:InputDate ID="InputDateTerhelesDatuma" runat="server" />
+                        <asp:RangeValidator ID="RangeValidatorNapiSorszam" runat="server" ControlToValidate="InputTextNapiSorszam" Display="None" Visible="false" MinimumValue="1" MaximumValue="99" Type="Integer" />
+                        <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderNapiSorszam" runat="server" TargetControlID="RangeValidatorNapiSorszam" />
+                        <ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderNapiSorszam" runat="server" TargetControlID="InputTextNapiSorszam" FilterType="Numbers" />
+                        <uc:InputText ID="InputTextNapiSorszam" runat="server" />
+                        <asp:Label ID="LabelHivatalSzamlaszam" runat="server" />
+                        <asp:RequiredFieldValidator ID="RequiredFieldValidatorHivatalSzamlaszam" runat="server" ControlToValidate="DropDownListHivatalSzamlaszam" Display="None" />
+                        <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderHivatalSzamlaszam" runat="server" TargetControlID="RequiredFieldValidatorHivatalSzamlaszam" />
+                        <asp:DropDownList ID="DropDownListHivatalSzamlaszam" runat="server" DataSourceID="DSSzamlaszam" DataTextField="Megnevezes" DataValueField="PugyUtalasTipusID" />
+                        <asp:SqlDataSource ID="DSSzamlaszam" runat="server" SelectCommand="SELECT PugyUtalasTipusID, Szamlaszam+' '+PugyUtalasTipus AS Megnevezes FROM PugyUtalasTipus WHERE Aktiv=1 AND ISNULL(Szamlaszam,'')&lt;&gt;'' AND UtalasFajta IN (1,5) ORDER BY PugyUtalasTipus" />
+                        <asp:Label ID="LabelKTK" runat="server" />
+                        <asp:TextBox ID="TextBoxKTK" runat="server" />
+                        <asp:Label ID="LabelKozlemeny1" runat="server" />
+                        <asp:DropDownList ID="DropDownListKozlemeny1" runat="server" />
+                        <asp:Label ID="LabelKozlemeny2" runat="server" />
+                        <asp:DropDownList ID="DropDownListKozlemeny2" runat="server" />
+                        <asp:Label ID="LabelKozlemeny3" runat="server" />
+                        <asp:DropDownList ID="DropDownListKozlemeny3" runat="server" />
+                        <uc:InputDate ID="InputDateEloallitasDatuma" runat="server" />
+                        <asp:Label ID="LabelCsopMegB" runat="server" />
+                        <asp:RequiredFieldValidator ID="RequiredFieldValidatorCsopMegB" runat="server" ControlToValidate="TextBoxInPairsCsopMegB" Display="None" />
+                        <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderCsopMegB" runat="server" TargetControlID="RequiredFieldValidatorCsopMegB" />
+                        <BelneDex:TextBoxInPairs ID="TextBoxInPairsCsopMegB" runat="server" />
+                        <uc:BrowseButton ID="BrowseButtonCsopMegB" runat="server" />
+                        <asp:Label ID="LabelKezdemenyezokozl" runat="server" />
+                        <asp:TextBox ID="TextBoxKezdemenyezokozl" runat="server" />
+                        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxAtadojegyzek" runat="server" />
+                        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxKozlemeny" runat="server" />
+                        <uc:Popup ID="PopupCsoportosMegb" runat="server" />
+                    </asp:Panel>
+                </ContentTemplate>
+            </ajaxToolkit:TabPanel>
+        </ajaxToolkit:TabContainer>
+    </asp:Panel>
+</asp:Content>
