@@ -217,7 +217,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 }
                 cmd.CommandText = sql;
                 ServerVariables.Store.storeReportParams<SqlCommand>(Page, "", WebIKSZ.getModulIDStat().ToString(), cmd);
-                Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/LevonasokListazasaRpt.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
+                Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Penzugy/report/LevonasokListazasa.aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
             }
         }
         protected void Levalogat_Click(object sender, EventArgs e)
