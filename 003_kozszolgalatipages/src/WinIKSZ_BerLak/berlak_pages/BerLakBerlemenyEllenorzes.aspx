@@ -3,8 +3,20 @@
     <asp:Panel ID="PanelKodtarak" runat="server">
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
-                <asp:GridView ID="GridViewData" runat="server" AutoGenerateColumns="false" />
-                <asp:SqlDataSource ID="dsMaster" runat="server" />
+                <asp:GridView ID="GridViewData" runat="server" DataKeyNames="ID" AllowPaging="true" AllowSorting="true" AutoGenerateColumns="false">
+                    <Columns>
+                        <asp:BoundField DataField="ID" HeaderText="Azonosító" SortExpression="ID" />
+                        <asp:BoundField DataField="UgyfelNev" HeaderText="Bérlő" SortExpression="UgyfelNev" />
+                        <asp:BoundField DataField="EsedekesDatum" HeaderText="Esedékes" SortExpression="EsedekesDatum" />
+                        <asp:BoundField DataField="EllenorzesDatuma" HeaderText="Ellenőrzés" SortExpression="EllenorzesDatuma" />
+                        <asp:BoundField DataField="MainID" HeaderText="MainID" SortExpression="MainID" />
+                    </Columns>
+                </asp:GridView>
+                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT BE.ID, U.UgyfelNev, BE.EsedekesDatum, BE.EllenorzesDatuma, BE.BerbeAdasID AS MainID FROM BerLakBerlemenyEllenorzes BE LEFT OUTER JOIN BerLakBerbeAdas BA ON BE.BerbeAdasID=BA.ID LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID WHERE 1=1">
+                    <SelectParameters>
+                        <asp:Parameter Name="Where" Type="String" DefaultValue="1=1" />
+                    </SelectParameters>
+                </asp:SqlDataSource>
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

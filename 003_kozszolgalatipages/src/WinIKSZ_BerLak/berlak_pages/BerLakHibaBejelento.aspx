@@ -4,8 +4,16 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
                 <ContentTemplate>
-                    <asp:GridView ID="GridViewData" runat="server" AutoGenerateColumns="false" />
-                    <asp:SqlDataSource ID="dsMaster" runat="server" />
+                    <asp:GridView ID="GridViewData" runat="server" DataKeyNames="ID" AllowPaging="true" AllowSorting="true" AutoGenerateColumns="false">
+                        <Columns>
+                            <asp:BoundField DataField="ID" HeaderText="Azonosító" SortExpression="ID" />
+                            <asp:BoundField DataField="BejelentesDatuma" HeaderText="Bejelentés" SortExpression="BejelentesDatuma" />
+                            <asp:BoundField DataField="BejelentesiSzam" HeaderText="Bejelentési szám" SortExpression="BejelentesiSzam" />
+                            <asp:BoundField DataField="BejelentoNeve" HeaderText="Bejelentő" SortExpression="BejelentoNeve" />
+                            <asp:BoundField DataField="HibaLeirasa" HeaderText="Hiba" SortExpression="HibaLeirasa" />
+                        </Columns>
+                    </asp:GridView>
+                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT HB.ID, HB.BejelentesDatuma, HB.BejelentesiSzam, HB.BejelentoNeve, HB.HibaLeirasa FROM BerLakHibaBejelento HB WHERE 1=1" />
                 </ContentTemplate>
             </uc:SzukitoControl>
         </asp:Panel>
@@ -19,7 +27,10 @@
                         <asp:Label ID="LabelHibaBejelentoHibaFelvetel" runat="server" />
                         <uc:InputDate ID="InputDateBejelentesDatuma" runat="server" Field="BejelentesDatuma" />
                         <uc:InputText ID="InputTextBejelentesiSzam" runat="server" Field="BejelentesiSzam" />
-                        <asp:RadioButtonList ID="RadioButtonListBejelentoABerlo" runat="server" />
+                        <asp:RadioButtonList ID="RadioButtonListBejelentoABerlo" runat="server">
+                            <asp:ListItem Value="0" Text="Más" />
+                            <asp:ListItem Value="1" Text="A bérlő" />
+                        </asp:RadioButtonList>
                         <uc:BreakLine ID="BreakLineHibaBejelentoBejelento" runat="server" />
                         <uc:InputText ID="InputTextBejelentoNeve" runat="server" Field="BejelentoNeve" />
                         <uc:InputText ID="InputTextBejelentoTelefon" runat="server" Field="BejelentoTelefon" />

@@ -10,8 +10,18 @@
     <asp:Panel ID="PanelAdatMegjelenito" runat="server">
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
-                <asp:GridView ID="GridViewData" runat="server" AutoGenerateColumns="false" />
-                <asp:SqlDataSource ID="dsMaster" runat="server" />
+                <asp:GridView ID="GridViewData" runat="server" DataKeyNames="ID" AllowPaging="true" AllowSorting="true" AutoGenerateColumns="false">
+                    <Columns>
+                        <asp:BoundField DataField="ID" HeaderText="Azonosító" SortExpression="ID" />
+                        <asp:BoundField DataField="UgyfelNev" HeaderText="Bérlő" SortExpression="UgyfelNev" />
+                        <asp:BoundField DataField="Cim" HeaderText="Lakás" SortExpression="Cim" />
+                        <asp:BoundField DataField="Jogcim" HeaderText="Jogcím" SortExpression="Jogcim" />
+                        <asp:BoundField DataField="BerlesDatum" HeaderText="Bérbeadás" SortExpression="BerlesDatum" />
+                        <asp:BoundField DataField="BerlesVege" HeaderText="Bérlet vége" SortExpression="BerlesVege" />
+                        <asp:BoundField DataField="EljarasAllapot" HeaderText="Állapot" SortExpression="EljarasAllapot" />
+                    </Columns>
+                </asp:GridView>
+                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT BA.ID, U.UgyfelNev, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, J.Megnevezes AS Jogcim, BA.BerlesDatum, BA.BerlesVege, BA.EljarasAllapot FROM BerLakBerbeAdas BA LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID LEFT OUTER JOIN BerLakLakasok L ON BA.LakasID=L.ID LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID LEFT OUTER JOIN BerLakJogcim J ON BA.JogcimID=J.ID WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -23,7 +33,10 @@
                         <asp:ImageButton ID="ImageButtonReturn" runat="server" />
                     </asp:Panel>
                     <asp:Panel ID="PanelMegallapitasTipusa" runat="server">
-                        <asp:RadioButtonList ID="RadioButtonListFeltetel" runat="server" />
+                        <asp:RadioButtonList ID="RadioButtonListFeltetel" runat="server">
+                            <asp:ListItem Value="0" Text="Pályázat alapján" />
+                            <asp:ListItem Value="1" Text="Igénylési lista alapján" />
+                        </asp:RadioButtonList>
                     </asp:Panel>
                     <asp:Panel ID="PanelPalyazat" runat="server">
                         <uc:InputPairsButton ID="InputPairsButtonPalyazatID" runat="server" Field="PalyazatID" />
@@ -396,7 +409,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelJobs" runat="server" HeaderText="Jobs">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlJobs" runat="server" />
-                    <asp:SqlDataSource ID="dsJobs" runat="server" SelectCommand="SELECT * FROM BerLakJob WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,Felelos,Tipus,JobRogzitesDatuma,HatarIdo,Koltseg,JobKezdete,JobMegnevezes,Kivitelezo,Leiras,Elvegezve,Ellenorizte,EllenorzesDatuma,JobsAlapterulet,JobsSzobaszam,FelSzobaSzam,JobsKomfortfokozat,JobsUgyfelID,JobsLakasID,JBerbeAdasID,Hivatal">
+                    <asp:SqlDataSource ID="dsJobs" runat="server" SelectCommand="SELECT * FROM BerLakJob WHERE BerbeAdasID=@BerbeAdasID OR LakasID=@LakasID" UpdateCommand="BerbeAdasID,Felelos,Tipus,JobRogzitesDatuma,HatarIdo,Koltseg,JobKezdete,JobMegnevezes,Kivitelezo,Leiras,Elvegezve,Ellenorizte,EllenorzesDatuma,JobsAlapterulet,JobsSzobaszam,FelSzobaSzam,JobsKomfortfokozat,JobsUgyfelID,JobsLakasID,JBerbeAdasID,Hivatal">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -436,7 +449,11 @@
             <ajaxToolkit:TabPanel ID="TabPanelKesedelem" runat="server" HeaderText="Kesedelem">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlKesedelem" runat="server" />
-                    <asp:SqlDataSource ID="dsKesedelem" runat="server" />
+                    <asp:SqlDataSource ID="dsKesedelem" runat="server" SelectCommand="SELECT * FROM BerLakKesedelem WHERE BerbeAdasID=@BerbeAdasID">
+                        <SelectParameters>
+                            <asp:Parameter Name="BerbeAdasID" Type="Int32" />
+                        </SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="TempControlokKesedelem" runat="server">
                         <uc:InputTextSimple ID="InputTextSimpleTipus" runat="server" Field="Tipus" />
                         <uc:InputTextSimple ID="InputTextSimpleNev" runat="server" Field="Nev" />

@@ -9,8 +9,17 @@
     <asp:Panel ID="PanelAdatMegjelenito" runat="server">
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
-                <asp:GridView ID="GridViewData" runat="server" AutoGenerateColumns="false" />
-                <asp:SqlDataSource ID="dsMaster" runat="server" />
+                <asp:GridView ID="GridViewData" runat="server" DataKeyNames="ID" AllowPaging="true" AllowSorting="true" AutoGenerateColumns="false">
+                    <Columns>
+                        <asp:BoundField DataField="ID" HeaderText="Azonosító" SortExpression="ID" />
+                        <asp:BoundField DataField="Cim" HeaderText="Cím" SortExpression="Cim" />
+                        <asp:BoundField DataField="Helyrajziszam" HeaderText="Helyrajzi szám" SortExpression="Helyrajziszam" />
+                        <asp:BoundField DataField="Alapterulet" HeaderText="Alapterület" SortExpression="Alapterulet" />
+                        <asp:BoundField DataField="Szobaszam" HeaderText="Szobaszám" SortExpression="Szobaszam" />
+                        <asp:BoundField DataField="Komfort" HeaderText="Komfortfokozat" SortExpression="Komfort" />
+                    </Columns>
+                </asp:GridView>
+                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT kk.* FROM (SELECT L.ID, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, L.Helyrajziszam, L.Alapterulet, L.Szobaszam, K.MEGNEVEZES AS Komfort FROM BerLakLakasok L LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID LEFT OUTER JOIN SzeHaztartasKomfort K ON L.Komfortfokozat=K.ID) kk WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -149,7 +158,10 @@
                     <asp:Panel ID="TempControlokFaulty" runat="server">
                         <uc:InputDate ID="InputDateBejelentesDatuma" runat="server" Field="BejelentesDatuma" />
                         <uc:InputTextSimple ID="InputTextSimpleBejelentesiSzam" runat="server" Field="BejelentesiSzam" />
-                        <asp:RadioButtonList ID="RadioButtonListBejelentoABerlo" runat="server" />
+                        <asp:RadioButtonList ID="RadioButtonListBejelentoABerlo" runat="server">
+                            <asp:ListItem Value="0" Text="Más" />
+                            <asp:ListItem Value="1" Text="A bérlő" />
+                        </asp:RadioButtonList>
                         <uc:BreakLine ID="BreakLineHibaBejelentoBejelento" runat="server" />
                         <uc:InputTextSimple ID="InputTextSimpleBejelentoNeve" runat="server" Field="BejelentoNeve" />
                         <uc:InputTextSimple ID="InputTextSimpleTelefon" runat="server" Field="Telefon" />
@@ -176,7 +188,11 @@
             <ajaxToolkit:TabPanel ID="TabPanelBerlo" runat="server" HeaderText="Berlo">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlBerlo" runat="server" />
-                    <asp:SqlDataSource ID="dsBerlo" runat="server" />
+                    <asp:SqlDataSource ID="dsBerlo" runat="server" SelectCommand="SELECT BA.ID, U.UgyfelNev, BA.BerlesDatum, BA.BerlesVege, BA.EljarasAllapot FROM BerLakBerbeAdas BA LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID WHERE BA.LakasID=@LakasokID">
+                        <SelectParameters>
+                            <asp:Parameter Name="LakasokID" Type="Int32" />
+                        </SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="TempControlokBerlo" runat="server">
                         <uc:InputTextSimple ID="InputTextSimpleJogcimID" runat="server" Field="JogcimID" />
                         <uc:BreakLine ID="BreakLine6" runat="server" />
@@ -202,7 +218,11 @@
             <ajaxToolkit:TabPanel ID="TabPanelKesedelem" runat="server" HeaderText="Kesedelem">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlKesedelem" runat="server" />
-                    <asp:SqlDataSource ID="dsKesedelem" runat="server" />
+                    <asp:SqlDataSource ID="dsKesedelem" runat="server" SelectCommand="SELECT BK.* FROM BerLakKesedelem BK INNER JOIN BerLakBerbeAdas BA ON BK.BerbeAdasID=BA.ID WHERE BA.LakasID=@LakasokID">
+                        <SelectParameters>
+                            <asp:Parameter Name="LakasokID" Type="Int32" />
+                        </SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="TempControlokKesedelem" runat="server">
                         <uc:InputTextSimple ID="InputTextSimpleKesUgyfelNev" runat="server" Field="KesUgyfelNev" />
                         <uc:InputTextSimple ID="InputTextSimpleKesSzulIdo" runat="server" Field="KesSzulIdo" />
