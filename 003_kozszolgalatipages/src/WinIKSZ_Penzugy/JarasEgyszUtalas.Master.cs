@@ -496,7 +496,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy
             {
                 var fl2 = (from item in fl.Distinct()
                           orderby item[1], item[0] descending //town, then name
-                            select result.LoadDataRow(new Object[] { ii++, item[0], item[1], message, type }, false));
+                            select result.LoadDataRow(new Object[] { ii++, item[0], item[1], type, message }, false));
 
                 return fl2.CopyToDataTable();
             }
