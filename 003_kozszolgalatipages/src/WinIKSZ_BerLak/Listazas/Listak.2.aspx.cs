@@ -379,7 +379,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
 
         private void initPanel()
         {
-            foreach (Panel panel in new Panel[] {
+            WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions.DesignFunctions.setPanelColor(
                         PanelFieldsLakas,
                         PanelSelectedFieldsLakas,
 
@@ -402,7 +402,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                         PanelSelectedFieldsHibaBejelento,
 
                         PanelFieldsKesedelmek,
-                        PanelSelectedFieldsKesedelmek }) WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions.DesignFunctions.setPanelColor(panel);
+                        PanelSelectedFieldsKesedelmek);
         }
 
         /// <summary>
