@@ -77,6 +77,15 @@ namespace Fuggvenyek
         }
 
         /// <summary>
+        /// The database (initial catalog) of the document-template connection of the current
+        /// request: the folder under which the documents of the rented flats are kept.
+        /// </summary>
+        public static string getIratmintaDatabase()
+        {
+            return new SqlConnectionStringBuilder(GetIratmintaConnectionStringByPage((Page)HttpContext.Current.Handler)).InitialCatalog;
+        }
+
+        /// <summary>
         /// Returns the shape TIP asks for: the DataSet, the first table, its rows, its first row,
         /// or the given column (the first one when column is null) of the first row. An empty
         /// first table gives default(TIP). As in the updater's copy, allrows tells the shapes
@@ -529,6 +538,16 @@ namespace Fuggvenyek
                 return getValueFromSqlCon<string>(con, "SELECT dbo.GetStrDBParam(@ParamName, @Default) AS Value",
                     new SqlParameter[] { new SqlParameter("@ParamName", name), new SqlParameter("@Default", (object)defaultValue ?? DBNull.Value) },
                     "Value", false) ?? defaultValue;
+            }
+
+            /// <summary>GetStrDBParam on a connection of its own to the current database.</summary>
+            public static string GetStrDBParam(string name, string defaultValue)
+            {
+                using (SqlConnection con = new SqlConnection(ConnS_Func_Ret()))
+                {
+                    con.Open();
+                    return GetStrDBParam(con, name, defaultValue);
+                }
             }
 
             public static void SetStrDBParam(SqlConnection con, string name, string value)

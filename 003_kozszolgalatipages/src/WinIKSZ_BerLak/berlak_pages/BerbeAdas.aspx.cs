@@ -14,6 +14,7 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.Classes;
 using static kozszolgalati.Fuggvenyek;
+using static Fuggvenyek.DBFuncs;
 using static Fuggvenyek.Design;
 using kozszolgalati.pages.WinIKSZ_BerLak.kodtarak;
 using kozszolgalati.pages.iratminta;
@@ -124,7 +125,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             if (Page.Request.Params.Get("MODAL") == "1")
             {
                 SzukitoControlMaster.DsMaster.SelectCommand = SzukitoControlMaster.DsMaster.SelectCommand.Replace("WHERE 1=1", String.Format(@"WHERE 1=1 AND ISNULL(EljarasAllapot,'Q') IN ('E','M')"));
-                object _Obj = MyMasterPage.getElementFromHashTable("/berbeadas.aspx?id=399");
+                object _Obj = MyMasterPage.getElementFromHashTable("/berbeadas.aspx?id=399", false);
                 if (!IsPostBack)
                 {
                     MyMasterControl.ButtonNewVisible = MyMasterControl.ButtonEditVisible = MyMasterControl.ButtonModifyVisible = MyMasterControl.ButtonDeleteVisible = (_Obj != null);
@@ -1516,16 +1517,16 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                 {
                     TempControlAtadas.isLezartRec = true;
                 }
-                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlLevonas);
-                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlNoveles);
-                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlEllEloiras);
-                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlDij);
-                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelBefizetesek);
+                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlLevonas, null);
+                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlNoveles, null);
+                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlEllEloiras, null);
+                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlDij, null);
+                TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelBefizetesek, null);
 
                 // Co-tenants are reloaded by hand only for terminated records.
                 if (GraphicalCheckBoxMegszunt.Checked)
                 {
-                    TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlCsaladtagok);
+                    TempControl.TempControlGridInitManual(_sqlKapcsolat, MyMasterPage, TabPanelTempControlCsaladtagok, null);
                 }
                 ((TextBox)TextBoxDBEljarasAllapot).Text = InputDropDownEljarasAllapot.Value ?? "";
             }

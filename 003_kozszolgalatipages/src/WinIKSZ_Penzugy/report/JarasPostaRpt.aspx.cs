@@ -48,11 +48,15 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
             MyMasterPage = (ReportMaster)this.Page.Master;
 
             setParameters();
+            // Opened without stored report parameters (on its own, or after the session ended), the report shows its empty columns.
+            if (reportSummary == null)
+            {
+                MyMasterPage.setField(fieldnames, fields, fieldwidths, null, rowsStyleHeadOrData: rowsStyleHeadOrData, fieldsgroup: fieldsgroup, fieldsgroupStyle: fieldsgroupStyle);
+                return;
+            }
 
 
-
-            // Assumes the stored parameters were found and the summary query returns at least one
-            // row; a null reportSummary or an empty result throws here.
+            // Assumes the summary query returns at least one row; an empty result throws here.
             DataTable dt = DBFuncs.getValueFromSql<DataTable>(reportSummary.CommandText);
             DataRow dR = dt.Rows[0];
 
@@ -99,7 +103,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
             string hVezeto = Reg.getCurrentReg(this.Page).getLocation_name();
             LiteralHivatalVezeto.Text = JarasEgyszeruRpt.getHivatalVezeto(hivatalVezeto, hVezeto);
             MyMasterPage.setTitle_name("Átadó jegyzék postai utaláshoz");
-            MyMasterPage.setField(fieldnames, fields, fieldwidths, rowsStyleHeadOrData: rowsStyleHeadOrData, fieldsgroup: fieldsgroup, fieldsgroupStyle: fieldsgroupStyle);
+            MyMasterPage.setField(fieldnames, fields, fieldwidths, null, rowsStyleHeadOrData: rowsStyleHeadOrData, fieldsgroup: fieldsgroup, fieldsgroupStyle: fieldsgroupStyle);
             MyMasterPage.setDatumFormatumAllColumns(DateFormat.SHORT);
 
             // Index 6 is Cim with the case number column and 5 without, for example fields index 6
@@ -157,6 +161,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                 this.reportSummary = param.ReportSummary;
                 hivatalVezeto = param.HivatalVezeto;
             }
+            else return;
 
             string location = Reg.getCurrentReg(this.Page).getLocation_name();
 
