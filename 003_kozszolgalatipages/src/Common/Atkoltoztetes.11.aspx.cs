@@ -7,13 +7,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using static kozszolgalati.pages.Szoc.FunctionsSzoc;
 using static kozszolgalati.Fuggvenyek;
 using System.Diagnostics.Eventing.Reader;
-using static kozszolgalati.pages.Common.adatok;
 using static kozszolgalati.pages.Szoc.WinIKSZ;
-using static Fuggvenyek.GeneralFunctions;
-using static _123HtmlParse;
 
 namespace kozszolgalati.pages.Common
 {
@@ -21,9 +17,9 @@ namespace kozszolgalati.pages.Common
     {
         private void findAndStoreKey(SqlConnection conTarget)
         {
-            String UgyfelIDsSEparate = getUgyfelIDsSEparate(true, false, InputPairsButtonKepviseltID.TextId, InputDropDownTrasportType.SelectedIndex);
-            String UgyfelIDsSEparateAnope = getUgyfelIDsSEparate(true, true, InputPairsButtonKepviseltID.TextId, InputDropDownTrasportType.SelectedIndex);
-            String UgyfelIDsSEparateNemAnope = getUgyfelIDsSEparate(false, true, InputPairsButtonKepviseltID.TextId, InputDropDownTrasportType.SelectedIndex);
+            String UgyfelIDsSEparate = adatok.getUgyfelIDsSEparate(true, false, InputPairsButtonKepviseltID.TextId, InputDropDownTrasportType.SelectedIndex);
+            String UgyfelIDsSEparateAnope = adatok.getUgyfelIDsSEparate(true, true, InputPairsButtonKepviseltID.TextId, InputDropDownTrasportType.SelectedIndex);
+            String UgyfelIDsSEparateNemAnope = adatok.getUgyfelIDsSEparate(false, true, InputPairsButtonKepviseltID.TextId, InputDropDownTrasportType.SelectedIndex);
 
             String ModulID = MyMasterPage.getModulID().ToString();
 
@@ -244,9 +240,9 @@ namespace kozszolgalati.pages.Common
                 }
                 }
 
-            if (Selected_HouseHold!=null && Selected_HouseHold.Rows.Count>0)
+            if (adatok.Selected_HouseHold!=null && adatok.Selected_HouseHold.Rows.Count>0)
             {
-                foreach (DataRow row in Selected_HouseHold.Rows)
+                foreach (DataRow row in adatok.Selected_HouseHold.Rows)
                 {
                     findAndStoreKey(conTarget, row["RokoniAg"].ToString(), "MEGNEVEZES", "ID", "SzeRokoniAg", "Rokoni ág"
                         , null, row["RokoniAgID"].ToString(), null, null, false);
@@ -267,18 +263,18 @@ namespace kozszolgalati.pages.Common
                 }
             }
 
-            if (Selected_Family!=null && Selected_Family.Rows.Count>0)
+            if (adatok.Selected_Family!=null && adatok.Selected_Family.Rows.Count>0)
             {
-                foreach (DataRow row in Selected_Family.Rows)
+                foreach (DataRow row in adatok.Selected_Family.Rows)
                 {
                     findAndStoreKey(conTarget, row["RokoniAg"].ToString(), "MEGNEVEZES", "ID"
                         , "SzeRokoniAg", "Rokoni ág", null, row["RokoniAgID"].ToString(), null, null, false);
                 }
             }
 
-            if (Kerelem!=null && Kerelem.Rows.Count>0)
+            if (adatok.Kerelem!=null && adatok.Kerelem.Rows.Count>0)
             {
-                foreach (DataRow row in Kerelem.Rows)
+                foreach (DataRow row in adatok.Kerelem.Rows)
                 {
                     findAndStoreKey(conTarget, row["DolgozoNev"].ToString(),"DolgozoNev"
                                     ,"DolgozoID", "Dolgozo", "Ügyintéző"
@@ -304,13 +300,13 @@ namespace kozszolgalati.pages.Common
             }
             String stringSelectedProvisionsID = "";
 
-            if (Ellatas!=null && Ellatas.Rows.Count>0)
+            if (adatok.Ellatas!=null && adatok.Ellatas.Rows.Count>0)
             {
                 String stringSelectedPropProvisionsID = "";
                 findAndStoreKey(conTarget,"HUF", "RovidNev", "PenznemID"
                             , "Penznem", "Pénznem", null, null, null, null, true);
 
-                foreach (DataRow row in Ellatas.Rows)
+                foreach (DataRow row in adatok.Ellatas.Rows)
                 {
                     stringSelectedPropProvisionsID += String.Format(",{0}",row["FelvetelID"].ToString());
                     stringSelectedProvisionsID += row["GyHivKerelemID"].ToString().Length>0
@@ -609,7 +605,7 @@ namespace kozszolgalati.pages.Common
                     }
                 }
             }
-            DataTable SQLProvTable = getkeyTable("GyHivEletpKjMain");
+            DataTable SQLProvTable = adatok.getkeyTable("GyHivEletpKjMain");
             if (SQLProvTable!=null && SQLProvTable.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTable.Rows)
@@ -623,7 +619,7 @@ namespace kozszolgalati.pages.Common
                                     ,"DolgozoID", "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTable2111 = getkeyTable("GyHivCsaladiPotTermMain");
+            DataTable SQLProvTable2111 = adatok.getkeyTable("GyHivCsaladiPotTermMain");
             if (SQLProvTable2111!=null && SQLProvTable2111.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTable2111.Rows)
@@ -634,7 +630,7 @@ namespace kozszolgalati.pages.Common
                                     ,"DolgozoID", "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTablex = getkeyTable("GyHivCsalFogMain");
+            DataTable SQLProvTablex = adatok.getkeyTable("GyHivCsalFogMain");
             if (SQLProvTablex!=null && SQLProvTablex.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTablex.Rows)
@@ -648,7 +644,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTablea = getkeyTable("GyHivCsalJogallasMain");
+            DataTable SQLProvTablea = adatok.getkeyTable("GyHivCsalJogallasMain");
             if (SQLProvTablea!=null && SQLProvTablea.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTablea.Rows)
@@ -669,7 +665,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTableCselKep = getkeyTable("GyHivCselKepNemEriTamttDonHozlMain");
+            DataTable SQLProvTableCselKep = adatok.getkeyTable("GyHivCselKepNemEriTamttDonHozlMain");
             if (SQLProvTableCselKep!=null && SQLProvTableCselKep.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableCselKep.Rows)
@@ -680,7 +676,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTableFoglalk = getkeyTable("GyHivGyermekFoglalkEngMain");
+            DataTable SQLProvTableFoglalk = adatok.getkeyTable("GyHivGyermekFoglalkEngMain");
             if (SQLProvTableFoglalk!=null && SQLProvTableFoglalk.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableFoglalk.Rows)
@@ -693,7 +689,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTableIskSzunet = getkeyTable("GyHivIskolaztatasiSzunetMain");
+            DataTable SQLProvTableIskSzunet = adatok.getkeyTable("GyHivIskolaztatasiSzunetMain");
             if (SQLProvTableIskSzunet!=null && SQLProvTableIskSzunet.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableIskSzunet.Rows)
@@ -704,7 +700,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTable6 = getkeyTable("GyHivJognyilCselkepKorlaMain");
+            DataTable SQLProvTable6 = adatok.getkeyTable("GyHivJognyilCselkepKorlaMain");
             if (SQLProvTable6!=null && SQLProvTable6.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTable6.Rows)
@@ -713,7 +709,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTable7 = getkeyTable("GyHivNevezettGyamMain");
+            DataTable SQLProvTable7 = adatok.getkeyTable("GyHivNevezettGyamMain");
             if (SQLProvTable7!=null && SQLProvTable7.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTable7.Rows)
@@ -722,7 +718,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTableOrokbef = getkeyTable("GyhivOrokbefogadasElott");
+            DataTable SQLProvTableOrokbef = adatok.getkeyTable("GyhivOrokbefogadasElott");
             if (SQLProvTableOrokbef!=null && SQLProvTableOrokbef.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableOrokbef.Rows)
@@ -738,7 +734,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintezoID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTableABC = getkeyTable("GyHivSzuloiHazElhagyasMain");
+            DataTable SQLProvTableABC = adatok.getkeyTable("GyHivSzuloiHazElhagyasMain");
             if (SQLProvTableABC!=null && SQLProvTableABC.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableABC.Rows)
@@ -751,7 +747,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTablezz = getkeyTable("GyHivTerhessegetEltitkoloValsaghelyzetbenLevoVarandosAnyaEsSzuletendoGyermekeMain");
+            DataTable SQLProvTablezz = adatok.getkeyTable("GyHivTerhessegetEltitkoloValsaghelyzetbenLevoVarandosAnyaEsSzuletendoGyermekeMain");
             if (SQLProvTablezz!=null && SQLProvTablezz.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTablezz.Rows)
@@ -777,7 +773,7 @@ namespace kozszolgalati.pages.Common
                     }
                 }
             }
-            DataTable SQLProvTableKulfTav = getkeyTable("GyHivVeglKulfTavMain");
+            DataTable SQLProvTableKulfTav = adatok.getkeyTable("GyHivVeglKulfTavMain");
             if (SQLProvTableKulfTav!=null && SQLProvTableKulfTav.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKulfTav.Rows)
@@ -790,7 +786,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["HatGyHivatalID"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTablem = getkeyTable("SzeIngatlanCim");
+            DataTable SQLProvTablem = adatok.getkeyTable("SzeIngatlanCim");
             if (SQLProvTablem!=null && SQLProvTablem.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTablem.Rows)
@@ -810,7 +806,7 @@ namespace kozszolgalati.pages.Common
                     }
                 }
             }
-           DataTable SQLProvTableGyamKir = getkeyTable("GyhivGyamKirendeles");
+           DataTable SQLProvTableGyamKir = adatok.getkeyTable("GyhivGyamKirendeles");
             if (SQLProvTableGyamKir!=null && SQLProvTableGyamKir.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableGyamKir.Rows)
@@ -821,7 +817,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintezoID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTableF = getkeyTable("GyHivIgazolatlanJelzesek");
+            DataTable SQLProvTableF = adatok.getkeyTable("GyHivIgazolatlanJelzesek");
             if (SQLProvTableF!=null && SQLProvTableF.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableF.Rows)
@@ -836,7 +832,7 @@ namespace kozszolgalati.pages.Common
                                                 ?"0":"1"});
                 }
             }
-            DataTable SQLProvTableKS = getkeyTable("GyHivHazKotEng");
+            DataTable SQLProvTableKS = adatok.getkeyTable("GyHivHazKotEng");
             if (SQLProvTableKS!=null && SQLProvTableKS.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS.Rows)
@@ -849,7 +845,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["HatGyHivatalID"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS2 = getkeyTable("GyHivCsalBelEr");
+            DataTable SQLProvTableKS2 = adatok.getkeyTable("GyHivCsalBelEr");
             if (SQLProvTableKS2!=null && SQLProvTableKS2.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS2.Rows)
@@ -864,7 +860,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["EljaroBirID"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS2B = getkeyTable("GyHivOrokbefGyerOrokbefNyilvMain");
+            DataTable SQLProvTableKS2B = adatok.getkeyTable("GyHivOrokbefGyerOrokbefNyilvMain");
             if (SQLProvTableKS2B!=null && SQLProvTableKS2B.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS2B.Rows)
@@ -879,7 +875,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["AtmNevHatGyHivatalID"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS3 = getkeyTable("GyHivGyamGondAlattMain");
+            DataTable SQLProvTableKS3 = adatok.getkeyTable("GyHivGyamGondAlattMain");
             if (SQLProvTableKS3!=null && SQLProvTableKS3.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS3.Rows)
@@ -894,7 +890,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["MegszHatSzerv"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS4 = getkeyTable("GyHivUtogondozoiMain");
+            DataTable SQLProvTableKS4 = adatok.getkeyTable("GyHivUtogondozoiMain");
             if (SQLProvTableKS4!=null && SQLProvTableKS4.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS4.Rows)
@@ -909,7 +905,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["ElhelyezesNemTermID"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS5 = getkeyTable("GyHivNevFelugyeletMain");
+            DataTable SQLProvTableKS5 = adatok.getkeyTable("GyHivNevFelugyeletMain");
             if (SQLProvTableKS5!=null && SQLProvTableKS5.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS5.Rows)
@@ -924,7 +920,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["BirosagID"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS6 = getkeyTable("GyHivIdeiglHatElhMain");
+            DataTable SQLProvTableKS6 = adatok.getkeyTable("GyHivIdeiglHatElhMain");
             if (SQLProvTableKS6!=null && SQLProvTableKS6.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS6.Rows)
@@ -947,7 +943,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["ElhMegvalt_GyHivID"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS7 = getkeyTable("GyHivVedelembeVetelMain");
+            DataTable SQLProvTableKS7 = adatok.getkeyTable("GyHivVedelembeVetelMain");
             if (SQLProvTableKS7!=null && SQLProvTableKS7.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS7.Rows)
@@ -974,7 +970,7 @@ namespace kozszolgalati.pages.Common
                             , new String[] {row["KimKSH"].ToString()});
                 }
             }
-            DataTable SQLProvTableKS8 = getkeyTable("GyHivKkVagyoniMain");
+            DataTable SQLProvTableKS8 = adatok.getkeyTable("GyHivKkVagyoniMain");
             if (SQLProvTableKS8!=null && SQLProvTableKS8.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS8.Rows)
@@ -983,7 +979,7 @@ namespace kozszolgalati.pages.Common
                                     , "Dolgozo", "Ügyintéző",null, row["UgyintID"].ToString(),null,null, false);
                 }
             }
-            DataTable SQLProvTableKS9 = getkeyTable("GyHivGondnoksagMain");
+            DataTable SQLProvTableKS9 = adatok.getkeyTable("GyHivGondnoksagMain");
             if (SQLProvTableKS9!=null && SQLProvTableKS9.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS9.Rows)
@@ -1000,7 +996,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["MegszHatSzerv"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS10 = getkeyTable("GyHivNevelesbeVettMain");
+            DataTable SQLProvTableKS10 = adatok.getkeyTable("GyHivNevelesbeVettMain");
             if (SQLProvTableKS10!=null && SQLProvTableKS10.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS10.Rows)
@@ -1029,7 +1025,7 @@ namespace kozszolgalati.pages.Common
                             , new String[] {row["NVOKshID"].ToString(),row["NVOAtmT"].ToString()});
                 }
             }
-            DataTable SQLProvTableKS10i = getkeyTable("GyHivNevVetOkok");
+            DataTable SQLProvTableKS10i = adatok.getkeyTable("GyHivNevVetOkok");
             if (SQLProvTableKS10i!=null && SQLProvTableKS10i.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS10i.Rows)
@@ -1040,7 +1036,7 @@ namespace kozszolgalati.pages.Common
                             , new String[] {row["NVOKshID"].ToString(),row["NVOAtmT"].ToString()});
                 }
             }
-            DataTable SQLProvTableKS11 = getkeyTable("GyHivSzuloiKapcsolatt");
+            DataTable SQLProvTableKS11 = adatok.getkeyTable("GyHivSzuloiKapcsolatt");
             if (SQLProvTableKS11!=null && SQLProvTableKS11.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS11.Rows)
@@ -1053,7 +1049,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["HatGyHivatalID"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS12 = getkeyTable("GyHivIdeiglHatElhMegv");
+            DataTable SQLProvTableKS12 = adatok.getkeyTable("GyHivIdeiglHatElhMegv");
             if (SQLProvTableKS12!=null && SQLProvTableKS12.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS12.Rows)
@@ -1062,7 +1058,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["MJogiszID"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS13 = getkeyTable("GyHivVedelembeVetelOkok");
+            DataTable SQLProvTableKS13 = adatok.getkeyTable("GyHivVedelembeVetelOkok");
             if (SQLProvTableKS13!=null && SQLProvTableKS13.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS13.Rows)
@@ -1073,7 +1069,7 @@ namespace kozszolgalati.pages.Common
                             , new String[] {row["NVOKshID"].ToString()});
                 }
             }
-            DataTable SQLProvTableKS14 = getkeyTable("GyHivVedVetElrendeltIntezkedesek");
+            DataTable SQLProvTableKS14 = adatok.getkeyTable("GyHivVedVetElrendeltIntezkedesek");
             if (SQLProvTableKS14!=null && SQLProvTableKS14.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS14.Rows)
@@ -1084,7 +1080,7 @@ namespace kozszolgalati.pages.Common
                             , new String[] {row["NVOKshID"].ToString()});
                 }
             }
-            DataTable SQLProvTableKS14b = getkeyTable("GyHivCsaladiPotlekSzamadas");
+            DataTable SQLProvTableKS14b = adatok.getkeyTable("GyHivCsaladiPotlekSzamadas");
             if (SQLProvTableKS14b!=null && SQLProvTableKS14b.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS14b.Rows)
@@ -1097,7 +1093,7 @@ namespace kozszolgalati.pages.Common
                                                 ?"0":"1"});
                 }
             }
-            DataTable SQLProvTableKS14c = getkeyTable("GyHivCsaladiPotlekPenzfelhTerv");
+            DataTable SQLProvTableKS14c = adatok.getkeyTable("GyHivCsaladiPotlekPenzfelhTerv");
             if (SQLProvTableKS14c!=null && SQLProvTableKS14c.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS14c.Rows)
@@ -1110,7 +1106,7 @@ namespace kozszolgalati.pages.Common
                                                 ?"0":"1"});
                 }
             }
-            DataTable SQLProvTableKS14d = getkeyTable("GyHivFelulv");
+            DataTable SQLProvTableKS14d = adatok.getkeyTable("GyHivFelulv");
             if (SQLProvTableKS14d!=null && SQLProvTableKS14d.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS14d.Rows)
@@ -1119,7 +1115,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["HivatalID"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS14e = getkeyTable("GyHivNevVetGondDijakEgyeb");
+            DataTable SQLProvTableKS14e = adatok.getkeyTable("GyHivNevVetGondDijakEgyeb");
             if (SQLProvTableKS14e!=null && SQLProvTableKS14e.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS14e.Rows)
@@ -1129,7 +1125,7 @@ namespace kozszolgalati.pages.Common
                                         , null, row["FRokoniAg"].ToString(), null, null, false);
                 }
             }
-            DataTable SQLProvTableKS14f = getkeyTable("GyHivNevVetSzamadas");
+            DataTable SQLProvTableKS14f = adatok.getkeyTable("GyHivNevVetSzamadas");
             if (SQLProvTableKS14f!=null && SQLProvTableKS14f.Rows.Count>0)
             {
                 foreach (DataRow row in SQLProvTableKS14f.Rows)

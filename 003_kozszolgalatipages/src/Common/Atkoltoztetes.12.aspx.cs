@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 using System.Data;
 using Fuggvenyek;
 using kozszolgalati.pages.Szoc;
-using Fuggvenyek.Classes;
 using kozszolgalati.pages.reg;
 using kozszolgalati.pages.UserControls;
 using System.Runtime.Serialization.Json;
@@ -20,11 +19,6 @@ namespace kozszolgalati.pages.Common
 {
     public partial class Atkoltoztetes : System.Web.UI.Page
     {
-
-        WinIKSZ MyMasterPage;
-
-        Datas adatok;
-
         private void deleteDatas()
         {
             var tabella_Ellatas = adatok.Ellatas;
@@ -403,7 +397,7 @@ namespace kozszolgalati.pages.Common
         }
 
         private void transportData(SqlConnection target_con, DataTable data_table, string table_name,
-            string fields, string table_id, string table_name_HUN
+            string fields, string table_id = null, string table_name_HUN = null
             , bool enable_trigger = false)
         {
             if (data_table.Columns.Contains("Megjegyzes"))
@@ -471,7 +465,7 @@ namespace kozszolgalati.pages.Common
         private void findAndStoreKey(SqlConnection conTarget, string key,
             string fieldName, string idname, string table, string tableHun,
             string plusWhere, string oldID, string showPlus, string plusColumn, bool onlyvalue,
-            string[] anotherFieldNum,
+            string[] anotherFieldNum = null,
             string[] anotherFieldNumValue = null, string[] anotherFieldStr = null, string[] anotherFieldStrValue = null)
         {
 
@@ -700,7 +694,7 @@ namespace kozszolgalati.pages.Common
 
 
 
-            DataTable tabla = ChangeDatabase.getDatabases(this.Page);
+            DataTable tabla = ChangeDatabase.getDatabases(this.Page, null);
 
             adatok = new Datas(null, null, null, null, null, tabla, null, null, null, null);
 

@@ -8,13 +8,10 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 using System.Security.Cryptography;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using Fuggvenyek.SelectlistFuncs;
-using Fuggvenyek.PageFunction;
 using Fuggvenyek;
 using System.Data.SqlClient;
 using System.Web.Configuration;
 using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions;
-using Fuggvenyek.Mail;
 using kozszolgalati.pages.Szoc;
 
 namespace kozszolgalati.pages.Common
@@ -484,7 +481,7 @@ namespace kozszolgalati.pages.Common
 
 
 
-            public void addKeyAndTableNames(string itemKey, string tableName, string value, string tableNameHun, bool onlyInsert, string fieldName, string oldID, string showPlus, string plusWhere, string[] anotherFieldNum, string[] anotherFieldNumValue = null, string[] anotherFieldStr = null, string[] anotherFieldStrValue = null)
+            public void addKeyAndTableNames(string itemKey, string tableName, string value, string tableNameHun, bool onlyInsert, string fieldName, string oldID, string showPlus = null, string plusWhere = null, string[] anotherFieldNum = null, string[] anotherFieldNumValue = null, string[] anotherFieldStr = null, string[] anotherFieldStrValue = null)
             {
                 // The list is created lazily, so KeyAndTableNames stays null until the first add.
                 if (keyAndTableNames == null)
@@ -561,7 +558,7 @@ namespace kozszolgalati.pages.Common
             /// <summary>
             /// A plus-where azt a sémát követi: AND mmm='aaa' AND sss='cc'
             /// </summary>
-            public DataTable getkeyTable(string tableName, string pluswhere)
+            public DataTable getkeyTable(string tableName, string pluswhere = null)
             {
                 if (keyTables == null) return null;
 

@@ -7,15 +7,12 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using kozszolgalati.pages.Szoc;
 using static kozszolgalati.pages.Common.Atkoltoztetes;
-using static kozszolgalati.pages.Szoc.OnkntKozfeladataim;
 using static kozszolgalati.pages.Szoc.WinIKSZ;
 
 namespace kozszolgalati.pages.Common
 {
     public partial class Atkoltoztetes : System.Web.UI.Page
     {
-        WinIKSZ MyMasterPage;
-        Datas adatok;
         /// <summary>
         /// Copies the requests of the listed clients from the database behind this page's
         /// connection string into the one behind con, rewriting every foreign key through

@@ -7,7 +7,6 @@ using kozszolgalati;
 using static Fuggvenyek.DBFuncs;
 using static Fuggvenyek.Constants;
 using kozszolgalati.Classes;
-using static kozszolgalati.Fuggvenyek.Globals;
 using static kozszolgalati.pages.Szoc.WinIKSZ;
 using System.Data;
 using System.Data.SqlClient;

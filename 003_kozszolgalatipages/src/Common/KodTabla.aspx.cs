@@ -50,7 +50,7 @@ namespace kozszolgalati.pages.Common
                                         ,VanAktiv
                                         ,VanOurs
                                         ,VanSzinkron
-                                    FROM KodTabla WHERE KOD_TABLANEV = '{ tabla }' ORDER BY 1 DESC", null, null, true, null, Timeout: 300000);
+                                    FROM KodTabla WHERE KOD_TABLANEV = '{ tabla }' ORDER BY 1 DESC", null, null, true, null, timeout: 300000);
                     if (rows == null || rows.Count == 0)
                     {
                         return null;

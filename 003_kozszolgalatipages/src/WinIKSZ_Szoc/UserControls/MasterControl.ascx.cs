@@ -83,6 +83,14 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                     }
                 }
 
+                public static void setPanelColor(params Panel[] panels)
+                {
+                    foreach (Panel panel in panels)
+                    {
+                        setPanelColor(panel);
+                    }
+                }
+
                 public static void setGridColor(GridView grid)
                 {
                     grid.ForeColor = IREgyebLabelcaption.Fore_Color;
