@@ -121,7 +121,7 @@ namespace kozszolgalati.pages
         /// <param name="IssPostBack">Page.IsPostBack</param>
         /// <param name="returnButton">Vissza gomb előszűrésbe</param>
         public void InitLeszarmazottMasterDataSzukito(System.Web.UI.WebControls.GridView GVLEszarmazott, Szukites szukitocontrol, TabContainer MyTabContainer_Leszarmazott, Panel AdatPanel, String TBName,
-           String PK_field, SqlDataSource SDSLEszarmazott, bool IssPostBack, ImageButton returnButton)
+           String PK_field, SqlDataSource SDSLEszarmazott, bool IssPostBack, ImageButton returnButton = null)
         {
             if (MyMasterPage == null) MyMasterPage = (WebIKSZ)Master;
             string whereFixId = ServerVariables.Store.getLocalParams<string>(Page, "WhereFix", WebIKSZ.getModulIDStat().ToString());
@@ -166,7 +166,7 @@ namespace kozszolgalati.pages
         /// <param name="DetailFKField">Detail tábla kapcsolati mezőjének neve</param>
         /// <param name="returnButton">Vissza gomb előszűrésbe</param>
         public void InitLeszarmazottDetailDataSzukito(System.Web.UI.WebControls.GridView GVLEszarmazott, Szukites szukitocontrol, TabContainer MyTabContainer_Leszarmazott, Panel AdatPanel, String TBName,
-           String PK_field, SqlDataSource SDSLEszarmazott, bool IssPostBack, TextBoxDB DetailFKControl, String DetailFKField,  ImageButton returnButton)
+           String PK_field, SqlDataSource SDSLEszarmazott, bool IssPostBack, TextBoxDB DetailFKControl, String DetailFKField,  ImageButton returnButton = null)
         {
             if (MyMasterPage == null) MyMasterPage = (WebIKSZ)Master;
             int pg = GVLEszarmazott.PageIndex;

@@ -516,7 +516,7 @@ namespace kozszolgalati.pages
 
         public void InitLeszarmazottDataSzukito(GridView GVLEszarmazott, SzukitoControl szukitocontrol, AjaxControlToolkit.TabContainer MyTabContainer_Leszarmazott,
 System.Web.UI.WebControls.Panel AdatPanel, string TBName, string PK_field, SqlDataSource SDSLEszarmazott, bool IssPostBack,
-ImageButton returnButton)
+ImageButton returnButton = null)
         {
             this.initLeszarmazottData(true);
 

@@ -184,9 +184,11 @@ namespace AjaxControlToolkit
     public class TabPanelCollection : IEnumerable
     {
         private readonly List<TabPanel> tabs = new List<TabPanel>();
+        private readonly TabContainer owner;
 
         internal TabPanelCollection(TabContainer owner)
         {
+            this.owner = owner;
             foreach (Control control in owner.Controls)
             {
                 TabPanel tab = control as TabPanel;
@@ -203,6 +205,13 @@ namespace AjaxControlToolkit
         public TabPanel this[int index]
         {
             get { return tabs[index]; }
+        }
+
+        /// <summary>Puts the panel into the container as its last tab (taking it out of its former one).</summary>
+        public void Add(TabPanel tab)
+        {
+            owner.Controls.Add(tab);
+            tabs.Add(tab);
         }
 
         public int IndexOf(TabPanel tab)

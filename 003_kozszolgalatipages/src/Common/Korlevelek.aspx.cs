@@ -150,7 +150,7 @@ namespace kozszolgalati.pages.Common
 
         void onlyRanger()
         {
-            using (SqlConnection sqlCon = new SqlConnection(Func_Ret().ToString()))
+            using (SqlConnection sqlCon = new SqlConnection(DBFuncs.ConnS_Func_Ret().ToString()))
             {
                 if (!sqlCon.State.Equals(ConnectionState.Open))
                 {
@@ -259,7 +259,7 @@ namespace kozszolgalati.pages.Common
             }
             else
             {
-                string document = DBFuncs.getValueFromSql<DataRowCollection>(string.Format("select top 1 Iratminta from {0}..Iratminta where IratmintaID = {1}", Session[KSZH_Future.SESSION_IRATDB].ToString(), Convert.ToInt32(MyMasterControl.getGridView().SelectedValue)), showmessage: true)[0][0].ToString();
+                string document = DBFuncs.getValueFromSql<DataRowCollection>(string.Format("select top 1 Iratminta from {0}..Iratminta where IratmintaID = {1}", Session[KSZH_Future.SESSION_IRATDB].ToString(), Convert.ToInt32(MyMasterControl.getGridView().SelectedValue)))[0][0].ToString();
 
                 string filename = StringFunctions.buildCorrectFileName(MyMasterControl.getGridView().SelectedRow.Cells[4].Text+"_"+DBFuncs.getDBName() + "_" + MyMasterPage.getUser() + ".rtf");
 
@@ -313,7 +313,7 @@ namespace kozszolgalati.pages.Common
         protected void MergeYes_Click(object sender, ImageClickEventArgs e)
         {
             string idrec = SzukitoControlMaster.Grid.SelectedValue.ToString();
-            using (SqlConnection sqlCon = new SqlConnection(Func_Ret().ToString()))
+            using (SqlConnection sqlCon = new SqlConnection(DBFuncs.ConnS_Func_Ret().ToString()))
             {
                 if (!sqlCon.State.Equals(ConnectionState.Open))
                 {
@@ -344,7 +344,7 @@ namespace kozszolgalati.pages.Common
         protected void EraseAllYes_Click(object sender, ImageClickEventArgs e)
         {
             SzukitoControlMaster.Grid.SelectedIndex = -1;
-            using (SqlConnection sqlCon = new SqlConnection(Func_Ret().ToString()))
+            using (SqlConnection sqlCon = new SqlConnection(DBFuncs.ConnS_Func_Ret().ToString()))
             {
                 if (!sqlCon.State.Equals(ConnectionState.Open))
                 {
@@ -364,7 +364,7 @@ namespace kozszolgalati.pages.Common
         {
             GridView gridView = SzukitoControlMaster.Grid;
             string gridName = "EllKorlevelek";
-            SzukitoControlMaster.Szukito_Panel_Control_Create(gridView, gridName, MyMasterPage.getLBLMessage());
+            SzukitoControlMaster.Szukito_Panel_Control_Create(gridView, gridName, MyMasterPage.getLBLMessage(), false, "");
             Session[SzukitoControl.getSESSION_SzukitoGridView(gridName, SzukitoControlMaster.ID)] = gridView;
 
             if (!IsPostBack)
@@ -424,10 +424,10 @@ namespace kozszolgalati.pages.Common
                 WHERE FV.FelvetelID IS NULL AND SZ2.FelvetelID IS NULL {0}
                 ORDER BY UgyfelNev", SzukitoControlMaster.Szukites_Where_Create2());
             SqlDataSource dsHistory = new SqlDataSource();
-            dsHistory.ConnectionString = Func_Ret();
+            dsHistory.ConnectionString = DBFuncs.ConnS_Func_Ret();
             dsHistory.SelectCommand = SqlCommand;
 
-            using (SqlConnection sqlCon = new SqlConnection(Func_Ret().ToString()))
+            using (SqlConnection sqlCon = new SqlConnection(DBFuncs.ConnS_Func_Ret().ToString()))
             {
                 if (!sqlCon.State.Equals(ConnectionState.Open))
                 {

@@ -11,6 +11,8 @@ using kozszolgalati.pages.Szoc;
 using static kozszolgalati.Classes.ServerVariables;
 using Fuggvenyek;
 using kozszolgalati.Classes;
+using static kozszolgalati.Classes.ExcelFunctions;
+using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 
 namespace kozszolgalati.pages.Common
 {

@@ -13,6 +13,7 @@ namespace Fuggvenyek
         // Conditions spliced into WHERE clauses.
         public static readonly string COND_TRUE = " 1=1 ";
         public static readonly string COND_FALSE = " 1=0 ";
+        public static readonly string COND_TRUE_AND = " 1=1 AND ";
         public static readonly string COND_FALSE_AND = " 1=0 AND ";
         public static readonly string COND_AND_FALSE = " AND 1=0 ";
 

@@ -13,11 +13,10 @@ namespace Fuggvenyek
             return new BelneDex.GraphicalCheckBox { ID = "GraphicalCheckBox" + prefix + id, Text = text };
         }
 
-        /// <summary>A bejelölt négyzetek kulcsai (PK) vesszővel elválasztva, SQL IN listához; ha egy sincs: empty.</summary>
+        /// <summary>A bejelölt négyzetek kulcsai (PK) SQL IN halmazként, pl. "(3,7)"; ha egy sincs: "(empty)".</summary>
         public static string getValuesSqlSet(List<BelneDex.GraphicalCheckBox> list, string empty)
         {
-            var pk = list.Where(gcb => gcb.Checked).Select(gcb => gcb.PK).ToList();
-            return pk.Count > 0 ? string.Join(",", pk) : empty;
+            return StringFunctions.SqlStringAndWhereFunctions.buildSqlSet(list.Where(gcb => gcb.Checked).Select(gcb => gcb.PK), empty);
         }
     }
 }

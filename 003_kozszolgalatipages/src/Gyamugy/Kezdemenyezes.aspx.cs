@@ -16,7 +16,6 @@ using kozszolgalati.Classes;
 using static kozszolgalati.Classes.ServerVariables;
 using static Fuggvenyek.StringFunctions;
 using static Fuggvenyek.DBFuncs;
-using static Fuggvenyek.Event_Func;
 using static Fuggvenyek.SessionFunctions;
 using static Fuggvenyek.Control_Functions;
 using static Fuggvenyek.PageAndBrowserFunctions;
@@ -396,7 +395,7 @@ namespace kozszolgalati.pages.Gyamugy
                 popupNewPage(this, "../../pages/Common/common_pages/UgyfelGyam.aspx?MODAL=1",
                                                    1000,
                                                    670,
-                                                   pos: '1', toolBar: '0', locationBar: '0', scrollbars: true);
+                                                   scrollbars: '1');
 
                 BrowseControlUgyfelIDBrowse.setBrowseMode(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false);
             }

@@ -335,7 +335,7 @@ namespace kozszolgalati.pages.Gyamugy
         {
             if (TBKorTol.Text.Equals(string.Empty) || TBKorIg.Text.Equals(string.Empty))
             {
-                MCSzamolasHiba.myInitPage(false, "Nem adta meg az életkort.", hibaKod: "200");
+                MCSzamolasHiba.myInitPage(false, "Nem adta meg az életkort.", "200");
             }
             else
             {

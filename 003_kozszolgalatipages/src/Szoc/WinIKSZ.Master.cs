@@ -666,7 +666,7 @@ namespace kozszolgalati.pages.Szoc
         /// <param name="IssPostBack"></param>
         /// <param name="returnButton"></param>
         public void InitLeszarmazottDataSzukito(GridView GVLEszarmazott, SzukitoControl szukitocontrol, TabContainer MyTabContainer_Leszarmazott 
-            , Panel AdatPanel, string TBName, string PK_field, SqlDataSource SDSLEszarmazott, bool IssPostBack, ImageButton returnButton)
+            , Panel AdatPanel, string TBName, string PK_field, SqlDataSource SDSLEszarmazott, bool IssPostBack, ImageButton returnButton = null)
         {
             initLeszarmazottData();
 

@@ -124,7 +124,7 @@ namespace kozszolgalati.pages.WinIKSZ_kodtar
                 Conn.Open();
                 // Single quotes are doubled because the values are placed straight into the SQL
                 // text.
-                System.Data.DataRowCollection dr = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataRowCollection>(Conn, string.Format("select 1 from cimtelepules where TelepulesNev='{0}' and IrSzam='{1}'", (((TextBox)InputTextTelepulesNev.GetTextBoxDB).Text ?? "").Replace("'", "''"), (((TextBox)InputTextIrszam.GetTextBoxDB).Text ?? "").Replace("'", "''")), exceptionMode: true);
+                System.Data.DataRowCollection dr = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataRowCollection>(Conn, string.Format("select 1 from cimtelepules where TelepulesNev='{0}' and IrSzam='{1}'", (((TextBox)InputTextTelepulesNev.GetTextBoxDB).Text ?? "").Replace("'", "''"), (((TextBox)InputTextIrszam.GetTextBoxDB).Text ?? "").Replace("'", "''")));
                 if (dr != null && dr.Count > 0)
                 {
                     MyMasterPage.setLBLMessage("Már van ilyen település az adatbázisban !");
@@ -144,7 +144,7 @@ namespace kozszolgalati.pages.WinIKSZ_kodtar
             {
                 Conn.Open();
                 string sqlstr = "SELECT TOP 1 OrszagID FROM CimOrszag WHERE UPPER(LTRIM(rtrim(OrszagNev)))=UPPER(LTRIM(rtrim('" + HUNGARY + "')))";
-                System.Nullable<int> OrszagID = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Nullable<int>>(Conn, sqlstr, null, "OrszagID", exceptionMode: true);
+                System.Nullable<int> OrszagID = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Nullable<int>>(Conn, sqlstr, null, "OrszagID");
                 if (!OrszagID.HasValue)
                 {
                     DropDownListOrszagID.SelectedValue = ID_HUNGARY;

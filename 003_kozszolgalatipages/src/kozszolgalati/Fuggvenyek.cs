@@ -20,6 +20,7 @@ namespace kozszolgalati
         public class PageAndBrowserFunctions : global::Fuggvenyek.PageAndBrowserFunctions { }
         public class ConfigAndConnectionFunctions : global::Fuggvenyek.ConfigAndConnectionFunctions { }
         public class Constants : global::Fuggvenyek.Constants { }
+        public class Registry : global::Fuggvenyek.Registry { }
 
         public class ConnS_Func
         {

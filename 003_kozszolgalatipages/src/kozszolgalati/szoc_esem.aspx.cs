@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using Fuggvenyek;
 using static Fuggvenyek.StringFunctions.OtherTransformFunctions;
-using static Fuggvenyek.Log;
 
 namespace kozszolgalati
 {
@@ -19,7 +18,7 @@ namespace kozszolgalati
 			string cmd =
 			@"CREATE TABLE #EsemenyTmp (Datum datetime default GetDate(), Esemeny varchar(255), nType int default 0 )";
 
-			DBFuncs.execSqlcon(con, cmd, null);
+			DBFuncs.execSqlcon(con, cmd);
 
 			if(szTitle!="") 
 				DBFuncs.execSqlcon(con, "exec InsertEventTable @title, 1", new SqlParameter[] { new SqlParameter("@title", (object)szTitle ?? DBNull.Value) });
@@ -30,7 +29,7 @@ namespace kozszolgalati
 		{
 			try
 			{
-				DBFuncs.execSqlcon(con, "DROP TABLE #EsemenyTmp", null);
+				DBFuncs.execSqlcon(con, "DROP TABLE #EsemenyTmp");
 			}
 			catch(Exception)
 			{

@@ -1092,10 +1092,14 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             return new Control[] { button, label };
         }
 
-        public Control[] CheckBoxAddfirst(string id, string text, bool isChecked, bool autoPostBack)
+        /// <summary>
+        /// Egy jelölőnégyzet a gombsor elejére (a lap a visszakapott négyzetet olvassa).
+        /// </summary>
+        public CheckBox CheckBoxAddfirst(string id, string text, bool isChecked, bool autoPostBack)
         {
             CheckBox box = new CheckBox { ID = id, Text = text, Checked = isChecked, AutoPostBack = autoPostBack };
-            return new Control[] { box };
+            PanelButtonpluss_one.Controls.AddAt(0, box);
+            return box;
         }
 
         /// <summary>
