@@ -38,7 +38,7 @@ namespace kozszolgalati.pages.Common
 
         public string getReport()
         {
-            return Session[SESSION_PRINTHTML].ToString();
+            return Session[SESSION_PRINTHTML] as string;
         }
 
         public void OnPrint(System.Object sender, System.EventArgs e)

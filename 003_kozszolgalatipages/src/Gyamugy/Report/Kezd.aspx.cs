@@ -28,10 +28,10 @@ namespace kozszolgalati.pages.Gyamugy.Report
         }
 
         /// <summary>
-        /// Throws if the session holds no query, for instance when the page is opened directly or
-        /// the session expired.
+        /// Null if the session holds no query, for instance when the page is opened directly or
+        /// the session expired: the report is then empty.
         /// </summary>
-        private string commandString { get { return Session[Listazas.SESSION_GYAMLISTASQL].ToString(); } }
+        private string commandString { get { return Session[Listazas.SESSION_GYAMLISTASQL] as string; } }
 
         /// <summary>
         /// fieldnames, fields and fieldwidths are matched by position and must stay the same
