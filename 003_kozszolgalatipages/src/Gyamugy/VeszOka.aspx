@@ -16,9 +16,9 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelAdatok" runat="server">
                         <asp:ImageButton ID="ImageButtonReturn" runat="server" CausesValidation="false" />
-                        <uc:InputText ID="InputTextVeszOka" runat="server" Field="VeszOka" Label="Vesz oka" />
+                        <uc:InputText ID="InputTextVeszOka" runat="server" Field="VeszOka" Label="Veszélyeztetettség oka" />
                         <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxAktiv" runat="server" Field="Aktiv" Text="Aktív" />
-                        <uc:InputTextSimple ID="InputTextSimpleRovidites" runat="server" Field="Rovidites" Label="Rovidites" />
+                        <uc:InputTextSimple ID="InputTextSimpleRovidites" runat="server" Field="Rovidites" Label="Rövidítés" />
                     </asp:Panel>
                 </ContentTemplate>
             </ajaxToolkit:TabPanel>

@@ -45,8 +45,8 @@
     <asp:Panel ID="PanelSzuloiFJog" runat="server">
         <asp:Label ID="LabelApaAnya" runat="server" Text="Apa Anya" />
         <BelneDex:DropDownListDB ID="DropDownListDBApaAnya" runat="server" Field="ApaAnya" />
-        <asp:RequiredFieldValidator ID="ValApaAnya" runat="server" ControlToValidate="ValApaAnya" Display="None" />
-        <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtender4" runat="server" TargetControlID="??" />
+        <asp:RequiredFieldValidator ID="ValApaAnya" runat="server" ControlToValidate="DropDownListDBApaAnya" Display="None" ErrorMessage="Kötelező!" />
+        <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtender4" runat="server" TargetControlID="ValApaAnya" />
         <uc:InputDate ID="InputDateSzunetel" runat="server" Field="Szunetel" Label="Szunetel" />
         <asp:Label ID="LabelHatarozatSzunet" runat="server" Text="Határozat Szünet" />
         <BelneDex:TextBoxDB ID="TextBoxDBHatarozatSzunet" runat="server" Field="HatarozatSzunet" />
@@ -90,30 +90,34 @@
         <asp:SqlDataSource ID="dsHHH" runat="server" ConnectionString="<%$ ConnS: %>" />
     </asp:Panel>
     <asp:Panel ID="PanelHHH" runat="server">
-        <BelneDex:DropDownListDB ID="DropDownListDBHH_v_HHH" runat="server" Field="HH_v_HHH" />
-        <uc:InputTextSimple ID="InputTextSimpleKezdeteHatszam" runat="server" Field="KezdeteHatszam" Label="Kezdete Hatszam" />
+        <asp:Label ID="LabelHH_v_HHH" runat="server" Text="Helyzet" />
+        <BelneDex:DropDownListDB ID="DropDownListDBHH_v_HHH" runat="server" Field="HH_v_HHH" AutoPostBack="true">
+            <asp:ListItem Value="0" Text="Hátrányos helyzetű" />
+            <asp:ListItem Value="1" Text="Halmozottan hátrányos helyzetű" />
+        </BelneDex:DropDownListDB>
+        <uc:InputTextSimple ID="InputTextSimpleKezdeteHatszam" runat="server" Field="KezdeteHatszam" Label="Határozatszám" />
         <uc:InputDate ID="InputDateKelte" runat="server" Field="Kelte" Label="Kelte" />
         <uc:InputDate ID="InputDateJogeros" runat="server" Field="Jogeros" Label="Jogerős" />
         <uc:BreakLine ID="BreakLine2H3H01" runat="server" />
-        <uc:InputDate ID="InputDateHHHKezdete" runat="server" Field="HHHKezdete" Label="HHH Kezdete" />
-        <uc:InputDate ID="InputDateHHHVege" runat="server" Field="HHHVege" Label="HHH Vége" />
+        <uc:InputDate ID="InputDateHHHKezdete" runat="server" Field="ErvenyessegKezdete" Label="Érvényesség kezdete" />
+        <uc:InputDate ID="InputDateHHHVege" runat="server" Field="ErvenyessegVege" Label="Érvényesség vége" />
         <uc:ImageLinkButton ID="ILBVegeCalc" runat="server" />
         <uc:BreakLine ID="BreakLine2H3H02" runat="server" />
         <asp:Label ID="LabelHHHOka1" runat="server" Text="HHH oka 1" />
-        <BelneDex:DropDownListDB ID="DropDownListDBHHHOka1" runat="server" Field="HHHOka1" />
+        <BelneDex:DropDownListDB ID="DropDownListDBHHHOka1" runat="server" Field="HHHOKID1" />
         <asp:Label ID="labelHHHOka2" runat="server" Text="HHH oka 2" />
-        <BelneDex:DropDownListDB ID="DropDownListDBHHHOka2" runat="server" Field="HHHOka2" />
+        <BelneDex:DropDownListDB ID="DropDownListDBHHHOka2" runat="server" Field="HHHOKID2" />
         <asp:Label ID="labelHHHOka3" runat="server" Text="HHH oka 3" />
-        <BelneDex:DropDownListDB ID="DropDownListDBHHHOka3" runat="server" Field="HHHOka3" />
+        <BelneDex:DropDownListDB ID="DropDownListDBHHHOka3" runat="server" Field="HHHOKID3" />
         <asp:Label ID="LabelIskola" runat="server" Text="Iskola" />
-        <BelneDex:DropDownListDB ID="DropDownListDBIskola" runat="server" Field="Iskola" />
+        <BelneDex:DropDownListDB ID="DropDownListDBIskola" runat="server" Field="JogiszemelyID" />
         <uc:BrowseButton ID="BrowseButtonIntezmeny" runat="server" />
         <asp:Label ID="LabelTamogatas" runat="server" Text="Tamogatas" />
-        <BelneDex:TextBoxInPairs ID="TextBoxInPairsEllfevetelID" runat="server" Field="EllfevetelID" />
+        <BelneDex:TextBoxInPairs ID="TextBoxInPairsEllfevetelID" runat="server" Field="FelvetelID" />
         <uc:BrowseButton ID="BrowseButtonEllFelvetel" runat="server" />
         <asp:Label ID="lblHHHTobbiGyerek" runat="server" />
-        <asp:ImageButton ID="IMGbtnHHHTobbiGyerek" runat="server" CausesValidation="false" />
-        <BelneDex:TextBoxDB ID="TextBoxDBPrimaryKey" runat="server" Field="PrimaryKey" />
+        <asp:ImageButton ID="IMGbtnHHHTobbiGyerek" runat="server" ImageUrl="~/images_elemek/KSZH_MOVE_RIGHT_24_24.png" ToolTip="Többi testvér" OnClick="IMGbtnHHHTobbiGyerek_Click" CausesValidation="false" />
+        <BelneDex:TextBoxDB ID="TextBoxDBPrimaryKey" runat="server" Field="SzUgyfelHHHID" Style="display: none" />
         <uc:Popup ID="PopupIntezmeny" runat="server" />
         <uc:Popup ID="PopupEllFelvetel" runat="server" />
         <uc:Popup ID="PopupSZKJogiSzemelyID" runat="server" />

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Tests.Site
+{
+    /// <summary>
+    /// Every page that the build lays out in the site (../site), requested from one start of the site as
+    /// a browser that has not signed in: each must be served (200, or 302 to the sign-in page) or get as
+    /// far as the database (SQL Server is not on these machines). The sorting is shared/site_check.py's.
+    /// </summary>
+    public class SitePagesTests
+    {
+        /// <summary>
+        /// Pages whose own code refuses a browser that has not signed in, with the message they refuse
+        /// with: that answer is theirs, not a fault of the site.
+        /// </summary>
+        private static readonly Dictionary<string, string> OwnRefusals = new Dictionary<string, string>
+        {
+            // Page_Load throws for anyone but a signed-in user of the Admin role.
+            { "pages/update/update.aspx", "Access Denied" },
+            // Page_Load throws on purpose ("Nem tudom használja e ezt valami, de így kiderül").
+            { "pages/admin/ContentEditor1.aspx", "de így kiderül" },
+        };
+
+        /// <summary>Null when the answer counts as served, otherwise what was wrong.</summary>
+        private static string Fault(string page, HttpStatusCode status, string body)
+        {
+            if (status == HttpStatusCode.OK || status == HttpStatusCode.Found)
+                return null;
+            if (Regex.IsMatch(body, "SqlException|SNI_ERROR"))
+                return null;
+            string refusal;
+            if (OwnRefusals.TryGetValue(page, out refusal) && WebUtility.HtmlDecode(body).Contains(refusal))
+                return null;
+            if (Regex.IsMatch(body, @"HttpParseException|HttpCompileException|Compilation Error|Parser Error|CS\d{4}"))
+                return "markup/compile error: " + Detail(body);
+            if (status == HttpStatusCode.NotFound)
+                return "missing";
+            return "runtime error " + (int)status + ": " + Detail(body);
+        }
+
+        /// <summary>The exception of the server's error page, and the first lines of its message.</summary>
+        private static string Detail(string body)
+        {
+            string text = WebUtility.HtmlDecode(Regex.Replace(body, "<style[^>]*>.*?</style>|<script[^>]*>.*?</script>|<[^>]+>", " ", RegexOptions.Singleline));
+            Match m = Regex.Match(text, @"(System\.[\w.]*Exception|Parser Error|Compilation Error)[^\n]*(\n[^\n]*){0,2}");
+            return Regex.Replace(m.Success ? m.Value : text.Substring(0, Math.Min(200, text.Length)), @"\s+", " ").Trim();
+        }
+
+        [Fact]
+        public void EveryPageIsServedOrReachesTheDatabase()
+        {
+            string site = Path.Combine(SiteHost.RepositoryRoot(), "site");
+            Assert.True(File.Exists(Path.Combine(site, "web.config")), "no laid-out site at " + site);
+            List<string> pages = Directory.GetFiles(site, "*.aspx", SearchOption.AllDirectories)
+                .Select(f => f.Substring(site.Length + 1).Replace(Path.DirectorySeparatorChar, '/'))
+                .OrderBy(p => p, StringComparer.Ordinal).ToList();
+            Assert.Contains("pages/WinIKSZ_Szoc/Start.aspx", pages);
+
+            var faults = new List<string>();
+            using (var host = new SiteHost(site))
+            {
+                foreach (string page in pages)
+                {
+                    string fault;
+                    try
+                    {
+                        using (var response = host.Request(page))
+                        using (var reader = new StreamReader(response.GetResponseStream()))
+                            fault = Fault(page, response.StatusCode, reader.ReadToEnd());
+                    }
+                    catch (WebException ex)
+                    {
+                        fault = "no answer: " + ex.Message;
+                    }
+                    if (fault != null)
+                        faults.Add(page + "  " + fault);
+                }
+            }
+            Assert.True(faults.Count == 0, faults.Count + " of " + pages.Count + " pages answer an error:\n" + string.Join("\n", faults));
+        }
+    }
+}
