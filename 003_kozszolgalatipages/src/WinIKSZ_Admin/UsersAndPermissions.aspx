@@ -3,144 +3,174 @@
     <asp:Panel ID="PanelKodtarak" runat="server">
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
-                <asp:GridView ID="GridViewMaster" runat="server" AutoGenerateColumns="true" />
-                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM AdmUser" />
+                <asp:GridView ID="GridViewMaster" runat="server" AutoGenerateColumns="false" DataKeyNames="UserID" AllowPaging="true" AllowSorting="true">
+                    <Columns>
+                        <asp:BoundField DataField="FelhNev" HeaderText="Felhasználónév" SortExpression="FelhNev" />
+                        <asp:BoundField DataField="TeljesNev" HeaderText="Név" SortExpression="TeljesNev" />
+                        <asp:BoundField DataField="CsoportNev" HeaderText="Szerepkör" SortExpression="CsoportNev" />
+                        <asp:BoundField DataField="Ervenyesseg" HeaderText="Érvényesség" SortExpression="Ervenyesseg" DataFormatString="{0:yyyy.MM.dd}" />
+                    </Columns>
+                </asp:GridView>
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>"
+                    SelectCommand="SELECT T.UserID, T.FelhNev, T.TeljesNev, T.Ervenyesseg, C.CsoportNev FROM AdmUser T LEFT OUTER JOIN AdmCsoport C ON C.CsoportID = T.CsoportID WHERE T.UserID > 30 ORDER BY T.FelhNev" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
         <ajaxToolkit:TabContainer ID="TabContainerMaster" runat="server">
-            <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="Adatok">
+            <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="Felhasználó">
                 <ContentTemplate>
                     <asp:Panel ID="PanelMasterAdatok" runat="server">
-                        <uc:InputTextSimple ID="InputTextSimpleFelhNev" runat="server" Field="FelhNev" Label="Felh Név" />
-                        <uc:InputText ID="InputTextTeljesNev" runat="server" Field="TeljesNev" Label="Teljes Név" />
-                        <uc:InputDate ID="InputDateRogzitesDatuma" runat="server" Field="RogzitesDatuma" Label="Rogzites Dátuma" />
-                        <uc:InputDate ID="InputDateErvenyesseg" runat="server" Field="Ervenyesseg" Label="Ervenyesseg" />
+                        <uc:InputTextSimple ID="InputTextSimpleFelhNev" runat="server" Field="FelhNev" Label="Felhasználónév" />
+                        <uc:InputText ID="InputTextTeljesNev" runat="server" Field="TeljesNev" Label="Teljes név" />
+                        <uc:InputDate ID="InputDateRogzitesDatuma" runat="server" Field="RogzitesDatuma" Label="Rögzítés dátuma" />
+                        <uc:InputDate ID="InputDateErvenyesseg" runat="server" Field="Ervenyesseg" Label="Érvényesség" />
                         <uc:InputTextSimple ID="InputTextSimpleEmail" runat="server" Field="Email" Label="E-mail" />
-                        <uc:InputDropDownSimple ID="InputDropDownSimpleCsoportID" runat="server" Field="CsoportID" Label="Csoport" />
+                        <uc:InputDropDownSimple ID="InputDropDownSimpleCsoportID" runat="server" Field="CsoportID" Label="Szerepkör" />
                         <asp:UpdatePanel ID="UpdatePanel2" runat="server">
                             <ContentTemplate>
                                 <asp:Panel ID="PanelOnlyOwnEllatas" runat="server">
-                                    <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxOnlyOwnEllatas" runat="server" Field="OnlyOwnEllatas" Text="Only Own Ellátás" />
-                                    <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxOnlyReadEllatas" runat="server" Field="OnlyReadEllatas" Text="Only Read Ellátás" />
-                                    <uc:InputDate ID="InputDateJelszoKenysz" runat="server" Field="JelszoKenysz" Label="Jelszó Kenysz" />
-                                    <asp:ImageButton ID="ImageButtonJelszoKenysz" runat="server" CausesValidation="false" />
-                                    <asp:Label ID="LabelJelszoKenysz" runat="server" Text="Jelszó Kenysz" />
-                                    <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxOnlyRanger" runat="server" Field="OnlyRanger" Text="Only Ranger" />
+                                    <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxOnlyOwnEllatas" runat="server" Field="OnlyOwnEllatas" Text="Csak a saját ellátásai" />
+                                    <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxOnlyReadEllatas" runat="server" Field="OnlyReadEllatas" Text="Az ellátásokat csak olvashatja" />
+                                    <uc:InputDate ID="InputDateJelszoKenysz" runat="server" Field="JelszoKenysz" Label="Jelszócsere" />
+                                    <asp:ImageButton ID="ImageButtonJelszoKenysz" runat="server" ImageUrl="~/images_elemek/KSZH_EDIT_NEW_24_24.png" CausesValidation="false" />
+                                    <asp:Label ID="LabelJelszoKenysz" runat="server" Text="Jelszócsere kényszerítése" />
+                                    <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxOnlyRanger" runat="server" Field="OnlyRanger" Text="Csak rendező" />
                                     <uc:BreakLine ID="BreakLine1" runat="server" />
-                                    <asp:Label ID="LabelPTell" runat="server" Text="P Tell" />
-                                    <table id="TablePTell" runat="server"><tr><td></td></tr></table>
-                                </asp:Panel>
-                                <asp:Panel ID="PanelPtel" runat="server">
-                                    <uc:InputTextSimple ID="InputTextPTellUserName" runat="server" Field="PTellUserName" Label="P Tell User név" />
-                                    <uc:InputTextSimple ID="InputTextPTellPass" runat="server" Field="PTellPass" Label="P Tell Pass" />
-                                    <uc:InputTextSimple ID="InputTextPTellJKSFileName" runat="server" Field="PTellJKSFileName" Label="P Tell JKS File név" />
-                                    <uc:BreakLine ID="BreakLine4" runat="server" />
-                                    <asp:UpdatePanel ID="UpdatePanel1" runat="server">
-                                        <ContentTemplate>
-                                            <asp:ImageButton ID="ImageButtonChangePasswordConfirm" runat="server" CausesValidation="false" />
-                                            <asp:Label ID="LabelChangePasswordConfirm" runat="server" Text="Change Password Confirm" />
-                                            <asp:Label ID="LabelMessage" runat="server" />
-                                            <asp:ImageButton ID="ImageButtonChangePasswordHidden" runat="server" CausesValidation="false" />
-                                            <asp:Panel ID="PanelPtellInfo" runat="server">
-                                                <asp:Label ID="CurrentAdminLabel" runat="server" />
-                                                <asp:RequiredFieldValidator ID="RequiredFieldValidatorFelhNev" runat="server" ControlToValidate="??" Display="None" />
-                                                <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderEloirasDatum" runat="server" TargetControlID="??" />
-                                                <asp:TextBox ID="TextBoxNewUser" runat="server" />
-                                                <asp:Label ID="LabelNewEmail" runat="server" Text="New E-mail" />
-                                                <asp:RequiredFieldValidator ID="RequiredFieldValidatorNewEmail" runat="server" ControlToValidate="TextBoxNewEmail" Display="None" />
-                                                <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderNewEmail" runat="server" TargetControlID="RequiredFieldValidatorNewEmail" />
-                                                <asp:TextBox ID="TextBoxNewEmail" runat="server" />
-                                                <asp:Label ID="NewPasswordLabel" runat="server" />
-                                                <asp:RequiredFieldValidator ID="NewPasswordRequired" runat="server" ControlToValidate="NewPasswordRequired" Display="None" />
-                                                <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtender1" runat="server" TargetControlID="??" />
-                                                <asp:TextBox ID="TextBoxNewPassword" runat="server" />
-                                                <asp:Label ID="ConfirmNewPasswordLabel" runat="server" />
-                                                <asp:RequiredFieldValidator ID="ConfirmNewPasswordRequired" runat="server" ControlToValidate="ConfirmNewPasswordRequired" Display="None" />
-                                                <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtender2" runat="server" TargetControlID="??" />
-                                                <asp:TextBox ID="TextBoxConfirmNewPassword" runat="server" />
-                                                <asp:CompareValidator ID="NewPasswordCompare" runat="server" ControlToValidate="NewPasswordCompare" Display="None" />
-                                                <asp:ImageButton ID="ImageButtonMaster_EditButtonFelh" runat="server" CausesValidation="false" />
-                                                <asp:Button ID="HiddenButton" runat="server" />
-                                                <asp:Label ID="LblMaster_EditButtonFelh" runat="server" />
-                                                <asp:ImageButton ID="ImageButtonMaster_CancelButtonFelh" runat="server" CausesValidation="false" />
-                                                <asp:Label ID="LblMaster_CancelButtonFelh" runat="server" />
-                                                <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderPtellInfo" runat="server" TargetControlID="??" PopupControlID="??" />
-                                                <uc:BreakLine ID="BreakLine2" runat="server" />
-                                                <asp:Label ID="LabelCaptionMegjegyzes" runat="server" Text="Caption Megjegyzés" />
-                                                <asp:TextBox ID="TextBoxMegjegyzes" runat="server" />
-                                                <asp:Label ID="LabelWarning" runat="server" Text="Warning" />
-                                            </asp:Panel>
-                                            <%-- ?? TabPanel without container --%>
-                                            <ajaxToolkit:TabPanel ID="TabPanelUpdateModul" runat="server" HeaderText="Adatok">
-                                                <ContentTemplate>
-                                                    <asp:UpdatePanel ID="UpdatePanelModul" runat="server">
-                                                        <ContentTemplate>
-                                                            <asp:ImageButton ID="ImageButtonCheck_All" runat="server" CausesValidation="false" />
-                                                            <asp:ImageButton ID="ImageButtonCheck_None" runat="server" CausesValidation="false" />
-                                                            <asp:CheckBoxList ID="CheckBoxListUserModuls" runat="server" />
-                                                            <uc:BreakLine ID="BreakLine3" runat="server" />
-                                                            <asp:UpdatePanel ID="UpdatePanel3" runat="server">
-                                                                <ContentTemplate>
-                                                                    <asp:ImageButton ID="ImageButtonChangePasswordHidden2" runat="server" CausesValidation="false" />
-                                                                    <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderImportXml" runat="server" TargetControlID="??" PopupControlID="??" />
-                                                                    <asp:Panel ID="Paneldatabase" runat="server">
-                                                                        <div id="DatabaseStyle" runat="server"></div>
-                                                                        <uc:ChangeDatabase ID="Databases" runat="server" />
-                                                                        <asp:RequiredFieldValidator ID="RequiredFieldValidatorImportOK" runat="server" ControlToValidate="??" Display="None" />
-                                                                        <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderImportOK" runat="server" TargetControlID="RequiredFieldValidatorImportOK" />
-                                                                        <asp:FileUpload ID="FileUpLoad1" runat="server" />
-                                                                        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxOnlyInsert" runat="server" Field="OnlyInsert" Text="Only Insert" />
-                                                                        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxEmployee" runat="server" Field="Employee" Text="Employee" />
-                                                                        <asp:DropDownList ID="DropDownListAllapotFeltetel" runat="server" />
-                                                                    </asp:Panel>
-                                                                    <asp:Panel ID="PanelImportXml" runat="server">
-                                                                        <asp:ImageButton ID="ImageButtonPrint" runat="server" CausesValidation="false" />
-                                                                        <asp:ImageButton ID="ImageButtonImportXmlYes" runat="server" CausesValidation="false" />
-                                                                        <asp:ImageButton ID="ImageButtonImportXmlNO" runat="server" CausesValidation="false" />
-                                                                        <asp:UpdateProgress ID="UpdateProgress1" runat="server"><ProgressTemplate></ProgressTemplate></asp:UpdateProgress>
-                                                                        <asp:UpdatePanel ID="UpdatePanel4" runat="server">
-                                                                            <ContentTemplate>
-                                                                                <div id="div_PrintButton1" runat="server"></div>
-                                                                                <asp:ImageButton ID="ButtonUserExport" runat="server" CausesValidation="false" />
-                                                                                <asp:Label ID="LabelUserExport" runat="server" Text="User Export" />
-                                                                                <div id="div_PrintButton2" runat="server"></div>
-                                                                                <asp:ImageButton ID="ButtonPrint" runat="server" CausesValidation="false" />
-                                                                                <asp:Label ID="LblPrint_BackButton" runat="server" />
-                                                                                <asp:GridView ID="GridViewDetail" runat="server" />
-                                                                                <asp:SqlDataSource ID="dsDetail" runat="server" ConnectionString="<%$ ConnS: %>" />
-                                                                                <asp:Panel ID="PanelDetail" runat="server">
-                                                                                </asp:Panel>
-                                                                                <ajaxToolkit:TabContainer ID="TabContainerDetail" runat="server">
-                                                                                    <ajaxToolkit:TabPanel ID="TabPanelDetailEllatas" runat="server" HeaderText="Adatok">
-                                                                                        <ContentTemplate>
-                                                                                            <asp:Panel ID="PanelAdatokDetail" runat="server">
-                                                                                                <uc:InputDropDown ID="InputDropDownEllForma" runat="server" Field="EllForma" Label="Ell Forma" />
-                                                                                                <BelneDex:TextBoxDB ID="TextBoxDBUserID" runat="server" Field="UserID" />
-                                                                                            </asp:Panel>
-                                                                                        </ContentTemplate>
-                                                                                    </ajaxToolkit:TabPanel>
-                                                                                </ajaxToolkit:TabContainer>
-                                                                            </ContentTemplate>
-                                                                        </asp:UpdatePanel>
-                                                                    </asp:Panel>
-                                                                </ContentTemplate>
-                                                            </asp:UpdatePanel>
-                                                        </ContentTemplate>
-                                                    </asp:UpdatePanel>
-                                                </ContentTemplate>
-                                            </ajaxToolkit:TabPanel>
-                                        </ContentTemplate>
-                                    </asp:UpdatePanel>
+                                    <asp:Label ID="LabelPTell" runat="server" Text="PTELL" />
+                                    <table id="TablePTell" runat="server">
+                                        <tr>
+                                            <td>
+                                                <asp:Panel ID="PanelPtel" runat="server">
+                                                    <uc:InputTextSimple ID="InputTextPTellUserName" runat="server" Field="PTellUserName" Label="PTELL felhasználónév" />
+                                                    <uc:InputTextSimple ID="InputTextPTellPass" runat="server" Field="PTellPass" Label="PTELL jelszó" />
+                                                    <uc:InputTextSimple ID="InputTextPTellJKSFileName" runat="server" Field="PTellJKSFileName" Label="PTELL kulcstár" />
+                                                </asp:Panel>
+                                            </td>
+                                        </tr>
+                                    </table>
                                 </asp:Panel>
                             </ContentTemplate>
                         </asp:UpdatePanel>
+                        <uc:BreakLine ID="BreakLine4" runat="server" />
+                        <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+                            <ContentTemplate>
+                                <asp:ImageButton ID="ImageButtonChangePasswordConfirm" runat="server" ImageUrl="~/images_elemek/KSZH_EDIT_NEW_24_24.png" CausesValidation="false" />
+                                <asp:Label ID="LabelChangePasswordConfirm" runat="server" Text="Jelszó módosítása" />
+                                <asp:Label ID="LabelMessage" runat="server" />
+                                <asp:ImageButton ID="ImageButtonChangePasswordHidden" runat="server" Style="display: none" CausesValidation="false" />
+                                <asp:Panel ID="PanelPtellInfo" runat="server" CssClass="modalPopup" Style="display: none">
+                                    <asp:Label ID="CurrentAdminLabel" runat="server" />
+                                    <asp:TextBox ID="TextBoxNewUser" runat="server" />
+                                    <asp:RequiredFieldValidator ID="RequiredFieldValidatorFelhNev" runat="server" ControlToValidate="TextBoxNewUser" Display="None" ErrorMessage="Kötelező!" ValidationGroup="ChangePassword" />
+                                    <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderEloirasDatum" runat="server" TargetControlID="RequiredFieldValidatorFelhNev" />
+                                    <asp:Label ID="LabelNewEmail" runat="server" Text="E-mail" />
+                                    <asp:TextBox ID="TextBoxNewEmail" runat="server" />
+                                    <asp:RequiredFieldValidator ID="RequiredFieldValidatorNewEmail" runat="server" ControlToValidate="TextBoxNewEmail" Display="None" ErrorMessage="Kötelező!" ValidationGroup="ChangePassword" />
+                                    <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderNewEmail" runat="server" TargetControlID="RequiredFieldValidatorNewEmail" />
+                                    <asp:Label ID="NewPasswordLabel" runat="server" Text="Új jelszó" AssociatedControlID="TextBoxNewPassword" />
+                                    <asp:TextBox ID="TextBoxNewPassword" runat="server" TextMode="Password" />
+                                    <asp:RequiredFieldValidator ID="NewPasswordRequired" runat="server" ControlToValidate="TextBoxNewPassword" Display="None" ErrorMessage="Kötelező!" ValidationGroup="ChangePassword" />
+                                    <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtender1" runat="server" TargetControlID="NewPasswordRequired" />
+                                    <asp:Label ID="ConfirmNewPasswordLabel" runat="server" Text="Új jelszó még egyszer" AssociatedControlID="TextBoxConfirmNewPassword" />
+                                    <asp:TextBox ID="TextBoxConfirmNewPassword" runat="server" TextMode="Password" />
+                                    <asp:RequiredFieldValidator ID="ConfirmNewPasswordRequired" runat="server" ControlToValidate="TextBoxConfirmNewPassword" Display="None" ErrorMessage="Kötelező!" ValidationGroup="ChangePassword" />
+                                    <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtender2" runat="server" TargetControlID="ConfirmNewPasswordRequired" />
+                                    <asp:CompareValidator ID="NewPasswordCompare" runat="server" ControlToValidate="TextBoxConfirmNewPassword" ControlToCompare="TextBoxNewPassword" Display="Dynamic" ErrorMessage="A két jelszó nem egyezik!" ValidationGroup="ChangePassword" />
+                                    <asp:ImageButton ID="ImageButtonMaster_EditButtonFelh" runat="server" ImageUrl="~/images_elemek/KSZH_SAVE_28_28.png" ValidationGroup="ChangePassword" />
+                                    <asp:Button ID="HiddenButton" runat="server" Style="display: none" ValidationGroup="ChangePassword" />
+                                    <asp:Label ID="LblMaster_EditButtonFelh" runat="server" Text="Mentés" />
+                                    <asp:ImageButton ID="ImageButtonMaster_CancelButtonFelh" runat="server" ImageUrl="~/images_elemek/KSZH_CANCEL_28_28.png" CausesValidation="false" />
+                                    <asp:Label ID="LblMaster_CancelButtonFelh" runat="server" Text="Mégsem" />
+                                </asp:Panel>
+                                <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderPtellInfo" runat="server" TargetControlID="ImageButtonChangePasswordHidden" PopupControlID="PanelPtellInfo" BackgroundCssClass="modalBackground" />
+                            </ContentTemplate>
+                        </asp:UpdatePanel>
+                        <uc:BreakLine ID="BreakLine2" runat="server" />
+                        <asp:Label ID="LabelCaptionMegjegyzes" runat="server" Text="Megjegyzés" />
+                        <BelneDex:TextBoxDB ID="TextBoxMegjegyzes" runat="server" Field="Megjegyzes" TextMode="MultiLine" />
+                        <asp:Label ID="LabelWarning" runat="server" CssClass="errormessage" />
                     </asp:Panel>
+                </ContentTemplate>
+            </ajaxToolkit:TabPanel>
+            <ajaxToolkit:TabPanel ID="TabPanelUpdateModul" runat="server" HeaderText="Modulok">
+                <ContentTemplate>
+                    <asp:UpdatePanel ID="UpdatePanelModul" runat="server">
+                        <ContentTemplate>
+                            <asp:ImageButton ID="ImageButtonCheck_All" runat="server" ImageUrl="~/images_elemek/KSZH_SELECT_28_28.png" ToolTip="Mind" OnClick="CheckALLClick" CausesValidation="false" />
+                            <asp:ImageButton ID="ImageButtonCheck_None" runat="server" ImageUrl="~/images_elemek/KSZH_SELECT_CLEAR_28_28.png" ToolTip="Egyik sem" OnClick="CheckNone_Click" CausesValidation="false" />
+                            <asp:CheckBoxList ID="CheckBoxListUserModuls" runat="server" DataTextField="NAME" DataValueField="VAN" RepeatColumns="3" />
+                        </ContentTemplate>
+                    </asp:UpdatePanel>
                 </ContentTemplate>
             </ajaxToolkit:TabPanel>
         </ajaxToolkit:TabContainer>
     </asp:Panel>
+    <uc:BreakLine ID="BreakLine3" runat="server" />
+    <asp:UpdatePanel ID="UpdatePanel3" runat="server">
+        <ContentTemplate>
+            <asp:ImageButton ID="ImageButtonChangePasswordHidden2" runat="server" Style="display: none" CausesValidation="false" />
+            <asp:Panel ID="PanelImportXml" runat="server" CssClass="modalPopup" Style="display: none">
+                <asp:Panel ID="Paneldatabase" runat="server">
+                    <div id="DatabaseStyle" runat="server">
+                        <uc:ChangeDatabase ID="Databases" runat="server" />
+                    </div>
+                    <asp:FileUpload ID="FileUpLoad1" runat="server" />
+                    <asp:RequiredFieldValidator ID="RequiredFieldValidatorImportOK" runat="server" ControlToValidate="FileUpLoad1" Display="None" ErrorMessage="Válassza ki a fájlt!" ValidationGroup="ImportXml" />
+                    <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderImportOK" runat="server" TargetControlID="RequiredFieldValidatorImportOK" />
+                    <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxOnlyInsert" runat="server" Text="Csak új felhasználók" />
+                    <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxEmployee" runat="server" Text="Dolgozók" />
+                    <asp:DropDownList ID="DropDownListAllapotFeltetel" runat="server">
+                        <asp:ListItem Value="0" Text="Adatbázisonként" />
+                        <asp:ListItem Value="1" Text="Összesítve" />
+                    </asp:DropDownList>
+                </asp:Panel>
+                <asp:ImageButton ID="ImageButtonPrint" runat="server" ImageUrl="~/images_elemek/KSZH_PRINT_28_28.png" CausesValidation="false" />
+                <asp:ImageButton ID="ImageButtonImportXmlYes" runat="server" ImageUrl="~/images_elemek/KSZH_POPUP_OK_28_28.png" ValidationGroup="ImportXml" />
+                <asp:ImageButton ID="ImageButtonImportXmlNO" runat="server" ImageUrl="~/images_elemek/KSZH_CANCEL_28_28.png" CausesValidation="false" />
+                <asp:UpdateProgress ID="UpdateProgress1" runat="server" AssociatedUpdatePanelID="UpdatePanel3">
+                    <ProgressTemplate>Feldolgozás...</ProgressTemplate>
+                </asp:UpdateProgress>
+            </asp:Panel>
+            <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderImportXml" runat="server" TargetControlID="ImageButtonChangePasswordHidden2" PopupControlID="PanelImportXml" BackgroundCssClass="modalBackground" />
+        </ContentTemplate>
+        <Triggers>
+            <asp:PostBackTrigger ControlID="ImageButtonImportXmlYes" />
+        </Triggers>
+    </asp:UpdatePanel>
 </asp:Content>
 <asp:Content ID="ContentDetailHolder" ContentPlaceHolderID="DetailHolder" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel4" runat="server">
+        <ContentTemplate>
+            <div id="div_PrintButton1" runat="server">
+                <asp:ImageButton ID="ButtonUserExport" runat="server" ImageUrl="~/images_elemek/KSZH_TRANSFER_28_28.png" CausesValidation="false" />
+                <asp:Label ID="LabelUserExport" runat="server" Text="Felhasználók exportja" />
+            </div>
+            <div id="div_PrintButton2" runat="server">
+                <asp:ImageButton ID="ButtonPrint" runat="server" ImageUrl="~/images_elemek/KSZH_PRINT_28_28.png" CausesValidation="false" />
+                <asp:Label ID="LblPrint_BackButton" runat="server" Text="Felhasználók listája" />
+            </div>
+            <asp:GridView ID="GridViewDetail" runat="server" AutoGenerateColumns="false" DataKeyNames="EllFormaUserKapcsID">
+                <Columns>
+                    <asp:BoundField DataField="EllFormaTeljesNev" HeaderText="Ellátás" />
+                </Columns>
+            </asp:GridView>
+            <asp:SqlDataSource ID="dsDetail" runat="server" ConnectionString="<%$ ConnS: %>"
+                SelectCommand="SELECT K.EllFormaUserKapcsID, K.UserID, K.EllForma, F.EllFormaTeljesNev FROM EllFormaUserKapcs K LEFT OUTER JOIN EllForma F ON F.EllFormaID = K.EllForma WHERE K.UserID = @UserID">
+                <SelectParameters><asp:Parameter Name="UserID" Type="Int32" /></SelectParameters>
+            </asp:SqlDataSource>
+            <asp:Panel ID="PanelDetail" runat="server">
+                <ajaxToolkit:TabContainer ID="TabContainerDetail" runat="server">
+                    <ajaxToolkit:TabPanel ID="TabPanelDetailEllatas" runat="server" HeaderText="Ellátás">
+                        <ContentTemplate>
+                            <asp:Panel ID="PanelAdatokDetail" runat="server">
+                                <uc:InputDropDown ID="InputDropDownEllForma" runat="server" Field="EllForma" Label="Ellátás" />
+                                <BelneDex:TextBoxDB ID="TextBoxDBUserID" runat="server" Field="UserID" Style="display: none" />
+                            </asp:Panel>
+                        </ContentTemplate>
+                    </ajaxToolkit:TabPanel>
+                </ajaxToolkit:TabContainer>
+            </asp:Panel>
+        </ContentTemplate>
+    </asp:UpdatePanel>
 </asp:Content>

@@ -1,13 +1,13 @@
 <%@ Page Language="C#" MasterPageFile="~/pages/Szoc/WinIKSZ.Master" AutoEventWireup="true" Inherits="kozszolgalati.pages.Common.common_pages.TaskManager" %>
 <asp:Content ID="ContentWinIKSZ" ContentPlaceHolderID="ContentPlaceHolderWinIKSZ" runat="server">
     <asp:Panel ID="PanelKodtarak" runat="server">
-        <uc:InputDropDownSimple ID="InputDropDownSimpleFindUser" runat="server" Field="FindUser" Label="Find User" />
-        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxFindReady" runat="server" Field="FindReady" Text="Find Ready" />
-        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxFindNowInProgress" runat="server" Field="FindNowInProgress" Text="Find Now In Progress" />
-        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxFindTesztelni" runat="server" Field="FindTesztelni" Text="Find Tesztelni" />
-        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxFindDokumentálni" runat="server" Field="FindDokumentálni" Text="Find Dokument lni" />
-        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxIsPontosit" runat="server" Field="IsPontosit" Text="Is Pontosit" />
-        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxFindSikertelenTest" runat="server" Field="FindSikertelenTest" Text="Find Sikertelen Test" />
+        <uc:InputDropDownSimple ID="InputDropDownSimpleFindUser" runat="server" Label="Felhasználó" />
+        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxFindReady" runat="server" Text="Kész" />
+        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxFindNowInProgress" runat="server" Text="Folyamatban" />
+        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxFindTesztelni" runat="server" Text="Tesztelni" />
+        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxFindDokumentálni" runat="server" Text="Dokumentálni" />
+        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxIsPontosit" runat="server" Text="Pontosítandó" />
+        <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxFindSikertelenTest" runat="server" Text="Sikertelen teszt" />
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
                 <asp:GridView ID="GridViewMaster" runat="server" AutoGenerateColumns="true" />
@@ -37,23 +37,23 @@
                         <uc:InputDropDownSimple ID="InputDropDownSimpleDokumentalo" runat="server" Field="Dokumentalo" Label="Dokumentalo" />
                         <uc:InputDate ID="InputDateDocDate" runat="server" Field="DocDate" Label="Doc Date" />
                         <uc:InputText ID="InputTextPrior" runat="server" Field="Prior" Label="Prior" />
-                        <uc:InputTextSimple ID="InputTextSimpleIID" runat="server" Field="IID" Label="I" />
+                        <uc:InputTextSimple ID="InputTextSimpleIID" runat="server" Field="IID" Label="Azonosító" />
                         <uc:BreakLine ID="Breakline1" runat="server" />
                         <uc:InputDate ID="InputDateBeiginDate" runat="server" Field="BeiginDate" Label="Beigin Date" />
                         <uc:InputDate ID="InputDateEndDate" runat="server" Field="EndDate" Label="End Date" />
                         <uc:InputDate ID="InputDateReallyEndDate" runat="server" Field="ReallyEndDate" Label="Really End Date" />
                         <uc:InputDate ID="InputDateReadyDate" runat="server" Field="ReadyDate" Label="Ready Date" />
-                        <BelneDex:GraphicalCheckBox ID="GraphicalChecReady" runat="server" Field="GraphicalChecReady" Text="Graphical Chec Ready" />
+                        <BelneDex:GraphicalCheckBox ID="GraphicalChecReady" runat="server" Field="Ready" Text="Kész" />
                         <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxNowInProgress" runat="server" Field="NowInProgress" Text="Now In Progress" />
                         <asp:ImageButton ID="ImageButtonElkeszult" runat="server" CausesValidation="false" />
                         <uc:BreakLine ID="Breakline2" runat="server" />
                         <uc:InputText ID="InputTextTittle" runat="server" Field="Tittle" Label="Tittle" />
                         <uc:BreakLine ID="Breakline3" runat="server" />
                         <asp:Label ID="LabelDescription" runat="server" Text="Description" />
-                        <asp:TextBox ID="TextBoxDescription" runat="server" />
+                        <BelneDex:TextBoxDB ID="TextBoxDescription" runat="server" Field="Description" TextMode="MultiLine" />
                         <uc:BreakLine ID="Breakline4" runat="server" />
                         <asp:Label ID="LabelCondition" runat="server" Text="Condition" />
-                        <asp:TextBox ID="TextBoxCondition" runat="server" />
+                        <BelneDex:TextBoxDB ID="TextBoxCondition" runat="server" Field="Condition" TextMode="MultiLine" />
                         <uc:BreakLine ID="Breakline10" runat="server" />
                         <uc:InputTextSimple ID="InputTextSimpleComments" runat="server" Field="Comments" Label="Comments" />
                         <uc:BreakLine ID="Breakline5" runat="server" />
@@ -71,17 +71,17 @@
                             <asp:Literal ID="LiteralAttach" runat="server" />
                             <uc:BreakLine ID="Breakline8" runat="server" />
                             <asp:FileUpload ID="FileUpLoad1" runat="server" />
-                            <asp:Button ID="ButtonAttachNew" runat="server" />
-                            <asp:Button ID="ButtonAttachDel" runat="server" />
+                            <asp:Button ID="ButtonAttachNew" runat="server" Text="Csatolás" CausesValidation="false" />
+                            <asp:Button ID="ButtonAttachDel" runat="server" Text="Csatolmány törlése" CausesValidation="false" />
                         </asp:Panel>
                         <asp:Panel ID="PanelDel" runat="server">
                             <asp:CheckBoxList ID="CBLAttachDel" runat="server" />
-                            <asp:Button ID="ButtonAttachElementDel" runat="server" />
-                            <asp:Button ID="ButtonAttachBack" runat="server" />
+                            <asp:Button ID="ButtonAttachElementDel" runat="server" Text="Törlés" CausesValidation="false" />
+                            <asp:Button ID="ButtonAttachBack" runat="server" Text="Vissza" CausesValidation="false" />
                             <uc:BreakLine ID="Breakline7" runat="server" />
-                            <asp:ImageButton ID="ImageButtonChangeNewDatabaseHidden" runat="server" CausesValidation="false" />
+                            <asp:ImageButton ID="ImageButtonChangeNewDatabaseHidden" runat="server" Style="display: none" CausesValidation="false" />
                         </asp:Panel>
-                        <asp:Panel ID="PanelChangeNewDatabase" runat="server">
+                        <asp:Panel ID="PanelChangeNewDatabase" runat="server" CssClass="modalPopup" Style="display: none">
                             <uc:InputDropDownSimple ID="InputDropDownSimpleControlConditionOfPRGType" runat="server" Field="ControlConditionOfPRGType" Label="Control Condition Of PRG Type" />
                             <uc:InputDropDownSimple ID="InputDropDownSimpleControlConditionOfPrgSubType" runat="server" Field="ControlConditionOfPrgSubType" Label="Control Condition Of Prg Sub Type" />
                             <uc:InputDropDownSimple ID="InputDropDownSimpleControlConditionOfAccepter" runat="server" Field="ControlConditionOfAccepter" Label="Control Condition Of Accepter" />
@@ -103,16 +103,19 @@
                                 <ContentTemplate>
                                     <asp:Panel ID="PanelExcel" runat="server">
                                         <asp:Label ID="LabelAllTip" runat="server" Text="All Tip" />
-                                        <asp:DropDownList ID="DropDownListAllTip" runat="server" />
+                                        <asp:DropDownList ID="DropDownListAllTip" runat="server">
+                                            <asp:ListItem Value="0" Text="CSV" />
+                                            <asp:ListItem Value="1" Text="Excel" Selected="True" />
+                                        </asp:DropDownList>
                                         <asp:HyperLink ID="hyl" runat="server" />
                                         <asp:ImageButton ID="ImageButtonChangeNewDatabase" runat="server" CausesValidation="false" />
                                         <asp:Label ID="LblChangeNewDatabase" runat="server" />
                                         <asp:ImageButton ID="ImageButtonTransferCancel" runat="server" CausesValidation="false" />
                                         <asp:Label ID="LblTransferCancel" runat="server" />
-                                        <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderChangeNewDatabase" runat="server" TargetControlID="??" PopupControlID="??" />
+                                        <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderChangeNewDatabase" runat="server" TargetControlID="ImageButtonChangeNewDatabaseHidden" PopupControlID="PanelChangeNewDatabase" BackgroundCssClass="modalBackground" />
                                         <asp:UpdatePanel ID="UPTaskPrint" runat="server">
                                             <ContentTemplate>
-                                                <asp:CheckBox ID="TaskPrint" runat="server" />
+                                                <asp:CheckBox ID="TaskPrint" runat="server" Text="Feladatok nyomtatása" AutoPostBack="true" />
                                                 <asp:Panel ID="Dobalos" runat="server">
                                                 </asp:Panel>
                                                 <asp:Panel ID="PanelPeopleMain" runat="server">
@@ -122,10 +125,10 @@
                                                     <asp:Label ID="LabelButtonRefresh" runat="server" Text="Button Refresh" />
                                                 </asp:Panel>
                                                 <asp:Panel ID="PanelStreets" runat="server">
-                                                    <asp:GridView ID="GridViewStreets" runat="server" />
+                                                    <asp:GridView ID="GridViewStreets" runat="server" DataKeyNames="ID" AllowPaging="true" PageSize="20" />
                                                 </asp:Panel>
                                                 <asp:Panel ID="PanelSelectedStreet" runat="server">
-                                                    <asp:GridView ID="GridViewSelectedStreet" runat="server" />
+                                                    <asp:GridView ID="GridViewSelectedStreet" runat="server" DataKeyNames="ID" />
                                                 </asp:Panel>
                                             </ContentTemplate>
                                         </asp:UpdatePanel>

@@ -28,7 +28,8 @@ namespace kozszolgalati.pages.Common.common_pages {
 
         }
 
-        private static readonly string AttachmentPath = @"\\203.0.113.77\wwwroot\temp\attachments\";
+        // The shared folder of the attachments: appSettings TaskManagerAttachmentPath.
+        private static readonly string AttachmentPath = System.Configuration.ConfigurationManager.AppSettings["TaskManagerAttachmentPath"];
 
         public static readonly string[,] Users = { { "Aladár", "Aladár" }, { "Bence (Fejlesztő)", "Bence (Fejlesztő)" }
             , { "Dani", "Dani" }, { "Edit", "Edit" }, { "Feri", "Feri" }, { "Gréta", "Gréta" }, { "Hanna", "Hanna" }, { "Imre", "Imre" }, { "Judit", "Judit" }, { "Kristóf", "Kristóf" }, { "Lőrinc", "Lőrinc" }, { "Kiosztani", "Kiosztani" } };
