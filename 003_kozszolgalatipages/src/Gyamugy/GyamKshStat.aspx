@@ -1,14 +1,16 @@
 <%@ Page Language="C#" MasterPageFile="~/pages/Szoc/WinIKSZ.Master" AutoEventWireup="true" Inherits="kozszolgalati.pages.Gyamugy.GyamKshStat" %>
 <asp:Content ID="ContentWinIKSZ" ContentPlaceHolderID="ContentPlaceHolderWinIKSZ" runat="server">
-    <BelneDex:GraphicalCheckBox ID="c2" runat="server" Field="c2" Text="C 2" />
-    <BelneDex:GraphicalCheckBox ID="c5" runat="server" Field="c5" Text="C 5" />
-    <BelneDex:GraphicalCheckBox ID="c6" runat="server" Field="c6" Text="C 6" />
-    <BelneDex:GraphicalCheckBox ID="c7" runat="server" Field="c7" Text="C 7" />
-    <BelneDex:GraphicalCheckBox ID="c8" runat="server" Field="c8" Text="C 8" />
-    <BelneDex:GraphicalCheckBox ID="c9" runat="server" Field="c9" Text="C 9" />
-    <BelneDex:GraphicalCheckBox ID="c10" runat="server" Field="c10" Text="C 10" />
+    <BelneDex:GraphicalCheckBox ID="c2" runat="server" Text="2. tábla: Gyámhatósági döntések száma" /><br />
+    <BelneDex:GraphicalCheckBox ID="c5" runat="server" Text="5. tábla: Nyilvántartott veszélyeztetett kiskorúak száma" /><br />
+    <BelneDex:GraphicalCheckBox ID="c6" runat="server" Text="6. tábla: Veszélyeztetettség okai" /><br />
+    <BelneDex:GraphicalCheckBox ID="c7" runat="server" Text="7. tábla: Védelembe vett kiskorúak száma" /><br />
+    <BelneDex:GraphicalCheckBox ID="c8" runat="server" Text="8. tábla: Védelembe vétel keretében elrendelt intézkedések" /><br />
+    <BelneDex:GraphicalCheckBox ID="c9" runat="server" Text="9. tábla" /><br />
+    <BelneDex:GraphicalCheckBox ID="c10" runat="server" Text="10. tábla" /><br />
+    <asp:Label ID="LabelEv" runat="server" AssociatedControlID="ev" Text="Év" />
     <asp:TextBox ID="ev" runat="server" />
-    <uc:ImageLinkButton ID="Lekerdezes" runat="server" />
-    <uc:ImageLinkButton ID="Print" runat="server" />
+    <ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderEv" runat="server" TargetControlID="ev" FilterType="Numbers" />
+    <uc:ImageLinkButton ID="Lekerdezes" runat="server" ImageUrl="~/images_elemek/KSZH_START_28x28.png" Caption="Lekérdezés" />
+    <uc:ImageLinkButton ID="Print" runat="server" ImageUrl="~/images_elemek/KSZH_PRINT_28_28.png" Caption="Nyomtatás" />
     <asp:Literal ID="Jelentes" runat="server" />
 </asp:Content>

@@ -14,19 +14,20 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelAdatok" runat="server">
                         <asp:ImageButton ID="ImageButtonReturn" runat="server" CausesValidation="false" />
-                        <asp:Label ID="LabelUserID" runat="server" Text="User" />
-                        <BelneDex:TextBoxInPairs ID="TextBoxInPairsTeljesNev" runat="server" Field="TeljesNev" />
-                        <uc:InputTextSimple ID="InputTextSimpleEventType" runat="server" Field="EventType" Label="Event Type" />
+                        <asp:Label ID="LabelUserID" runat="server" Text="Felhasználó" />
+                        <BelneDex:TextBoxInPairs ID="TextBoxInPairsTeljesNev" runat="server" Field="UserID" />
+                        <uc:InputTextSimple ID="InputTextSimpleEventType" runat="server" Label="Esemény" />
                         <uc:BreakLine ID="Breakline2" runat="server" />
-                        <uc:InputDate ID="InputDateModifyDate" runat="server" Field="ModifyDate" Label="Módosítás Date" />
+                        <uc:InputDate ID="InputDateModifyDate" runat="server" Field="ModifyDate" Label="Időpont" />
                         <asp:TreeView ID="TreeViewValtozasok" runat="server" />
-                        <uc:InputText ID="InputTextEvent" runat="server" Field="Event" Label="Event" />
+                        <uc:InputText ID="InputTextEvent" runat="server" Field="Event" Label="Változás" MultiLine="true" />
                         <asp:Panel ID="asdf" runat="server">
-                            <uc:InputTextSimple ID="InputTextSimpleEvent" runat="server" Field="Event" Label="Event" />
+                            <uc:InputTextSimple ID="InputTextSimpleEvent" runat="server" Label="Változás" />
                             <BelneDex:TextBoxDB ID="TextBoxDBEventType" runat="server" Field="EventType" />
-                            <div id="divLogField" runat="server"></div>
-                            <asp:ImageButton ID="ibtnLogField" runat="server" CausesValidation="false" />
-                            <asp:Label ID="LblPrint_BackButton" runat="server" />
+                            <div id="divLogField" runat="server">
+                            <asp:ImageButton ID="ibtnLogField" runat="server" ImageUrl="~/images_elemek/KSZH_EDIT_36_36.png" ToolTip="Naplózott mezők" OnClick="ibtnLogField_Click" CausesValidation="false" />
+                            <asp:Label ID="LblPrint_BackButton" runat="server" Text="Naplózott mezők" />
+                            </div>
                         </asp:Panel>
                     </asp:Panel>
                 </ContentTemplate>

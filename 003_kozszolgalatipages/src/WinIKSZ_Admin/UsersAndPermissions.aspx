@@ -156,15 +156,19 @@
                 </Columns>
             </asp:GridView>
             <asp:SqlDataSource ID="dsDetail" runat="server" ConnectionString="<%$ ConnS: %>"
-                SelectCommand="SELECT K.EllFormaUserKapcsID, K.UserID, K.EllForma, F.EllFormaTeljesNev FROM EllFormaUserKapcs K LEFT OUTER JOIN EllForma F ON F.EllFormaID = K.EllForma WHERE K.UserID = @UserID">
-                <SelectParameters><asp:Parameter Name="UserID" Type="Int32" /></SelectParameters>
+                SelectCommand="SELECT K.EllFormaUserKapcsID, K.UserID, K.EllForma, F.EllFormaTeljesNev FROM EllFormaUserKapcs K LEFT OUTER JOIN EllForma F ON F.EllFormaID = K.EllForma WHERE (F.ModulID = @ModulID OR @ModulID = 15) AND (F.DBTipus = 2 OR F.DBTipus = @DBTipus) ORDER BY F.EllFormaTeljesNev">
+                <SelectParameters>
+                    <asp:Parameter Name="DBTipus" Type="Int32" />
+                    <asp:Parameter Name="ModulID" Type="Int32" />
+                </SelectParameters>
             </asp:SqlDataSource>
             <asp:Panel ID="PanelDetail" runat="server">
                 <ajaxToolkit:TabContainer ID="TabContainerDetail" runat="server">
                     <ajaxToolkit:TabPanel ID="TabPanelDetailEllatas" runat="server" HeaderText="Ellátás">
                         <ContentTemplate>
                             <asp:Panel ID="PanelAdatokDetail" runat="server">
-                                <uc:InputDropDown ID="InputDropDownEllForma" runat="server" Field="EllForma" Label="Ellátás" />
+                                <uc:InputDropDown ID="InputDropDownEllForma" runat="server" Field="EllForma" Label="Ellátás" DataTextField="EllFormaTeljesNev" DataValueField="EllFormaID"
+                                    DataSource="SELECT F.EllFormaID, F.EllFormaTeljesNev FROM EllForma F WHERE (F.Aktiv = 1) AND (F.ModulID = @ModulID OR @ModulID = 15) AND (F.DBTipus = 2 OR F.DBTipus = @DBTipus) ORDER BY F.EllFormaTeljesNev" />
                                 <BelneDex:TextBoxDB ID="TextBoxDBUserID" runat="server" Field="UserID" Style="display: none" />
                             </asp:Panel>
                         </ContentTemplate>

@@ -11,10 +11,10 @@
     <asp:TextBox ID="IEV" runat="server" />
     <asp:TextBox ID="IHO" runat="server" />
     <asp:TextBox ID="INAP" runat="server" />
-    <asp:Button ID="BTN" runat="server" />
+    <asp:Button ID="BTN" runat="server" Text="Rendben" />
     <asp:Literal ID="MSG" runat="server" />
     <asp:TextBox ID="FOKADAT" runat="server" />
-    <asp:Button ID="BTNFOKA" runat="server" />
+    <asp:Button ID="BTNFOKA" runat="server" Text="FOKA" />
     <asp:Literal ID="MSGFOKA" runat="server" />
     </form>
 </body>

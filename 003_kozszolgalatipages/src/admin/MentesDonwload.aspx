@@ -7,7 +7,7 @@
     </asp:Panel>
     <asp:Panel ID="PanelHetiMentes" runat="server">
         <asp:HyperLink ID="HYLBackupPrg" runat="server" />
-        <asp:Button ID="ButtonShowPassword" runat="server" />
+        <asp:Button ID="ButtonShowPassword" runat="server" Text="Jelszó" />
         <asp:TextBox ID="TextBoxPass" runat="server" />
     </asp:Panel>
 </asp:Content>

@@ -43,7 +43,9 @@
         <uc:InputDate ID="InputDateJogeros" runat="server" Field="Jogeros" Label="Jogerős" />
         <asp:ImageButton ID="IMGbtnHHHTobbiGyerek" runat="server" ImageUrl="~/images_elemek/KSZH_MOVE_RIGHT_24_24.png" ToolTip="Többi testvér" OnClick="IMGbtnHHHTobbiGyerek_Click" CausesValidation="false" />
         <uc:TempControl ID="TempControlHHH" runat="server" />
-        <asp:SqlDataSource ID="dsHHH" runat="server" ConnectionString="<%$ ConnS: %>" />
+        <asp:SqlDataSource ID="dsHHH" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM SzeUgyfelHHH WHERE UgyfelID=@UgyfelID">
+            <SelectParameters><asp:Parameter Name="UgyfelID" Type="Int32" /></SelectParameters>
+        </asp:SqlDataSource>
         </asp:Panel>
     <asp:Panel ID="PanelCsalad" runat="server">
         <asp:GridView ID="GridViewCsalad" runat="server" AutoGenerateColumns="false">

@@ -40,7 +40,9 @@
         <asp:TextBox ID="TextBoxAnya" runat="server" />
         <asp:TextBox ID="TextBoxApa" runat="server" />
         <uc:TempControl ID="TempControlSzuloiFJog" runat="server" />
-        <asp:SqlDataSource ID="DSTempControlSzuloiFJog" runat="server" ConnectionString="<%$ ConnS: %>" />
+        <asp:SqlDataSource ID="DSTempControlSzuloiFJog" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivSzuloiFelugyeletFJogSzunet WHERE FKID=@FKID">
+            <SelectParameters><asp:Parameter Name="FKID" Type="Int32" /></SelectParameters>
+        </asp:SqlDataSource>
     </asp:Panel>
     <asp:Panel ID="PanelSzuloiFJog" runat="server">
         <asp:Label ID="LabelApaAnya" runat="server" Text="Apa Anya" />
@@ -87,7 +89,9 @@
         <uc:InputText ID="InputTextFelsofIskTol_" runat="server" Field="FelsofIskTol_" Label="Felsof Isk Tol" />
         <uc:InputText ID="InputTextFelsofIskIg_" runat="server" Field="FelsofIskIg_" Label="Felsof Isk Ig" />
         <uc:TempControl ID="TempControlHHH" runat="server" />
-        <asp:SqlDataSource ID="dsHHH" runat="server" ConnectionString="<%$ ConnS: %>" />
+        <asp:SqlDataSource ID="dsHHH" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM SzeUgyfelHHH WHERE UgyfelID=@UgyfelID">
+            <SelectParameters><asp:Parameter Name="UgyfelID" Type="Int32" /></SelectParameters>
+        </asp:SqlDataSource>
     </asp:Panel>
     <asp:Panel ID="PanelHHH" runat="server">
         <asp:Label ID="LabelHH_v_HHH" runat="server" Text="Helyzet" />
