@@ -15,6 +15,7 @@ using kozszolgalati.pages.iratminta;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using static kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MasterControl.ControlFunctions.DesignFunctions;
+using static kozszolgalati.pages.Common.AltalanosEGyesites;
 
 namespace kozszolgalati.pages.Common.common_pages {
 
