@@ -206,7 +206,7 @@ namespace kozszolgalati.pages
         /// with it when noneActive is set, otherwise it stays unselected. A pair box takes its text from the
         /// row's FieldText column, or looks it up through con.
         /// </summary>
-        public static void setControl(SqlConnection con, DataRow row, string field, Control control, bool noneActive)
+        public static void setControl(SqlConnection con, DataRow row, string field, Control control, bool noneActive = false)
         {
             object value = row[field];
             Control c = valueControl(control);

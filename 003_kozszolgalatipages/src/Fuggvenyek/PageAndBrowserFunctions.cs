@@ -18,9 +18,10 @@ namespace Fuggvenyek
 
         /// <summary>
         /// Opens the page in a popup window when the page is sent back. A modal popup always uses
-        /// the one window named "modal", so a picker opened twice is not doubled.
+        /// the one window named "modal", so a picker opened twice is not doubled. Left out, the window
+        /// options are resizable, no scroll bars, no status bar.
         /// </summary>
-        public static void popupNewPage(Page page, string url, int w, int h, char resizable, char scrollbars, char status, bool modal = false)
+        public static void popupNewPage(Page page, string url, int w, int h, char resizable = '1', char scrollbars = '0', char status = '0', bool modal = false)
         {
             page.ClientScript.RegisterStartupScript(page.GetType(), "popup" + url,
                 popupScript(url, w, h, resizable, scrollbars, status, modal ? "modal" : "popup"), true);

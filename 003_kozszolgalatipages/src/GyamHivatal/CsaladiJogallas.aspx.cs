@@ -237,7 +237,7 @@ namespace kozszolgalati.pages.GyamHivatal
             if (!String.IsNullOrEmpty(TextBoxDBA_JegyzkID.Text))
             {
                 // A chosen protocol ID is passed on so the browse window opens narrowed to it.
-                MasterControl.SzukitesFirstSt(Page, TextBoxDBA_JegyzkID.Text);
+                MasterControl.SzukitesFirstSt(Page, TextBoxDBA_JegyzkID.Text, "Q.ID");
             }
             BrowseControlA_JegyzkIDBrowse.browseWindow(Page, sender, DBFuncs.getMenuIkszUrlModal(633), PanelAdatok, "GyHivJegyzokonyvek", TextBoxDBA_JegyzkID, null, null, MyMasterControl.getPanelBTN(), true, true, 1000, 670);
             if (IsOnDelete) return;

@@ -483,7 +483,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 // Reloads the spending-plan grid on a fresh connection before its table is read.
                 // The plan totals therefore come from the state after this call, while the
                 // accounting table was captured earlier.
-                kozszolgalati.pages.WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelPenzfelhTerv);
+                kozszolgalati.pages.WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelPenzfelhTerv, null);
             }
             var dtPenzfelh = TempControlPenzfelhTerv.getDataTable();
 

@@ -160,7 +160,7 @@ namespace kozszolgalati.pages.GyamHivatal
             {
                 MasterControl.SzukitesFirstSt(this, TextBoxInPairsUgyfelID, "u.ugyfelid");
                 PageAndBrowserFunctions.popupNewPage(this, "../../../../pages/Common/common_pages/UgyfelGyam.aspx?MODAL=1", 1000, 670, '1', '0', '0');
-                BrowseControlUgyfelBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN());
+                BrowseControlUgyfelBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false);
             }
             else
             {
@@ -184,7 +184,7 @@ namespace kozszolgalati.pages.GyamHivatal
             {
                 MasterControl.SzukitesFirstSt(this, TextBoxInPairsUgyfelTarsID, "u.ugyfelid");
                 PageAndBrowserFunctions.popupNewPage(this, "../../../../pages/Common/common_pages/UgyfelGyam.aspx?MODAL=1", 1000, 670, '1', '0', '0');
-                BrowseControlUgyfelTarsIDBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN());
+                BrowseControlUgyfelTarsIDBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false);
             }
             else
             {
@@ -235,13 +235,13 @@ namespace kozszolgalati.pages.GyamHivatal
             DataRowCollection Rows;
             if (con == null)
             {
-                Rows = DBFuncs.getValueFromSql<DataRowCollection>(string.Format(SqlViews.SQL_UGYFEL_ADATOK_2, UgyfelID), throwexception: true);
+                Rows = DBFuncs.getValueFromSql<DataRowCollection>(string.Format(SqlViews.SQL_UGYFEL_ADATOK_2, UgyfelID));
                 if (Rows == null || Rows.Count == 0)
                     return;
             }
             else
             {
-                Rows = DBFuncs.getValueFromSqlCon<DataRowCollection>(con, string.Format(SqlViews.SQL_UGYFEL_ADATOK_2, UgyfelID), throwexception: true);
+                Rows = DBFuncs.getValueFromSqlCon<DataRowCollection>(con, string.Format(SqlViews.SQL_UGYFEL_ADATOK_2, UgyfelID));
                 if (Rows == null || Rows.Count == 0)
                     return;
             }
@@ -267,7 +267,7 @@ namespace kozszolgalati.pages.GyamHivatal
         private bool loadEllatas(DataTable dt)
         {
             defaultValue(false);
-            using (SqlConnection conn = new SqlConnection(Pub.ConnS_Func_Ret().ToString()))
+            using (SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 TextBoxInPairsUgyfelID.TextId = dt.Rows[0]["UgyfelID"].ToString();
                 TextBoxInPairsUgyfelID.Text = dt.Rows[0]["UgyfelNev"].ToString();
@@ -322,7 +322,7 @@ namespace kozszolgalati.pages.GyamHivatal
             CsakKerelem = false;
             resetControls();
 
-            using (SqlConnection conn = new SqlConnection(Pub.ConnS_Func_Ret().ToString()))
+            using (SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 if (!conn.State.Equals(System.Data.ConnectionState.Open))
                 {
@@ -344,7 +344,7 @@ namespace kozszolgalati.pages.GyamHivatal
         private void onSelect(object sender, EventArgs e)
         {
             MyFelulvControls.createUserControls();
-            using (SqlConnection conn = new SqlConnection(Pub.ConnS_Func_Ret().ToString()))
+            using (SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 if (!conn.State.Equals(System.Data.ConnectionState.Open))
                 {
@@ -362,10 +362,10 @@ namespace kozszolgalati.pages.GyamHivatal
             string SqlSelectString = "SELECT TOP 20 F.ID AS FelvetelID,F.ugyfelid,F.UgyfelTarsID,U.UgyfelNev, U.SzulIdo,UA.UgyfelNevA, UA.SzulIdoA,F.KerelemID,F.NyilvDatum,F.Meginditva,F.EljarasAllapot,F.Ugyiratszam,F.LezarasDatum,F.HatTipus,F.HatSzam,F.HatKelte,F.HatJogero,F.MegszKelte,F.HatJogiSzemelyID,F.HatTartalma,F.Dontes,F.MaxGyermek,ElrendelesTip,F.HosszabbDatum,F.HosszabbUgyiratszam,F.HosszabbHatSzam,F.HosszabbHatKelte,F.HosszabbHatJogero,F.HosszabbJogiSzemelyID,F.HosszabbMegszKelte,K.IktatasDatum AS KIktatasDatum,K.ElutasitasDatum AS KElutasitasDatum,K.IktatoSzam AS KIktatoSzam,K.ElutIktatoSzam AS KElutIktatoSzam,F.alkalmas_testver,F.alkalmas_fogyatekos,F.HosszabbDontes,F.UgyfelAllapot,F.UgyintezoID,DO.DolgozoNev FROM (SELECT * FROM GyhivOrokbefogadasElott WHERE ID=@ID) F LEFT OUTER JOIN (SELECT UgyfelID, UgyfelNev, convert(VARCHAR(10),SzulIdo,102) SzulIdo FROM SzeUgyfel) U ON F.Ugyfelid=U.UgyfelID LEFT OUTER JOIN (SELECT UgyfelID, UgyfelNev AS UgyfelNevA, convert(VARCHAR(10),SzulIdo,102) AS SzulIdoA FROM SzeUgyfel) UA ON F.UgyfelTarsID=UA.UgyfelID LEFT OUTER JOIN GyHivKerelemMain K ON F.KerelemID=K.ID  LEFT OUTER JOIN DOLGOZO DO ON DO.DolgozoID=F.UgyintezoID ORDER BY F.RogzitesDatuma DESC";
             try
             {
-                using (SqlConnection conn = new SqlConnection(Pub.ConnS_Func_Ret().ToString()))
+                using (SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
                 {
                     SqlParameter[] selectPar = new SqlParameter[] { new SqlParameter("@ID", (object)MyMasterControl.SelectedValue ?? DBNull.Value) };
-                    DataTable dt = DBFuncs.getValueFromSqlCon<DataTable>(conn, SqlSelectString, selectPar, isadmin: MyMasterPage.TextAdmin);
+                    DataTable dt = DBFuncs.getValueFromSqlCon<DataTable>(conn, SqlSelectString, selectPar, user: MyMasterPage.TextAdmin);
                     if (dt == null || dt.Rows.Count == 0) return; // nem kell ellenőrzés
 
                     MyUgyAlapAdatok.loadControls(dt);
@@ -408,7 +408,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
             try
             {
-                using (SqlConnection conn = new SqlConnection(Pub.ConnS_Func_Ret()))
+                using (SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
                 {
                     conn.Open();
 
@@ -505,7 +505,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 SQL = SQL + string.Format("UPDATE GyhivOrokbefogadasElott SET KerelemID=@@identity WHERE ID={0};", MyUgyAlapAdatok.FelvetelID);
             }
 
-            using (SqlConnection conn = new SqlConnection(Pub.ConnS_Func_Ret()))
+            using (SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
             {
                 if (!conn.State.Equals(System.Data.ConnectionState.Open))
                 {
@@ -537,7 +537,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 {
                     try
                     {
-                        DBFuncs.execSqlcon(conn, SQL, kerelemPar, isadmin: MyMasterPage.TextAdmin);
+                        DBFuncs.execSqlcon(conn, SQL, kerelemPar, user: MyMasterPage.TextAdmin);
 
                         MyMasterControl.setEditData(conn);
                         MyMasterControl.Edit(false);
@@ -568,7 +568,7 @@ namespace kozszolgalati.pages.GyamHivatal
         {
             try
             {
-                using (SqlConnection conn = new SqlConnection(Pub.ConnS_Func_Ret()))
+                using (SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
                 {
                     if (conn.State != ConnectionState.Open) conn.Open();
 
@@ -579,7 +579,7 @@ namespace kozszolgalati.pages.GyamHivatal
                     {
                         string SQL = "DELETE GyHivKerelemMain WHERE ID=@KerelemID";
                         SqlParameter[] deletePar = new SqlParameter[] { new SqlParameter("@KerelemID", MyUgyAlapAdatok.KerelemID) };
-                        DBFuncs.execSqlcon(conn, SQL, deletePar, isadmin: MyMasterPage.TextAdmin);
+                        DBFuncs.execSqlcon(conn, SQL, deletePar, user: MyMasterPage.TextAdmin);
                     }
 
                 }
@@ -621,8 +621,8 @@ namespace kozszolgalati.pages.GyamHivatal
                 SzukitoControlMaster.WherePlus = Where;
             }
 
-            Session[UserControls.SzukitoControl.getSESSION_SzukitoGridView("GyhivOrokbefogadasElott", SzukitoControlMaster.ID, MyMasterControl.isModal())] = GridViewData;
-            Session[UserControls.SzukitoControl.getSESSION_SzukitoGridDataSource("GyhivOrokbefogadasElott", SzukitoControlMaster.ID, MyMasterControl.isModal())] = dsMaster;
+            Session[pages.UserControls.SzukitoControl.getSESSION_SzukitoGridView("GyhivOrokbefogadasElott", SzukitoControlMaster.ID, MyMasterControl.isModal())] = GridViewData;
+            Session[pages.UserControls.SzukitoControl.getSESSION_SzukitoGridDataSource("GyhivOrokbefogadasElott", SzukitoControlMaster.ID, MyMasterControl.isModal())] = dsMaster;
 
             SzukitoControlMaster.Find_Click();
         }

@@ -701,11 +701,11 @@ PugyControlBase.Penzugy, LevonasControlBase.PugyLevonas
                     {
                         WinIKSZ_Szoc.UserControls.TempControl
                           .TempControlGridInitManual(
-                              con, MyMasterPage, TabPanelTempControlEllEloiras
+                              con, MyMasterPage, TabPanelTempControlEllEloiras, null
                           );
                         WinIKSZ_Szoc.UserControls.TempControl
                           .TempControlGridInitManual(
-                              con, MyMasterPage, TabPanelTempControlPugyPenzugy
+                              con, MyMasterPage, TabPanelTempControlPugyPenzugy, null
                           );
                     }
 
@@ -720,13 +720,13 @@ PugyControlBase.Penzugy, LevonasControlBase.PugyLevonas
                       !MyDataOtthonT.CsakKerelem;
                     WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(
                         con, MyMasterPage,
-                        TabPanelTempControlPugyLevonas
+                        TabPanelTempControlPugyLevonas, null
                     );
 
                     TabPanelGyhivOtthonZarol.Enabled = !MyDataOtthonT.CsakKerelem &&
                       !dt.Rows[0]["Folyositas"].ToString().Equals("E");
                     WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(
-                        con, MyMasterPage, TabPanelGyhivOtthonZarol
+                        con, MyMasterPage, TabPanelGyhivOtthonZarol, null
                     );
 
                     ViszFizControlBase.myInit(con, MyUgyAlapAdatok.FelvetelID);

@@ -448,12 +448,12 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
                         else
                         {
-                            WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(conn, MyMasterPage, TabPanelTempControlEllEloiras);
-                            WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(conn, MyMasterPage, TabPanelTempControlPugyPenzugy);
-                            WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(conn, MyMasterPage, TabPanelTempControlEllSzunet);
+                            WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(conn, MyMasterPage, TabPanelTempControlEllEloiras, null);
+                            WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(conn, MyMasterPage, TabPanelTempControlPugyPenzugy, null);
+                            WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(conn, MyMasterPage, TabPanelTempControlEllSzunet, null);
                         }
                         TabPanelTempControlPugyLevonas.Enabled = (!MyTartEloleg.CsakKerelem);
-                        WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(conn, MyMasterPage, TabPanelTempControlPugyLevonas);
+                        WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(conn, MyMasterPage, TabPanelTempControlPugyLevonas, null);
 
                         MyHatarozatPlus.resetTable(MyUgyAlapAdatok.FelvetelID);
                         SzunetControlBase.resetTable(MyUgyAlapAdatok.FelvetelID);

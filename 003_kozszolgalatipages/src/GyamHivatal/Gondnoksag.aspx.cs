@@ -417,7 +417,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 if (!con.State.Equals(ConnectionState.Open))
                     con.Open();
 
-                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelGondnokKir);
+                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelGondnokKir, null);
             }
             // The case's current guardian is worked out again from the appointment rows, so the
             // saved case always shows the newest one.
@@ -459,7 +459,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 if (!con.State.Equals(ConnectionState.Open))
                     con.Open();
 
-                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelGondnokKir);
+                TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelGondnokKir, null);
             }
 
             setLastGondnokToCurrent();

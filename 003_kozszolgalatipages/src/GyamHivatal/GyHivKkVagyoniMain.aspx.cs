@@ -9,25 +9,15 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BelneDex;
 using Fuggvenyek;
-using Fuggvenyek.BeltenixFunctions.EditForm;
-using Fuggvenyek.BeltenixFunctions.GridView;
-using Fuggvenyek.Saves;
-using Fuggvenyek.GridView;
-using Fuggvenyek.GridView.GridViewFunctions;
 using kozszolgalati.Classes;
 using kozszolgalati.pages.Common;
 using kozszolgalati.pages.GyamHivatal.Common;
 using kozszolgalati.pages.Szoc;
 using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
-using static Fuggvenyek.AdatlapFunctins;
 using static Fuggvenyek.Control_Functions;
 using static Fuggvenyek.DBFuncs;
-using static Fuggvenyek.EnumTypes;
-using static Fuggvenyek.FileNames;
-using static Fuggvenyek.HTMLConstans;
 using static Fuggvenyek.PageAndBrowserFunctions;
-using static Fuggvenyek.ServerSide;
 using static Fuggvenyek.SessionFunctions;
 using static kozszolgalati.Classes.Constans;
 using static kozszolgalati.pages.Common.SqlViews;
@@ -316,7 +306,7 @@ namespace kozszolgalati.pages.GyamHivatal
 			MyKepviseloAdatai2.init(this, PanelAdatok, MyMasterPage);
 			MyKepviseloAdatai2.initDataControls(TextBoxDBKepviselo2ID, TextBoxDBKepviselo2Titulus);
 
-			MyUgyfelAdatok.init(TextBoxDBUgyfelID, Page, MyMasterPage, MasterPanel: PanelAdatok, MyKepviseloAdatai: MyKepviseloAdatai, MyKepviseloAdatai2: MyKepviseloAdatai2, isBirtHelyKotKitolt: true);
+			MyUgyfelAdatok.init(TextBoxDBUgyfelID, Page, MyMasterPage, PanelAdatok, MyKepviseloAdatai: MyKepviseloAdatai, MyKepviseloAdatai2: MyKepviseloAdatai2);
 
 			ILBEgyenleg.setEvent(OnEgyenlegSzamolas);
 			ILBEgyenlegSzamolas.setEvent(OnSzamadasEgyenleg);
@@ -1084,7 +1074,7 @@ namespace kozszolgalati.pages.GyamHivatal
 			using (SqlConnection con = new SqlConnection(ConnS_Func_Ret().ToString()))
 			{
 				if (!con.State.Equals(ConnectionState.Open)) { con.Open(); }
-				TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelIngatlanok);
+				TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelIngatlanok, null);
 			}
 			// A new record has no passive rows to hide, so both snapshots are taken without
 			// trimming the grid.
@@ -1114,7 +1104,7 @@ namespace kozszolgalati.pages.GyamHivatal
 			using (SqlConnection con = new SqlConnection(ConnS_Func_Ret().ToString()))
 			{
 				if (!con.State.Equals(ConnectionState.Open)) { con.Open(); }
-				TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelIngatlanok);
+				TempControl.TempControlGridInitManual(con, MyMasterPage, TabPanelIngatlanok, null);
 			}
 			// After loading, the grid holds every property row. The next three calls split it into
 			// the two session tables and leave only the active rows on screen, to match selector

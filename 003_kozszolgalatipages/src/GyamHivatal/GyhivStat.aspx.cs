@@ -46,7 +46,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
             if (!IsPostBack)
             {
-                MyMasterPage.SetControlMax();
+                MyMasterPage.SetControlMax(null, null, null);
 
                 // The central connection string and the XML reader are kept in Session. Foo then
                 // reads them from its background thread and later postbacks.

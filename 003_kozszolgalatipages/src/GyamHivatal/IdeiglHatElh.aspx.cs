@@ -1131,7 +1131,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 }
 
                 ///HaZM esemény felvétele a központi táblába
-                DBFuncs.execSqlcon(con, String.Format(GyHivCommon.SQL_INS_ESEMENY, MyMasterControl.getPostedNewID(), "IdeiglHatElhID"), null);
+                DBFuncs.execSqlcon(con, String.Format(GyHivCommon.SQL_INS_ESEMENY, MyMasterControl.getPostedNewID(), "IdeiglHatElhID"));
 
                 // Sibling entries are written only when the sibling check holds any. They are tied
                 // to the new id, so they must come after the main insert.

@@ -917,7 +917,7 @@ namespace kozszolgalati.pages.GyamHivatal
         #endregion
 
         #region Cim Functions
-        void loadMPartfogoAdatai(System.Data.SqlClient.SqlConnection con, string id, UserControls.InputText target)
+        void loadMPartfogoAdatai(System.Data.SqlClient.SqlConnection con, string id, pages.UserControls.InputText target)
         {
             pages.Common.SqlViews.fillSqlFieldsToControl(con, pages.Common.SqlViews.SQL_UGYFEL_ELSODLEGES, id,
                 new pages.Common.FieldControlPeer("Cim", target));

@@ -447,7 +447,7 @@ namespace kozszolgalati.pages.GyamHivatal
             {
                 WinIKSZ_Szoc.UserControls.MasterControl.SzukitesFirstSt(this, TextBoxInPairsChildsPreviousDataID, "Q.ID");
                 PageAndBrowserFunctions.popupNewPage(this, "../../../pages/GyamHivatal/OrokbefoNyil.aspx?MODAL=1&PARS_TIPUSID=O", 1000, 670);
-                BrowseControlChildsPreviousDataBrowse.setBrowseModeAll(sender, this.PanelAdatok, MyMasterControl.getPanelBTN());
+                BrowseControlChildsPreviousDataBrowse.setBrowseModeAll(sender, this.PanelAdatok, MyMasterControl.getPanelBTN(), false);
             }
             else
             {
@@ -478,7 +478,7 @@ namespace kozszolgalati.pages.GyamHivatal
             {
                 WinIKSZ_Szoc.UserControls.MasterControl.SzukitesFirstSt(this, TextBoxInPairsChildID, "u.ugyfelid");
                 PageAndBrowserFunctions.popupNewPage(this, "../../../../pages/Common/common_pages/UgyfelGyam.aspx?MODAL=1", 1000, 670);
-                BrowseControlChildBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN());
+                BrowseControlChildBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false);
             }
             else
             {
@@ -497,7 +497,7 @@ namespace kozszolgalati.pages.GyamHivatal
             {
                 WinIKSZ_Szoc.UserControls.MasterControl.SzukitesFirstSt(this, TextBoxInPairsUgyfelID, "F.ID");
                 PageAndBrowserFunctions.popupNewPage(this, "../../../pages/GyamHivatal/EllatasOrokbefogadasElott.aspx?MODAL=1&PARS_TIPUSID=F", 1000, 670);
-                BrowseControlNewParentsBrowse.setBrowseModeAll(sender, this.PanelAdatok, MyMasterControl.getPanelBTN());
+                BrowseControlNewParentsBrowse.setBrowseModeAll(sender, this.PanelAdatok, MyMasterControl.getPanelBTN(), false);
             }
             else
             {
@@ -549,7 +549,7 @@ namespace kozszolgalati.pages.GyamHivatal
                     {
                         PageAndBrowserFunctions.popupNewPage(this, "../../../../pages/Common/common_pages/UgyfelGyam.aspx?MODAL=1", 1000, 670);
                     }
-                    BrowseControlTorvKepvBrowse.setBrowseModeAll(sender, this.PanelAdatok, MyMasterControl.getPanelBTN());
+                    BrowseControlTorvKepvBrowse.setBrowseModeAll(sender, this.PanelAdatok, MyMasterControl.getPanelBTN(), false);
                 }
                 else
                 {

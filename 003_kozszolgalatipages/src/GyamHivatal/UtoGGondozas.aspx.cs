@@ -134,7 +134,7 @@ namespace kozszolgalati.pages.GyamHivatal
         /// </summary>
         private void OnIdoszakClick(object sender, EventArgs e)
         {
-            using (SqlConnection sqlConnection = new SqlConnection(Func_Ret.ConnS_Func_Ret()))
+            using (SqlConnection sqlConnection = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
             {
                 if (InputDropDownJogcim_.Value.Equals("A"))
                 {
@@ -229,7 +229,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
             using (SqlConnection SqlConn = new SqlConnection())
             {
-                SqlConn.ConnectionString = Func_Ret.ConnS_Func_Ret().ToString();
+                SqlConn.ConnectionString = Fuggvenyek.ConnS_Func_Ret().ToString();
                 if (!SqlConn.State.Equals(System.Data.ConnectionState.Open))
                 {
                     SqlConn.Open();
@@ -249,7 +249,7 @@ namespace kozszolgalati.pages.GyamHivatal
             createUserControls();
 
             using (SqlConnection SqlConn = new SqlConnection
-                (Func_Ret.ConnS_Func_Ret().ToString()))
+                (Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 if (!SqlConn.State.Equals(System.Data.ConnectionState.Open))
                 {
@@ -275,7 +275,7 @@ namespace kozszolgalati.pages.GyamHivatal
         private void OnEdit(object sender, System.Web.UI.ImageClickEventArgs e)
         {
             MyUgyfelAdatok.saveToTextBoxDB();
-            using (var connection = new SqlConnection(Func_Ret.ConnS_Func_Ret()))
+            using (var connection = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
             {
                 connection.Open();
                 TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(TextBoxDBKerelemID.Text, connection);
@@ -294,7 +294,7 @@ namespace kozszolgalati.pages.GyamHivatal
         private void OnPost(object sender, System.Web.UI.ImageClickEventArgs e)
         {
             MyUgyfelAdatok.saveToTextBoxDB();
-            using (var connection = new SqlConnection(Func_Ret.ConnS_Func_Ret()))
+            using (var connection = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
             {
                 connection.Open();
                 TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(string.Empty, connection);

@@ -16,9 +16,6 @@ using System.Data.Common;
 using Fuggvenyek;
 using static kozszolgalati.Extensions;
 using static Fuggvenyek.Constants;
-using static Fuggvenyek.LocalizationInfo;
-using static Fuggvenyek.Resources;
-using static Fuggvenyek.Resources.LISTAK;
 using BelneDex;
 using static Fuggvenyek.DBFuncs;
 
@@ -337,7 +334,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 removeUserControls(true);
                 MyUgyAdatFej.refresh();
                 szinez(null, null);
-                TempControl.TempControlGridInitManual(SQLConn, MyMasterPage, TabPanelHosszabbit);
+                TempControl.TempControlGridInitManual(SQLConn, MyMasterPage, TabPanelHosszabbit, null);
             }
 
             loadUtoGondLejarat();

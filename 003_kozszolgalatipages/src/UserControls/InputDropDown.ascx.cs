@@ -223,7 +223,7 @@ namespace kozszolgalati.pages.UserControls
         /// Ne hívd ezzelt! Csak use freedatatable-s apps
         /// Az input2 protect táblák aktiv oszlopai alapján szürük
         /// </summary>
-        public void loadFromArrayAktiv(String[,] elements, bool? aktiv, bool insertfirst = false)
+        public void loadFromArrayAktiv(String[,] elements, bool? aktiv = null, bool insertfirst = false)
         {
             // A null aktiv is passed on unchanged to the helper.
             Control_Functions.fillControlWithArray3Aktiv(this.DropDownListValue, elements, aktiv, insertfirst);

@@ -478,7 +478,7 @@ namespace kozszolgalati.pages.iratminta
                     if (IratmintaIntezo.isTaskMgr(int.Parse(GVIratminta.SelectedValue.ToString())))
                     {
                         csere = IratmintaValtozoCsere.IratmintaValtozoCsereAndOpenFileTaskStatic(Page, int.Parse(GVIratminta.SelectedValue.ToString()),
-                          int.Parse(GVIratminta.SelectedValue.ToString()),
+                          (int)IratmintaModulok.Task,
                           Request.Params[PARAM_TASKMANAGER].ToString()
                           );
                     }

@@ -568,7 +568,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
                 // új fül kell hogy legyen, azon keresünk
                 MasterControl.SzukitesFirstSt(source, TextBoxInPairsUtogondozo, "u.ugyfelid");
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(source, "../../../pages/Common/common_pages/UgyfelGyam.aspx?PARS_TIPUSID=D&MODAL=1", 1000, 670);
-                BrowseControlUtogondozoBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN());
+                BrowseControlUtogondozoBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false);
             }
             else
             {
@@ -612,7 +612,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
                 // új fül kell hogy legyen, azon keresünk
                 MasterControl.SzukitesFirstSt(source, TextBoxInPairsUgyfelID, "u.ugyfelid");
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(source, "../../../../pages/Common/common_pages/UgyfelGyam.aspx?MODAL=1", 1000, 670);
-                BrowseControlUgyfelBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN());
+                BrowseControlUgyfelBrowse.setBrowseModeAll(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false);
             }
             else
             {

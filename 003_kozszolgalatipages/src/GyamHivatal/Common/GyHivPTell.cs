@@ -26,7 +26,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
                                 new FieldControlPeer("MegszAzon", InputTextSimpleMegszAzon));
         }
 
-        public static void savePTELLStatic(SqlConnection conn, Page page, string FelvetelID, bool IsPTellVisible, PtellData PtellDataBAsic, InputTextSimple InputTextSimpleMegallapitAzon, InputTextSimple InputTextSimpleEllatasAzon, InputTextSimple InputTextSimpleMegszAzon, bool megszunt, DataTable DataTableFelfugg, string postid)
+        public static void savePTELLStatic(SqlConnection conn, Page page, string FelvetelID, bool IsPTellVisible, PtellData PtellDataBAsic, InputTextSimple InputTextSimpleMegallapitAzon, InputTextSimple InputTextSimpleEllatasAzon, InputTextSimple InputTextSimpleMegszAzon, bool megszunt, DataTable DataTableFelfugg, string postid = null)
         {
             if (!IsPTellVisible) return;
             string sqlPtell = string.Format(

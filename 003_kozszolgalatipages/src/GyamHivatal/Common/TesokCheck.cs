@@ -106,7 +106,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
                 });
         }
 
-        public void execute(SqlConnection conn, string table, string ID, string IDField, string Except0, string Except1, string Except2, string Except3, string EsemenyField, MasterControl master, bool DontClose)
+        public void execute(SqlConnection conn, string table, string ID, string IDField, string Except0, string Except1, string Except2, string Except3, string EsemenyField, MasterControl master, bool DontClose = false)
         {
             if (this.CheckBoxListTesok.Items.Count == 0 || !GyHivCommon.PUB_TOBBGYERMEK)
                 return;

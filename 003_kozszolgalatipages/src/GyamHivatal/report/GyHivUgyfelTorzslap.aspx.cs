@@ -171,7 +171,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                             $"from  GyHivUgytipusokView \r" +
                             $"where ugyfelid={ficko} and (isnull(NyilvVetel, Elutasitas) is not null)  \r" +
                             $"order by Elutasitas asc, NyilvVetel asc, HatKelte asc \r",
-                         null, null, true, null, pagesize: 0
+                         null, null, true, null
                      );
 
                 if (ds != null && ds.Count > 0)

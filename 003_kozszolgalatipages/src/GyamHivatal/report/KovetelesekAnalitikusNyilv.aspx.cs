@@ -291,7 +291,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
             tittle = "Követelések analitikus nyilvántartása";
             target_person = "A tartásdíj fizetésére kötelezettt személy adatai:";
             modulid = "17";
-            KovetelesekDatas sz = Store.getReportParams<KovetelesekDatas>(this.Page, "", Fuggvenyek.WebIKSZ.getModulIDStat().ToString());
+            KovetelesekDatas sz = Store.getReportParams<KovetelesekDatas>(this.Page, "", WebIKSZ.getModulIDStat().ToString());
             if (sz != null)
             {
                 parameters = sz;

@@ -1196,7 +1196,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
         /// Egy böngésző/törlő gombos vezérlő: a kattintásra a kezelő fut (delete: a törlő gombon), és a
         /// gombjai csak új és szerkesztő állapotban használhatók.
         /// </summary>
-        public void addEventToControl(Control control, ImageClickEventHandler handler, bool delete = false)
+        public void addEventToControl(Control control, ImageClickEventHandler handler = null, bool delete = false)
         {
             string id = delete ? "ImageButtonDelete" : "ImageButtonBrowse";
             ImageButton button = control as ImageButton ?? allControls(control).OfType<ImageButton>().FirstOrDefault(b => b.ID == id);
