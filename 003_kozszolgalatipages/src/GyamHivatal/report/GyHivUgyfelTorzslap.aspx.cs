@@ -157,12 +157,12 @@ namespace kozszolgalati.pages.GyamHivatal.report
                 // Gyámhivatali ügytípus
                 vissza += "\r<font class='cimke' style='font-size:4mm' >Gyámhivatali ügytípusok</font>\r";
                 vissza += "\r<table cellpadding='1' cellspacing='0' border='1'><thead>\r";
-                vissza += File.ReadAllText(Request.PhysicalApplicationPath + "pages\\GyamHivatal\\report\\sablon\\UTlapUgytipusokFejlec.html");
+                vissza += File.ReadAllText(Request.PhysicalApplicationPath + "pages\\GyamHivatal\\report\\Sablon\\UTlapUgytipusokFejlec.html");
                 vissza += "</thead>\r";
                 vissza += "</tbody>\r";
 
 
-                string mezoug = File.ReadAllText(Request.PhysicalApplicationPath + "pages\\GyamHivatal\\report\\sablon\\UTlapUgyTipusok.html");
+                string mezoug = File.ReadAllText(Request.PhysicalApplicationPath + "pages\\GyamHivatal\\report\\Sablon\\UTlapUgyTipusok.html");
 
 
                 ds = DBFuncs.getValueFromSqlCon<DataRowCollection>(
