@@ -1,7 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.GyamHivatal.Common.AnyaAdatok" %>
 <%@ Register TagPrefix="my" TagName="HatranyosHelyzetAdatai" Src="~/pages/GyamHivatal/Common/HatranyosHelyzetAdatai.ascx" %>
 <asp:Panel ID="divAnyaAdatok" runat="server">
-    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" Visible="false" />
+    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" />
     <asp:Label ID="LabelAnyaCaption" runat="server" />
     <asp:Panel ID="div1" runat="server" />
     <uc:BrowseButton ID="BrowsButtonCsaladiOssz" runat="server" />

@@ -1,7 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.GyamHivatal.Common.ApaAdatok" %>
 <%@ Register TagPrefix="my" TagName="HatranyosHelyzetAdatai" Src="~/pages/GyamHivatal/Common/HatranyosHelyzetAdatai.ascx" %>
 <asp:Panel ID="divApaAdatok" runat="server">
-    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" Visible="false" />
+    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" />
     <asp:Label ID="LabelApaCaption" runat="server" />
     <asp:Panel ID="div2" runat="server" />
     <asp:Panel ID="PanelApaAdatok" runat="server" />

@@ -1,6 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.GyamHivatal.Common.KepviseloAdatai" %>
 <asp:Panel ID="divKepviseloAdatok" runat="server">
-    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" Visible="false" />
+    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" />
     <asp:Label ID="LKepvCaption" runat="server" />
     <asp:Panel ID="DivAdatok" runat="server" />
     <div id="div_htartminoseg" runat="server"></div>

@@ -1,6 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.GyamHivatal.Common.MegszAdatai" %>
 <asp:Panel ID="APanel" runat="server">
-    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" Visible="false" />
+    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" />
     <asp:Label ID="CaptionText" runat="server" />
     <asp:Label ID="LabelHatGyHivatalID" runat="server" />
     <BelneDex:TextBoxInPairs ID="TextBoxInPairsMegszHatSzerv" runat="server" Field="MegszHatSzerv" />

@@ -46,5 +46,5 @@
     <uc:InputDate ID="InputDateElutasitasDatum" runat="server" Field="ElutasitasDatum" />
     <uc:MessageControl ID="RequiredKElutasitasDatum" runat="server" />
     <uc:InputDate ID="InputDateElutJogero" runat="server" Field="ElutJogero" />
-    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" Visible="false" />
+    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" />
 </asp:Panel>

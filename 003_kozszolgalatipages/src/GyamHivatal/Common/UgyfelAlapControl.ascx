@@ -1,6 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.GyamHivatal.Common.UgyfelAlapControl" %>
 <asp:Panel ID="DataPanel" runat="server">
-    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" Visible="false" />
+    <asp:Button ID="ButtonTeszt" runat="server" Text="Teszt" OnClick="OnTeszt" />
     <asp:Literal ID="LitCaption" runat="server" />
     <asp:Label ID="LabelUgyfelID" runat="server" />
     <BelneDex:TextBoxInPairs ID="TextBoxInPairsUgyfel1ID" runat="server" Field="Ugyfel1ID" />
