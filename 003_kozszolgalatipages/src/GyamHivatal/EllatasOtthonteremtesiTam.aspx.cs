@@ -18,18 +18,6 @@ namespace kozszolgalati.pages.GyamHivatal
 
     public partial class EllatasOtthonteremtesiTam : System.Web.UI.Page
     {
-        public class InvalidKerelemException : System.Exception
-        {
-            public InvalidKerelemException() { }
-            public InvalidKerelemException(string message) : base(message) { }
-        }
-
-        public class InvalidEllatasException : System.Exception
-        {
-            public InvalidEllatasException() { }
-            public InvalidEllatasException(string message) : base(message) { }
-        }
-
         private WinIKSZ MyMasterPage;
         private WinIKSZ_Szoc.UserControls.MasterControl MyMasterControl;
         private Panel[] panels;
