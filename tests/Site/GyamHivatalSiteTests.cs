@@ -8,14 +8,16 @@ namespace Enterprise.Tests.Site
     /// <summary>
     /// Through the site's own settings (siteconfig/web.config: its connections and user control registrations)
     /// and the guardianship markup: IratmintaIntezo's choice of a template's file and of the module's kind of
-    /// templates, and GyHivCommon.validateDatumok on the decision and termination controls.
+    /// templates, the template browser opened in a session, and GyHivCommon.validateDatumok on the decision
+    /// and termination controls.
     /// </summary>
     public class GyamHivatalSiteTests
     {
         private static string Site(string pageName, string page)
         {
             string src = Path.Combine(SiteHost.RepositoryRoot(), "003_kozszolgalatipages", "src");
-            string[] markup = new[] { "GyamHivatal/Common/HatarozatAdatok.ascx", "GyamHivatal/Common/MegszAdatai.ascx" }
+            string[] markup = new[] { "GyamHivatal/Common/HatarozatAdatok.ascx", "GyamHivatal/Common/MegszAdatai.ascx",
+                    "iratminta/IratmintaBrowser.aspx", "WinIKSZ_Szoc/UserControls/ImageLinkButton.ascx" }
                 .Concat(Directory.GetFiles(Path.Combine(src, "UserControls"), "*.ascx").Select(f => "UserControls/" + Path.GetFileName(f)))
                 .ToArray();
             string root = SiteHost.TempSite(pageName, page, markup);
@@ -41,6 +43,24 @@ namespace Enterprise.Tests.Site
                 Assert.Contains("[" + Path.Combine("files", "Iratminta", "iratminta", "42.rtf") + "|False|False]", host.Get("Irat.aspx?conn=Iratminta&modul=17&id=42"));
                 Assert.Contains("[" + Path.Combine("files", "Telepules1", "iratminta", "7.rtf") + "|True|True]", host.Get("Irat.aspx?conn=Telepules1&modul=21&id=007"));
                 Assert.Contains("|False|False]", host.Get("Irat.aspx?conn=Iratminta&modul=14&id=1"));
+            }
+        }
+
+        [Fact]
+        public void TheTemplateBrowserOfASessionReadsItsTemplateDatabase()
+        {
+            string root = Site("Belepes.aspx",
+                "<%@ Page Language=\"C#\" %>\n" +
+                "<script runat=\"server\">protected void Page_Load(object s, EventArgs e) {\n" +
+                "  Session[kozszolgalati.pages.KSZH_Future.SESSION_IRATCONNECTION] = \"Iratminta\";\n" +
+                "  Session[kozszolgalati.pages.KSZH_Future.SESSION_MODULID] = \"17\";\n" +
+                "}</script>\n");
+            using (var host = new SiteHost(root))
+            {
+                host.Get("Belepes.aspx");
+                string page = host.Get("pages/iratminta/IratmintaBrowser.aspx?PARAM_ELLFORMAID=17001");
+                Assert.Matches("SqlException|SNI_ERROR", page);
+                Assert.DoesNotContain("NullReferenceException", page);
             }
         }
 
