@@ -45,7 +45,9 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" />
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE CsaladiPotTermID=@CsaladiPotTermID">
+                            <SelectParameters><asp:SessionParameter Name="CsaladiPotTermID" /></SelectParameters>
+                        </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
                     </asp:Panel>
                 </ContentTemplate>
@@ -58,7 +60,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelSzuneteles" runat="server" HeaderText="Szuneteles">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlSzuneteles" runat="server" />
-                    <asp:SqlDataSource ID="DSSzuneteles" runat="server" />
+                    <asp:SqlDataSource ID="DSSzuneteles" runat="server" SelectCommand="SELECT * FROM GyHivCsaladiPotlekSzunet WHERE FKID=@FKID">
+                        <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelSzuneteles" runat="server">
                         <uc:InputText ID="InputTextTolSzama" runat="server" Field="TolSzama" />
                         <uc:InputDate ID="InputDateTolKelte" runat="server" Field="TolKelte" />
@@ -72,7 +76,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelSzamadas" runat="server" HeaderText="Szamadas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlSzamadas" runat="server" />
-                    <asp:SqlDataSource ID="DSSzamadas" runat="server" />
+                    <asp:SqlDataSource ID="DSSzamadas" runat="server" SelectCommand="SELECT * FROM GyHivCsaladiPotlekSzamadas WHERE FKID2=@FKID2">
+                        <SelectParameters><asp:SessionParameter Name="FKID2" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelSzamadas" runat="server">
                         <uc:InputText ID="InputTextSzamaErteke" runat="server" Field="SzamaErteke" />
                         <uc:InputText ID="InputTextSzamaKiadas" runat="server" Field="SzamaKiadas" />
@@ -96,7 +102,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelPenzfelhTerv" runat="server" HeaderText="PenzfelhTerv">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlPenzfelhTerv" runat="server" />
-                    <asp:SqlDataSource ID="DSPenzfelhTerv" runat="server" />
+                    <asp:SqlDataSource ID="DSPenzfelhTerv" runat="server" SelectCommand="SELECT * FROM GyHivCsaladiPotlekPenzfelhTerv WHERE FKID3=@FKID3">
+                        <SelectParameters><asp:SessionParameter Name="FKID3" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelPenzfelhTerv" runat="server">
                         <uc:InputText ID="InputTextErtek" runat="server" Field="Ertek" />
                         <asp:Label ID="LabelFormaNev" runat="server" />

@@ -25,7 +25,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlEllEloiras" runat="server" HeaderText="TempControlEllEloiras">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlEloiras" runat="server" />
-                    <asp:SqlDataSource ID="dsEloiras" runat="server" />
+                    <asp:SqlDataSource ID="dsEloiras" runat="server" SelectCommand="SELECT * FROM EllEloiras WHERE FelvetelID=@FelvetelID">
+                        <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:SqlDataSource ID="dsPenznem2" runat="server" />
                     <asp:Panel ID="TempControlokEloiras" runat="server">
                         <asp:Label ID="LabelEloirasDatum" runat="server" />
@@ -49,7 +51,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlSzeIngatlanCim" runat="server" HeaderText="TempControlSzeIngatlanCim">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlCim_InOtth" runat="server" />
-                    <asp:SqlDataSource ID="dsArticle" runat="server" />
+                    <asp:SqlDataSource ID="dsArticle" runat="server" SelectCommand="SELECT * FROM SzeIngatlanCim WHERE UgyfelID=@UgyfelID">
+                        <SelectParameters><asp:SessionParameter Name="UgyfelID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:SqlDataSource ID="dsCity" runat="server" />
                     <asp:SqlDataSource ID="dsStreet" runat="server" />
                     <asp:Panel ID="TempControlokCimOtth" runat="server">
@@ -91,7 +95,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyPenzugy" runat="server" HeaderText="TempControlPugyPenzugy">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlPenzugy" runat="server" />
-                    <asp:SqlDataSource ID="dspenzugy" runat="server" />
+                    <asp:SqlDataSource ID="dspenzugy" runat="server" SelectCommand="SELECT * FROM PugyPenzugy WHERE FelvetelID=@FelvetelID">
+                        <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:SqlDataSource ID="dspenznem_pugy" runat="server" />
                     <uc:PugyControl ID="PugyControlBase" runat="server" />
                 </ContentTemplate>
@@ -99,7 +105,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyLevonas" runat="server" HeaderText="TempControlPugyLevonas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlPugyLevonas" runat="server" />
-                    <asp:SqlDataSource ID="dsLevonas" runat="server" />
+                    <asp:SqlDataSource ID="dsLevonas" runat="server" SelectCommand="SELECT * FROM pugylevonas WHERE FelvetelID=@FelvetelID">
+                        <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:SqlDataSource ID="dslevtipus" runat="server" />
                     <uc:LevonasControl ID="LevonasControlBase" runat="server" />
                 </ContentTemplate>
@@ -107,7 +115,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelGyhivOtthonZarol" runat="server" HeaderText="GyhivOtthonZarol">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyhivOtthonZarol" runat="server" />
-                    <asp:SqlDataSource ID="dsZarolas" runat="server" />
+                    <asp:SqlDataSource ID="dsZarolas" runat="server" SelectCommand="SELECT * FROM GyhivOtthonZarol WHERE FelvetelID=@FelvetelID">
+                        <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="TempControlokZarolas" runat="server">
                         <uc:InputText ID="InputTextIktatoSzam" runat="server" Field="IktatoSzam" />
                         <uc:InputDate ID="InputDateIktatasDatum" runat="server" Field="IktatasDatum" />

@@ -33,7 +33,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlEllEloiras" runat="server" HeaderText="TempControlEllEloiras">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlEloiras" runat="server" />
-                    <asp:SqlDataSource ID="dsEloiras" runat="server" />
+                    <asp:SqlDataSource ID="dsEloiras" runat="server" SelectCommand="SELECT * FROM EllEloiras WHERE FelvetelID=@FelvetelID">
+                        <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:SqlDataSource ID="dsPenznem2" runat="server" />
                     <asp:Panel ID="TempControlokEloiras" runat="server">
                         <uc:BreakLine ID="BreakLine1" runat="server" />
@@ -62,7 +64,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyPenzugy" runat="server" HeaderText="TempControlPugyPenzugy">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlPenzugy" runat="server" />
-                    <asp:SqlDataSource ID="dspenzugy" runat="server" />
+                    <asp:SqlDataSource ID="dspenzugy" runat="server" SelectCommand="SELECT * FROM PugyPenzugy WHERE FelvetelID=@FelvetelID">
+                        <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:SqlDataSource ID="dspenznem_pugy" runat="server" />
                     <uc:PugyControl ID="PugyControlBase" runat="server" />
                 </ContentTemplate>
@@ -70,7 +74,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyLevonas" runat="server" HeaderText="TempControlPugyLevonas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlPugyLevonas" runat="server" />
-                    <asp:SqlDataSource ID="dsLevonas" runat="server" />
+                    <asp:SqlDataSource ID="dsLevonas" runat="server" SelectCommand="SELECT * FROM pugylevonas WHERE FelvetelID=@FelvetelID">
+                        <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:SqlDataSource ID="dslevtipus" runat="server" />
                     <uc:LevonasControl ID="LevonasControlBase" runat="server" />
                 </ContentTemplate>
@@ -78,7 +84,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlEllSzunet" runat="server" HeaderText="TempControlEllSzunet">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlEllSzunet" runat="server" />
-                    <asp:SqlDataSource ID="dsSzunet" runat="server" />
+                    <asp:SqlDataSource ID="dsSzunet" runat="server" SelectCommand="SELECT * FROM EllSzunet WHERE FelvetelID=@FelvetelID">
+                        <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <uc:SzunetControl ID="SzunetControlBase" runat="server" />
                 </ContentTemplate>
             </ajaxToolkit:TabPanel>

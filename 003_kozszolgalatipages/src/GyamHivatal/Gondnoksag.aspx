@@ -74,7 +74,9 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" />
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE GondnoksagID=@GondnoksagID">
+                            <SelectParameters><asp:SessionParameter Name="GondnoksagID" /></SelectParameters>
+                        </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
                     </asp:Panel>
                 </ContentTemplate>
@@ -99,7 +101,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelGondnokKir" runat="server" HeaderText="GondnokKir">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGondnokKir" runat="server" />
-                    <asp:SqlDataSource ID="DSGondnokKir" runat="server" />
+                    <asp:SqlDataSource ID="DSGondnokKir" runat="server" SelectCommand="SELECT * FROM GyHivGondnoksagGondnKirend WHERE GKirFKID=@GKirFKID">
+                        <SelectParameters><asp:SessionParameter Name="GKirFKID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelGondnokKir" runat="server">
                         <BelneDex:TextBoxDB ID="TextBoxDBGKirGondnokID" runat="server" Field="GKirGondnokID" />
                         <BelneDex:TextBoxDB ID="TextBoxDBGKirGondnokNev" runat="server" Field="GKirGondnokNev" />

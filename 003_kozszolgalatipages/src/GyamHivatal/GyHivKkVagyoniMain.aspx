@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivKkVagyoniMain Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivKkVagyoniMain Q WHERE (1=1)" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -87,7 +87,9 @@
                     <asp:DropDownList ID="LSPasszivIng" runat="server" AutoPostBack="true" />
                     <uc:MessageControl ID="MSGPasszivAktivMove" runat="server" />
                     <uc:TempControl ID="TempControlKkVagyoniIngatlan" runat="server" />
-                    <asp:SqlDataSource ID="dsGyHivKkVagyoniIngatlan" runat="server" />
+                    <asp:SqlDataSource ID="dsGyHivKkVagyoniIngatlan" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniIngatlan WHERE FKID1=@FKID1">
+                        <SelectParameters><asp:SessionParameter Name="FKID1" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelTempControlKkVagyoniIngatlan" runat="server">
                         <BelneDex:TextBoxDB ID="TextBoxDBIngTipus" runat="server" Field="IngTipus" />
                         <asp:Label ID="LabelIngTipusNev" runat="server" />
@@ -130,7 +132,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelIngosag" runat="server" HeaderText="Ingosag">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyHivKkVagyoniIngosag" runat="server" />
-                    <asp:SqlDataSource ID="DSGyHivKkVagyoniIngosag" runat="server" />
+                    <asp:SqlDataSource ID="DSGyHivKkVagyoniIngosag" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniIngosag WHERE FKID2=@FKID2">
+                        <SelectParameters><asp:SessionParameter Name="FKID2" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelTempControlGyHivKkVagyoniIngosag" runat="server">
                         <uc:InputText ID="InputTextNev2" runat="server" Field="Nev2" />
                         <uc:InputText ID="InputTextErtek2" runat="server" Field="Ertek2" />
@@ -166,7 +170,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelGyHivKkVagyoniFolyoszamla" runat="server" HeaderText="GyHivKkVagyoniFolyoszamla">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyHivKkVagyoniFolyoszamla" runat="server" />
-                    <asp:SqlDataSource ID="DSGyHivKkVagyoniFolyoszamla" runat="server" />
+                    <asp:SqlDataSource ID="DSGyHivKkVagyoniFolyoszamla" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniFolyoszamla WHERE FKID3=@FKID3">
+                        <SelectParameters><asp:SessionParameter Name="FKID3" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelTempControlGyHivKkVagyoniFolyoszamla" runat="server">
                         <uc:InputDate ID="InputDateFSzamlaDatum" runat="server" Field="FSzamlaDatum" />
                         <asp:Label ID="LabelPenzIntNeve" runat="server" />
@@ -208,7 +214,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelKamatok" runat="server" HeaderText="Kamatok">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlKamatok" runat="server" />
-                    <asp:SqlDataSource ID="DSKamatok" runat="server" />
+                    <asp:SqlDataSource ID="DSKamatok" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniKamatok WHERE FKID6=@FKID6">
+                        <SelectParameters><asp:SessionParameter Name="FKID6" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelKamatok" runat="server">
                         <uc:InputDate ID="InputDateKamatDatum" runat="server" Field="KamatDatum" />
                         <asp:Label ID="LabelPenzIntNeve2" runat="server" />
@@ -233,7 +241,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelGyHivKkVagyoniErtekp" runat="server" HeaderText="GyHivKkVagyoniErtekp">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyHivKkVagyoniErtekp" runat="server" />
-                    <asp:SqlDataSource ID="DSGyHivKkVagyoniErtekp" runat="server" />
+                    <asp:SqlDataSource ID="DSGyHivKkVagyoniErtekp" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniErtekp WHERE FKID4=@FKID4">
+                        <SelectParameters><asp:SessionParameter Name="FKID4" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelTempControlGyHivKkVagyoniErtekp" runat="server">
                         <asp:Label ID="LabelErtekPID" runat="server" />
                         <asp:RequiredFieldValidator ID="RFVNev4" runat="server" ControlToValidate="TextBoxDBKamatPenznemStr" Display="None" />
@@ -264,7 +274,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelErtekPKamat" runat="server" HeaderText="ErtekPKamat">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlErtekPKamat" runat="server" />
-                    <asp:SqlDataSource ID="DSErtekPKamat" runat="server" />
+                    <asp:SqlDataSource ID="DSErtekPKamat" runat="server" SelectCommand="SELECT * FROM GyHivKKVagyoniErtekPKamatok WHERE FKID10=@FKID10">
+                        <SelectParameters><asp:SessionParameter Name="FKID10" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelErtekPKamat" runat="server">
                         <uc:InputDate ID="InputDateEPKDatum" runat="server" Field="EPKDatum" />
                         <BelneDex:TextBoxDB ID="TextBoxDBEPKTipus" runat="server" Field="EPKTipus" />
@@ -289,7 +301,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelVagyoniErtekuJog" runat="server" HeaderText="VagyoniErtekuJog">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlVagyoniErtekuJog" runat="server" />
-                    <asp:SqlDataSource ID="DSVagyoniErtekuJog" runat="server" />
+                    <asp:SqlDataSource ID="DSVagyoniErtekuJog" runat="server" SelectCommand="SELECT V.*, T.nev AS TipusaNev, G.nev AS TargyaNev FROM GyHivkkVagyoniErtekuJog V LEFT OUTER JOIN $1 T ON T.id=V.Tipusa LEFT OUTER JOIN $2 G ON G.id=V.Targya WHERE V.FKID7=@FKID7">
+                        <SelectParameters><asp:SessionParameter Name="FKID7" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelVagyoniErtekuJog" runat="server">
                         <BelneDex:TextBoxDB ID="TextBoxDBVAJTipusNev" runat="server" Field="VAJTipusNev" />
                         <BelneDex:TextBoxDB ID="TextBoxDBVAJTargyaNev" runat="server" Field="VAJTargyaNev" />
@@ -340,7 +354,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelGyHivKkVagyoniSzamadas" runat="server" HeaderText="GyHivKkVagyoniSzamadas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyHivKkVagyoniSzamadas" runat="server" />
-                    <asp:SqlDataSource ID="DSGyHivKkVagyoniSzamadas" runat="server" />
+                    <asp:SqlDataSource ID="DSGyHivKkVagyoniSzamadas" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniSzamadas WHERE FKID5=@FKID5">
+                        <SelectParameters><asp:SessionParameter Name="FKID5" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelGyHivKkVagyoniSzamadas" runat="server">
                         <asp:Label ID="LabelRHatTargya" runat="server" />
                         <BelneDex:TextBoxDB ID="TextBoxDBRHatTargya" runat="server" Field="RHatTargya" />
@@ -381,7 +397,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelEvesSzamBevetelei" runat="server" HeaderText="EvesSzamBevetelei">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlEvesSzamBevetelei" runat="server" />
-                    <asp:SqlDataSource ID="DSEvesSzamBevetelei" runat="server" />
+                    <asp:SqlDataSource ID="DSEvesSzamBevetelei" runat="server" SelectCommand="SELECT * FROM GyHivKKVagyoniEvesSzamBevetelei WHERE FKID8=@FKID8">
+                        <SelectParameters><asp:SessionParameter Name="FKID8" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelEvesSzamBevetelei" runat="server">
                         <BelneDex:TextBoxDB ID="TextBoxDBBevetelTipID" runat="server" Field="BevetelTipID" />
                         <BelneDex:TextBoxDB ID="TextBoxDBKiadasTipID" runat="server" Field="KiadasTipID" />

@@ -36,8 +36,10 @@
                         <BelneDex:TextBoxDB ID="TextBoxDBChildsPreviousDataTartHely" runat="server" Field="ChildsPreviousDataTartHely" />
                         <asp:Label ID="LabelCaptionGondozas" runat="server" />
                         <asp:Label ID="LabelGondozasGyamHiv" runat="server" />
-                        <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" />
-                        <asp:SqlDataSource ID="dsGyamHiv" runat="server" />
+                        <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" DataSourceID="dsGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
+                            <asp:ListItem Value="" Text="" />
+                        </BelneDex:DropDownListDB>
+                        <asp:SqlDataSource ID="dsGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
                         <uc:BrowseButton ID="BrowseButtonGyamHiv" runat="server" />
                         <asp:Label ID="LabelGondozasHatarozatSzam" runat="server" />
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorGondozasHatarozatSzam" runat="server" ControlToValidate="TextBoxDBGondozasHatarozatSzam" Display="None" />

@@ -121,7 +121,9 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" />
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE IdeiglHatElhID=@IdeiglHatElhID">
+                            <SelectParameters><asp:SessionParameter Name="IdeiglHatElhID" /></SelectParameters>
+                        </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
                     </asp:Panel>
                 </ContentTemplate>
@@ -129,7 +131,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelMegv" runat="server" HeaderText="Megv">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlMegv" runat="server" />
-                    <asp:SqlDataSource ID="DSMegv" runat="server" />
+                    <asp:SqlDataSource ID="DSMegv" runat="server" SelectCommand="SELECT * FROM GyHivIdeiglHatElhMegv WHERE IdeiglHatElhID=@IdeiglHatElhID">
+                        <SelectParameters><asp:SessionParameter Name="IdeiglHatElhID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <uc:MessageControl ID="MCAfterFelulv" runat="server" />
                     <asp:Panel ID="PanelMegv" runat="server">
                         <BelneDex:TextBoxDB ID="TextBoxDBMElhelyezes" runat="server" Field="MElhelyezes" />

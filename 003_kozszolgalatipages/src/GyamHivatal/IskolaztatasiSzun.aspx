@@ -76,7 +76,9 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" />
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE IskolaztatasiSzunetID=@IskolaztatasiSzunetID">
+                            <SelectParameters><asp:SessionParameter Name="IskolaztatasiSzunetID" /></SelectParameters>
+                        </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
                     </asp:Panel>
                 </ContentTemplate>

@@ -30,7 +30,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelGondnJavasolt" runat="server" HeaderText="GondnJavasolt">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGondnJavasolt" runat="server" />
-                    <asp:SqlDataSource ID="dsGondnJavasolt" runat="server" />
+                    <asp:SqlDataSource ID="dsGondnJavasolt" runat="server" SelectCommand="SELECT * FROM GyHivJognyilCselkepKorlaGondnJavasolt WHERE FKID=@FKID">
+                        <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelGondnJavasolt" runat="server">
                         <BelneDex:TextBoxDB ID="TextBoxDBGondJavGondnokID" runat="server" Field="GondJavGondnokID" />
                         <uc:UgyfelAlapControl ID="MyGondJavGondnokID" runat="server" />

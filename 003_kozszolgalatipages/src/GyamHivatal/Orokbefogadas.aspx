@@ -8,7 +8,7 @@
         <asp:DropDownList ID="DropDownListElrendelesTipusFeltetel" runat="server" />
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
         <asp:GridView ID="GridViewData" runat="server" />
-        <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT O.* FROM GyhivOrokbefogadas O" />
+        <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT O.* FROM GyhivOrokbefogadas O WHERE 1=1" />
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
         <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
@@ -124,8 +124,10 @@
                         <BelneDex:DropDownListDB ID="DropDownListDBOrokbefElottiStatusz" runat="server" Field="OrokbefElottiStatusz" Table="GyhivOrokbefogadas" />
                         <asp:Label ID="LabelCaptionGondozas" runat="server" />
                         <asp:Label ID="LabelGondozasGyamHiv" runat="server" />
-                        <BelneDex:DropDownListDB ID="DropDownListGondozasGyamHiv" runat="server" />
-                        <asp:SqlDataSource ID="dsGondozasGyamHiv" runat="server" />
+                        <BelneDex:DropDownListDB ID="DropDownListGondozasGyamHiv" runat="server" DataSourceID="dsGondozasGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
+                            <asp:ListItem Value="" Text="" />
+                        </BelneDex:DropDownListDB>
+                        <asp:SqlDataSource ID="dsGondozasGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
                         <uc:BrowseControl ID="BrowseControlGondozasGyamHivBrowse" runat="server" />
                         <asp:Label ID="LabelGondozasHatarozatSzam" runat="server" />
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorGondozasHatarozatSzam" runat="server" ControlToValidate="TextBoxDBGondozasHatarozatSzam" Display="None" />
@@ -151,8 +153,10 @@
                         <BelneDex:DropDownListDB ID="DropDownListDBDontes" runat="server" Field="Dontes" Table="GyhivOrokbefogadas" />
                         <uc:BreakLine ID="BreakLine3" runat="server" />
                         <asp:Label ID="LabelGyamHiv" runat="server" />
-                        <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" />
-                        <asp:SqlDataSource ID="dsGyamHiv" runat="server" />
+                        <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" DataSourceID="dsGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
+                            <asp:ListItem Value="" Text="" />
+                        </BelneDex:DropDownListDB>
+                        <asp:SqlDataSource ID="dsGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
                         <uc:BrowseControl ID="BrowseControlGyamHivBrowse" runat="server" />
                         <asp:Label ID="LabelHatTipus" runat="server" />
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorHatTipus" runat="server" ControlToValidate="DropDownListHatTipus" Display="None" />

@@ -77,7 +77,9 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" />
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE SzuloiKapcsolattID=@SzuloiKapcsolattID">
+                            <SelectParameters><asp:SessionParameter Name="SzuloiKapcsolattID" /></SelectParameters>
+                        </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
                     </asp:Panel>
                 </ContentTemplate>
@@ -85,7 +87,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelBirsagok" runat="server" HeaderText="Birsagok">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlBirsagok" runat="server" />
-                    <asp:SqlDataSource ID="DSBirsagok" runat="server" />
+                    <asp:SqlDataSource ID="DSBirsagok" runat="server" SelectCommand="SELECT * FROM GyHivKapcstBirsagok WHERE FKID=@FKID">
+                        <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PanelBirsagok" runat="server">
                         <uc:InputDate ID="InputDateDatum" runat="server" Field="Datum" />
                         <uc:InputText ID="InputTextKiszabott" runat="server" Field="Kiszabott" />

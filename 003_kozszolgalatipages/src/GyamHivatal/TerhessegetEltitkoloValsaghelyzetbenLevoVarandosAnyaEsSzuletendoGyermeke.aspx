@@ -53,7 +53,9 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" />
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE TerhEltitkID=@TerhEltitkID">
+                            <SelectParameters><asp:SessionParameter Name="TerhEltitkID" /></SelectParameters>
+                        </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
                         <uc:Popup ID="PopupLakHely" runat="server" />
                         <uc:Popup ID="PopupUtca" runat="server" />

@@ -59,7 +59,9 @@
             <ajaxToolkit:TabPanel ID="TabPanelHosszabbit" runat="server" HeaderText="Hosszabbit">
                 <ContentTemplate>
                     <uc:TempControl ID="TCUtoGondH" runat="server" />
-                    <asp:SqlDataSource ID="DSUtoGondH" runat="server" />
+                    <asp:SqlDataSource ID="DSUtoGondH" runat="server" SelectCommand="SELECT * FROM GyHivUtoGondozasHosszabbitasok WHERE FKHID=@FKHID">
+                        <SelectParameters><asp:SessionParameter Name="FKHID" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PaUtoGondH" runat="server">
                         <uc:InputText ID="InputTextHSzama" runat="server" Field="HSzama" />
                         <uc:InputDate ID="InputDateHKelte" runat="server" Field="HKelte" />
@@ -72,7 +74,9 @@
             <ajaxToolkit:TabPanel ID="TaPaApusDijfizus" runat="server" HeaderText="TaPaApusDijfizus">
                 <ContentTemplate>
                     <uc:TempControl ID="TemCoApusDijfizus" runat="server" />
-                    <asp:SqlDataSource ID="dsApusDijfizus" runat="server" />
+                    <asp:SqlDataSource ID="dsApusDijfizus" runat="server" SelectCommand="SELECT * FROM GyHivUtoGondApusDijfizus WHERE FKID1=@FKID1">
+                        <SelectParameters><asp:SessionParameter Name="FKID1" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PaApusDijfizus" runat="server">
                         <uc:InputText ID="InputTextApaOsszeg" runat="server" Field="ApaOsszeg" />
                         <uc:InputText ID="InputTextApaHatSzam" runat="server" Field="ApaHatSzam" />
@@ -84,7 +88,9 @@
             <ajaxToolkit:TabPanel ID="TaPaAnyusDijfizus" runat="server" HeaderText="TaPaAnyusDijfizus">
                 <ContentTemplate>
                     <uc:TempControl ID="TemCoAnyusDijfizus" runat="server" />
-                    <asp:SqlDataSource ID="DSAnyusDijfizus" runat="server" />
+                    <asp:SqlDataSource ID="DSAnyusDijfizus" runat="server" SelectCommand="SELECT * FROM GyHivUtoGondAnyusDijfizus WHERE FKID2=@FKID2">
+                        <SelectParameters><asp:SessionParameter Name="FKID2" /></SelectParameters>
+                    </asp:SqlDataSource>
                     <asp:Panel ID="PaAnyusDijfizus" runat="server">
                         <uc:InputText ID="InputTextAnyaOsszeg" runat="server" Field="AnyaOsszeg" />
                         <uc:InputText ID="InputTextAnyaHatSzam" runat="server" Field="AnyaHatSzam" />

@@ -93,7 +93,9 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" />
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE ElovezVedVetelID=@ElovezVedVetelID">
+                            <SelectParameters><asp:SessionParameter Name="ElovezVedVetelID" /></SelectParameters>
+                        </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
                     </asp:Panel>
                 </ContentTemplate>

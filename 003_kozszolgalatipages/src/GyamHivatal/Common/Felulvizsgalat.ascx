@@ -1,7 +1,9 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.GyamHivatal.Common.FelulvControls" %>
 <asp:Panel ID="Panel1" runat="server">
     <uc:TempControl ID="TempControlFelulvizsgalat" runat="server" />
-    <asp:SqlDataSource ID="dsFelulvizsgalat" runat="server" />
+    <asp:SqlDataSource ID="dsFelulvizsgalat" runat="server" SelectCommand="SELECT F.*, case FelulvEredmeny2 when 'A' then 'fenntart' when 'B' then 'megváltoztat' when 'C' then 'megszüntet' else '' end TEredmeny2 FROM GyHivFelulv F WHERE F.$=@FKID">
+        <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
+    </asp:SqlDataSource>
     <asp:Panel ID="PanelTempControlFelulvizsgalat" runat="server" />
     <asp:Label ID="LabelFVegzoSzerv" runat="server" />
     <BelneDex:DropDownListDB ID="DropDownListFVegzoSzerv" runat="server" AutoPostBack="true" />

@@ -1,7 +1,9 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.GyamHivatal.Common.MegelPartfFelulvControls" %>
 <asp:Panel ID="Panel1" runat="server">
     <uc:TempControl ID="TempControlFelulvizsgalatMP" runat="server" />
-    <asp:SqlDataSource ID="dsFelulvizsgalatMP" runat="server" />
+    <asp:SqlDataSource ID="dsFelulvizsgalatMP" runat="server" SelectCommand="SELECT * FROM GyHivVedVetMPFelulv WHERE $=@FKID">
+        <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
+    </asp:SqlDataSource>
     <asp:Panel ID="PanelTempControlFelulvizsgalatMP" runat="server" />
     <div id="divFelulvMPPartfogoID" runat="server"></div>
     <asp:Label ID="Label2" runat="server" />

@@ -36,8 +36,10 @@
     <asp:CheckBoxList ID="KepviseltekChk" runat="server" />
     <asp:Panel ID="DivEllatas" runat="server" />
     <asp:Label ID="LabelBirJogiSzemelyID" runat="server" />
-    <BelneDex:DropDownListDB ID="DropDownListDBBirJogiSzemelyID" runat="server" Field="BirJogiSzemelyID" Table="GyHivTartasdijMegelloleg" />
-    <asp:SqlDataSource ID="dsBirHiv" runat="server" />
+    <BelneDex:DropDownListDB ID="DropDownListDBBirJogiSzemelyID" runat="server" Field="BirJogiSzemelyID" Table="GyHivTartasdijMegelloleg" DataSourceID="dsBirHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
+        <asp:ListItem Value="" Text="" />
+    </BelneDex:DropDownListDB>
+    <asp:SqlDataSource ID="dsBirHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
     <asp:RequiredFieldValidator ID="RFBirJogiSzemelyID" runat="server" ControlToValidate="DropDownListDBBirJogiSzemelyID" Display="None" />
     <ajaxToolkit:ValidatorCalloutExtender ID="VEBirJogiSzemelyID" runat="server" TargetControlID="RFBirJogiSzemelyID" />
     <uc:BrowseControl ID="BrowseControlBirHivBrowse" runat="server" />
@@ -64,8 +66,10 @@
     <asp:Label ID="LabelTartHelyK" runat="server" />
     <BelneDex:TextBoxDB ID="TextBoxDBTartHelyK" runat="server" />
     <asp:Label ID="LabelGyamHiv" runat="server" />
-    <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" Field="JogiSzemelyID" Table="GyHivTartasdijMegelloleg" />
-    <asp:SqlDataSource ID="dsGyamHiv" runat="server" />
+    <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" Field="JogiSzemelyID" Table="GyHivTartasdijMegelloleg" DataSourceID="dsGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
+        <asp:ListItem Value="" Text="" />
+    </BelneDex:DropDownListDB>
+    <asp:SqlDataSource ID="dsGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
     <uc:BrowseControl ID="BrowseControlGyamHivBrowse" runat="server" />
     <asp:Label ID="LabelHatTipus" runat="server" />
     <BelneDex:DropDownListDB ID="DropDownListHatTipus" runat="server" Field="HatTipus" Table="GyHivTartasdijMegelloleg" />
@@ -96,8 +100,10 @@
     <asp:Label ID="LabelTovOka" runat="server" />
     <BelneDex:TextBoxDB ID="TextBoxDBTovOka" runat="server" Field="TovOka" Table="GyHivTartasdijMegelloleg" />
     <asp:Label ID="LabelTovJogiSzemelyID" runat="server" />
-    <BelneDex:DropDownListDB ID="DropDownListDBTovJogiSzemelyID" runat="server" Field="TovJogiSzemelyID" Table="GyHivTartasdijMegelloleg" />
-    <asp:SqlDataSource ID="dsGyamHivTov" runat="server" />
+    <BelneDex:DropDownListDB ID="DropDownListDBTovJogiSzemelyID" runat="server" Field="TovJogiSzemelyID" Table="GyHivTartasdijMegelloleg" DataSourceID="dsGyamHivTov" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
+        <asp:ListItem Value="" Text="" />
+    </BelneDex:DropDownListDB>
+    <asp:SqlDataSource ID="dsGyamHivTov" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
     <uc:BrowseControl ID="BrowseControlTovJogiSzemelyIDBrowse" runat="server" />
     <uc:BreakLine ID="BreakLine3" runat="server" />
     <uc:InputDropDown ID="InputDropDownMegszOkaID" runat="server" Field="MegszOkaID" Table="EllFelvetel" />
@@ -105,8 +111,10 @@
     <uc:InputText ID="InputTextMegsz_indok" runat="server" Field="Megsz_indok" Table="EllFelvetel" />
     <uc:BreakLine ID="BreakLine2" runat="server" />
     <asp:Label ID="LabelMegszJogiSzemelyID" runat="server" />
-    <BelneDex:DropDownListDB ID="DropDownListDBMegszJogiSzemelyID" runat="server" Field="MegszJogiSzemelyID" Table="GyHivTartasdijMegelloleg" />
-    <asp:SqlDataSource ID="dsGyamHivMegsz" runat="server" />
+    <BelneDex:DropDownListDB ID="DropDownListDBMegszJogiSzemelyID" runat="server" Field="MegszJogiSzemelyID" Table="GyHivTartasdijMegelloleg" DataSourceID="dsGyamHivMegsz" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
+        <asp:ListItem Value="" Text="" />
+    </BelneDex:DropDownListDB>
+    <asp:SqlDataSource ID="dsGyamHivMegsz" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
     <uc:BrowseControl ID="BrowseControlGyamHivMegszBrowse" runat="server" />
     <asp:Label ID="LabelMegszHat" runat="server" />
     <BelneDex:TextBoxDB ID="TextBoxMegszHat" runat="server" Field="MegszUgyiratszam" Table="EllFelvetel" />
