@@ -18,18 +18,6 @@ namespace kozszolgalati.pages.GyamHivatal
 
     public partial class EllatasOtthonteremtesiTam : System.Web.UI.Page
     {
-        public class InvalidKerelemException : System.Exception
-        {
-            public InvalidKerelemException() { }
-            public InvalidKerelemException(string message) : base(message) { }
-        }
-
-        public class InvalidEllatasException : System.Exception
-        {
-            public InvalidEllatasException() { }
-            public InvalidEllatasException(string message) : base(message) { }
-        }
-
         private WinIKSZ MyMasterPage;
         private WinIKSZ_Szoc.UserControls.MasterControl MyMasterControl;
         private Panel[] panels;
@@ -701,11 +689,11 @@ PugyControlBase.Penzugy, LevonasControlBase.PugyLevonas
                     {
                         WinIKSZ_Szoc.UserControls.TempControl
                           .TempControlGridInitManual(
-                              con, MyMasterPage, TabPanelTempControlEllEloiras
+                              con, MyMasterPage, TabPanelTempControlEllEloiras, null
                           );
                         WinIKSZ_Szoc.UserControls.TempControl
                           .TempControlGridInitManual(
-                              con, MyMasterPage, TabPanelTempControlPugyPenzugy
+                              con, MyMasterPage, TabPanelTempControlPugyPenzugy, null
                           );
                     }
 
@@ -720,13 +708,13 @@ PugyControlBase.Penzugy, LevonasControlBase.PugyLevonas
                       !MyDataOtthonT.CsakKerelem;
                     WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(
                         con, MyMasterPage,
-                        TabPanelTempControlPugyLevonas
+                        TabPanelTempControlPugyLevonas, null
                     );
 
                     TabPanelGyhivOtthonZarol.Enabled = !MyDataOtthonT.CsakKerelem &&
                       !dt.Rows[0]["Folyositas"].ToString().Equals("E");
                     WinIKSZ_Szoc.UserControls.TempControl.TempControlGridInitManual(
-                        con, MyMasterPage, TabPanelGyhivOtthonZarol
+                        con, MyMasterPage, TabPanelGyhivOtthonZarol, null
                     );
 
                     ViszFizControlBase.myInit(con, MyUgyAlapAdatok.FelvetelID);
