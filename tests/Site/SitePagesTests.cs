@@ -13,8 +13,16 @@ namespace Enterprise.Tests.Site
     /// a browser that has not signed in: each must be served (200, or 302 to the sign-in page) or get as
     /// far as the database (SQL Server is not on these machines). The sorting is shared/site_check.py's.
     /// </summary>
+    [Collection(BuiltSite.Name)]
     public class SitePagesTests
     {
+        private readonly BuiltSite m_Site;
+
+        public SitePagesTests(BuiltSite site)
+        {
+            m_Site = site;
+        }
+
         /// <summary>
         /// Pages whose own code refuses a browser that has not signed in, with the message they refuse
         /// with: that answer is theirs, not a fault of the site.
@@ -25,6 +33,9 @@ namespace Enterprise.Tests.Site
             { "pages/update/update.aspx", "Access Denied" },
             // Page_Load throws on purpose ("Nem tudom használja e ezt valami, de így kiderül").
             { "pages/admin/ContentEditor1.aspx", "de így kiderül" },
+            // A popup without a master, opened from a signed-in page: its data source takes the template
+            // connection that the session holds, so a browser without a session stops there.
+            { "pages/iratminta/IratmintaBrowser.aspx", "at kozszolgalati.pages.iratminta.IratmintaBrowser.SetConnection" },
         };
 
         /// <summary>Null when the answer counts as served, otherwise what was wrong.</summary>
@@ -55,32 +66,28 @@ namespace Enterprise.Tests.Site
         [Fact]
         public void EveryPageIsServedOrReachesTheDatabase()
         {
-            string site = Path.Combine(SiteHost.RepositoryRoot(), "site");
-            Assert.True(File.Exists(Path.Combine(site, "web.config")), "no laid-out site at " + site);
+            string site = m_Site.Root;
             List<string> pages = Directory.GetFiles(site, "*.aspx", SearchOption.AllDirectories)
                 .Select(f => f.Substring(site.Length + 1).Replace(Path.DirectorySeparatorChar, '/'))
                 .OrderBy(p => p, StringComparer.Ordinal).ToList();
             Assert.Contains("pages/WinIKSZ_Szoc/Start.aspx", pages);
 
             var faults = new List<string>();
-            using (var host = new SiteHost(site))
+            foreach (string page in pages)
             {
-                foreach (string page in pages)
+                string fault;
+                try
                 {
-                    string fault;
-                    try
-                    {
-                        using (var response = host.Request(page))
-                        using (var reader = new StreamReader(response.GetResponseStream()))
-                            fault = Fault(page, response.StatusCode, reader.ReadToEnd());
-                    }
-                    catch (WebException ex)
-                    {
-                        fault = "no answer: " + ex.Message;
-                    }
-                    if (fault != null)
-                        faults.Add(page + "  " + fault);
+                    using (var response = m_Site.Host.Request(page))
+                    using (var reader = new StreamReader(response.GetResponseStream()))
+                        fault = Fault(page, response.StatusCode, reader.ReadToEnd());
                 }
+                catch (WebException ex)
+                {
+                    fault = "no answer: " + ex.Message;
+                }
+                if (fault != null)
+                    faults.Add(page + "  " + fault);
             }
             Assert.True(faults.Count == 0, faults.Count + " of " + pages.Count + " pages answer an error:\n" + string.Join("\n", faults));
         }

@@ -10,8 +10,16 @@ namespace Enterprise.Tests.Site
     /// The start of the program through the laid-out site (../site, made by 003's build), served as the
     /// README serves it: ~/Default.aspx answers the sign-in form of its master page (KSZH_Future).
     /// </summary>
+    [Collection(BuiltSite.Name)]
     public class StartPageTests
     {
+        private readonly BuiltSite m_Site;
+
+        public StartPageTests(BuiltSite site)
+        {
+            m_Site = site;
+        }
+
         // The server's error page, less its markup and styles: the exception's name and message.
         private static string ErrorText(string html)
         {
@@ -24,10 +32,7 @@ namespace Enterprise.Tests.Site
         [Fact]
         public void DefaultAspx_AnswersTheSignInForm()
         {
-            string site = Path.Combine(SiteHost.RepositoryRoot(), "site");
-            Assert.True(File.Exists(Path.Combine(site, "web.config")), "no laid-out site at " + site);
-            using (var host = new SiteHost(site))
-            using (var response = host.Request("Default.aspx"))
+            using (var response = m_Site.Host.Request("Default.aspx"))
             using (var reader = new StreamReader(response.GetResponseStream()))
             {
                 string html = reader.ReadToEnd();
