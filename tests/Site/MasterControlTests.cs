@@ -122,5 +122,15 @@ namespace Enterprise.Tests.Site
             mc.setWhere_plus("Rontott=0");
             Assert.Equal("SELECT * FROM EllKerelem WHERE (Rontott=0) AND (KerelemID=7)\r\nORDER BY KerelemID", mc.addCondition("KerelemID=7", true));
         }
+
+        [Fact]
+        public void TheGridKeysTheKeyColumnWithoutTheQueryAlias()
+        {
+            var mc = new PanelMasterControl();
+            var grid = new GridView();
+            mc.initLeszarmazottData(grid, null, new Panel(), "SzeHaztartasKomfort", "T.ID", null, false, null, null, null, null);
+            Assert.Equal(new[] { "ID" }, grid.DataKeyNames);
+            Assert.Equal("T.ID", mc.getPK_field());
+        }
     }
 }

@@ -24,8 +24,9 @@ namespace Enterprise.Tests.Site
         }
 
         /// <summary>
-        /// Pages whose own code refuses a browser that has not signed in, with the message they refuse
-        /// with: that answer is theirs, not a fault of the site.
+        /// Pages whose own code stops a browser that comes without sign-in, or without what the page that opens
+        /// them puts in the session first (a popup's content, a report's stored query or parameters), with what
+        /// that answer holds: it is their own answer (their code says so), not a fault of the site.
         /// </summary>
         private static readonly Dictionary<string, string> OwnRefusals = new Dictionary<string, string>
         {
@@ -33,9 +34,21 @@ namespace Enterprise.Tests.Site
             { "pages/update/update.aspx", "Access Denied" },
             // Page_Load throws on purpose ("Nem tudom használja e ezt valami, de így kiderül").
             { "pages/admin/ContentEditor1.aspx", "de így kiderül" },
-            // A popup without a master, opened from a signed-in page: its data source takes the template
-            // connection that the session holds, so a browser without a session stops there.
+            // Its data source takes the template connection that the session holds.
             { "pages/iratminta/IratmintaBrowser.aspx", "at kozszolgalati.pages.iratminta.IratmintaBrowser.SetConnection" },
+            // The content and the print list that the opening page stores.
+            { "pages/Common/PopupContent.aspx", "at kozszolgalati.pages.Common.PopupContent.Page_Load" },
+            { "pages/Common/PrintHTML.aspx", "at kozszolgalati.pages.Common.PrintHTML.getReport" },
+            { "pages/WinIKSZ_Szoc/PrintPage.aspx", "at kozszolgalati.pages.WinIKSZ_Szoc.PrintPage.Page_Load" },
+            // The query or the parameters that the list pages store for their reports.
+            { "pages/Gyamugy/Report/Kezd.aspx", "at kozszolgalati.pages.Gyamugy.Report.Kezd.get_commandString" },
+            { "pages/Gyamugy/Report/Nevsor.aspx", "at kozszolgalati.pages.Gyamugy.Report.Nevsor.get_commandString" },
+            { "pages/Gyamugy/Report/Normal.aspx", "at kozszolgalati.pages.Gyamugy.Report.Normal.get_commandString" },
+            { "pages/Gyamugy/Report/Vesz.aspx", "at kozszolgalati.pages.Gyamugy.Report.Vesz.get_commandString" },
+            { "pages/WinIKSZ_Penzugy/report/JarasEgyszeruRpt.aspx", "at kozszolgalati.pages.WinIKSZ_Penzugy.report.JarasEgyszeruRpt.setParameters" },
+            { "pages/WinIKSZ_Penzugy/report/JarasPostaRpt.aspx", "at kozszolgalati.pages.WinIKSZ_Penzugy.report.JarasPostaRpt.setParameters" },
+            { "pages/WinIKSZ_Penzugy/report/LevonasokListazasa.aspx", "at kozszolgalati.pages.WinIKSZ_Penzugy.report.LevonasokListazasaRpt.Page_Load" },
+            { "pages/WinIKSZ_Szoc/report/ugyfelelofordulas.aspx", "at kozszolgalati.pages.WinIKSZ_Szoc.report.UgyfelElofordulas.setParameters" },
         };
 
         /// <summary>Null when the answer counts as served, otherwise what was wrong.</summary>

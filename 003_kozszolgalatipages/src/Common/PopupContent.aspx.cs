@@ -27,7 +27,7 @@ namespace kozszolgalati.pages.Common
 
             if (!IsPostBack)
             {
-                Lit.Text = Session["newpagecontent"] as string;
+                Lit.Text = Session["newpagecontent"].ToString();
                 Session["newpagecontent"] = null;
             }
         }

@@ -38,7 +38,7 @@ namespace kozszolgalati.pages.Common
 
         public string getReport()
         {
-            return Session[SESSION_PRINTHTML] as string;
+            return Session[SESSION_PRINTHTML].ToString();
         }
 
         public void OnPrint(System.Object sender, System.EventArgs e)

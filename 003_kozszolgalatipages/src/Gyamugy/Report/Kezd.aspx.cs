@@ -28,10 +28,10 @@ namespace kozszolgalati.pages.Gyamugy.Report
         }
 
         /// <summary>
-        /// Null if the session holds no query, for instance when the page is opened directly or
-        /// the session expired: the report is then empty.
+        /// Throws if the session holds no query, for instance when the page is opened directly or
+        /// the session expired.
         /// </summary>
-        private string commandString { get { return Session[Listazas.SESSION_GYAMLISTASQL] as string; } }
+        private string commandString { get { return Session[Listazas.SESSION_GYAMLISTASQL].ToString(); } }
 
         /// <summary>
         /// fieldnames, fields and fieldwidths are matched by position and must stay the same

@@ -29,7 +29,7 @@ namespace kozszolgalati.pages.Gyamugy.Report
             MyMasterPage.setNew_line(1, true);
         }
 
-        private string commandString { get { return Session[Listazas.SESSION_GYAMLISTASQL] as string; } }
+        private string commandString { get { return Session[Listazas.SESSION_GYAMLISTASQL].ToString(); } }
 
         /// <summary>
         /// The six entries of each array match by position; the field names are the columns of

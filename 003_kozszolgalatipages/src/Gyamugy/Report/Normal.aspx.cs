@@ -31,7 +31,7 @@ namespace kozszolgalati.pages.Gyamugy.Report
             MyMasterPage.setNew_line(1, true);
         }
 
-        private string commandString { get { return Session[Listazas.SESSION_GYAMLISTASQL] as string; } }
+        private string commandString { get { return Session[Listazas.SESSION_GYAMLISTASQL].ToString(); } }
 
         /// <summary>
         /// The three arrays match by position, nine entries each.

@@ -28,7 +28,7 @@ namespace kozszolgalati.pages.Gyamugy.Report
             MyMasterPage.setNew_line(1, true);
         }
 
-        private string commandString { get { return Session[Listazas.SESSION_GYAMLISTASQL] as string; } }
+        private string commandString { get { return Session[Listazas.SESSION_GYAMLISTASQL].ToString(); } }
 
         /// <summary>
         /// Ten columns in each array, matched by position; the last holds the reasons text.

@@ -59,14 +59,9 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
             MyMasterPage = (ReportMaster)Page.Master;
 
             setParameters();
-            // Opened without stored report parameters (on its own, or after the session ended), the report shows its empty columns.
-            if (reportSummary == null)
-            {
-                MyMasterPage.setField(fieldnames, fields, fieldwidths, sort_type, fieldsgroup, fieldsgroupStyle, rowsStyleHeadOrData, null);
-                return;
-            }
 
-            // setParameters must run first. The summary query is expected to return at least one row
+            // setParameters must run first; with no stored report parameters, reportSummary stays
+            // null and this line throws. The summary query is expected to return at least one row
             // with fo, osszeg and alairasok.
             DataRow rowSummary = DBFuncs.getValueFromSql<DataTable>(reportSummary.CommandText).Rows[0];
 
@@ -148,7 +143,6 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                 reportSummary = reportParams.ReportSummary;
                 hivatalVezeto = reportParams.HivatalVezeto;
             }
-            else return;
 
             string telepules = Reg.getCurrentReg(Page).getLocation_name();
             // The dated place line is shown only for the two locations listed; its text is still

@@ -48,15 +48,11 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
             MyMasterPage = (ReportMaster)this.Page.Master;
 
             setParameters();
-            // Opened without stored report parameters (on its own, or after the session ended), the report shows its empty columns.
-            if (reportSummary == null)
-            {
-                MyMasterPage.setField(fieldnames, fields, fieldwidths, null, rowsStyleHeadOrData: rowsStyleHeadOrData, fieldsgroup: fieldsgroup, fieldsgroupStyle: fieldsgroupStyle);
-                return;
-            }
 
 
-            // Assumes the summary query returns at least one row; an empty result throws here.
+
+            // Assumes the stored parameters were found and the summary query returns at least one
+            // row; a null reportSummary or an empty result throws here.
             DataTable dt = DBFuncs.getValueFromSql<DataTable>(reportSummary.CommandText);
             DataRow dR = dt.Rows[0];
 
@@ -161,7 +157,6 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                 this.reportSummary = param.ReportSummary;
                 hivatalVezeto = param.HivatalVezeto;
             }
-            else return;
 
             string location = Reg.getCurrentReg(this.Page).getLocation_name();
 

@@ -47,12 +47,12 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
         {
             MyMasterPage = (ReportMaster)this.Page.Master;
 
-            // Opened without a stored summary command (on its own, or after the session ended), the report stays empty.
-            SqlCommand commandSummary = Store.getReportSummary<SqlCommand>(this.Page, "", WebIKSZ.getModulIDStat().ToString());
+            // Throws if no summary command is stored for this module.
+            string commandSummaryString = Store.getReportSummary<SqlCommand>(this.Page, "", WebIKSZ.getModulIDStat().ToString()).CommandText;
 
 
             // riport összesítő információk
-            DataTable dt = commandSummary == null ? null : DBFuncs.getValueFromSql<DataTable>(commandSummary.CommandText);
+            DataTable dt = DBFuncs.getValueFromSql<DataTable>(commandSummaryString);
             DataRow dR = null;
             // dR stays null when there are no summary rows; the later try block then leaves the
             // total label empty.

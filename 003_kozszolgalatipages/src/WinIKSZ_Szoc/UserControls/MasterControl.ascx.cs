@@ -135,6 +135,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         private Panel AdatPanel;
         private string TBName;
         private string PK_field;
+        /// <summary>The key column without the alias of the grid's query (pages give "T.ID" for "ID"): the grid's key and the table's own statements name it so.</summary>
+        private string PK_column { get { return PK_field.Substring(PK_field.LastIndexOf('.') + 1); } }
         private InterfaceMaster MyMaster;
         private ImageButton returnButton;
         private bool masterAndDetail = false;
@@ -389,7 +391,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             {
                 if (GVLEszarmazott.DataKeyNames == null || GVLEszarmazott.DataKeyNames.Length == 0)
                 {
-                    GVLEszarmazott.DataKeyNames = new string[] { PK_field };
+                    GVLEszarmazott.DataKeyNames = new string[] { PK_column };
                 }
                 GVLEszarmazott.SelectedIndexChanged += GridSelectedIndexChanged;
                 GVLEszarmazott.RowEditing += RowEditing;
@@ -510,7 +512,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         public string SelectFieldFromTable(string field)
         {
             using (SqlConnection con = openConnection(null))
-            using (SqlCommand cmd = new SqlCommand(string.Format("SELECT {0} FROM {1} WHERE {2}=@id", field, TBName, PK_field), con))
+            using (SqlCommand cmd = new SqlCommand(string.Format("SELECT {0} FROM {1} WHERE {2}=@id", field, TBName, PK_column), con))
             {
                 cmd.Parameters.AddWithValue("@id", getSelectedID());
                 object o = cmd.ExecuteScalar();
@@ -780,7 +782,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             SqlConnection c = openConnection(con);
             try
             {
-                using (SqlCommand cmd = new SqlCommand(sql ?? string.Format("SELECT * FROM {0} WHERE {1}", table ?? TBName, where ?? PK_field + "=@id"), c))
+                using (SqlCommand cmd = new SqlCommand(sql ?? string.Format("SELECT * FROM {0} WHERE {1}", table ?? TBName, where ?? PK_column + "=@id"), c))
                 {
                     cmd.Parameters.AddWithValue("@id", (object)getSelectedID() ?? DBNull.Value);
                     DataTable dt = new DataTable();
@@ -853,7 +855,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
             }
             // SCOPE_IDENTITY rather than OUTPUT, which a table with triggers refuses; a key that is no identity
             // comes from its own field.
-            Control key = controls.FirstOrDefault(c => ((InterfaceControls)c).Field == PK_field);
+            Control key = controls.FirstOrDefault(c => ((InterfaceControls)c).Field == PK_column);
             cmd.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES ({2}); SELECT {3};", TBName, string.Join(",", fields), string.Join(",", pars),
                 key != null ? "@p" + controls.IndexOf(key) : "SCOPE_IDENTITY()");
             return cmd;
@@ -861,7 +863,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
 
         private SqlCommand updateCommand(SqlConnection con, Panel[] panels)
         {
-            List<Control> controls = writableControls(con, panels).Where(c => ((InterfaceControls)c).Field != PK_field).ToList();
+            List<Control> controls = writableControls(con, panels).Where(c => ((InterfaceControls)c).Field != PK_column).ToList();
             SqlCommand cmd = new SqlCommand("", con);
             List<string> sets = new List<string>();
             for (int i = 0; i < controls.Count; i++)
@@ -870,7 +872,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
                 cmd.Parameters.AddWithValue("@p" + i, DataBase_Func.fieldValue(controls[i]));
             }
             cmd.Parameters.AddWithValue("@id", getSelectedID());
-            cmd.CommandText = string.Format("UPDATE {0} SET {1} WHERE {2}=@id", TBName, string.Join(",", sets), PK_field);
+            cmd.CommandText = string.Format("UPDATE {0} SET {1} WHERE {2}=@id", TBName, string.Join(",", sets), PK_column);
             return cmd;
         }
         #endregion
@@ -1029,7 +1031,7 @@ INSERT INTO {1} ({3},{4},{5}) SELECT J.{2},J.{4},0 FROM {0} J WHERE NOT EXISTS (
                 try
                 {
                     if (BeforeDelete != null) BeforeDelete(c);
-                    using (SqlCommand cmd = new SqlCommand(string.Format("DELETE FROM {0} WHERE {1}=@id", TBName, PK_field), c))
+                    using (SqlCommand cmd = new SqlCommand(string.Format("DELETE FROM {0} WHERE {1}=@id", TBName, PK_column), c))
                     {
                         cmd.Parameters.AddWithValue("@id", getSelectedID());
                         cmd.ExecuteNonQuery();
