@@ -4,7 +4,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.*, E.nev AS TipusNev FROM GyHivBuntetoEljarasok Q LEFT OUTER JOIN $1$ E ON E.id=Q.Tipus" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.*, E.nev AS TipusNev FROM GyHivBuntetoEljarasok Q LEFT OUTER JOIN $1$ E ON E.id=Q.Tipus" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">

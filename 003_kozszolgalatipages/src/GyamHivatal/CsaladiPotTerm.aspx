@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivCsaladiPotTermMain Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivCsaladiPotTermMain Q" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -45,7 +45,7 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE CsaladiPotTermID=@CsaladiPotTermID">
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivElovezetes WHERE CsaladiPotTermID=@CsaladiPotTermID">
                             <SelectParameters><asp:SessionParameter Name="CsaladiPotTermID" /></SelectParameters>
                         </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
@@ -60,7 +60,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelSzuneteles" runat="server" HeaderText="Szuneteles">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlSzuneteles" runat="server" />
-                    <asp:SqlDataSource ID="DSSzuneteles" runat="server" SelectCommand="SELECT * FROM GyHivCsaladiPotlekSzunet WHERE FKID=@FKID">
+                    <asp:SqlDataSource ID="DSSzuneteles" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivCsaladiPotlekSzunet WHERE FKID=@FKID">
                         <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelSzuneteles" runat="server">
@@ -76,7 +76,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelSzamadas" runat="server" HeaderText="Szamadas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlSzamadas" runat="server" />
-                    <asp:SqlDataSource ID="DSSzamadas" runat="server" SelectCommand="SELECT * FROM GyHivCsaladiPotlekSzamadas WHERE FKID2=@FKID2">
+                    <asp:SqlDataSource ID="DSSzamadas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivCsaladiPotlekSzamadas WHERE FKID2=@FKID2">
                         <SelectParameters><asp:SessionParameter Name="FKID2" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelSzamadas" runat="server">
@@ -102,7 +102,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelPenzfelhTerv" runat="server" HeaderText="PenzfelhTerv">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlPenzfelhTerv" runat="server" />
-                    <asp:SqlDataSource ID="DSPenzfelhTerv" runat="server" SelectCommand="SELECT * FROM GyHivCsaladiPotlekPenzfelhTerv WHERE FKID3=@FKID3">
+                    <asp:SqlDataSource ID="DSPenzfelhTerv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivCsaladiPotlekPenzfelhTerv WHERE FKID3=@FKID3">
                         <SelectParameters><asp:SessionParameter Name="FKID3" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelPenzfelhTerv" runat="server">

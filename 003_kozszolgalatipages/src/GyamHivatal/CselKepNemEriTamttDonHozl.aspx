@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.*, J.nev AS JellegeNev FROM GyHivCselKepNemEriTamttDonHozlMain Q LEFT OUTER JOIN $1$ J ON J.id=Q.Jellege" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.*, J.nev AS JellegeNev FROM GyHivCselKepNemEriTamttDonHozlMain Q LEFT OUTER JOIN $1$ J ON J.id=Q.Jellege" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -97,7 +97,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelFelulv" runat="server" HeaderText="Felulv">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlFelulv" runat="server" />
-                    <asp:SqlDataSource ID="DSFelulv" runat="server" SelectCommand="SELECT * FROM GyHivTamttDonHozlFelulv WHERE FKID=@FKID">
+                    <asp:SqlDataSource ID="DSFelulv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivTamttDonHozlFelulv WHERE FKID=@FKID">
                         <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelFelulv" runat="server">
@@ -123,7 +123,7 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE TamDontesID=@TamDontesID">
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivElovezetes WHERE TamDontesID=@TamDontesID">
                             <SelectParameters><asp:SessionParameter Name="TamDontesID" /></SelectParameters>
                         </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />

@@ -9,7 +9,7 @@
         <asp:DropDownList ID="DropDownListElrendelesTipusFeltetel" runat="server" />
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
         <asp:GridView ID="GridViewData" runat="server" />
-        <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT F.* FROM GyhivOrokbefogadasElott F WHERE 1=1" />
+        <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT F.* FROM GyhivOrokbefogadasElott F WHERE 1=1" />
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
         <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
@@ -65,7 +65,7 @@
                         <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" DataSourceID="dsGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
                             <asp:ListItem Value="" Text="" />
                         </BelneDex:DropDownListDB>
-                        <asp:SqlDataSource ID="dsGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
+                        <asp:SqlDataSource ID="dsGyamHiv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
                         <uc:BrowseControl ID="BrowseControlGyamHivBrowse" runat="server" />
                         <asp:Label ID="LabelHatTipus" runat="server" />
                         <BelneDex:DropDownListDB ID="DropDownListHatTipus" runat="server" />
@@ -96,7 +96,7 @@
                         <BelneDex:DropDownListDB ID="DropDownListDBHoszGyamHiv" runat="server" DataSourceID="dsHoszGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
                             <asp:ListItem Value="" Text="" />
                         </BelneDex:DropDownListDB>
-                        <asp:SqlDataSource ID="dsHoszGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
+                        <asp:SqlDataSource ID="dsHoszGyamHiv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
                         <uc:BrowseControl ID="BrowseControlHoszGyamHivBrowse" runat="server" />
                         <asp:Label ID="LabelHosszabbHatSzam" runat="server" />
                         <BelneDex:TextBoxDB ID="TextBoxDBHosszabbHatSzam" runat="server" Field="HosszabbHatSzam" Table="GyhivOrokbefogadasElott" />

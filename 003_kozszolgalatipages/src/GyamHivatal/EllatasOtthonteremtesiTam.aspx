@@ -5,7 +5,7 @@
         <asp:DropDownList ID="DropDownListAllapotFeltetel" runat="server" />
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
         <asp:GridView ID="GridViewData" runat="server" OnSelectedIndexChanged="SelectedIndexChanged2" />
-        <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT F.*, U.UgyfelNev, J.Folyositas, FP.EljarasAllapot, K.ElutasitasDatum AS ElutIdo FROM EllFelvetel F LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID=F.UgyfelID LEFT OUTER JOIN EllJogcim J ON J.JogcimID=F.JogcimID LEFT OUTER JOIN GyHivOtthonTerTam FP ON FP.FelvetelID=F.FelvetelID LEFT OUTER JOIN GyHivKerelemMain K ON K.ID=F.GyHivKerelemID WHERE F.ModulID=@modulid AND F.EllFormaID=17001">
+        <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT F.*, U.UgyfelNev, J.Folyositas, FP.EljarasAllapot, K.ElutasitasDatum AS ElutIdo FROM EllFelvetel F LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID=F.UgyfelID LEFT OUTER JOIN EllJogcim J ON J.JogcimID=F.JogcimID LEFT OUTER JOIN GyHivOtthonTerTam FP ON FP.FelvetelID=F.FelvetelID LEFT OUTER JOIN GyHivKerelemMain K ON K.ID=F.GyHivKerelemID WHERE F.ModulID=@modulid AND F.EllFormaID=17001">
             <SelectParameters><asp:Parameter Name="modulid" /></SelectParameters>
         </asp:SqlDataSource>
     </asp:Panel>
@@ -25,10 +25,10 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlEllEloiras" runat="server" HeaderText="TempControlEllEloiras">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlEloiras" runat="server" />
-                    <asp:SqlDataSource ID="dsEloiras" runat="server" SelectCommand="SELECT * FROM EllEloiras WHERE FelvetelID=@FelvetelID">
+                    <asp:SqlDataSource ID="dsEloiras" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllEloiras WHERE FelvetelID=@FelvetelID">
                         <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
                     </asp:SqlDataSource>
-                    <asp:SqlDataSource ID="dsPenznem2" runat="server" />
+                    <asp:SqlDataSource ID="dsPenznem2" runat="server" ConnectionString="<%$ ConnS: %>" />
                     <asp:Panel ID="TempControlokEloiras" runat="server">
                         <asp:Label ID="LabelEloirasDatum" runat="server" />
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorEloirasDatum" runat="server" ControlToValidate="TextBoxDBEloirasDatum" Display="None" />
@@ -51,11 +51,11 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlSzeIngatlanCim" runat="server" HeaderText="TempControlSzeIngatlanCim">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlCim_InOtth" runat="server" />
-                    <asp:SqlDataSource ID="dsArticle" runat="server" SelectCommand="SELECT * FROM SzeIngatlanCim WHERE UgyfelID=@UgyfelID">
+                    <asp:SqlDataSource ID="dsArticle" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM SzeIngatlanCim WHERE UgyfelID=@UgyfelID">
                         <SelectParameters><asp:SessionParameter Name="UgyfelID" /></SelectParameters>
                     </asp:SqlDataSource>
-                    <asp:SqlDataSource ID="dsCity" runat="server" />
-                    <asp:SqlDataSource ID="dsStreet" runat="server" />
+                    <asp:SqlDataSource ID="dsCity" runat="server" ConnectionString="<%$ ConnS: %>" />
+                    <asp:SqlDataSource ID="dsStreet" runat="server" ConnectionString="<%$ ConnS: %>" />
                     <asp:Panel ID="TempControlokCimOtth" runat="server">
                         <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxElsodleges" runat="server" Field="Elsodleges" />
                         <asp:Label ID="LabelTempCimCaption" runat="server" />
@@ -95,27 +95,27 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyPenzugy" runat="server" HeaderText="TempControlPugyPenzugy">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlPenzugy" runat="server" />
-                    <asp:SqlDataSource ID="dspenzugy" runat="server" SelectCommand="SELECT * FROM PugyPenzugy WHERE FelvetelID=@FelvetelID">
+                    <asp:SqlDataSource ID="dspenzugy" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM PugyPenzugy WHERE FelvetelID=@FelvetelID">
                         <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
                     </asp:SqlDataSource>
-                    <asp:SqlDataSource ID="dspenznem_pugy" runat="server" />
+                    <asp:SqlDataSource ID="dspenznem_pugy" runat="server" ConnectionString="<%$ ConnS: %>" />
                     <uc:PugyControl ID="PugyControlBase" runat="server" />
                 </ContentTemplate>
             </ajaxToolkit:TabPanel>
             <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyLevonas" runat="server" HeaderText="TempControlPugyLevonas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlPugyLevonas" runat="server" />
-                    <asp:SqlDataSource ID="dsLevonas" runat="server" SelectCommand="SELECT * FROM pugylevonas WHERE FelvetelID=@FelvetelID">
+                    <asp:SqlDataSource ID="dsLevonas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM pugylevonas WHERE FelvetelID=@FelvetelID">
                         <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
                     </asp:SqlDataSource>
-                    <asp:SqlDataSource ID="dslevtipus" runat="server" />
+                    <asp:SqlDataSource ID="dslevtipus" runat="server" ConnectionString="<%$ ConnS: %>" />
                     <uc:LevonasControl ID="LevonasControlBase" runat="server" />
                 </ContentTemplate>
             </ajaxToolkit:TabPanel>
             <ajaxToolkit:TabPanel ID="TabPanelGyhivOtthonZarol" runat="server" HeaderText="GyhivOtthonZarol">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyhivOtthonZarol" runat="server" />
-                    <asp:SqlDataSource ID="dsZarolas" runat="server" SelectCommand="SELECT * FROM GyhivOtthonZarol WHERE FelvetelID=@FelvetelID">
+                    <asp:SqlDataSource ID="dsZarolas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyhivOtthonZarol WHERE FelvetelID=@FelvetelID">
                         <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="TempControlokZarolas" runat="server">

@@ -7,7 +7,7 @@
         <asp:DropDownList ID="DropDownListElrendelesTipusFeltetel" runat="server" />
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
         <asp:GridView ID="GridViewData" runat="server" OnSelectedIndexChanged="SelectedIndexChanged2" />
-        <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT F.*, U.UgyfelNev, J.Folyositas, FP.EljarasAllapot, K.ElutasitasDatum AS ElutIdo FROM EllFelvetel F LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID=F.UgyfelID LEFT OUTER JOIN EllJogcim J ON J.JogcimID=F.JogcimID LEFT OUTER JOIN GyHivTartasdijMegelloleg FP ON FP.FelvetelID=F.FelvetelID LEFT OUTER JOIN GyHivKerelemMain K ON K.ID=F.GyHivKerelemID WHERE F.ModulID=@modulid AND F.EllFormaID=17002">
+        <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT F.*, U.UgyfelNev, J.Folyositas, FP.EljarasAllapot, K.ElutasitasDatum AS ElutIdo FROM EllFelvetel F LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID=F.UgyfelID LEFT OUTER JOIN EllJogcim J ON J.JogcimID=F.JogcimID LEFT OUTER JOIN GyHivTartasdijMegelloleg FP ON FP.FelvetelID=F.FelvetelID LEFT OUTER JOIN GyHivKerelemMain K ON K.ID=F.GyHivKerelemID WHERE F.ModulID=@modulid AND F.EllFormaID=17002">
             <SelectParameters><asp:Parameter Name="modulid" /></SelectParameters>
         </asp:SqlDataSource>
     </asp:Panel>
@@ -33,10 +33,10 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlEllEloiras" runat="server" HeaderText="TempControlEllEloiras">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlEloiras" runat="server" />
-                    <asp:SqlDataSource ID="dsEloiras" runat="server" SelectCommand="SELECT * FROM EllEloiras WHERE FelvetelID=@FelvetelID">
+                    <asp:SqlDataSource ID="dsEloiras" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllEloiras WHERE FelvetelID=@FelvetelID">
                         <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
                     </asp:SqlDataSource>
-                    <asp:SqlDataSource ID="dsPenznem2" runat="server" />
+                    <asp:SqlDataSource ID="dsPenznem2" runat="server" ConnectionString="<%$ ConnS: %>" />
                     <asp:Panel ID="TempControlokEloiras" runat="server">
                         <uc:BreakLine ID="BreakLine1" runat="server" />
                         <asp:Label ID="LabelCaptionEloiras" runat="server" />
@@ -64,27 +64,27 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyPenzugy" runat="server" HeaderText="TempControlPugyPenzugy">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlPenzugy" runat="server" />
-                    <asp:SqlDataSource ID="dspenzugy" runat="server" SelectCommand="SELECT * FROM PugyPenzugy WHERE FelvetelID=@FelvetelID">
+                    <asp:SqlDataSource ID="dspenzugy" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM PugyPenzugy WHERE FelvetelID=@FelvetelID">
                         <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
                     </asp:SqlDataSource>
-                    <asp:SqlDataSource ID="dspenznem_pugy" runat="server" />
+                    <asp:SqlDataSource ID="dspenznem_pugy" runat="server" ConnectionString="<%$ ConnS: %>" />
                     <uc:PugyControl ID="PugyControlBase" runat="server" />
                 </ContentTemplate>
             </ajaxToolkit:TabPanel>
             <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyLevonas" runat="server" HeaderText="TempControlPugyLevonas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlPugyLevonas" runat="server" />
-                    <asp:SqlDataSource ID="dsLevonas" runat="server" SelectCommand="SELECT * FROM pugylevonas WHERE FelvetelID=@FelvetelID">
+                    <asp:SqlDataSource ID="dsLevonas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM pugylevonas WHERE FelvetelID=@FelvetelID">
                         <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
                     </asp:SqlDataSource>
-                    <asp:SqlDataSource ID="dslevtipus" runat="server" />
+                    <asp:SqlDataSource ID="dslevtipus" runat="server" ConnectionString="<%$ ConnS: %>" />
                     <uc:LevonasControl ID="LevonasControlBase" runat="server" />
                 </ContentTemplate>
             </ajaxToolkit:TabPanel>
             <ajaxToolkit:TabPanel ID="TabPanelTempControlEllSzunet" runat="server" HeaderText="TempControlEllSzunet">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlEllSzunet" runat="server" />
-                    <asp:SqlDataSource ID="dsSzunet" runat="server" SelectCommand="SELECT * FROM EllSzunet WHERE FelvetelID=@FelvetelID">
+                    <asp:SqlDataSource ID="dsSzunet" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllSzunet WHERE FelvetelID=@FelvetelID">
                         <SelectParameters><asp:SessionParameter Name="FelvetelID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <uc:SzunetControl ID="SzunetControlBase" runat="server" />

@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivGondnoksagMain Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivGondnoksagMain Q" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -74,7 +74,7 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE GondnoksagID=@GondnoksagID">
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivElovezetes WHERE GondnoksagID=@GondnoksagID">
                             <SelectParameters><asp:SessionParameter Name="GondnoksagID" /></SelectParameters>
                         </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
@@ -101,7 +101,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelGondnokKir" runat="server" HeaderText="GondnokKir">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGondnokKir" runat="server" />
-                    <asp:SqlDataSource ID="DSGondnokKir" runat="server" SelectCommand="SELECT * FROM GyHivGondnoksagGondnKirend WHERE GKirFKID=@GKirFKID">
+                    <asp:SqlDataSource ID="DSGondnokKir" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivGondnoksagGondnKirend WHERE GKirFKID=@GKirFKID">
                         <SelectParameters><asp:SessionParameter Name="GKirFKID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelGondnokKir" runat="server">

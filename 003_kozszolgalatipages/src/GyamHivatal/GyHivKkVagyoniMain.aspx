@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivKkVagyoniMain Q WHERE (1=1)" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivKkVagyoniMain Q WHERE (1=1)" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -87,7 +87,7 @@
                     <asp:DropDownList ID="LSPasszivIng" runat="server" AutoPostBack="true" />
                     <uc:MessageControl ID="MSGPasszivAktivMove" runat="server" />
                     <uc:TempControl ID="TempControlKkVagyoniIngatlan" runat="server" />
-                    <asp:SqlDataSource ID="dsGyHivKkVagyoniIngatlan" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniIngatlan WHERE FKID1=@FKID1">
+                    <asp:SqlDataSource ID="dsGyHivKkVagyoniIngatlan" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivKkVagyoniIngatlan WHERE FKID1=@FKID1">
                         <SelectParameters><asp:SessionParameter Name="FKID1" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelTempControlKkVagyoniIngatlan" runat="server">
@@ -132,7 +132,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelIngosag" runat="server" HeaderText="Ingosag">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyHivKkVagyoniIngosag" runat="server" />
-                    <asp:SqlDataSource ID="DSGyHivKkVagyoniIngosag" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniIngosag WHERE FKID2=@FKID2">
+                    <asp:SqlDataSource ID="DSGyHivKkVagyoniIngosag" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivKkVagyoniIngosag WHERE FKID2=@FKID2">
                         <SelectParameters><asp:SessionParameter Name="FKID2" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelTempControlGyHivKkVagyoniIngosag" runat="server">
@@ -170,7 +170,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelGyHivKkVagyoniFolyoszamla" runat="server" HeaderText="GyHivKkVagyoniFolyoszamla">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyHivKkVagyoniFolyoszamla" runat="server" />
-                    <asp:SqlDataSource ID="DSGyHivKkVagyoniFolyoszamla" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniFolyoszamla WHERE FKID3=@FKID3">
+                    <asp:SqlDataSource ID="DSGyHivKkVagyoniFolyoszamla" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivKkVagyoniFolyoszamla WHERE FKID3=@FKID3">
                         <SelectParameters><asp:SessionParameter Name="FKID3" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelTempControlGyHivKkVagyoniFolyoszamla" runat="server">
@@ -214,7 +214,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelKamatok" runat="server" HeaderText="Kamatok">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlKamatok" runat="server" />
-                    <asp:SqlDataSource ID="DSKamatok" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniKamatok WHERE FKID6=@FKID6">
+                    <asp:SqlDataSource ID="DSKamatok" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivKkVagyoniKamatok WHERE FKID6=@FKID6">
                         <SelectParameters><asp:SessionParameter Name="FKID6" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelKamatok" runat="server">
@@ -241,7 +241,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelGyHivKkVagyoniErtekp" runat="server" HeaderText="GyHivKkVagyoniErtekp">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyHivKkVagyoniErtekp" runat="server" />
-                    <asp:SqlDataSource ID="DSGyHivKkVagyoniErtekp" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniErtekp WHERE FKID4=@FKID4">
+                    <asp:SqlDataSource ID="DSGyHivKkVagyoniErtekp" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivKkVagyoniErtekp WHERE FKID4=@FKID4">
                         <SelectParameters><asp:SessionParameter Name="FKID4" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelTempControlGyHivKkVagyoniErtekp" runat="server">
@@ -274,7 +274,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelErtekPKamat" runat="server" HeaderText="ErtekPKamat">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlErtekPKamat" runat="server" />
-                    <asp:SqlDataSource ID="DSErtekPKamat" runat="server" SelectCommand="SELECT * FROM GyHivKKVagyoniErtekPKamatok WHERE FKID10=@FKID10">
+                    <asp:SqlDataSource ID="DSErtekPKamat" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivKKVagyoniErtekPKamatok WHERE FKID10=@FKID10">
                         <SelectParameters><asp:SessionParameter Name="FKID10" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelErtekPKamat" runat="server">
@@ -301,7 +301,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelVagyoniErtekuJog" runat="server" HeaderText="VagyoniErtekuJog">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlVagyoniErtekuJog" runat="server" />
-                    <asp:SqlDataSource ID="DSVagyoniErtekuJog" runat="server" SelectCommand="SELECT V.*, T.nev AS TipusaNev, G.nev AS TargyaNev FROM GyHivkkVagyoniErtekuJog V LEFT OUTER JOIN $1 T ON T.id=V.Tipusa LEFT OUTER JOIN $2 G ON G.id=V.Targya WHERE V.FKID7=@FKID7">
+                    <asp:SqlDataSource ID="DSVagyoniErtekuJog" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT V.*, T.nev AS TipusaNev, G.nev AS TargyaNev FROM GyHivkkVagyoniErtekuJog V LEFT OUTER JOIN $1 T ON T.id=V.Tipusa LEFT OUTER JOIN $2 G ON G.id=V.Targya WHERE V.FKID7=@FKID7">
                         <SelectParameters><asp:SessionParameter Name="FKID7" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelVagyoniErtekuJog" runat="server">
@@ -354,7 +354,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelGyHivKkVagyoniSzamadas" runat="server" HeaderText="GyHivKkVagyoniSzamadas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyHivKkVagyoniSzamadas" runat="server" />
-                    <asp:SqlDataSource ID="DSGyHivKkVagyoniSzamadas" runat="server" SelectCommand="SELECT * FROM GyHivKkVagyoniSzamadas WHERE FKID5=@FKID5">
+                    <asp:SqlDataSource ID="DSGyHivKkVagyoniSzamadas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivKkVagyoniSzamadas WHERE FKID5=@FKID5">
                         <SelectParameters><asp:SessionParameter Name="FKID5" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelGyHivKkVagyoniSzamadas" runat="server">
@@ -397,7 +397,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelEvesSzamBevetelei" runat="server" HeaderText="EvesSzamBevetelei">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlEvesSzamBevetelei" runat="server" />
-                    <asp:SqlDataSource ID="DSEvesSzamBevetelei" runat="server" SelectCommand="SELECT * FROM GyHivKKVagyoniEvesSzamBevetelei WHERE FKID8=@FKID8">
+                    <asp:SqlDataSource ID="DSEvesSzamBevetelei" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivKKVagyoniEvesSzamBevetelei WHERE FKID8=@FKID8">
                         <SelectParameters><asp:SessionParameter Name="FKID8" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelEvesSzamBevetelei" runat="server">

@@ -4,7 +4,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyhivGyamKirendeles Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyhivGyamKirendeles Q" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -18,7 +18,7 @@
                         <asp:RequiredFieldValidator ID="Val" runat="server" ControlToValidate="DropDownListValue" Display="None" />
                         <ajaxToolkit:ValidatorCalloutExtender ID="VEVal" runat="server" TargetControlID="Val" />
                         <BelneDex:DropDownListDB ID="DropDownListValue" runat="server" />
-                        <asp:SqlDataSource ID="dsDolgozo" runat="server" />
+                        <asp:SqlDataSource ID="dsDolgozo" runat="server" ConnectionString="<%$ ConnS: %>" />
                         <asp:Label ID="LabelCaptionChildID" runat="server" />
                         <uc:MessageControl ID="MessageControlGyermekID" runat="server" />
                         <asp:Label ID="LabelChildsPreviousDataID" runat="server" />
@@ -39,7 +39,7 @@
                         <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" DataSourceID="dsGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
                             <asp:ListItem Value="" Text="" />
                         </BelneDex:DropDownListDB>
-                        <asp:SqlDataSource ID="dsGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
+                        <asp:SqlDataSource ID="dsGyamHiv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
                         <uc:BrowseButton ID="BrowseButtonGyamHiv" runat="server" />
                         <asp:Label ID="LabelGondozasHatarozatSzam" runat="server" />
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorGondozasHatarozatSzam" runat="server" ControlToValidate="TextBoxDBGondozasHatarozatSzam" Display="None" />

@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivIdeiglHatElhMain Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivIdeiglHatElhMain Q" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -121,7 +121,7 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE IdeiglHatElhID=@IdeiglHatElhID">
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivElovezetes WHERE IdeiglHatElhID=@IdeiglHatElhID">
                             <SelectParameters><asp:SessionParameter Name="IdeiglHatElhID" /></SelectParameters>
                         </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
@@ -131,7 +131,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelMegv" runat="server" HeaderText="Megv">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlMegv" runat="server" />
-                    <asp:SqlDataSource ID="DSMegv" runat="server" SelectCommand="SELECT * FROM GyHivIdeiglHatElhMegv WHERE IdeiglHatElhID=@IdeiglHatElhID">
+                    <asp:SqlDataSource ID="DSMegv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivIdeiglHatElhMegv WHERE IdeiglHatElhID=@IdeiglHatElhID">
                         <SelectParameters><asp:SessionParameter Name="IdeiglHatElhID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <uc:MessageControl ID="MCAfterFelulv" runat="server" />

@@ -7,7 +7,7 @@
             <asp:GridView ID="GridViewData" runat="server" />
             <div id="DivAutoStart" runat="server"></div>
             <uc:MessageControl ID="MCAutoStart" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivIskolaztatasiSzunetMain Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivIskolaztatasiSzunetMain Q" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -76,7 +76,7 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE IskolaztatasiSzunetID=@IskolaztatasiSzunetID">
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivElovezetes WHERE IskolaztatasiSzunetID=@IskolaztatasiSzunetID">
                             <SelectParameters><asp:SessionParameter Name="IskolaztatasiSzunetID" /></SelectParameters>
                         </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />

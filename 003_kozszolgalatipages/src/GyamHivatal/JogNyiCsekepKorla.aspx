@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivJognyilCselkepKorlaMain Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivJognyilCselkepKorlaMain Q" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -30,7 +30,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelGondnJavasolt" runat="server" HeaderText="GondnJavasolt">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGondnJavasolt" runat="server" />
-                    <asp:SqlDataSource ID="dsGondnJavasolt" runat="server" SelectCommand="SELECT * FROM GyHivJognyilCselkepKorlaGondnJavasolt WHERE FKID=@FKID">
+                    <asp:SqlDataSource ID="dsGondnJavasolt" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivJognyilCselkepKorlaGondnJavasolt WHERE FKID=@FKID">
                         <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelGondnJavasolt" runat="server">

@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivNevelesbeVettMain Q WHERE (1=1)" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivNevelesbeVettMain Q WHERE (1=1)" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -99,7 +99,7 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE NevVettID=@NevVettID">
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivElovezetes WHERE NevVettID=@NevVettID">
                             <SelectParameters><asp:SessionParameter Name="NevVettID" /></SelectParameters>
                         </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
@@ -114,7 +114,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelAnyaDijak" runat="server" HeaderText="AnyaDijak">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlDijak" runat="server" />
-                    <asp:SqlDataSource ID="DSDijak" runat="server" SelectCommand="SELECT * FROM GyHivNevVetGondDijak WHERE FNevVetID2=@FNevVetID2">
+                    <asp:SqlDataSource ID="DSDijak" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivNevVetGondDijak WHERE FNevVetID2=@FNevVetID2">
                         <SelectParameters><asp:SessionParameter Name="FNevVetID2" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelAnyaDijak" runat="server">
@@ -131,7 +131,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelApaDijak" runat="server" HeaderText="ApaDijak">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlApaDijak" runat="server" />
-                    <asp:SqlDataSource ID="DSApaDijak" runat="server" SelectCommand="SELECT * FROM GyHivNevVetGondDijakApa WHERE FNevVetID3=@FNevVetID3">
+                    <asp:SqlDataSource ID="DSApaDijak" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivNevVetGondDijakApa WHERE FNevVetID3=@FNevVetID3">
                         <SelectParameters><asp:SessionParameter Name="FNevVetID3" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelApaDijak" runat="server">
@@ -148,7 +148,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelMasHozzatartDijf" runat="server" HeaderText="MasHozzatartDijf">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlMasHozzatartDijf" runat="server" />
-                    <asp:SqlDataSource ID="DSMasHozztartDij" runat="server" SelectCommand="SELECT * FROM GyHivNevVetGondDijakEgyeb WHERE FNevVetID4=@FNevVetID4">
+                    <asp:SqlDataSource ID="DSMasHozztartDij" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivNevVetGondDijakEgyeb WHERE FNevVetID4=@FNevVetID4">
                         <SelectParameters><asp:SessionParameter Name="FNevVetID4" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelMasHozzatartDijf" runat="server">
@@ -173,7 +173,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelSzamadas" runat="server" HeaderText="Szamadas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlSzamadas" runat="server" />
-                    <asp:SqlDataSource ID="DSSzamadas" runat="server" SelectCommand="SELECT * FROM GyHivNevVetSzamadas WHERE FNevelesVetID=@FNevelesVetID">
+                    <asp:SqlDataSource ID="DSSzamadas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivNevVetSzamadas WHERE FNevelesVetID=@FNevelesVetID">
                         <SelectParameters><asp:SessionParameter Name="FNevelesVetID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelSzamadas" runat="server">
@@ -210,7 +210,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlGyHivVedVetMPFelulv" runat="server" HeaderText="TempControlGyHivVedVetMPFelulv">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyHivVedVetMPFelulv" runat="server" />
-                    <asp:SqlDataSource ID="DSGyHivVedVetMPFelulv" runat="server" SelectCommand="SELECT * FROM GyHivNevVetMPFelulv WHERE FKID=@FKID">
+                    <asp:SqlDataSource ID="DSGyHivVedVetMPFelulv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivNevVetMPFelulv WHERE FKID=@FKID">
                         <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelGyHivVedVetMPFelulv" runat="server">

@@ -3,7 +3,7 @@
     <asp:Panel ID="PanelKodtarak" runat="server">
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
         <asp:GridView ID="GridViewData" runat="server" />
-        <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivNevezettGyamMain Q" />
+        <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivNevezettGyamMain Q" />
         <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
             <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="Adatok">
                 <ContentTemplate>

@@ -4,7 +4,7 @@
     <asp:Panel ID="PanelAdatMegjelenito" runat="server" />
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
     <asp:GridView ID="GridViewData" runat="server" />
-    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivOrokbefFelbontasMain Q" />
+    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivOrokbefFelbontasMain Q" />
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
         <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
             <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="Adatok">

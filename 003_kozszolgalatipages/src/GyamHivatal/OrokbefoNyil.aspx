@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.*, I.nev AS MeginditvaNev, H.nev AS HatTartalmaNev FROM GyHivOrokbefGyerOrokbefNyilvMain Q LEFT OUTER JOIN $I I ON I.id=Q.Meginditva LEFT OUTER JOIN $H H ON H.id=Q.HatTartalmaOrokbef WHERE 1=1" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.*, I.nev AS MeginditvaNev, H.nev AS HatTartalmaNev FROM GyHivOrokbefGyerOrokbefNyilvMain Q LEFT OUTER JOIN $I I ON I.id=Q.Meginditva LEFT OUTER JOIN $H H ON H.id=Q.HatTartalmaOrokbef WHERE 1=1" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">

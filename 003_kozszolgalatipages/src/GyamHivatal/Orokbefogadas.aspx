@@ -8,7 +8,7 @@
         <asp:DropDownList ID="DropDownListElrendelesTipusFeltetel" runat="server" />
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
         <asp:GridView ID="GridViewData" runat="server" />
-        <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT O.* FROM GyhivOrokbefogadas O WHERE 1=1" />
+        <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT O.* FROM GyhivOrokbefogadas O WHERE 1=1" />
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
         <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
@@ -127,7 +127,7 @@
                         <BelneDex:DropDownListDB ID="DropDownListGondozasGyamHiv" runat="server" DataSourceID="dsGondozasGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
                             <asp:ListItem Value="" Text="" />
                         </BelneDex:DropDownListDB>
-                        <asp:SqlDataSource ID="dsGondozasGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
+                        <asp:SqlDataSource ID="dsGondozasGyamHiv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
                         <uc:BrowseControl ID="BrowseControlGondozasGyamHivBrowse" runat="server" />
                         <asp:Label ID="LabelGondozasHatarozatSzam" runat="server" />
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorGondozasHatarozatSzam" runat="server" ControlToValidate="TextBoxDBGondozasHatarozatSzam" Display="None" />
@@ -156,7 +156,7 @@
                         <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" DataSourceID="dsGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
                             <asp:ListItem Value="" Text="" />
                         </BelneDex:DropDownListDB>
-                        <asp:SqlDataSource ID="dsGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
+                        <asp:SqlDataSource ID="dsGyamHiv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
                         <uc:BrowseControl ID="BrowseControlGyamHivBrowse" runat="server" />
                         <asp:Label ID="LabelHatTipus" runat="server" />
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorHatTipus" runat="server" ControlToValidate="DropDownListHatTipus" Display="None" />

@@ -6,7 +6,7 @@
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
                 <ContentTemplate>
                     <asp:GridView ID="GridMaster" runat="server" />
-                    <asp:SqlDataSource ID="qMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivSzuloiHazElhagyasMain Q" />
+                    <asp:SqlDataSource ID="qMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivSzuloiHazElhagyasMain Q" />
                 </ContentTemplate>
             </uc:SzukitoControl>
         </asp:Panel>

@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivSzuloiKapcsolatt Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivSzuloiKapcsolatt Q" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -77,7 +77,7 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE SzuloiKapcsolattID=@SzuloiKapcsolattID">
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivElovezetes WHERE SzuloiKapcsolattID=@SzuloiKapcsolattID">
                             <SelectParameters><asp:SessionParameter Name="SzuloiKapcsolattID" /></SelectParameters>
                         </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
@@ -87,7 +87,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelBirsagok" runat="server" HeaderText="Birsagok">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlBirsagok" runat="server" />
-                    <asp:SqlDataSource ID="DSBirsagok" runat="server" SelectCommand="SELECT * FROM GyHivKapcstBirsagok WHERE FKID=@FKID">
+                    <asp:SqlDataSource ID="DSBirsagok" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivKapcstBirsagok WHERE FKID=@FKID">
                         <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PanelBirsagok" runat="server">

@@ -6,7 +6,7 @@
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
                 <ContentTemplate>
                     <asp:GridView ID="MasterGridViewData" runat="server" />
-                    <asp:SqlDataSource ID="qMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivTerhessegetEltitkoloValsaghelyzetbenLevoVarandosAnyaEsSzuletendoGyermekeMain Q" />
+                    <asp:SqlDataSource ID="qMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivTerhessegetEltitkoloValsaghelyzetbenLevoVarandosAnyaEsSzuletendoGyermekeMain Q" />
                 </ContentTemplate>
             </uc:SzukitoControl>
         </asp:Panel>
@@ -53,7 +53,7 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE TerhEltitkID=@TerhEltitkID">
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivElovezetes WHERE TerhEltitkID=@TerhEltitkID">
                             <SelectParameters><asp:SessionParameter Name="TerhEltitkID" /></SelectParameters>
                         </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />

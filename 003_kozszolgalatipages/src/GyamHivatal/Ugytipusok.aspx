@@ -8,7 +8,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivUgytipusokView Q WHERE 1=1" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivUgytipusokView Q WHERE 1=1" />
             <uc:MessageControl ID="MCRosszSzukites" runat="server" />
         </asp:Panel>
     </asp:Panel>

@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivUtogondozoiMain Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivUtogondozoiMain Q" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -59,7 +59,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelHosszabbit" runat="server" HeaderText="Hosszabbit">
                 <ContentTemplate>
                     <uc:TempControl ID="TCUtoGondH" runat="server" />
-                    <asp:SqlDataSource ID="DSUtoGondH" runat="server" SelectCommand="SELECT * FROM GyHivUtoGondozasHosszabbitasok WHERE FKHID=@FKHID">
+                    <asp:SqlDataSource ID="DSUtoGondH" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivUtoGondozasHosszabbitasok WHERE FKHID=@FKHID">
                         <SelectParameters><asp:SessionParameter Name="FKHID" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PaUtoGondH" runat="server">
@@ -74,7 +74,7 @@
             <ajaxToolkit:TabPanel ID="TaPaApusDijfizus" runat="server" HeaderText="TaPaApusDijfizus">
                 <ContentTemplate>
                     <uc:TempControl ID="TemCoApusDijfizus" runat="server" />
-                    <asp:SqlDataSource ID="dsApusDijfizus" runat="server" SelectCommand="SELECT * FROM GyHivUtoGondApusDijfizus WHERE FKID1=@FKID1">
+                    <asp:SqlDataSource ID="dsApusDijfizus" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivUtoGondApusDijfizus WHERE FKID1=@FKID1">
                         <SelectParameters><asp:SessionParameter Name="FKID1" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PaApusDijfizus" runat="server">
@@ -88,7 +88,7 @@
             <ajaxToolkit:TabPanel ID="TaPaAnyusDijfizus" runat="server" HeaderText="TaPaAnyusDijfizus">
                 <ContentTemplate>
                     <uc:TempControl ID="TemCoAnyusDijfizus" runat="server" />
-                    <asp:SqlDataSource ID="DSAnyusDijfizus" runat="server" SelectCommand="SELECT * FROM GyHivUtoGondAnyusDijfizus WHERE FKID2=@FKID2">
+                    <asp:SqlDataSource ID="DSAnyusDijfizus" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivUtoGondAnyusDijfizus WHERE FKID2=@FKID2">
                         <SelectParameters><asp:SessionParameter Name="FKID2" /></SelectParameters>
                     </asp:SqlDataSource>
                     <asp:Panel ID="PaAnyusDijfizus" runat="server">

@@ -5,7 +5,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivVedelembeVetelMain Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivVedelembeVetelMain Q" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -93,7 +93,7 @@
                 <ContentTemplate>
                     <asp:Panel ID="PanelElovezetes" runat="server">
                         <uc:TempControl ID="TempControlElovezetes" runat="server" />
-                        <asp:SqlDataSource ID="DSElovezetes" runat="server" SelectCommand="SELECT * FROM GyHivElovezetes WHERE ElovezVedVetelID=@ElovezVedVetelID">
+                        <asp:SqlDataSource ID="DSElovezetes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivElovezetes WHERE ElovezVedVetelID=@ElovezVedVetelID">
                             <SelectParameters><asp:SessionParameter Name="ElovezVedVetelID" /></SelectParameters>
                         </asp:SqlDataSource>
                         <uc:ElovezetesParams ID="MyElovezetesControl" runat="server" />
@@ -113,12 +113,12 @@
             <ajaxToolkit:TabPanel ID="TabPanelStatisztika" runat="server" HeaderText="Statisztika">
                 <ContentTemplate>
                     <asp:Panel ID="PanelStat" runat="server">
-                        <asp:SqlDataSource ID="SqlDataSource_VeszOka" runat="server" />
+                        <asp:SqlDataSource ID="SqlDataSource_VeszOka" runat="server" ConnectionString="<%$ ConnS: %>" />
                         <asp:CheckBoxList ID="CheckBoxListVeszOka" runat="server" />
                         <asp:Literal ID="Literal2" runat="server" />
                         <asp:DropDownList ID="DropDownListKshFelulvKimenetelID_" runat="server" />
                         <uc:InputDate ID="InputDateKshFelulvIntezk_" runat="server" Field="KshFelulvIntezk" />
-                        <asp:SqlDataSource ID="DSElrendeltIntStat" runat="server" />
+                        <asp:SqlDataSource ID="DSElrendeltIntStat" runat="server" ConnectionString="<%$ ConnS: %>" />
                         <asp:Panel ID="DivElrendeltInt" runat="server" />
                         <asp:CheckBoxList ID="CBLElrendeltIntStat" runat="server" />
                     </asp:Panel>

@@ -4,7 +4,7 @@
         <asp:Panel ID="PanelAdatMegjelenito" runat="server">
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
             <asp:GridView ID="GridViewData" runat="server" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM GyHivVeszUgyfelMain Q" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivVeszUgyfelMain Q" />
         </asp:Panel>
     </asp:Panel>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server">
@@ -27,7 +27,7 @@
                         <BelneDex:TextBoxDB ID="TextBoxDBVeszVege" runat="server" Field="VeszVege" />
                         <ajaxToolkit:CalendarExtender ID="CalendarExtender2" runat="server" TargetControlID="TextBoxDBVeszVege" Format="yyyy.MM.dd" />
                         <asp:Label ID="Label1" runat="server" />
-                        <asp:SqlDataSource ID="SqlDataSource_VeszOka" runat="server" />
+                        <asp:SqlDataSource ID="SqlDataSource_VeszOka" runat="server" ConnectionString="<%$ ConnS: %>" />
                         <asp:CheckBoxList ID="CheckBoxListVeszOka" runat="server" />
                         <asp:Label ID="Label2" runat="server" />
                         <div id="jelzes" runat="server"></div>

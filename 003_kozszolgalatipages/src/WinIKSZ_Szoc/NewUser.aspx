@@ -12,7 +12,7 @@
                     <asp:TextBox ID="Email" runat="server" />
                     <%-- the user's group: its value is stored as the CsoportID of the AdmUser row --%>
                     <asp:DropDownList ID="DBComboBoxTelepules" runat="server" DataSourceID="dsCsoport" DataTextField="CsoportNev" DataValueField="CsoportID" />
-                    <asp:SqlDataSource ID="dsCsoport" runat="server" SelectCommand="SELECT CsoportID, CsoportNev FROM AdmCsoport ORDER BY CsoportNev" />
+                    <asp:SqlDataSource ID="dsCsoport" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT CsoportID, CsoportNev FROM AdmCsoport ORDER BY CsoportNev" />
                     <asp:Literal ID="ErrorMessage" runat="server" EnableViewState="false" />
                 </ContentTemplate>
             </asp:CreateUserWizardStep>

@@ -26,7 +26,7 @@
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="FelvetelID" />
             <%-- the filters go after WHERE; the permitted forms and the own cases after "where ModulID = @ModulID" --%>
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT F.*, J.JogcimTeljesNev, (SELECT E.EllFormaTeljesNev FROM EllForma E WHERE E.EllFormaID = F.EllFormaID) AS EllFormaTeljesNev, U.UgyfelNev FROM EllFelvetel F INNER JOIN EllJogcim J ON J.JogcimID = F.JogcimID INNER JOIN SzeUgyfel U ON U.UgyfelID = F.UgyfelID WHERE (J.DBTipus = 2 OR J.DBTipus = @DBTipus) AND F.FelvetelID IN (SELECT FelvetelID FROM EllFelvetel where ModulID = @ModulID)">
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT F.*, J.JogcimTeljesNev, (SELECT E.EllFormaTeljesNev FROM EllForma E WHERE E.EllFormaID = F.EllFormaID) AS EllFormaTeljesNev, U.UgyfelNev FROM EllFelvetel F INNER JOIN EllJogcim J ON J.JogcimID = F.JogcimID INNER JOIN SzeUgyfel U ON U.UgyfelID = F.UgyfelID WHERE (J.DBTipus = 2 OR J.DBTipus = @DBTipus) AND F.FelvetelID IN (SELECT FelvetelID FROM EllFelvetel where ModulID = @ModulID)">
                 <SelectParameters>
                     <asp:Parameter Name="modulid" />
                     <asp:Parameter Name="DBTipus" />

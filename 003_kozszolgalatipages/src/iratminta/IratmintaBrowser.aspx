@@ -24,7 +24,7 @@
                 <asp:CheckBoxField DataField="History" HeaderText="History" />
             </Columns>
         </asp:GridView>
-        <asp:SqlDataSource ID="SDIratmintak" runat="server" OnInit="SetConnection" />
+        <asp:SqlDataSource ID="SDIratmintak" runat="server" ConnectionString="<%$ ConnS: %>" OnInit="SetConnection" />
         <asp:Label ID="LabelError" runat="server" CssClass="errormessage" />
         <uc:ImageLinkButton ID="ILBBezaras" runat="server" />
     </form>

@@ -5,7 +5,7 @@
             <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
                 <ContentTemplate>
                     <asp:GridView ID="GridViewData" runat="server" />
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT Q.* FROM IratmintaCsoport Q WHERE (Q.Modul &amp; @ModulKod)=@ModulKod">
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM IratmintaCsoport Q WHERE (Q.Modul &amp; @ModulKod)=@ModulKod">
                         <SelectParameters><asp:Parameter Name="ModulKod" /></SelectParameters>
                     </asp:SqlDataSource>
                 </ContentTemplate>

@@ -8,7 +8,7 @@
                 <Columns>
                 </Columns>
             </asp:GridView>
-            <asp:SqlDataSource ID="dsMaster" runat="server"></asp:SqlDataSource>
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />

@@ -23,7 +23,7 @@
     <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" Field="JogiSzemelyID" Table="GyHivOtthonTerTam" DataSourceID="dsGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
         <asp:ListItem Value="" Text="" />
     </BelneDex:DropDownListDB>
-    <asp:SqlDataSource ID="dsGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
+    <asp:SqlDataSource ID="dsGyamHiv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
     <uc:BrowseControl ID="BrowseControlGyamHivBrowse" runat="server" />
     <asp:Label ID="LabelHatarozatSzam" runat="server" />
     <BelneDex:TextBoxDB ID="TextBoxDBHatarozatSzam" runat="server" Field="FelvUgyiratszam" Table="EllFelvetel" />

@@ -1,7 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.GyamHivatal.Common.FelulvControls" %>
 <asp:Panel ID="Panel1" runat="server">
     <uc:TempControl ID="TempControlFelulvizsgalat" runat="server" />
-    <asp:SqlDataSource ID="dsFelulvizsgalat" runat="server" SelectCommand="SELECT F.*, case FelulvEredmeny2 when 'A' then 'fenntart' when 'B' then 'megváltoztat' when 'C' then 'megszüntet' else '' end TEredmeny2 FROM GyHivFelulv F WHERE F.$=@FKID">
+    <asp:SqlDataSource ID="dsFelulvizsgalat" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT F.*, case FelulvEredmeny2 when 'A' then 'fenntart' when 'B' then 'megváltoztat' when 'C' then 'megszüntet' else '' end TEredmeny2 FROM GyHivFelulv F WHERE F.$=@FKID">
         <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
     </asp:SqlDataSource>
     <asp:Panel ID="PanelTempControlFelulvizsgalat" runat="server" />
@@ -11,8 +11,8 @@
     <ajaxToolkit:ValidatorCalloutExtender ID="VEVegzoSzerv" runat="server" TargetControlID="RFVFVegzoSzerv" />
     <asp:Label ID="LabelGyamHiv" runat="server" />
     <BelneDex:DropDownListDB ID="DropDownListDBGyamHiv" runat="server" Field="GyamHiv" />
-    <asp:SqlDataSource ID="dsGyamHiv" runat="server" />
-    <asp:SqlDataSource ID="dsBirHiv" runat="server" />
+    <asp:SqlDataSource ID="dsGyamHiv" runat="server" ConnectionString="<%$ ConnS: %>" />
+    <asp:SqlDataSource ID="dsBirHiv" runat="server" ConnectionString="<%$ ConnS: %>" />
     <uc:BrowseButton ID="BrowseButtonGyamHivBrowse" runat="server" />
     <uc:BrowseButton ID="BrowseButtonBiroDontBrowse" runat="server" />
     <BelneDex:TextBoxDB ID="TextBoxDBGyamHiv" runat="server" Field="GyamHiv" />

@@ -4,7 +4,7 @@
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
                 <asp:GridView ID="GridViewCsalad" runat="server" />
-                <asp:SqlDataSource ID="dsCsalad" runat="server" SelectCommand="SELECT Q.* FROM GyHivCsalad Q" />
+                <asp:SqlDataSource ID="dsCsalad" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivCsalad Q" />
             </ContentTemplate>
         </uc:SzukitoControl>
         <asp:Panel ID="PanelCsalad" runat="server">
@@ -38,7 +38,7 @@
 <asp:Content ID="ContentDetail" ContentPlaceHolderID="DetailHolder" runat="server">
     <asp:Label ID="LabelCommentDetail" runat="server" />
     <asp:GridView ID="GridViewTag" runat="server" />
-    <asp:SqlDataSource ID="dsTag" runat="server" SelectCommand="SELECT Q.* FROM GyHivCsaladTag Q">
+    <asp:SqlDataSource ID="dsTag" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Q.* FROM GyHivCsaladTag Q">
         <SelectParameters><asp:Parameter Name="kepzelt" /></SelectParameters>
     </asp:SqlDataSource>
     <asp:Panel ID="PanelTag" runat="server">

@@ -1,7 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.GyamHivatal.Common.MegelPartfFelulvControls" %>
 <asp:Panel ID="Panel1" runat="server">
     <uc:TempControl ID="TempControlFelulvizsgalatMP" runat="server" />
-    <asp:SqlDataSource ID="dsFelulvizsgalatMP" runat="server" SelectCommand="SELECT * FROM GyHivVedVetMPFelulv WHERE $=@FKID">
+    <asp:SqlDataSource ID="dsFelulvizsgalatMP" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM GyHivVedVetMPFelulv WHERE $=@FKID">
         <SelectParameters><asp:SessionParameter Name="FKID" /></SelectParameters>
     </asp:SqlDataSource>
     <asp:Panel ID="PanelTempControlFelulvizsgalatMP" runat="server" />
@@ -18,8 +18,8 @@
     <ajaxToolkit:ValidatorCalloutExtender ID="VEVegzoSzerv" runat="server" TargetControlID="RFVFVegzoSzerv" />
     <asp:Label ID="LabelGyamHiv" runat="server" />
     <BelneDex:DropDownListDB ID="DropDownListDBGyamHiv" runat="server" Field="GyamHiv" />
-    <asp:SqlDataSource ID="dsGyamHiv" runat="server" />
-    <asp:SqlDataSource ID="dsBirHiv" runat="server" />
+    <asp:SqlDataSource ID="dsGyamHiv" runat="server" ConnectionString="<%$ ConnS: %>" />
+    <asp:SqlDataSource ID="dsBirHiv" runat="server" ConnectionString="<%$ ConnS: %>" />
     <uc:BrowseButton ID="BrowseButtonGyamHivBrowse" runat="server" />
     <uc:BrowseButton ID="BrowseButtonBiroDontBrowse" runat="server" />
     <BelneDex:TextBoxDB ID="TextBoxDBGyamHiv" runat="server" Field="GyamHiv" />

@@ -39,7 +39,7 @@
     <BelneDex:DropDownListDB ID="DropDownListDBBirJogiSzemelyID" runat="server" Field="BirJogiSzemelyID" Table="GyHivTartasdijMegelloleg" DataSourceID="dsBirHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
         <asp:ListItem Value="" Text="" />
     </BelneDex:DropDownListDB>
-    <asp:SqlDataSource ID="dsBirHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
+    <asp:SqlDataSource ID="dsBirHiv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
     <asp:RequiredFieldValidator ID="RFBirJogiSzemelyID" runat="server" ControlToValidate="DropDownListDBBirJogiSzemelyID" Display="None" />
     <ajaxToolkit:ValidatorCalloutExtender ID="VEBirJogiSzemelyID" runat="server" TargetControlID="RFBirJogiSzemelyID" />
     <uc:BrowseControl ID="BrowseControlBirHivBrowse" runat="server" />
@@ -69,7 +69,7 @@
     <BelneDex:DropDownListDB ID="DropDownListGyamHiv" runat="server" Field="JogiSzemelyID" Table="GyHivTartasdijMegelloleg" DataSourceID="dsGyamHiv" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
         <asp:ListItem Value="" Text="" />
     </BelneDex:DropDownListDB>
-    <asp:SqlDataSource ID="dsGyamHiv" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
+    <asp:SqlDataSource ID="dsGyamHiv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
     <uc:BrowseControl ID="BrowseControlGyamHivBrowse" runat="server" />
     <asp:Label ID="LabelHatTipus" runat="server" />
     <BelneDex:DropDownListDB ID="DropDownListHatTipus" runat="server" Field="HatTipus" Table="GyHivTartasdijMegelloleg" />
@@ -103,7 +103,7 @@
     <BelneDex:DropDownListDB ID="DropDownListDBTovJogiSzemelyID" runat="server" Field="TovJogiSzemelyID" Table="GyHivTartasdijMegelloleg" DataSourceID="dsGyamHivTov" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
         <asp:ListItem Value="" Text="" />
     </BelneDex:DropDownListDB>
-    <asp:SqlDataSource ID="dsGyamHivTov" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
+    <asp:SqlDataSource ID="dsGyamHivTov" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
     <uc:BrowseControl ID="BrowseControlTovJogiSzemelyIDBrowse" runat="server" />
     <uc:BreakLine ID="BreakLine3" runat="server" />
     <uc:InputDropDown ID="InputDropDownMegszOkaID" runat="server" Field="MegszOkaID" Table="EllFelvetel" />
@@ -114,7 +114,7 @@
     <BelneDex:DropDownListDB ID="DropDownListDBMegszJogiSzemelyID" runat="server" Field="MegszJogiSzemelyID" Table="GyHivTartasdijMegelloleg" DataSourceID="dsGyamHivMegsz" DataTextField="Nev" DataValueField="JogiSzemelyID" AppendDataBoundItems="true">
         <asp:ListItem Value="" Text="" />
     </BelneDex:DropDownListDB>
-    <asp:SqlDataSource ID="dsGyamHivMegsz" runat="server" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
+    <asp:SqlDataSource ID="dsGyamHivMegsz" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogiSzemelyID, Nev FROM JogiSzemely WHERE Aktiv=1 ORDER BY Nev" />
     <uc:BrowseControl ID="BrowseControlGyamHivMegszBrowse" runat="server" />
     <asp:Label ID="LabelMegszHat" runat="server" />
     <BelneDex:TextBoxDB ID="TextBoxMegszHat" runat="server" Field="MegszUgyiratszam" Table="EllFelvetel" />

@@ -9,7 +9,7 @@
     <asp:RequiredFieldValidator ID="Val" runat="server" ControlToValidate="DropDownListValue" Display="None" />
     <ajaxToolkit:ValidatorCalloutExtender ID="VEVal" runat="server" TargetControlID="Val" />
     <BelneDex:DropDownListDB ID="DropDownListValue" runat="server" Field="UgyintezoID" />
-    <asp:SqlDataSource ID="dsDolgozo" runat="server" />
+    <asp:SqlDataSource ID="dsDolgozo" runat="server" ConnectionString="<%$ ConnS: %>" />
     <asp:Panel ID="DivEllatas" runat="server" />
     <asp:Label ID="LabelEljarasAllapot" runat="server" />
     <BelneDex:DropDownListDB ID="DropDownListEljarasAllapot" runat="server" Field="EljarasAllapot" Table="GyHivOtthonTerTam" AutoPostBack="true" />

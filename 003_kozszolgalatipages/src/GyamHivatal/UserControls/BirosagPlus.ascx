@@ -3,7 +3,7 @@
     <asp:Label ID="LabelCaptionItelet" runat="server" />
     <asp:Label ID="LabelBirJogiSzemelyID" runat="server" />
     <BelneDex:DropDownListDB ID="DropDownListDBBirJogiSzemelyID" runat="server" Field="BirJogiSzemelyID" />
-    <asp:SqlDataSource ID="dsBirHiv" runat="server" />
+    <asp:SqlDataSource ID="dsBirHiv" runat="server" ConnectionString="<%$ ConnS: %>" />
     <uc:BrowseControl ID="BrowseControlBirHivBrowse" runat="server" />
     <asp:Label ID="LabelBirIteletSzam" runat="server" />
     <BelneDex:TextBoxDB ID="TextBoxDBBirIteletSzam" runat="server" Field="BirIteletSzam" />

@@ -1,6 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="kozszolgalati.pages.GyamHivatal.UserControls.HatarozatPlus" %>
 <%@ Register TagPrefix="my" TagName="InputDate" Src="~/pages/UserControls/InputDate.ascx" %>
-<asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM EllEloirasPlusInfo WHERE FelvetelID=@FelvetelID">
+<asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllEloirasPlusInfo WHERE FelvetelID=@FelvetelID">
     <SelectParameters><asp:Parameter Name="FelvetelID" Type="Int32" /></SelectParameters>
 </asp:SqlDataSource>
 <asp:Panel ID="HatarozatAdatok" runat="server">

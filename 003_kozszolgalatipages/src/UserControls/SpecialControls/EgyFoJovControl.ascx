@@ -17,7 +17,7 @@
 <asp:Panel ID="PanelEgyFoJov2" runat="server" />
 <div id="screen_text" runat="server"></div>
 <my:TempControl ID="TempControlHaztartas" runat="server" />
-<asp:SqlDataSource ID="dsHaztartas" runat="server">
+<asp:SqlDataSource ID="dsHaztartas" runat="server" ConnectionString="<%$ ConnS: %>">
     <SelectParameters><asp:Parameter Name="FamilyField" /><asp:Parameter Name="FkID" /><asp:Parameter Name="Haztartas" /><asp:Parameter Name="ID" /><asp:Parameter Name="IsFamily" /><asp:Parameter Name="JoinDate" /><asp:Parameter Name="MemberDate" /><asp:Parameter Name="Type" /><asp:Parameter Name="UgyfelField" /><asp:Parameter Name="UgyfelJoins" /></SelectParameters>
 </asp:SqlDataSource>
 <asp:Panel ID="TempControlokHaztartas" runat="server" />

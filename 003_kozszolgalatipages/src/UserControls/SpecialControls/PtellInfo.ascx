@@ -12,6 +12,6 @@
 <my:InputTextSimple ID="InputTextSimpleJogcim" runat="server" />
 <my:InputTextSimple ID="InputTextSimpleEllazon" runat="server" />
 <asp:GridView ID="GridViewPtellInfo" runat="server" AutoGenerateColumns="false" />
-<asp:SqlDataSource ID="dsPtellInfo" runat="server" />
+<asp:SqlDataSource ID="dsPtellInfo" runat="server" ConnectionString="<%$ ConnS: %>" />
 <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderPtellInfo" runat="server" TargetControlID="ModalPopupExtenderPtellInfoTarget" PopupControlID="PanelPtellInfo" />
 <asp:Button ID="ModalPopupExtenderPtellInfoTarget" runat="server" Style="display: none" />

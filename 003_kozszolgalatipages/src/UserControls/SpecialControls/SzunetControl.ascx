@@ -6,7 +6,7 @@
 <%@ Register TagPrefix="my" TagName="Popup" Src="~/pages/UserControls/Popup.ascx" %>
 <asp:UpdatePanel ID="UPFelfuggOka" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Panel ID="TempControlokSzunet" runat="server" />
-<asp:SqlDataSource ID="dsMaster" runat="server" />
+<asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" />
 <asp:Label ID="LabelCaptionFelfuggesztes" runat="server" />
 <my:InputDate ID="InputDateKezdete" runat="server" />
 <asp:Label ID="LabelHatTipusKezdete" runat="server" />

@@ -12,7 +12,7 @@
                         <asp:BoundField DataField="MainID" HeaderText="MainID" SortExpression="MainID" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT BE.ID, U.UgyfelNev, BE.EsedekesDatum, BE.EllenorzesDatuma, BE.BerbeAdasID AS MainID FROM BerLakBerlemenyEllenorzes BE LEFT OUTER JOIN BerLakBerbeAdas BA ON BE.BerbeAdasID=BA.ID LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID WHERE 1=1">
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT BE.ID, U.UgyfelNev, BE.EsedekesDatum, BE.EllenorzesDatuma, BE.BerbeAdasID AS MainID FROM BerLakBerlemenyEllenorzes BE LEFT OUTER JOIN BerLakBerbeAdas BA ON BE.BerbeAdasID=BA.ID LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID WHERE 1=1">
                     <SelectParameters>
                         <asp:Parameter Name="Where" Type="String" DefaultValue="1=1" />
                     </SelectParameters>
@@ -53,14 +53,14 @@
                         <uc:BreakLine ID="BreakLine1" runat="server" />
                         <asp:Label ID="LabelBerLakBerlemenyEllenorzesSikertelenEllenorzesek" runat="server" />
                         <uc:TempControl ID="TempControlSikertelenEllenorzes" runat="server" />
-                        <asp:SqlDataSource ID="dsSikertelenEllenorzes" runat="server" SelectCommand="SELECT * FROM BerLakSikertelenEllenorzes WHERE BerlemenyEllenorzesID=@BerlemenyEllenorzesID" UpdateCommand="BerlemenyEllenorzesID,SEllenorzesDatuma">
+                        <asp:SqlDataSource ID="dsSikertelenEllenorzes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakSikertelenEllenorzes WHERE BerlemenyEllenorzesID=@BerlemenyEllenorzesID" UpdateCommand="BerlemenyEllenorzesID,SEllenorzesDatuma">
                             <SelectParameters>
                                 <asp:Parameter Name="BerlemenyEllenorzesID" Type="Int32" />
                             </SelectParameters>
                         </asp:SqlDataSource>
                         <asp:Label ID="LabelBerLakBerlemenyEllenorzesHianyossagok" runat="server" />
                         <uc:TempControl ID="TempControlHianyossagok" runat="server" />
-                        <asp:SqlDataSource ID="dsHianyossagok" runat="server" SelectCommand="SELECT * FROM BerLakHianyossagok WHERE BerlemenyEllenorzesID=@BerlemenyEllenorzesID" UpdateCommand="BerlemenyEllenorzesID,Hianyossag,HBerlemenyEllenorzesID,EllenorID,Dontes_tipusa,BerlesVege,MainID,UgyfelID,LakasID">
+                        <asp:SqlDataSource ID="dsHianyossagok" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakHianyossagok WHERE BerlemenyEllenorzesID=@BerlemenyEllenorzesID" UpdateCommand="BerlemenyEllenorzesID,Hianyossag,HBerlemenyEllenorzesID,EllenorID,Dontes_tipusa,BerlesVege,MainID,UgyfelID,LakasID">
                             <SelectParameters>
                                 <asp:Parameter Name="BerlemenyEllenorzesID" Type="Int32" />
                             </SelectParameters>

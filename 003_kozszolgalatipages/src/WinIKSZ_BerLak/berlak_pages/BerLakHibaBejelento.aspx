@@ -13,7 +13,7 @@
                             <asp:BoundField DataField="HibaLeirasa" HeaderText="Hiba" SortExpression="HibaLeirasa" />
                         </Columns>
                     </asp:GridView>
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT HB.ID, HB.BejelentesDatuma, HB.BejelentesiSzam, HB.BejelentoNeve, HB.HibaLeirasa FROM BerLakHibaBejelento HB WHERE 1=1" />
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT HB.ID, HB.BejelentesDatuma, HB.BejelentesiSzam, HB.BejelentoNeve, HB.HibaLeirasa FROM BerLakHibaBejelento HB WHERE 1=1" />
                 </ContentTemplate>
             </uc:SzukitoControl>
         </asp:Panel>

@@ -14,7 +14,7 @@
                         <asp:BoundField DataField="GroupID" HeaderText="GroupID" SortExpression="GroupID" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsVisszafizetendo" runat="server" SelectCommand="SELECT V.ID, V.Megnevezes, V.Kezdete, V.Vege, V.GroupID FROM BerLakIgenyles V WHERE 1=1" />
+                <asp:SqlDataSource ID="dsVisszafizetendo" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT V.ID, V.Megnevezes, V.Kezdete, V.Vege, V.GroupID FROM BerLakIgenyles V WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -55,7 +55,7 @@
                         <asp:BoundField DataField="EgyFoJov" HeaderText="Egy főre jutó jövedelem" SortExpression="EgyFoJov" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsVisszafizetve" runat="server" SelectCommand="SELECT IG.ID, U.UgyfelNev, IG.Pontszam, IG.EgyFoJov, IG.IgenylesID FROM BerLakIgenylo IG LEFT OUTER JOIN SzeUgyfel U ON IG.UgyfelID=U.UgyfelID WHERE 1=1" />
+                <asp:SqlDataSource ID="dsVisszafizetve" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT IG.ID, U.UgyfelNev, IG.Pontszam, IG.EgyFoJov, IG.IgenylesID FROM BerLakIgenylo IG LEFT OUTER JOIN SzeUgyfel U ON IG.UgyfelID=U.UgyfelID WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

@@ -21,7 +21,7 @@
                         <asp:BoundField DataField="EljarasAllapot" HeaderText="Állapot" SortExpression="EljarasAllapot" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT BA.ID, U.UgyfelNev, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, J.Megnevezes AS Jogcim, BA.BerlesDatum, BA.BerlesVege, BA.EljarasAllapot FROM BerLakBerbeAdas BA LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID LEFT OUTER JOIN BerLakLakasok L ON BA.LakasID=L.ID LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID LEFT OUTER JOIN BerLakJogcim J ON BA.JogcimID=J.ID WHERE 1=1" />
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT BA.ID, U.UgyfelNev, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, J.Megnevezes AS Jogcim, BA.BerlesDatum, BA.BerlesVege, BA.EljarasAllapot FROM BerLakBerbeAdas BA LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID LEFT OUTER JOIN BerLakLakasok L ON BA.LakasID=L.ID LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID LEFT OUTER JOIN BerLakJogcim J ON BA.JogcimID=J.ID WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -142,7 +142,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelAtadas" runat="server" HeaderText="Atadas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlAtadas" runat="server" />
-                    <asp:SqlDataSource ID="dsAtadas" runat="server" SelectCommand="SELECT * FROM BerLakAtadas WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,Items,AtMegjegyzes">
+                    <asp:SqlDataSource ID="dsAtadas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakAtadas WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,Items,AtMegjegyzes">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -216,7 +216,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlCsaladtagok" runat="server" HeaderText="Csaladtagok">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlCsaladtagok" runat="server" />
-                    <asp:SqlDataSource ID="dsCsaladtagok" runat="server" SelectCommand="SELECT E.*, U.UgyfelNev FROM BerLakBerloTars E LEFT OUTER JOIN SzeUgyfel U ON E.UgyfelID=U.UgyfelID WHERE E.BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,UgyfelID,RokoniAgID,SzerepkorEgyeb,Kezdete,Vege,Szerzodes">
+                    <asp:SqlDataSource ID="dsCsaladtagok" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT E.*, U.UgyfelNev FROM BerLakBerloTars E LEFT OUTER JOIN SzeUgyfel U ON E.UgyfelID=U.UgyfelID WHERE E.BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,UgyfelID,RokoniAgID,SzerepkorEgyeb,Kezdete,Vege,Szerzodes">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -241,7 +241,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlLevonas" runat="server" HeaderText="Levonas">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlLevonas" runat="server" />
-                    <asp:SqlDataSource ID="dsLevonas" runat="server" SelectCommand="SELECT * FROM BerLakLevonas WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,LevonasOkID,Szazalek,Osszeg,LevonasKezdete,LevonasVege,Megjegyzes">
+                    <asp:SqlDataSource ID="dsLevonas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakLevonas WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,LevonasOkID,Szazalek,Osszeg,LevonasKezdete,LevonasVege,Megjegyzes">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -263,7 +263,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlNoveles" runat="server" HeaderText="Noveles">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlNoveles" runat="server" />
-                    <asp:SqlDataSource ID="dsNoveles" runat="server" SelectCommand="SELECT * FROM BerLakNoveles WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,NovelesOkID,Szazalek,Osszeg,NovelesKezdete,NovelesVege,Megjegyzes">
+                    <asp:SqlDataSource ID="dsNoveles" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakNoveles WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,NovelesOkID,Szazalek,Osszeg,NovelesKezdete,NovelesVege,Megjegyzes">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -285,7 +285,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlEllEloiras" runat="server" HeaderText="EllEloiras">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlEloiras" runat="server" />
-                    <asp:SqlDataSource ID="dsEloiras" runat="server" SelectCommand="SELECT * FROM BerLakEloiras WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,Eloiras,NewAlapDij,LevSzazalek,LevOsszeg,HatSzam,HatKelte,HatJogero,Kerekites,Megjegyzes,Szaz,Kedv,EloirasID">
+                    <asp:SqlDataSource ID="dsEloiras" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakEloiras WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,Eloiras,NewAlapDij,LevSzazalek,LevOsszeg,HatSzam,HatKelte,HatJogero,Kerekites,Megjegyzes,Szaz,Kedv,EloirasID">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -315,7 +315,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlFelulv" runat="server" HeaderText="Felulv">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlFelulv" runat="server" />
-                    <asp:SqlDataSource ID="dsFelulv" runat="server" SelectCommand="SELECT * FROM BerLakFelulvizsgalat WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,Datum,VegezteID,EllenorID,Dontes_tipusa,Lejaratkori,LejaratDatumaAktualis,LejaratDatuma,FHatSzam,FHatKelte,FHatJogero,FelulvID">
+                    <asp:SqlDataSource ID="dsFelulv" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakFelulvizsgalat WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,Datum,VegezteID,EllenorID,Dontes_tipusa,Lejaratkori,LejaratDatumaAktualis,LejaratDatuma,FHatSzam,FHatKelte,FHatJogero,FelulvID">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -344,7 +344,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelBerlemenyEllenorzes" runat="server" HeaderText="BerlemenyEllenorzes">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlBerlemenyEllenorzes" runat="server" />
-                    <asp:SqlDataSource ID="dsBerlemenyEllenorzes" runat="server" SelectCommand="SELECT * FROM BerLakBerlemenyEllenorzes WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,EsedekesDatum,FelelosID,EllenorzesOkaID,BerlemenyEllLejaratDatuma,BerlemenyEllLejaratDatumaAktualis,Leiras,EllEllenorzesDatuma,EllVegezteID,EllMegjegyzes,EllEllenorID,EllDontes_tipusa,BerlemenyEllMainID,BerlemenyEllID">
+                    <asp:SqlDataSource ID="dsBerlemenyEllenorzes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakBerlemenyEllenorzes WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,EsedekesDatum,FelelosID,EllenorzesOkaID,BerlemenyEllLejaratDatuma,BerlemenyEllLejaratDatumaAktualis,Leiras,EllEllenorzesDatuma,EllVegezteID,EllMegjegyzes,EllEllenorID,EllDontes_tipusa,BerlemenyEllMainID,BerlemenyEllID">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -378,7 +378,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelTempControlDij" runat="server" HeaderText="Dij">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlDij" runat="server" />
-                    <asp:SqlDataSource ID="dsDij" runat="server" SelectCommand="SELECT * FROM BerLakBerletiDij WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,EsedekesDatum,FizetesiHatarido,Osszeg,Ertek,Plus,Kep,EgyediOsszeg,Fizetve,DijID">
+                    <asp:SqlDataSource ID="dsDij" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakBerletiDij WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,EsedekesDatum,FizetesiHatarido,Osszeg,Ertek,Plus,Kep,EgyediOsszeg,Fizetve,DijID">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -409,7 +409,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelJobs" runat="server" HeaderText="Jobs">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlJobs" runat="server" />
-                    <asp:SqlDataSource ID="dsJobs" runat="server" SelectCommand="SELECT * FROM BerLakJob WHERE BerbeAdasID=@BerbeAdasID OR LakasID=@LakasID" UpdateCommand="BerbeAdasID,Felelos,Tipus,JobRogzitesDatuma,HatarIdo,Koltseg,JobKezdete,JobMegnevezes,Kivitelezo,Leiras,Elvegezve,Ellenorizte,EllenorzesDatuma,JobsAlapterulet,JobsSzobaszam,FelSzobaSzam,JobsKomfortfokozat,JobsUgyfelID,JobsLakasID,JBerbeAdasID,Hivatal">
+                    <asp:SqlDataSource ID="dsJobs" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakJob WHERE BerbeAdasID=@BerbeAdasID OR LakasID=@LakasID" UpdateCommand="BerbeAdasID,Felelos,Tipus,JobRogzitesDatuma,HatarIdo,Koltseg,JobKezdete,JobMegnevezes,Kivitelezo,Leiras,Elvegezve,Ellenorizte,EllenorzesDatuma,JobsAlapterulet,JobsSzobaszam,FelSzobaSzam,JobsKomfortfokozat,JobsUgyfelID,JobsLakasID,JBerbeAdasID,Hivatal">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -449,7 +449,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelKesedelem" runat="server" HeaderText="Kesedelem">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlKesedelem" runat="server" />
-                    <asp:SqlDataSource ID="dsKesedelem" runat="server" SelectCommand="SELECT * FROM BerLakKesedelem WHERE BerbeAdasID=@BerbeAdasID">
+                    <asp:SqlDataSource ID="dsKesedelem" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakKesedelem WHERE BerbeAdasID=@BerbeAdasID">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -468,7 +468,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelBefizetesek" runat="server" HeaderText="Befizetesek">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlBefizetesek" runat="server" />
-                    <asp:SqlDataSource ID="dsBefizetesek" runat="server" SelectCommand="SELECT * FROM BerLakBefizetesek WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,BefTranzakcioID,Esedekesseg,SzamlaSorSzama,BefizetesKelte,BefOsszeg,BefSorszam,BefBerLakImportAzon,BefHibajel,BefPostaAzon,FeldolgozasKelte,BefBizonylatSorszam,BefPostaEgyediAzon,BefUgyfelID">
+                    <asp:SqlDataSource ID="dsBefizetesek" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakBefizetesek WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,BefTranzakcioID,Esedekesseg,SzamlaSorSzama,BefizetesKelte,BefOsszeg,BefSorszam,BefBerLakImportAzon,BefHibajel,BefPostaAzon,FeldolgozasKelte,BefBizonylatSorszam,BefPostaEgyediAzon,BefUgyfelID">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -496,7 +496,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelAlberlet" runat="server" HeaderText="Alberlet">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlAlberlet" runat="server" />
-                    <asp:SqlDataSource ID="dsAlberlet" runat="server" SelectCommand="SELECT * FROM BerLakAlberlo WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,UgyfelNev,Vege,Kezdete,KerelemID,UgyfelID">
+                    <asp:SqlDataSource ID="dsAlberlet" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakAlberlo WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,UgyfelNev,Vege,Kezdete,KerelemID,UgyfelID">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -515,7 +515,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelGyariSzam" runat="server" HeaderText="GyariSzam">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyariSzam" runat="server" />
-                    <asp:SqlDataSource ID="dsGyariSzam" runat="server" SelectCommand="SELECT * FROM BerLakGyariSzamBerlo WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,ItemID,JogiSzemelyID,OraAllas,CheckDate">
+                    <asp:SqlDataSource ID="dsGyariSzam" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakGyariSzamBerlo WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,ItemID,JogiSzemelyID,OraAllas,CheckDate">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -532,7 +532,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelHistory" runat="server" HeaderText="History">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlHistory" runat="server" />
-                    <asp:SqlDataSource ID="dsHistory" runat="server" SelectCommand="SELECT * FROM BerLakHistory WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,DolgozoNev,RogzitesDatuma,Megnevezes,IratmintaNev,HisFilename">
+                    <asp:SqlDataSource ID="dsHistory" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakHistory WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,DolgozoNev,RogzitesDatuma,Megnevezes,IratmintaNev,HisFilename">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>
@@ -549,7 +549,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelCsatolmany" runat="server" HeaderText="Csatolmany">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlCsatolmany" runat="server" />
-                    <asp:SqlDataSource ID="dsCsatolmany" runat="server" SelectCommand="SELECT * FROM BerLakCsatolmany WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,Megnevezes,KeszitesDatuma,CsatBerbeadasID">
+                    <asp:SqlDataSource ID="dsCsatolmany" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakCsatolmany WHERE BerbeAdasID=@BerbeAdasID" UpdateCommand="BerbeAdasID,Megnevezes,KeszitesDatuma,CsatBerbeadasID">
                         <SelectParameters>
                             <asp:Parameter Name="BerbeAdasID" Type="Int32" />
                         </SelectParameters>

@@ -11,7 +11,7 @@
                         <asp:BoundField DataField="GroupID" HeaderText="GroupID" SortExpression="GroupID" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsVisszafizetve" runat="server" SelectCommand="SELECT I.ID, U.UgyfelNev, IL.Megnevezes AS Igenyles, IL.GroupID FROM BerLakIgenylo I LEFT OUTER JOIN BerLakIgenyles IL ON I.IgenylesID=IL.ID LEFT OUTER JOIN SzeUgyfel U ON I.UgyfelID=U.UgyfelID WHERE 1=1">
+                <asp:SqlDataSource ID="dsVisszafizetve" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT I.ID, U.UgyfelNev, IL.Megnevezes AS Igenyles, IL.GroupID FROM BerLakIgenylo I LEFT OUTER JOIN BerLakIgenyles IL ON I.IgenylesID=IL.ID LEFT OUTER JOIN SzeUgyfel U ON I.UgyfelID=U.UgyfelID WHERE 1=1">
                     <SelectParameters>
                         <asp:Parameter Name="PlusszFelt" Type="String" DefaultValue="1=1" />
                     </SelectParameters>

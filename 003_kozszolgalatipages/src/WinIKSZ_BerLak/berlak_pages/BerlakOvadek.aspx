@@ -20,7 +20,7 @@
                         <asp:BoundField DataField="Fizetesmod" HeaderText="Fizetés módja" SortExpression="Fizetesmod" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsVisszafizetendo" runat="server" SelectCommand="SELECT V.ID, U.UgyfelNev, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, BA.BerlesDatum, J.Megnevezes AS Jogcim, V.BefizetesHatarido, V.Osszeg, ISNULL((SELECT SUM(Osszeg) FROM BerLakOvadek VF WHERE VF.OvadekEloirasID=V.ID),0) AS Befizetett, V.Osszeg-ISNULL((SELECT SUM(Osszeg) FROM BerLakOvadek VF WHERE VF.OvadekEloirasID=V.ID),0) AS Hatralek, V.Visszafizetendo, CASE WHEN V.Egyosszegben=1 THEN 'Egy összegben' ELSE 'Részletekben' END AS Fizetesmod FROM BerLakOvadekEloiras V LEFT OUTER JOIN BerLakBerbeAdas BA ON V.BerbeAdasID=BA.ID LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID LEFT OUTER JOIN BerLakLakasok L ON BA.LakasID=L.ID LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID LEFT OUTER JOIN BerLakJogcim J ON BA.JogcimID=J.ID WHERE 1=1" />
+                <asp:SqlDataSource ID="dsVisszafizetendo" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT V.ID, U.UgyfelNev, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, BA.BerlesDatum, J.Megnevezes AS Jogcim, V.BefizetesHatarido, V.Osszeg, ISNULL((SELECT SUM(Osszeg) FROM BerLakOvadek VF WHERE VF.OvadekEloirasID=V.ID),0) AS Befizetett, V.Osszeg-ISNULL((SELECT SUM(Osszeg) FROM BerLakOvadek VF WHERE VF.OvadekEloirasID=V.ID),0) AS Hatralek, V.Visszafizetendo, CASE WHEN V.Egyosszegben=1 THEN 'Egy összegben' ELSE 'Részletekben' END AS Fizetesmod FROM BerLakOvadekEloiras V LEFT OUTER JOIN BerLakBerbeAdas BA ON V.BerbeAdasID=BA.ID LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID LEFT OUTER JOIN BerLakLakasok L ON BA.LakasID=L.ID LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID LEFT OUTER JOIN BerLakJogcim J ON BA.JogcimID=J.ID WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -53,7 +53,7 @@
                         <asp:BoundField DataField="Datum" HeaderText="Dátum" SortExpression="Datum" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsVisszafizetve" runat="server" SelectCommand="SELECT VF.ID, VF.Osszeg, VF.Datum, VF.OvadekEloirasID FROM BerLakOvadek VF WHERE 1=1" />
+                <asp:SqlDataSource ID="dsVisszafizetve" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT VF.ID, VF.Osszeg, VF.Datum, VF.OvadekEloirasID FROM BerLakOvadek VF WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

@@ -18,7 +18,7 @@
                         <asp:BoundField DataField="KiegyenlitesDatuma" HeaderText="Kiegyenlítés" SortExpression="KiegyenlitesDatuma" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsKesedelem" runat="server" SelectCommand="SELECT BK.ID, U.UgyfelNev, BK.Osszeg, BK.EsedekesDatum, BK.KiegyenlitesDatuma FROM BerLakKesedelem BK LEFT OUTER JOIN BerLakBerbeAdas BA ON BK.BerbeAdasID=BA.ID LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID WHERE 1=1">
+                <asp:SqlDataSource ID="dsKesedelem" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT BK.ID, U.UgyfelNev, BK.Osszeg, BK.EsedekesDatum, BK.KiegyenlitesDatuma FROM BerLakKesedelem BK LEFT OUTER JOIN BerLakBerbeAdas BA ON BK.BerbeAdasID=BA.ID LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID WHERE 1=1">
                     <SelectParameters>
                         <asp:Parameter Name="Wheredetail" Type="String" DefaultValue="1=1" />
                     </SelectParameters>
@@ -54,7 +54,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelItems" runat="server" HeaderText="Items">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlFelszolitasok" runat="server" />
-                    <asp:SqlDataSource ID="dsItems" runat="server" SelectCommand="SELECT * FROM BerLakKesedelemFelszolitas WHERE KesedelemID=@KesedelemID" UpdateCommand="KesedelemID,Datuma,Ugyiratszam,TargyaRoviditve">
+                    <asp:SqlDataSource ID="dsItems" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakKesedelemFelszolitas WHERE KesedelemID=@KesedelemID" UpdateCommand="KesedelemID,Datuma,Ugyiratszam,TargyaRoviditve">
                         <SelectParameters>
                             <asp:Parameter Name="KesedelemID" Type="Int32" />
                         </SelectParameters>

@@ -14,7 +14,7 @@
                             <asp:BoundField DataField="LejaratDatum" HeaderText="Lejárat" SortExpression="LejaratDatum" />
                         </Columns>
                     </asp:GridView>
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT BP.ID, BP.IktatoSzam, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, BP.Osszeg, BP.LejaratDatum FROM BerLakPalyazat BP LEFT OUTER JOIN BerLakLakasok L ON BP.LakasID=L.ID LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID WHERE 1=1">
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT BP.ID, BP.IktatoSzam, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, BP.Osszeg, BP.LejaratDatum FROM BerLakPalyazat BP LEFT OUTER JOIN BerLakLakasok L ON BP.LakasID=L.ID LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID WHERE 1=1">
                         <SelectParameters>
                             <asp:Parameter Name="Where" Type="String" DefaultValue="1=1" />
                         </SelectParameters>

@@ -14,7 +14,7 @@
                             <asp:BoundField DataField="EljarasAllapot" HeaderText="Állapot" SortExpression="EljarasAllapot" />
                         </Columns>
                     </asp:GridView>
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT BK.ID, U.UgyfelNev, J.Megnevezes AS Tipus, BK.BeadasDatuma, BK.EljarasAllapot FROM BerLakKerelem BK LEFT OUTER JOIN SzeUgyfel U ON BK.UgyfelID=U.UgyfelID LEFT OUTER JOIN BerLakKerelemJogcim J ON BK.JogcimID=J.ID WHERE 1=1">
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT BK.ID, U.UgyfelNev, J.Megnevezes AS Tipus, BK.BeadasDatuma, BK.EljarasAllapot FROM BerLakKerelem BK LEFT OUTER JOIN SzeUgyfel U ON BK.UgyfelID=U.UgyfelID LEFT OUTER JOIN BerLakKerelemJogcim J ON BK.JogcimID=J.ID WHERE 1=1">
                         <SelectParameters>
                             <asp:Parameter Name="Where" Type="String" DefaultValue="1=1" />
                         </SelectParameters>
@@ -66,7 +66,7 @@
                     </asp:Panel>
                     <asp:Panel ID="PanelAlberlok" runat="server">
                         <uc:TempControl ID="TempControlAlberlok" runat="server" />
-                        <asp:SqlDataSource ID="dsAlberlo" runat="server" />
+                        <asp:SqlDataSource ID="dsAlberlo" runat="server" ConnectionString="<%$ ConnS: %>" />
                     </asp:Panel>
                     <asp:Panel ID="TempControlokAlberlo" runat="server">
                         <uc:InputPairsButton ID="InputPairsButtonUgyfelNev" runat="server" Field="UgyfelNev" />
@@ -75,7 +75,7 @@
                     </asp:Panel>
                     <asp:Panel ID="PanelEgyuttlakok" runat="server">
                         <uc:TempControl ID="TempControlEgyuttlakok" runat="server" />
-                        <asp:SqlDataSource ID="dsEgyuttlako" runat="server" />
+                        <asp:SqlDataSource ID="dsEgyuttlako" runat="server" ConnectionString="<%$ ConnS: %>" />
                     </asp:Panel>
                     <asp:Panel ID="TempControlokEgyuttlako" runat="server">
                         <uc:InputPairsButton ID="InputPairsButtonEgyuttlako" runat="server" Field="Egyuttlako" />

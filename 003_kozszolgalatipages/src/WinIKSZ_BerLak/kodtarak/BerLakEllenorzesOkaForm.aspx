@@ -11,7 +11,7 @@
                         <asp:BoundField DataField="Ours" HeaderText="Ours" SortExpression="Ours" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT ID, Megnevezes, Activ, Ours FROM BerlakEllenorzesOka WHERE 1=1"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes, Activ, Ours FROM BerlakEllenorzesOka WHERE 1=1"></asp:SqlDataSource>
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

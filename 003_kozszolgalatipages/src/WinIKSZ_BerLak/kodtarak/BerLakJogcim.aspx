@@ -19,7 +19,7 @@
                             <asp:BoundField DataField="Kerekites" HeaderText="Kerekites" SortExpression="Kerekites" />
                         </Columns>
                     </asp:GridView>
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT ID, Megnevezes, GroupID, Sorrend, SzamolasmodID, LejaratEv, LejaratNap, FelulvizsgalatEv, FelulvizsgalatHo, Aktiv, Kerekites FROM BerLakJogcim WHERE 1=1"></asp:SqlDataSource>
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes, GroupID, Sorrend, SzamolasmodID, LejaratEv, LejaratNap, FelulvizsgalatEv, FelulvizsgalatHo, Aktiv, Kerekites FROM BerLakJogcim WHERE 1=1"></asp:SqlDataSource>
                 </ContentTemplate>
             </uc:SzukitoControl>
         </asp:Panel>

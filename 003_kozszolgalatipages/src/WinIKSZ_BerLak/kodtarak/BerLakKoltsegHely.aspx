@@ -11,7 +11,7 @@
                             <asp:BoundField DataField="Szama" HeaderText="Szama" SortExpression="Szama" />
                         </Columns>
                     </asp:GridView>
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT ID, Megnevezes, Szama FROM BerLakKoltsegHely WHERE 1=1"></asp:SqlDataSource>
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes, Szama FROM BerLakKoltsegHely WHERE 1=1"></asp:SqlDataSource>
                 </ContentTemplate>
             </uc:SzukitoControl>
         </asp:Panel>

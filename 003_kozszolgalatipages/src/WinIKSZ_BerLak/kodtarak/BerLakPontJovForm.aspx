@@ -15,7 +15,7 @@
                         <asp:BoundField DataField="GroupID" HeaderText="GroupID" SortExpression="GroupID" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT ID, MinimumJov, MaximumJov, MinimumFo, MaximumFo, Pont, Activ, GroupID FROM BerLakPontJov WHERE 1=1"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, MinimumJov, MaximumJov, MinimumFo, MaximumFo, Pont, Activ, GroupID FROM BerLakPontJov WHERE 1=1"></asp:SqlDataSource>
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

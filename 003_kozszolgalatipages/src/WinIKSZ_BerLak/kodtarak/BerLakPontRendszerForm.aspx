@@ -13,7 +13,7 @@
                         <asp:BoundField DataField="Activ" HeaderText="Activ" SortExpression="Activ" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT ID, Megnevezes, GroupID, Azonosito, Pont, Activ FROM BerLakPontRendszer WHERE 1=1"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes, GroupID, Azonosito, Pont, Activ FROM BerLakPontRendszer WHERE 1=1"></asp:SqlDataSource>
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

@@ -11,7 +11,7 @@
                         <asp:BoundField DataField="Activ" HeaderText="Activ" SortExpression="Activ" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT ID, Megnevezes, Pont, Activ FROM BerLakPontRendszerSzemelyekre WHERE 1=1"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes, Pont, Activ FROM BerLakPontRendszerSzemelyekre WHERE 1=1"></asp:SqlDataSource>
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

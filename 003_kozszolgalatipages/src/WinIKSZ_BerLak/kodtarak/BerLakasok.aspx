@@ -19,7 +19,7 @@
                         <asp:BoundField DataField="Komfort" HeaderText="Komfortfokozat" SortExpression="Komfort" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT kk.* FROM (SELECT L.ID, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, L.Helyrajziszam, L.Alapterulet, L.Szobaszam, K.MEGNEVEZES AS Komfort FROM BerLakLakasok L LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID LEFT OUTER JOIN SzeHaztartasKomfort K ON L.Komfortfokozat=K.ID) kk WHERE 1=1" />
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT kk.* FROM (SELECT L.ID, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, L.Helyrajziszam, L.Alapterulet, L.Szobaszam, K.MEGNEVEZES AS Komfort FROM BerLakLakasok L LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID LEFT OUTER JOIN SzeHaztartasKomfort K ON L.Komfortfokozat=K.ID) kk WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -92,7 +92,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelHelyseg" runat="server" HeaderText="Helyseg">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlHelyseg" runat="server" />
-                    <asp:SqlDataSource ID="dsHelyseg" runat="server" SelectCommand="SELECT * FROM BerlakHelyseg WHERE LakasID=@LakasID" UpdateCommand="LakasID,HeMegnevezes,HeAlapterulet,HeLakasID">
+                    <asp:SqlDataSource ID="dsHelyseg" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerlakHelyseg WHERE LakasID=@LakasID" UpdateCommand="LakasID,HeMegnevezes,HeAlapterulet,HeLakasID">
                         <SelectParameters>
                             <asp:Parameter Name="LakasID" Type="Int32" />
                         </SelectParameters>
@@ -108,7 +108,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelGyariSzam" runat="server" HeaderText="GyariSzam">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlGyariSzam" runat="server" />
-                    <asp:SqlDataSource ID="dsGyariSzam" runat="server" SelectCommand="SELECT * FROM BerLakGyariSzam WHERE LakasID=@LakasID" UpdateCommand="LakasID,ItemID,GyariSzam,CheckDate,GyLakasID">
+                    <asp:SqlDataSource ID="dsGyariSzam" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakGyariSzam WHERE LakasID=@LakasID" UpdateCommand="LakasID,ItemID,GyariSzam,CheckDate,GyLakasID">
                         <SelectParameters>
                             <asp:Parameter Name="LakasID" Type="Int32" />
                         </SelectParameters>
@@ -124,7 +124,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelItems" runat="server" HeaderText="Items">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlItems" runat="server" />
-                    <asp:SqlDataSource ID="dsItems" runat="server" SelectCommand="SELECT * FROM BerLakItems WHERE LakasokID=@LakasokID" UpdateCommand="LakasokID,Items,LeltariSzam">
+                    <asp:SqlDataSource ID="dsItems" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakItems WHERE LakasokID=@LakasokID" UpdateCommand="LakasokID,Items,LeltariSzam">
                         <SelectParameters>
                             <asp:Parameter Name="LakasokID" Type="Int32" />
                         </SelectParameters>
@@ -150,7 +150,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelFaulty" runat="server" HeaderText="Faulty">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlHibaBejelento" runat="server" />
-                    <asp:SqlDataSource ID="dsHibaBejelento" runat="server" SelectCommand="SELECT * FROM BerLakHibaBejelento WHERE LakasID=@LakasID" UpdateCommand="LakasID,BejelentesDatuma,BejelentesiSzam,BejelentoNeve,Telefon,HibaLeirasa,Megjegyzes,BerbeAdasID,BerloTel,KiallitasDatuma,Kiallito,HBHatarIdo,KHSzama,Munkanem,MunkaLeiras,StatuszNev,Befejezes,F_LakasokID">
+                    <asp:SqlDataSource ID="dsHibaBejelento" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakHibaBejelento WHERE LakasID=@LakasID" UpdateCommand="LakasID,BejelentesDatuma,BejelentesiSzam,BejelentoNeve,Telefon,HibaLeirasa,Megjegyzes,BerbeAdasID,BerloTel,KiallitasDatuma,Kiallito,HBHatarIdo,KHSzama,Munkanem,MunkaLeiras,StatuszNev,Befejezes,F_LakasokID">
                         <SelectParameters>
                             <asp:Parameter Name="LakasID" Type="Int32" />
                         </SelectParameters>
@@ -188,7 +188,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelBerlo" runat="server" HeaderText="Berlo">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlBerlo" runat="server" />
-                    <asp:SqlDataSource ID="dsBerlo" runat="server" SelectCommand="SELECT BA.ID, U.UgyfelNev, BA.BerlesDatum, BA.BerlesVege, BA.EljarasAllapot FROM BerLakBerbeAdas BA LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID WHERE BA.LakasID=@LakasokID">
+                    <asp:SqlDataSource ID="dsBerlo" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT BA.ID, U.UgyfelNev, BA.BerlesDatum, BA.BerlesVege, BA.EljarasAllapot FROM BerLakBerbeAdas BA LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID WHERE BA.LakasID=@LakasokID">
                         <SelectParameters>
                             <asp:Parameter Name="LakasokID" Type="Int32" />
                         </SelectParameters>
@@ -218,7 +218,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelKesedelem" runat="server" HeaderText="Kesedelem">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlKesedelem" runat="server" />
-                    <asp:SqlDataSource ID="dsKesedelem" runat="server" SelectCommand="SELECT BK.* FROM BerLakKesedelem BK INNER JOIN BerLakBerbeAdas BA ON BK.BerbeAdasID=BA.ID WHERE BA.LakasID=@LakasokID">
+                    <asp:SqlDataSource ID="dsKesedelem" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT BK.* FROM BerLakKesedelem BK INNER JOIN BerLakBerbeAdas BA ON BK.BerbeAdasID=BA.ID WHERE BA.LakasID=@LakasokID">
                         <SelectParameters>
                             <asp:Parameter Name="LakasokID" Type="Int32" />
                         </SelectParameters>
@@ -245,7 +245,7 @@
             <ajaxToolkit:TabPanel ID="TabPanelJobs" runat="server" HeaderText="Jobs">
                 <ContentTemplate>
                     <uc:TempControl ID="TempControlJobs" runat="server" />
-                    <asp:SqlDataSource ID="dsJobs" runat="server" SelectCommand="SELECT * FROM BerLakJob WHERE LakasID=@LakasID" UpdateCommand="LakasID,Felelos,UgyfelID,JobType,JobRogzitesDatuma,HatarIdo,Koltseg,JobKezdete,JobMegnevezes,Kivitelezo,Leiras,Elvegezve,Ellenorizte,EllenorzesDatuma,JobsAlapterulet,JobsSzobaszam,JobsKomfortfokozat,JobsLakasID,Hivatal">
+                    <asp:SqlDataSource ID="dsJobs" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM BerLakJob WHERE LakasID=@LakasID" UpdateCommand="LakasID,Felelos,UgyfelID,JobType,JobRogzitesDatuma,HatarIdo,Koltseg,JobKezdete,JobMegnevezes,Kivitelezo,Leiras,Elvegezve,Ellenorizte,EllenorzesDatuma,JobsAlapterulet,JobsSzobaszam,JobsKomfortfokozat,JobsLakasID,Hivatal">
                         <SelectParameters>
                             <asp:Parameter Name="LakasID" Type="Int32" />
                         </SelectParameters>

@@ -24,7 +24,7 @@
     <asp:Panel ID="PanelExtendedDataElerhetosegek" runat="server">
         <uc:InputDate ID="InputDateMunkaViszonyKezdete" runat="server" Field="MunkaViszonyKezdete" />
         <uc:TempControl ID="TempControlBerlakas" runat="server" />
-        <asp:SqlDataSource ID="dsBerlakas" runat="server" />
+        <asp:SqlDataSource ID="dsBerlakas" runat="server" ConnectionString="<%$ ConnS: %>" />
     </asp:Panel>
     <asp:Panel ID="TempControlokBerlakas" runat="server">
         <uc:InputTextSimple ID="InputTextSimpleJogcimID" runat="server" Field="JogcimID" />
@@ -51,7 +51,7 @@
         <BelneDex:TextBoxDB ID="TextBoxDBOka" runat="server" Field="Oka" />
         <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxJogcimNelkuli" runat="server" Field="JogcimNelkuli" />
         <uc:TempControl ID="TempControlKesedelem" runat="server" />
-        <asp:SqlDataSource ID="dsKesedelem" runat="server" />
+        <asp:SqlDataSource ID="dsKesedelem" runat="server" ConnectionString="<%$ ConnS: %>" />
     </asp:Panel>
     <asp:Panel ID="TempControlokKesedelem" runat="server">
         <uc:InputTextSimple ID="InputTextSimpleKeCim" runat="server" Field="KeCim" />

@@ -12,7 +12,7 @@
                             <asp:BoundField DataField="Ours" HeaderText="Ours" SortExpression="Ours" />
                         </Columns>
                     </asp:GridView>
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT ID, Megnevezes, Aktivitas, Ours FROM BerLakAllapot WHERE 1=1"></asp:SqlDataSource>
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes, Aktivitas, Ours FROM BerLakAllapot WHERE 1=1"></asp:SqlDataSource>
                 </ContentTemplate>
             </uc:SzukitoControl>
         </asp:Panel>

@@ -11,7 +11,7 @@
                             <asp:BoundField DataField="Szazalek" HeaderText="Szazalek" SortExpression="Szazalek" />
                         </Columns>
                     </asp:GridView>
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT ID, Megnevezes, Szazalek FROM BerLakLevonasOk WHERE 1=1"></asp:SqlDataSource>
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes, Szazalek FROM BerLakLevonasOk WHERE 1=1"></asp:SqlDataSource>
                 </ContentTemplate>
             </uc:SzukitoControl>
         </asp:Panel>

@@ -11,7 +11,7 @@
                             <asp:BoundField DataField="Aktiv" HeaderText="Aktiv" SortExpression="Aktiv" />
                         </Columns>
                     </asp:GridView>
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT ID, Megnevezes, Aktiv FROM BerLakMegszuntetesOk WHERE 1=1"></asp:SqlDataSource>
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes, Aktiv FROM BerLakMegszuntetesOk WHERE 1=1"></asp:SqlDataSource>
                 </ContentTemplate>
             </uc:SzukitoControl>
         </asp:Panel>

@@ -14,7 +14,7 @@
                         <asp:BoundField DataField="RogzitesDatuma" HeaderText="RogzitesDatuma" SortExpression="RogzitesDatuma" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT ID, EllFormaID, JogcimID, Honap, Nap, Rogzito, RogzitesDatuma FROM PugyEllatasHatarido WHERE 1=1 AND ModulID = @ModulID AND (DBTipus = 2 OR DBTipus = @DBTipus)">
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, EllFormaID, JogcimID, Honap, Nap, Rogzito, RogzitesDatuma FROM PugyEllatasHatarido WHERE 1=1 AND ModulID = @ModulID AND (DBTipus = 2 OR DBTipus = @DBTipus)">
                     <SelectParameters>
                         <asp:Parameter Name="ModulID" Type="String" DefaultValue="" />
                         <asp:Parameter Name="DBTipus" Type="String" DefaultValue="" />

@@ -13,7 +13,7 @@
                             <asp:BoundField DataField="Aktiv" HeaderText="Aktiv" SortExpression="Aktiv" />
                         </Columns>
                     </asp:GridView>
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT LevonasJogcimID, LevonasJogcim, Osszeg, Szazalek, Aktiv FROM LevonasJogcim WHERE 1=1 AND (DBTipus = 2 OR DBTipus = @DBTipus)">
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT LevonasJogcimID, LevonasJogcim, Osszeg, Szazalek, Aktiv FROM LevonasJogcim WHERE 1=1 AND (DBTipus = 2 OR DBTipus = @DBTipus)">
                         <SelectParameters>
                             <asp:Parameter Name="DBTipus" Type="String" DefaultValue="" />
                         </SelectParameters>

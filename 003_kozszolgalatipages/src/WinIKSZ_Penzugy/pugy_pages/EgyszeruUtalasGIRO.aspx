@@ -16,7 +16,7 @@
                             <asp:BoundField DataField="FelvUgyiratszam" HeaderText="Ügyiratszám" SortExpression="FelvUgyiratszam" />
                         </Columns>
                     </asp:GridView>
-                    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT B.PugyBontasID, B.CimzettNev, B.EllFormaTeljesNev, B.EsedekesDatum, B.Kifizetendo, B.KifizetendoKerek, B.JogcimTeljesNev, B.FelvUgyiratszam FROM PugyTetelekWebViewFirst B WHERE 1=1">
+                    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT B.PugyBontasID, B.CimzettNev, B.EllFormaTeljesNev, B.EsedekesDatum, B.Kifizetendo, B.KifizetendoKerek, B.JogcimTeljesNev, B.FelvUgyiratszam FROM PugyTetelekWebViewFirst B WHERE 1=1">
                         <SelectParameters><asp:Parameter Name="Wheredetail" Type="String" /></SelectParameters>
                     </asp:SqlDataSource>
                 </ContentTemplate>
@@ -28,7 +28,7 @@
             <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="Állomány adatai">
                 <ContentTemplate>
                     <asp:XmlDataSource ID="XmlActions" runat="server" />
-                    <asp:SqlDataSource ID="dsPenznem" runat="server" />
+                    <asp:SqlDataSource ID="dsPenznem" runat="server" ConnectionString="<%$ ConnS: %>" />
                     <asp:Panel ID="PanelAdatok" runat="server">
                         <asp:Label ID="LabelCaptionAllomanyadat" runat="server" />
                         <uc:InputDate ID="InputDateTerhelesDatuma" runat="server" />
@@ -40,7 +40,7 @@
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorHivatalSzamlaszam" runat="server" ControlToValidate="DropDownListHivatalSzamlaszam" Display="None" />
                         <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderHivatalSzamlaszam" runat="server" TargetControlID="RequiredFieldValidatorHivatalSzamlaszam" />
                         <asp:DropDownList ID="DropDownListHivatalSzamlaszam" runat="server" DataSourceID="DSSzamlaszam" DataTextField="Megnevezes" DataValueField="PugyUtalasTipusID" />
-                        <asp:SqlDataSource ID="DSSzamlaszam" runat="server" SelectCommand="SELECT PugyUtalasTipusID, Szamlaszam+' '+PugyUtalasTipus AS Megnevezes FROM PugyUtalasTipus WHERE Aktiv=1 AND ISNULL(Szamlaszam,'')&lt;&gt;'' AND UtalasFajta IN (1,5) ORDER BY PugyUtalasTipus" />
+                        <asp:SqlDataSource ID="DSSzamlaszam" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT PugyUtalasTipusID, Szamlaszam+' '+PugyUtalasTipus AS Megnevezes FROM PugyUtalasTipus WHERE Aktiv=1 AND ISNULL(Szamlaszam,'')&lt;&gt;'' AND UtalasFajta IN (1,5) ORDER BY PugyUtalasTipus" />
                         <uc:InputDate ID="InputDateEloallitasDatuma" runat="server" />
                         <asp:Label ID="LabelCsopMegB" runat="server" />
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorCsopMegB" runat="server" ControlToValidate="TextBoxInPairsCsopMegB" Display="None" />

@@ -15,7 +15,7 @@
                         <asp:BoundField DataField="FelvUgyiratszam" HeaderText="Ügyiratszám" SortExpression="FelvUgyiratszam" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT MIN(B.PugyBontasID) AS PugyBontasID, B.CimzettNev, B.EllFormaTeljesNev, {0}, SUM(B.Kifizetendo) AS Kifizetendo, SUM(B.KifizetendoKerek) AS KifizetendoKerek, MIN(B.FelvUgyiratszam) AS FelvUgyiratszam FROM PugyTetelekWebViewFirst B WHERE 1=1 GROUP BY {1}B.CimzettID, B.CimzettNev, B.EllFormaTeljesNev"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT MIN(B.PugyBontasID) AS PugyBontasID, B.CimzettNev, B.EllFormaTeljesNev, {0}, SUM(B.Kifizetendo) AS Kifizetendo, SUM(B.KifizetendoKerek) AS KifizetendoKerek, MIN(B.FelvUgyiratszam) AS FelvUgyiratszam FROM PugyTetelekWebViewFirst B WHERE 1=1 GROUP BY {1}B.CimzettID, B.CimzettNev, B.EllFormaTeljesNev"></asp:SqlDataSource>
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -33,7 +33,7 @@
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorHivatalSzamlaszam" runat="server" ControlToValidate="DropDownListHivatalSzamlaszam" Display="None" />
                         <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderHivatalSzamlaszam" runat="server" TargetControlID="RequiredFieldValidatorHivatalSzamlaszam" />
                         <asp:DropDownList ID="DropDownListHivatalSzamlaszam" runat="server" DataSourceID="DSSzamlaszam" DataTextField="Megnevezes" DataValueField="PugyUtalasTipusID" />
-                        <asp:SqlDataSource ID="DSSzamlaszam" runat="server" SelectCommand="SELECT PugyUtalasTipusID, Szamlaszam+' '+PugyUtalasTipus AS Megnevezes FROM PugyUtalasTipus WHERE Aktiv=1 AND ISNULL(Szamlaszam,'')&lt;&gt;'' AND UtalasFajta=2 ORDER BY PugyUtalasTipus" />
+                        <asp:SqlDataSource ID="DSSzamlaszam" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT PugyUtalasTipusID, Szamlaszam+' '+PugyUtalasTipus AS Megnevezes FROM PugyUtalasTipus WHERE Aktiv=1 AND ISNULL(Szamlaszam,'')&lt;&gt;'' AND UtalasFajta=2 ORDER BY PugyUtalasTipus" />
                         <asp:Label ID="LabelKTK" runat="server" />
                         <asp:TextBox ID="TextBoxKTK" runat="server" />
                         <asp:Label ID="LabelKozlemeny1" runat="server" />

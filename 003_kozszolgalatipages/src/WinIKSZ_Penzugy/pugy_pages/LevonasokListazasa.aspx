@@ -13,7 +13,7 @@
         <asp:ImageButton ID="ImageButtonCheck_None" runat="server" OnClick="CheckSzolgaltatoNone_Click" />
         <asp:Label ID="LabelSzolgaltatok" runat="server" />
         <asp:CheckBoxList ID="CheckBoxListSzolgaltatok" runat="server" DataSourceID="dsSzolgal" DataTextField="Nev" DataValueField="JogiSzemelyID" RepeatColumns="2" />
-        <asp:SqlDataSource ID="dsSzolgal" runat="server" SelectCommand="SELECT DISTINCT J.JogiSzemelyID, J.Nev FROM JogiSzemely J INNER JOIN LevonasJogcim L ON L.CelJogiSzemelyID=J.JogiSzemelyID ORDER BY J.Nev" />
+        <asp:SqlDataSource ID="dsSzolgal" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT DISTINCT J.JogiSzemelyID, J.Nev FROM JogiSzemely J INNER JOIN LevonasJogcim L ON L.CelJogiSzemelyID=J.JogiSzemelyID ORDER BY J.Nev" />
         <uc:InputDropDownSimple ID="InputDropDownSimpleLevonasTipus" runat="server" />
         <uc:InputDropDownSimple ID="InputDropDownSimpleEllFormaSelect" runat="server" />
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
@@ -29,7 +29,7 @@
                         <asp:BoundField DataField="EsedekesDatum" HeaderText="Esedékes" SortExpression="EsedekesDatum" DataFormatString="{0:yyyy.MM.dd}" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT PB.PugyBontasID, L.LevonasJogcim, S.Nev AS Szolgaltato, U.UgyfelNev, F.FelvUgyiratszam, PB.Osszeg, PB.EsedekesDatum FROM PugyPenzugyBontas PB LEFT OUTER JOIN LevonasJogcim L ON PB.BontasJogcimID=L.LevonasJogcimID LEFT OUTER JOIN PugyPenzugy P ON PB.PugyID=P.PugyID LEFT OUTER JOIN EllFelvetel F ON P.FelvetelID=F.FelvetelID LEFT OUTER JOIN EllForma EF ON F.EllFormaID=EF.EllFormaID LEFT OUTER JOIN SzeUgyfel U ON F.UgyfelID=U.UgyfelID LEFT OUTER JOIN JogiSzemely S ON PB.CimzettJogiSzemelyID=S.JogiSzemelyID WHERE PB.BontasJogcimID&lt;&gt;12" />
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT PB.PugyBontasID, L.LevonasJogcim, S.Nev AS Szolgaltato, U.UgyfelNev, F.FelvUgyiratszam, PB.Osszeg, PB.EsedekesDatum FROM PugyPenzugyBontas PB LEFT OUTER JOIN LevonasJogcim L ON PB.BontasJogcimID=L.LevonasJogcimID LEFT OUTER JOIN PugyPenzugy P ON PB.PugyID=P.PugyID LEFT OUTER JOIN EllFelvetel F ON P.FelvetelID=F.FelvetelID LEFT OUTER JOIN EllForma EF ON F.EllFormaID=EF.EllFormaID LEFT OUTER JOIN SzeUgyfel U ON F.UgyfelID=U.UgyfelID LEFT OUTER JOIN JogiSzemely S ON PB.CimzettJogiSzemelyID=S.JogiSzemelyID WHERE PB.BontasJogcimID&lt;&gt;12" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

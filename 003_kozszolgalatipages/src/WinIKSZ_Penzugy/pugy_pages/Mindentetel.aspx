@@ -47,7 +47,7 @@
                         <asp:ImageField DataImageUrlField="AllapotKep" HeaderText="Állapot" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT P.PugyID, SZEU.UgyfelNev, SZEU.SzulIdo, (SELECT Sz.UgyfelNev FROM SzeUgyfel AS Sz WHERE P.CimzettUgyfelID=Sz.UgyfelID UNION SELECT Sz.Nev FROM JogiSzemely AS Sz WHERE P.CimzettJogiSzemelyID=Sz.JogiSzemelyID) AS CimzettNev, EllForma.EllFormaTeljesNev, EllJogcim.JogcimTeljesNev, P.UtalasOsszeg, (SELECT SUM(Osszeg) FROM PugyPenzugyBontas B WHERE B.PugyID=P.PugyID) AS fizetendo, P.EsedekesDatum, P.Fizetve, CASE P.Fizetve WHEN 'F' THEN '~/images_elemek/KSZH_KERELEM_RED.png' ELSE '~/images_elemek/KSZH_KERELEM_PURPLE.png' END AS AllapotKep FROM PugyPenzugy AS P INNER JOIN EllFelvetel F ON F.FelvetelID=P.FelvetelID INNER JOIN SzeUgyfel AS SZEU ON SZEU.UgyfelID=F.UgyfelID INNER JOIN EllForma ON EllForma.EllFormaID=F.EllFormaID INNER JOIN EllJogcim ON EllJogcim.JogcimID=F.JogcimID WHERE 1=1" />
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT P.PugyID, SZEU.UgyfelNev, SZEU.SzulIdo, (SELECT Sz.UgyfelNev FROM SzeUgyfel AS Sz WHERE P.CimzettUgyfelID=Sz.UgyfelID UNION SELECT Sz.Nev FROM JogiSzemely AS Sz WHERE P.CimzettJogiSzemelyID=Sz.JogiSzemelyID) AS CimzettNev, EllForma.EllFormaTeljesNev, EllJogcim.JogcimTeljesNev, P.UtalasOsszeg, (SELECT SUM(Osszeg) FROM PugyPenzugyBontas B WHERE B.PugyID=P.PugyID) AS fizetendo, P.EsedekesDatum, P.Fizetve, CASE P.Fizetve WHEN 'F' THEN '~/images_elemek/KSZH_KERELEM_RED.png' ELSE '~/images_elemek/KSZH_KERELEM_PURPLE.png' END AS AllapotKep FROM PugyPenzugy AS P INNER JOIN EllFelvetel F ON F.FelvetelID=P.FelvetelID INNER JOIN SzeUgyfel AS SZEU ON SZEU.UgyfelID=F.UgyfelID INNER JOIN EllForma ON EllForma.EllFormaID=F.EllFormaID INNER JOIN EllJogcim ON EllJogcim.JogcimID=F.JogcimID WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -56,7 +56,7 @@
             <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="Pénzügyi tétel">
                 <ContentTemplate>
                     <asp:XmlDataSource ID="XmlActions" runat="server" />
-                    <asp:SqlDataSource ID="dsPenznem" runat="server" />
+                    <asp:SqlDataSource ID="dsPenznem" runat="server" ConnectionString="<%$ ConnS: %>" />
                     <asp:Panel ID="PanelAdatok" runat="server">
                         <asp:ImageButton ID="ImageButtonReturn" runat="server" />
                         <asp:Label ID="LabelCaptionPenzugy" runat="server" />
@@ -85,7 +85,7 @@
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorPugyUtalasTipusID" runat="server" ControlToValidate="DropDownListPugyUtalasTipusID" Display="None" />
                         <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderPugyUtalasTipusID" runat="server" TargetControlID="RequiredFieldValidatorPugyUtalasTipusID" />
                         <asp:DropDownList ID="DropDownListPugyUtalasTipusID" runat="server" DataSourceID="DSUtalasTipus" DataTextField="PugyUtalasTipus" DataValueField="PugyUtalasTipusID" />
-                        <asp:SqlDataSource ID="DSUtalasTipus" runat="server" SelectCommand="SELECT PugyUtalasTipusID, PugyUtalasTipus FROM PugyUtalasTipus WHERE Aktiv=1 ORDER BY PugyUtalasTipus" />
+                        <asp:SqlDataSource ID="DSUtalasTipus" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT PugyUtalasTipusID, PugyUtalasTipus FROM PugyUtalasTipus WHERE Aktiv=1 ORDER BY PugyUtalasTipus" />
                         <asp:Label ID="LabelCimzettSzamlaSzam" runat="server" />
                         <BelneDex:TextBoxDB ID="TextBoxDBCimzettSzamlaSzam" runat="server" Field="CimzettSzamlaSzam" />
                         <uc:MessageControl ID="MessageControlCimzettSzamlaSzam" runat="server" />

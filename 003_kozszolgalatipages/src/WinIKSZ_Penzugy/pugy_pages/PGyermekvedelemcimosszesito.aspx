@@ -16,7 +16,7 @@
                         <asp:BoundField DataField="szama" HeaderText="Tételek" SortExpression="szama" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT P.CimzettID, P.EllFormaTeljesNev, P.CimzettNev, P.Irszam, P.TelepulesNev, P.Utcanev+' '+ISNULL(P.cimzetthazszam,'') AS Cim, P.Kifizetendo, P.KifizetendoKerek, P.szama FROM (SELECT B.EllFormaTeljesNev, B.CimzettID, B.CimzettNev, B.Irszam, B.TelepulesNev, B.Utcanev, B.cimzetthazszam, COUNT(B.CimzettID) AS szama, SUM(B.Kifizetendo) AS Kifizetendo, SUM(dbo.pugykerekit5(B.Kifizetendo,getdate())) AS KifizetendoKerek FROM PugyTetelekWebViewFirst AS B WHERE {0} GROUP BY {1} B.CimzettID, B.CimzettNev, B.CimzettSzamlaSzam, B.Irszam, B.TelepulesNev, B.Utcanev, B.cimzetthazszam, B.EllFormaTeljesNev) AS P" />
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT P.CimzettID, P.EllFormaTeljesNev, P.CimzettNev, P.Irszam, P.TelepulesNev, P.Utcanev+' '+ISNULL(P.cimzetthazszam,'') AS Cim, P.Kifizetendo, P.KifizetendoKerek, P.szama FROM (SELECT B.EllFormaTeljesNev, B.CimzettID, B.CimzettNev, B.Irszam, B.TelepulesNev, B.Utcanev, B.cimzetthazszam, COUNT(B.CimzettID) AS szama, SUM(B.Kifizetendo) AS Kifizetendo, SUM(dbo.pugykerekit5(B.Kifizetendo,getdate())) AS KifizetendoKerek FROM PugyTetelekWebViewFirst AS B WHERE {0} GROUP BY {1} B.CimzettID, B.CimzettNev, B.CimzettSzamlaSzam, B.Irszam, B.TelepulesNev, B.Utcanev, B.cimzetthazszam, B.EllFormaTeljesNev) AS P" />
             </ContentTemplate>
         </uc:SzukitoControl>
         <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">

@@ -32,7 +32,7 @@
                     <asp:BoundField DataField="RogzitoNev" HeaderText="Rögzítő" />
                 </Columns>
             </asp:GridView>
-            <asp:SqlDataSource ID="dsTranzakcio" runat="server" SelectCommand="SELECT TT.TranzakcioID, TT.RogzitesDatuma, TT.Utalas_Tipus, U.TeljesNev AS RogzitoNev FROM PugyTranzakcio TT LEFT OUTER JOIN AdmUser U ON TT.UserID=U.UserID WHERE dbo.FirstDayOfMonth(TT.RogzitesDatuma)=@Datum">
+            <asp:SqlDataSource ID="dsTranzakcio" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT TT.TranzakcioID, TT.RogzitesDatuma, TT.Utalas_Tipus, U.TeljesNev AS RogzitoNev FROM PugyTranzakcio TT LEFT OUTER JOIN AdmUser U ON TT.UserID=U.UserID WHERE dbo.FirstDayOfMonth(TT.RogzitesDatuma)=@Datum">
                 <SelectParameters>
                     <asp:Parameter Name="Datum" Type="String" DefaultValue="" />
                     <asp:Parameter Name="Wheredetail" Type="String" DefaultValue="1=1" />
@@ -51,7 +51,7 @@
                         <uc:InputTextSimple ID="InputTextSimpleRogzitesDatuma" runat="server" Field="RogzitesDatuma" />
                         <asp:Label ID="LabelRogzitoID" runat="server" />
                         <asp:DropDownList ID="DropDownListRogzitoID" runat="server" DataSourceID="DSRogzitoID" DataTextField="TeljesNev" DataValueField="UserID" />
-                        <asp:SqlDataSource ID="DSRogzitoID" runat="server" SelectCommand="SELECT UserID, TeljesNev FROM AdmUser ORDER BY TeljesNev" />
+                        <asp:SqlDataSource ID="DSRogzitoID" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT UserID, TeljesNev FROM AdmUser ORDER BY TeljesNev" />
                         <uc:InputTextSimple ID="InputTextSimpleUtalas_Tipus" runat="server" Field="Utalas_Tipus" />
                     </asp:Panel>
                 </ContentTemplate>
@@ -76,7 +76,7 @@
                     <asp:BoundField DataField="UtalasCim" HeaderText="Utalási cím" />
                 </Columns>
             </asp:GridView>
-            <asp:SqlDataSource ID="dsTetel" runat="server" SelectCommand="SELECT B.PugyBontasID, B.CimzettNev, B.FelvUgyiratSzam, B.EsedekesDatum, B.Osszeg, B.EllForma, B.UgyfelNev, B.Jogcim, B.CimzettSzamlaszam, B.UtalasCim, B.TranzakcioID FROM PugyBontasView B WHERE 1=1" />
+            <asp:SqlDataSource ID="dsTetel" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT B.PugyBontasID, B.CimzettNev, B.FelvUgyiratSzam, B.EsedekesDatum, B.Osszeg, B.EllForma, B.UgyfelNev, B.Jogcim, B.CimzettSzamlaszam, B.UtalasCim, B.TranzakcioID FROM PugyBontasView B WHERE 1=1" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="Panel2" runat="server">

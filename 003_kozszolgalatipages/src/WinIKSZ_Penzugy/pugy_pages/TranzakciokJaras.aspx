@@ -16,7 +16,7 @@
                         <asp:BoundField DataField="dbname" HeaderText="Település" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsTranzakcio" runat="server" SelectCommand="SELECT 0 AS ID, T.TranzakcioID, T.RogzitesDatuma, T.Utalas_Tipus, U.TeljesNev AS RogzitoNev FROM PugyTranzakcio T LEFT OUTER JOIN AdmUser U ON T.UserID=U.UserID WHERE dbo.FirstDayOfMonth(T.RogzitesDatuma)=@Datum" />
+                <asp:SqlDataSource ID="dsTranzakcio" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT 0 AS ID, T.TranzakcioID, T.RogzitesDatuma, T.Utalas_Tipus, U.TeljesNev AS RogzitoNev FROM PugyTranzakcio T LEFT OUTER JOIN AdmUser U ON T.UserID=U.UserID WHERE dbo.FirstDayOfMonth(T.RogzitesDatuma)=@Datum" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -43,7 +43,7 @@
                         <uc:InputTextSimple ID="InputTextSimpleRogzitesDatuma" runat="server" Field="RogzitesDatuma" />
                         <asp:Label ID="LabelRogzitoID" runat="server" />
                         <asp:DropDownList ID="DropDownListRogzitoID" runat="server" DataSourceID="DSRogzitoID" DataTextField="TeljesNev" DataValueField="UserID" />
-                        <asp:SqlDataSource ID="DSRogzitoID" runat="server" SelectCommand="SELECT UserID, TeljesNev FROM AdmUser ORDER BY TeljesNev" />
+                        <asp:SqlDataSource ID="DSRogzitoID" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT UserID, TeljesNev FROM AdmUser ORDER BY TeljesNev" />
                         <uc:InputTextSimple ID="InputTextSimpleUtalas_Tipus" runat="server" Field="Utalas_Tipus" />
                         <BelneDex:TextBoxDB ID="TextBoxDBDatabaseMaster" runat="server" />
                     </asp:Panel>
@@ -70,7 +70,7 @@
                         <asp:BoundField DataField="UtalasCim" HeaderText="Utalási cím" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsTetel" runat="server" SelectCommand="SELECT B.PugyBontasID, B.CimzettNev, B.FelvUgyiratSzam, B.EsedekesDatum, B.Osszeg, B.EllForma, B.UgyfelNev, B.Jogcim, B.CimzettSzamlaszam, B.UtalasCim, B.TranzakcioID FROM PugyBontasView B WHERE 1=1" />
+                <asp:SqlDataSource ID="dsTetel" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT B.PugyBontasID, B.CimzettNev, B.FelvUgyiratSzam, B.EsedekesDatum, B.Osszeg, B.EllForma, B.UgyfelNev, B.Jogcim, B.CimzettSzamlaszam, B.UtalasCim, B.TranzakcioID FROM PugyBontasView B WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

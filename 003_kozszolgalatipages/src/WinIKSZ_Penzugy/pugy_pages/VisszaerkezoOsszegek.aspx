@@ -6,7 +6,7 @@
             <asp:ListItem Value="" Text="Mind" />
             <asp:ListItem Value="-10" Text="Intézkedés nélkül" />
         </asp:DropDownList>
-        <asp:SqlDataSource ID="dsIntezkedesSz" runat="server" SelectCommand="SELECT ID, Megnevezes FROM PugyVisszaErkezesIntezkedese ORDER BY Megnevezes" />
+        <asp:SqlDataSource ID="dsIntezkedesSz" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes FROM PugyVisszaErkezesIntezkedese ORDER BY Megnevezes" />
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
                 <asp:GridView ID="GridViewData" runat="server" DataKeyNames="VisszaErkezoID" AutoGenerateColumns="false">
@@ -19,7 +19,7 @@
                         <asp:BoundField DataField="JovairasDatuma" HeaderText="Jóváírás" SortExpression="JovairasDatuma" />
                     </Columns>
                 </asp:GridView>
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM (SELECT V.VisszaErkezoID, V.PugyBontasID, V.VisszaErkezesIntezkedeseID, V.VisszaErkezesIntezkedeseID AS [INT], V.JovairasDatuma, B.CimzettNev, B.FelvUgyiratSzam AS FelvUgyiratszam, B.Osszeg AS UtalasOsszeg, B.EsedekesDatum FROM PugyVisszaErkezo V LEFT OUTER JOIN PugyBontasView B ON V.PugyBontasID=B.PugyBontasID) K WHERE 1=1" />
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM (SELECT V.VisszaErkezoID, V.PugyBontasID, V.VisszaErkezesIntezkedeseID, V.VisszaErkezesIntezkedeseID AS [INT], V.JovairasDatuma, B.CimzettNev, B.FelvUgyiratSzam AS FelvUgyiratszam, B.Osszeg AS UtalasOsszeg, B.EsedekesDatum FROM PugyVisszaErkezo V LEFT OUTER JOIN PugyBontasView B ON V.PugyBontasID=B.PugyBontasID) K WHERE 1=1" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -51,7 +51,7 @@
                         <asp:DropDownList ID="DropDownListUtalasTipusID" runat="server" AppendDataBoundItems="true" DataSourceID="DSUtalasTipus" DataTextField="PugyUtalasTipus" DataValueField="PugyUtalasTipusID">
                             <asp:ListItem Value="" Text="" />
                         </asp:DropDownList>
-                        <asp:SqlDataSource ID="DSUtalasTipus" runat="server" SelectCommand="SELECT PugyUtalasTipusID, PugyUtalasTipus FROM PugyUtalasTipus WHERE Aktiv=1 ORDER BY PugyUtalasTipus" />
+                        <asp:SqlDataSource ID="DSUtalasTipus" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT PugyUtalasTipusID, PugyUtalasTipus FROM PugyUtalasTipus WHERE Aktiv=1 ORDER BY PugyUtalasTipus" />
                         <asp:Label ID="LabelCimzettNev" runat="server" />
                         <BelneDex:TextBoxDB ID="TextBoxDBCimzettNev" runat="server" Field="CimzettNev" />
                         <uc:BrowseButton ID="BrowseButtonCimzett" runat="server" />
@@ -63,7 +63,7 @@
                         <asp:RequiredFieldValidator ID="RequiredFieldValidatorVisszaErkezesOkaID" runat="server" ControlToValidate="DropDownListVisszaErkezesOkaID" Display="None" />
                         <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderVisszaErkezesOkaID" runat="server" TargetControlID="RequiredFieldValidatorVisszaErkezesOkaID" />
                         <asp:DropDownList ID="DropDownListVisszaErkezesOkaID" runat="server" DataSourceID="dsVisszaErkezesOkaID" DataTextField="Megnevezes" DataValueField="ID" />
-                        <asp:SqlDataSource ID="dsVisszaErkezesOkaID" runat="server" SelectCommand="SELECT ID, Megnevezes FROM PugyVisszaErkezesOka ORDER BY Megnevezes" />
+                        <asp:SqlDataSource ID="dsVisszaErkezesOkaID" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes FROM PugyVisszaErkezesOka ORDER BY Megnevezes" />
                         <uc:BrowseButton ID="BrowseButtonVisszaErkezesOka" runat="server" />
                         <uc:InputDate ID="InputDateJovairasDatuma" runat="server" Field="JovairasDatuma" />
                         <asp:Label ID="LabelJovairasBankiKivonat" runat="server" />
@@ -71,7 +71,7 @@
                         <asp:Label ID="LabelCaptionUjra" runat="server" />
                         <asp:Label ID="LabelVisszaErkezesIntezkedeseID" runat="server" />
                         <asp:DropDownList ID="DropDownListVisszaErkezesIntezkedeseID" runat="server" DataSourceID="dsIntezkedes" DataTextField="Megnevezes" DataValueField="ID" />
-                        <asp:SqlDataSource ID="dsIntezkedes" runat="server" SelectCommand="SELECT ID, Megnevezes FROM PugyVisszaErkezesIntezkedese ORDER BY Megnevezes" />
+                        <asp:SqlDataSource ID="dsIntezkedes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT ID, Megnevezes FROM PugyVisszaErkezesIntezkedese ORDER BY Megnevezes" />
                         <uc:BrowseButton ID="BrowseButtonIntezkedes" runat="server" />
                         <uc:InputDate ID="InputDateUjraFolyDatum" runat="server" Field="UjraFolyDatum" />
                         <asp:Label ID="LabelUjraFolyBankiKivonat" runat="server" />

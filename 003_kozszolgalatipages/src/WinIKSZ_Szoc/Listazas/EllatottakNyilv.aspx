@@ -2,7 +2,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolderWinIKSZ" runat="server">
     <asp:Panel ID="PanelTamogatasok" runat="server">
         <%-- the page puts the permitted forms before the ORDER BY; aktiv is the value of DropDownListEllatasTip (empty: all) --%>
-        <asp:SqlDataSource ID="dsEllforma" runat="server" SelectCommand="SELECT EllFormaID, EllFormaTeljesNev FROM EllForma WHERE ModulID = @modulid AND (DBTipus = 2 OR DBTipus = @DBTipus) AND (@aktiv IS NULL OR Aktiv = @aktiv) ORDER BY ellformateljesnev">
+        <asp:SqlDataSource ID="dsEllforma" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT EllFormaID, EllFormaTeljesNev FROM EllForma WHERE ModulID = @modulid AND (DBTipus = 2 OR DBTipus = @DBTipus) AND (@aktiv IS NULL OR Aktiv = @aktiv) ORDER BY ellformateljesnev">
             <SelectParameters>
                 <asp:Parameter Name="modulid" />
                 <asp:Parameter Name="DBTipus" />

@@ -2,7 +2,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolderWinIKSZ" runat="server">
     <asp:Panel ID="PanelAdatok" runat="server">
         <%-- the kinds of decision of the list (uh.HHHGyamOkID), as the CSGYJ client page reads them --%>
-        <asp:SqlDataSource ID="dsOka" runat="server" SelectCommand="SELECT HHHOKID, Rovidites AS Nev FROM SzeHalomozottanHatranyoshelyzetOk" />
+        <asp:SqlDataSource ID="dsOka" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT HHHOKID, Rovidites AS Nev FROM SzeHalomozottanHatranyoshelyzetOk" />
         <asp:Panel ID="PanelGyamhivatal" runat="server">
             <asp:Label ID="LabelGyamhivatalAdatok" runat="server" />
             <asp:Label ID="LabelListaTipus" runat="server" />

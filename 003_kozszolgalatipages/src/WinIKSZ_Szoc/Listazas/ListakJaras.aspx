@@ -1,6 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/pages/Szoc/WinIKSZ.Master" AutoEventWireup="true" Inherits="kozszolgalati.pages.WinIKSZ_Szoc.Listazas.ListakJaras" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolderWinIKSZ" runat="server">
-    <asp:SqlDataSource ID="dsEllforma" runat="server" SelectCommand="SELECT EllFormaID, EllFormaTeljesNev FROM EllForma WHERE ModulID = @modulid AND (DBTipus = 2 OR DBTipus = @DBTipus) AND (@aktiv IS NULL OR Aktiv = @aktiv) ORDER BY ellformateljesnev">
+    <asp:SqlDataSource ID="dsEllforma" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT EllFormaID, EllFormaTeljesNev FROM EllForma WHERE ModulID = @modulid AND (DBTipus = 2 OR DBTipus = @DBTipus) AND (@aktiv IS NULL OR Aktiv = @aktiv) ORDER BY ellformateljesnev">
         <SelectParameters>
             <asp:Parameter Name="modulid" />
             <asp:Parameter Name="DBTipus" />
@@ -8,7 +8,7 @@
         </SelectParameters>
     </asp:SqlDataSource>
     <%-- the page puts the chosen benefits in place of (-1), the databases before EllJogcim, and flips Aktiv=1 --%>
-    <asp:SqlDataSource ID="dsJogcim" runat="server" SelectCommand="SELECT JogcimID, JogcimTeljesNev, EllFormaID FROM EllJogcim WHERE EllFormaID IN (-1) AND Aktiv=1 ORDER BY JogcimTeljesNev" />
+    <asp:SqlDataSource ID="dsJogcim" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT JogcimID, JogcimTeljesNev, EllFormaID FROM EllJogcim WHERE EllFormaID IN (-1) AND Aktiv=1 ORDER BY JogcimTeljesNev" />
     <table id="FoTabla" runat="server"></table>
     <asp:Label ID="ChangeDatabaseLabel" runat="server" />
     <uc:ChangeDatabase ID="Databases" runat="server" />
@@ -80,10 +80,10 @@
         <asp:DropDownList ID="DropDownListMegszOkaID" runat="server" DataTextField="MegszuntetesOka" DataValueField="MegszOkaID" AppendDataBoundItems="true">
         </asp:DropDownList>
         <%-- @DBTipus, @modulid and @EllFormaID are replaced in the text by the page --%>
-        <asp:SqlDataSource ID="DSMegszOka" runat="server" SelectCommand="SELECT M.MegszOkaID, M.MegszuntetesOka FROM EllMegszuntetesOka M LEFT OUTER JOIN EllForma F ON M.EllFormaID = F.EllFormaID WHERE M.Aktiv = 1 AND (F.DBTipus IS NULL OR F.DBTipus IN (2, @DBTipus)) AND (M.EllFormaID IS NULL OR M.EllFormaID IN (@EllFormaID)) ORDER BY M.MegszuntetesOka" />
+        <asp:SqlDataSource ID="DSMegszOka" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT M.MegszOkaID, M.MegszuntetesOka FROM EllMegszuntetesOka M LEFT OUTER JOIN EllForma F ON M.EllFormaID = F.EllFormaID WHERE M.Aktiv = 1 AND (F.DBTipus IS NULL OR F.DBTipus IN (2, @DBTipus)) AND (M.EllFormaID IS NULL OR M.EllFormaID IN (@EllFormaID)) ORDER BY M.MegszuntetesOka" />
         <asp:DropDownList ID="DropDownListSzunetOka" runat="server" DataTextField="SzunetOka" DataValueField="SzunetOkaID" AppendDataBoundItems="true">
         </asp:DropDownList>
-        <asp:SqlDataSource ID="DSSzunetOka" runat="server" SelectCommand="SELECT SzunetOkaID, SzunetOka FROM EllSzunetOka ORDER BY SzunetOka" />
+        <asp:SqlDataSource ID="DSSzunetOka" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT SzunetOkaID, SzunetOka FROM EllSzunetOka ORDER BY SzunetOka" />
         <uc:DatumValasztoControl ID="AllapotDatumValaszto" runat="server" />
     </asp:Panel>
     <asp:Panel ID="PanelFelulvizsg" runat="server">

@@ -14,7 +14,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewMaster" runat="server" DataKeyNames="EloiranyzatID" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT EE.*, F.EllFormaTeljesNev FROM EllEloiranyzat EE LEFT OUTER JOIN EllForma F ON F.EllFormaID = EE.EllFormaID WHERE EE.ModulID = @ModulID AND EE.Ev &gt;= @YEAR1 AND EE.Ev &lt;= @YEAR2">
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT EE.*, F.EllFormaTeljesNev FROM EllEloiranyzat EE LEFT OUTER JOIN EllForma F ON F.EllFormaID = EE.EllFormaID WHERE EE.ModulID = @ModulID AND EE.Ev &gt;= @YEAR1 AND EE.Ev &lt;= @YEAR2">
                 <SelectParameters>
                     <asp:Parameter Name="ModulID" />
                     <asp:Parameter Name="YEAR1" />
@@ -50,7 +50,7 @@
     <uc:SzukitoControl ID="SzukitoControlDetail" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewDetail" runat="server" DataKeyNames="TetelID" />
-            <asp:SqlDataSource ID="dsDetail" runat="server" SelectCommand="SELECT E.*, J.JogcimTeljesNev FROM EllEloiranyzatTetel E INNER JOIN EllEloiranyzat EE ON EE.EloiranyzatID = E.EloiranyzatID LEFT OUTER JOIN EllJogcim J ON J.JogcimID = E.JogcimID WHERE EE.Ev = @YEAR1 AND (@ELLFORMAID IS NULL OR EE.EllFormaID = @ELLFORMAID)">
+            <asp:SqlDataSource ID="dsDetail" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT E.*, J.JogcimTeljesNev FROM EllEloiranyzatTetel E INNER JOIN EllEloiranyzat EE ON EE.EloiranyzatID = E.EloiranyzatID LEFT OUTER JOIN EllJogcim J ON J.JogcimID = E.JogcimID WHERE EE.Ev = @YEAR1 AND (@ELLFORMAID IS NULL OR EE.EllFormaID = @ELLFORMAID)">
                 <SelectParameters>
                     <asp:Parameter Name="YEAR1" />
                     <asp:Parameter Name="ELLFORMAID" />

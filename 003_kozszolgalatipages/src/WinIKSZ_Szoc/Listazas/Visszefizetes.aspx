@@ -11,7 +11,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewMaster" runat="server" DataKeyNames="VisszafizetendoID" />
-            <asp:SqlDataSource ID="dsVisszafizetendo" runat="server" SelectCommand="SELECT V.*, U.UgyfelNev, U.SzulIdo, U.AnyjaNeve, F.FelvUgyiratszam, EF.EllFormaTeljesNev, V.OSSZEG-ISNULL((SELECT SUM(VF.OSSZEG) FROM Ell_visszafizetve VF WHERE VF.VisszafizetendoID=V.VisszafizetendoID),0) AS Hatralek FROM ELL_Visszafizetendo V LEFT OUTER JOIN EllFelvetel F ON V.FelvetelID = F.FelvetelID LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID = ISNULL(@UgyfelID, F.UgyfelID) LEFT OUTER JOIN EllForma EF ON EF.EllFormaID = F.EllFormaID WHERE (@EllFormaid IS NULL OR ',' + @EllFormaid + ',' LIKE '%,' + CAST(F.EllFormaID AS varchar(10)) + ',%') ORDER BY U.UgyfelNev">
+            <asp:SqlDataSource ID="dsVisszafizetendo" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT V.*, U.UgyfelNev, U.SzulIdo, U.AnyjaNeve, F.FelvUgyiratszam, EF.EllFormaTeljesNev, V.OSSZEG-ISNULL((SELECT SUM(VF.OSSZEG) FROM Ell_visszafizetve VF WHERE VF.VisszafizetendoID=V.VisszafizetendoID),0) AS Hatralek FROM ELL_Visszafizetendo V LEFT OUTER JOIN EllFelvetel F ON V.FelvetelID = F.FelvetelID LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID = ISNULL(@UgyfelID, F.UgyfelID) LEFT OUTER JOIN EllForma EF ON EF.EllFormaID = F.EllFormaID WHERE (@EllFormaid IS NULL OR ',' + @EllFormaid + ',' LIKE '%,' + CAST(F.EllFormaID AS varchar(10)) + ',%') ORDER BY U.UgyfelNev">
                 <SelectParameters>
                     <asp:Parameter Name="EllFormaid" />
                     <%-- the client column; the GYTM list puts the payer (F.VisszafizetoID) in its place --%>
@@ -62,7 +62,7 @@
             <ContentTemplate>
                 <asp:Label ID="LabelCaptionUtemezes" runat="server" />
                 <uc:TempControl ID="TempControlUtemezes" runat="server" />
-                <asp:SqlDataSource ID="dsUtemezes" runat="server" SelectCommand="SELECT T1.* FROM EllVisszafizetendoReszletek T1 WHERE T1.VisszafizetendoID = @VisszafizetendoID">
+                <asp:SqlDataSource ID="dsUtemezes" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT T1.* FROM EllVisszafizetendoReszletek T1 WHERE T1.VisszafizetendoID = @VisszafizetendoID">
                     <SelectParameters><asp:SessionParameter Name="VisszafizetendoID" SessionField="VisszafizetendoID" /></SelectParameters>
                 </asp:SqlDataSource>
                 <asp:Panel ID="TempControlokUtemezes" runat="server">
@@ -94,7 +94,7 @@
     <uc:SzukitoControl ID="SzukitoControlDetail" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewDetail" runat="server" DataKeyNames="VisszafizetveID" />
-            <asp:SqlDataSource ID="dsVisszafizetve" runat="server" SelectCommand="SELECT VF.* FROM Ell_visszafizetve VF" />
+            <asp:SqlDataSource ID="dsVisszafizetve" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT VF.* FROM Ell_visszafizetve VF" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="Panel1" runat="server" />

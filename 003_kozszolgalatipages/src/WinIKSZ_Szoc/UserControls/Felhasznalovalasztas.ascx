@@ -5,7 +5,7 @@
     <asp:Panel ID="PanelFelhasznalovalasztas" runat="server" />
     <asp:Panel ID="Panel_Felhasznalovalasztas" runat="server" />
     <asp:Label ID="LabelFelhasznalo" runat="server" />
-    <asp:SqlDataSource ID="quAdmUserHelyettUser" runat="server"></asp:SqlDataSource>
+    <asp:SqlDataSource ID="quAdmUserHelyettUser" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
     <BelneDex:DropDownListDB ID="DropDownListDBUserid" runat="server" />
     <asp:ImageButton ID="ImageButtonYES" runat="server" />
     <asp:Label ID="LbImageButtonYES" runat="server" />

@@ -6,7 +6,7 @@
     <asp:Label ID="lblUgyfelAdatok" runat="server" />
     <asp:ImageButton ID="ImgBtnPugyOsszegekBezar" runat="server" OnClick="ImgBtnPugyOsszegekBezar_Click" />
     <asp:GridView ID="GridViewPugyOsszegek" runat="server" />
-    <asp:SqlDataSource ID="dsPugyAdatok" runat="server" SelectCommand="SELECT CONVERT(VARCHAR(10), P.EsedekesDatum, 102) AS EsedekesDatum, P.UtalasOsszeg, P.Fizetve FROM PugyPenzugy P WHERE P.FelvetelID = @FelvetelID ORDER BY P.EsedekesDatum">
+    <asp:SqlDataSource ID="dsPugyAdatok" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT CONVERT(VARCHAR(10), P.EsedekesDatum, 102) AS EsedekesDatum, P.UtalasOsszeg, P.Fizetve FROM PugyPenzugy P WHERE P.FelvetelID = @FelvetelID ORDER BY P.EsedekesDatum">
         <SelectParameters>
             <asp:Parameter Name="FelvetelID" />
         </SelectParameters>

@@ -46,7 +46,7 @@
 <my:InputTextSimple ID="InputTextSimpleTamogatasOsszeg" runat="server" />
 <my:InputTextSimple ID="InputTextSimpleLimit" runat="server" />
 <my:TempControl ID="TempControlHaztartas" runat="server" />
-<asp:SqlDataSource ID="dsHaztartas" runat="server">
+<asp:SqlDataSource ID="dsHaztartas" runat="server" ConnectionString="<%$ ConnS: %>">
     <SelectParameters><asp:Parameter Name="FkID" /><asp:Parameter Name="ID" /><asp:Parameter Name="JoinDate" /><asp:Parameter Name="KerelemID" /><asp:Parameter Name="Type" /></SelectParameters>
 </asp:SqlDataSource>
 <asp:Panel ID="TempControlokHaztartas" runat="server" />

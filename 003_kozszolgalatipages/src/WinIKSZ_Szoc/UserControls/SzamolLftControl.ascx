@@ -31,7 +31,7 @@
 <BelneDex:TextBoxDB ID="TextBoxDBFelvetel" runat="server" />
 <BelneDex:TextBoxDB ID="TextBoxDBCsaladFoRokoniAg" runat="server" />
 <my:TempControl ID="TempControlHaztartas" runat="server" />
-<asp:SqlDataSource ID="dsJovedelemAdatok" runat="server">
+<asp:SqlDataSource ID="dsJovedelemAdatok" runat="server" ConnectionString="<%$ ConnS: %>">
     <SelectParameters><asp:Parameter Name="FkID" /><asp:Parameter Name="ID" /><asp:Parameter Name="KerelemID" /><asp:Parameter Name="Type" /></SelectParameters>
 </asp:SqlDataSource>
 <asp:Panel ID="TempControlokHaztartas" runat="server" />

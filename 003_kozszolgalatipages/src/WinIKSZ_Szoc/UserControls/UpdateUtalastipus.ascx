@@ -7,7 +7,7 @@
     <asp:RequiredFieldValidator ID="RequiredFieldValidatorUtalasTipusID" runat="server" ControlToValidate="DropDownListUtalasTipusID" Display="None" />
     <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderUtalasTipusID" runat="server" TargetControlID="RequiredFieldValidatorUtalasTipusID" />
     <asp:DropDownList ID="DropDownListUtalasTipusID" runat="server" />
-    <asp:SqlDataSource ID="DSUtalasTipus" runat="server"></asp:SqlDataSource>
+    <asp:SqlDataSource ID="DSUtalasTipus" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
     <asp:ImageButton ID="ImageButtonYES" runat="server" />
     <asp:Label ID="LbImageButtonYES" runat="server" />
     <asp:ImageButton ID="ImageButtonNO" runat="server" />

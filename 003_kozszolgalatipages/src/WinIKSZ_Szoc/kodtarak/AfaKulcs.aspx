@@ -4,7 +4,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="AfaKulcsID" />
-            <asp:SqlDataSource ID="dsAFA" runat="server" SelectCommand="SELECT * FROM AfaKulcs" />
+            <asp:SqlDataSource ID="dsAFA" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM AfaKulcs" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />

@@ -7,7 +7,7 @@
     <BelneDex:DropDownListDB ID="DropDownListDBCityName" runat="server" DataSourceID="dsCityName" DataTextField="TelepulesNev" DataValueField="TelepulesID" AppendDataBoundItems="true">
         <asp:ListItem Value="" Text="" />
     </BelneDex:DropDownListDB>
-    <asp:SqlDataSource ID="dsCityName" runat="server" SelectCommand="SELECT TelepulesID, TelepulesNev FROM CimTelepules ORDER BY TelepulesNev" />
+    <asp:SqlDataSource ID="dsCityName" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT TelepulesID, TelepulesNev FROM CimTelepules ORDER BY TelepulesNev" />
     <asp:Label ID="LabelChangePassScale" runat="server" />
     <%-- months between password changes, as the rental housing settings page offers them; empty: no interval --%>
     <BelneDex:DropDownListDB ID="DropDownListDBChangePassScale" runat="server">

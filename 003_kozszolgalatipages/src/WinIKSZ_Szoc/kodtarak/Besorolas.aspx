@@ -5,7 +5,7 @@
             <ContentTemplate>
                 <asp:GridView ID="GridViewEllatas" runat="server" DataKeyNames="BesorolasID" />
                 <%-- the KSH parameter of the request narrows the list after the (1=1) placeholder --%>
-                <asp:SqlDataSource ID="dsBesorolas" runat="server"
+                <asp:SqlDataSource ID="dsBesorolas" runat="server" ConnectionString="<%$ ConnS: %>"
                     SelectCommand="SELECT B.* FROM EllBesorolas B WHERE (1=1) AND (B.ModulID=@ModulID) AND (B.DBTipus=2 OR B.DBTipus=@DBTipus)">
                     <SelectParameters>
                         <asp:Parameter Name="ModulID" />
@@ -29,7 +29,7 @@
     <uc:SzukitoControl ID="SzukitoControlDetail" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewJogcim" runat="server" DataKeyNames="JogcimBesorolasID" />
-            <asp:SqlDataSource ID="dsJogcim" runat="server" SelectCommand="SELECT J.* FROM EllJogcimBesorolas J" />
+            <asp:SqlDataSource ID="dsJogcim" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT J.* FROM EllJogcimBesorolas J" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <ajaxToolkit:TabContainer ID="TabContainerDetail" runat="server">

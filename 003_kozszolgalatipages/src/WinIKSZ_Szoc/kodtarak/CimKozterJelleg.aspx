@@ -4,7 +4,7 @@
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
                 <asp:GridView ID="GridViewData" runat="server" DataKeyNames="KozJellegID" />
-                <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT T.* FROM CimKozterJellege T" />
+                <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT T.* FROM CimKozterJellege T" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>

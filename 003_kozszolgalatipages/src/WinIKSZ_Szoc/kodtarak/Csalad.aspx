@@ -4,7 +4,7 @@
         <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
             <ContentTemplate>
                 <asp:GridView ID="GridViewCsalad" runat="server" DataKeyNames="CsaladID" />
-                <asp:SqlDataSource ID="dsCsalad" runat="server" SelectCommand="SELECT C.* FROM SzeCsalad C" />
+                <asp:SqlDataSource ID="dsCsalad" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT C.* FROM SzeCsalad C" />
             </ContentTemplate>
         </uc:SzukitoControl>
     </asp:Panel>
@@ -43,7 +43,7 @@
         </Columns>
     </asp:GridView>
     <%-- kepzelt is a single space, or the text of the filter on imaginary persons (modules 13 and 14) --%>
-    <asp:SqlDataSource ID="dsTag" runat="server"
+    <asp:SqlDataSource ID="dsTag" runat="server" ConnectionString="<%$ ConnS: %>"
         SelectCommand="SELECT T.*, U.UgyfelNev, U.KepzeltSzemely FROM SzeCsaladTag T INNER JOIN SzeUgyfel U ON U.UgyfelID = T.UgyfelID WHERE (@kepzelt = ' ' OR U.KepzeltSzemely IS NULL)">
         <SelectParameters>
             <asp:Parameter Name="kepzelt" />

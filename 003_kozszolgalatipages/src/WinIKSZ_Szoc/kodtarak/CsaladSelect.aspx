@@ -11,7 +11,7 @@
                     <asp:CommandField ShowEditButton="true" />
                 </Columns>
             </asp:GridView>
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM SzeCsalad" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM SzeCsalad" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />

@@ -5,7 +5,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="EgyebIntezkedesID" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM EllIntezkedes" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllIntezkedes" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />

@@ -4,7 +4,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="AddonsMovID" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM EllAddonsMov WHERE (@Modal = 0 OR Aktiv = 1) AND ModulID = @ModulID AND (DBTipus = 2 OR DBTipus = @DBTipus)">
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllAddonsMov WHERE (@Modal = 0 OR Aktiv = 1) AND ModulID = @ModulID AND (DBTipus = 2 OR DBTipus = @DBTipus)">
                 <SelectParameters>
                     <asp:Parameter Name="Modal" DefaultValue="0" />
                     <asp:Parameter Name="ModulID" />
@@ -19,7 +19,7 @@
             <ContentTemplate>
                 <asp:Panel ID="PanelAdatok" runat="server">
                     <asp:ImageButton ID="ImageButtonReturn" runat="server" />
-                    <asp:SqlDataSource ID="qAddTorzs" runat="server" SelectCommand="SELECT AddTorzsID, TorzsNev FROM EllAddTorzs WHERE (DBTipus = 2 OR DBTipus = @DBTipus) ORDER BY TorzsNev">
+                    <asp:SqlDataSource ID="qAddTorzs" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT AddTorzsID, TorzsNev FROM EllAddTorzs WHERE (DBTipus = 2 OR DBTipus = @DBTipus) ORDER BY TorzsNev">
                         <SelectParameters>
                             <asp:Parameter Name="DBTipus" />
                         </SelectParameters>
@@ -30,7 +30,7 @@
                     <BelneDex:DropDownListDB ID="DropDownListDBAddTorzsID" runat="server" DataSourceID="qAddTorzs" DataTextField="TorzsNev" DataValueField="AddTorzsID" />
                     <asp:Label ID="LabelEllFormaID" runat="server" />
                     <BelneDex:DropDownListDB ID="DropDownListEllFormaID" runat="server" DataSourceID="DSEllforma" DataTextField="EllFormaTeljesNev" DataValueField="EllFormaID" />
-                    <asp:SqlDataSource ID="DSEllforma" runat="server" SelectCommand="SELECT EllFormaID, EllFormaTeljesNev FROM EllForma WHERE ModulID = @modulid AND (DBTipus = 2 OR DBTipus = @DBTipus) ORDER BY EllFormaTeljesNev">
+                    <asp:SqlDataSource ID="DSEllforma" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT EllFormaID, EllFormaTeljesNev FROM EllForma WHERE ModulID = @modulid AND (DBTipus = 2 OR DBTipus = @DBTipus) ORDER BY EllFormaTeljesNev">
                         <SelectParameters>
                             <asp:Parameter Name="modulid" />
                             <asp:Parameter Name="DBTipus" />

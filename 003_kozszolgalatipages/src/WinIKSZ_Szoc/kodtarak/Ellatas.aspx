@@ -5,7 +5,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="EllFormaID" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT T.* FROM EllForma T WHERE T.MODULID = @MODULID">
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT T.* FROM EllForma T WHERE T.MODULID = @MODULID">
                 <SelectParameters>
                     <asp:Parameter Name="MODULID" />
                 </SelectParameters>

@@ -3,7 +3,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewEllatas" runat="server" DataKeyNames="EloiranyzatID" />
-            <asp:SqlDataSource ID="dsEloiranyzat" runat="server" SelectCommand="SELECT * FROM EllEloiranyzat WHERE (DBTipus = 2 OR DBTipus = @DBTipus) AND ModulID = @ModulID">
+            <asp:SqlDataSource ID="dsEloiranyzat" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllEloiranyzat WHERE (DBTipus = 2 OR DBTipus = @DBTipus) AND ModulID = @ModulID">
                 <SelectParameters>
                     <asp:Parameter Name="DBTipus" />
                     <asp:Parameter Name="ModulID" />
@@ -38,7 +38,7 @@
     <uc:SzukitoControl ID="SzukitoControlDetail" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewJogcim" runat="server" DataKeyNames="TetelID" />
-            <asp:SqlDataSource ID="dsEllTetel" runat="server" SelectCommand="SELECT J.* FROM EllEloiranyzatTetel J WHERE (J.DBTipus = 2 OR J.DBTipus = @DBTipus)">
+            <asp:SqlDataSource ID="dsEllTetel" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT J.* FROM EllEloiranyzatTetel J WHERE (J.DBTipus = 2 OR J.DBTipus = @DBTipus)">
                 <SelectParameters>
                     <asp:Parameter Name="DBTipus" />
                 </SelectParameters>

@@ -4,7 +4,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="ID" />
-            <asp:SqlDataSource ID="dsFogyArany" runat="server" SelectCommand="SELECT * FROM EllFogyArany" />
+            <asp:SqlDataSource ID="dsFogyArany" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllFogyArany" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />

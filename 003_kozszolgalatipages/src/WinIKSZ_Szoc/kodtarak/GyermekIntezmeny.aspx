@@ -4,7 +4,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="AddTetelID" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM EllAddTetel" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllAddTetel" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />

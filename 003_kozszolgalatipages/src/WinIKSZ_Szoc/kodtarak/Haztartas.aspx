@@ -6,7 +6,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewHaztartas" runat="server" DataKeyNames="HaztartasID" />
-            <asp:SqlDataSource ID="dsHaztartas" runat="server" SelectCommand="SELECT H.* FROM SzeHaztartas H" />
+            <asp:SqlDataSource ID="dsHaztartas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT H.* FROM SzeHaztartas H" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelMasterAdatok" runat="server" />
@@ -85,7 +85,7 @@
                         <asp:Label ID="LabelTagok" runat="server" />
                         <asp:GridView ID="GridViewAtkoltoz" runat="server" />
                         <%-- takes dsTag's query when the moving panel opens --%>
-                        <asp:SqlDataSource ID="SqlDataSourceAtkoltoz" runat="server" />
+                        <asp:SqlDataSource ID="SqlDataSourceAtkoltoz" runat="server" ConnectionString="<%$ ConnS: %>" />
                         <asp:Label ID="LabelFeltetelek" runat="server" />
                         <%-- which addresses of the moved members change with the household (MasterKolt_Trans_Click reads the index) --%>
                         <asp:RadioButtonList ID="RadioButtonListFeltetel" runat="server">
@@ -118,7 +118,7 @@
 <asp:Content ID="ContentDetail" ContentPlaceHolderID="DetailHolder" runat="server">
     <asp:GridView ID="GridViewTag" runat="server" DataKeyNames="TagID" />
     <%-- the moving panel lists the former members: it turns "] IS NULL" into "] IS NOT NULL" and adds the household after WHERE --%>
-    <asp:SqlDataSource ID="dsTag" runat="server" SelectCommand="SELECT J.*, U.UgyfelNev FROM SzeTag J INNER JOIN SzeUgyfel U ON U.UgyfelID = J.UgyfelID WHERE J.[Vege] IS NULL" />
+    <asp:SqlDataSource ID="dsTag" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT J.*, U.UgyfelNev FROM SzeTag J INNER JOIN SzeUgyfel U ON U.UgyfelID = J.UgyfelID WHERE J.[Vege] IS NULL" />
     <asp:Panel ID="PanelDetailAdatok" runat="server" />
     <ajaxToolkit:TabContainer ID="TabContainerDetail" runat="server">
         <ajaxToolkit:TabPanel ID="TabPanelJogcim" runat="server" HeaderText="TabPanelJogcim">

@@ -3,7 +3,7 @@
     <asp:Panel ID="PanelKodtarak" runat="server" />
     <asp:Panel ID="PanelAdatMegjelenito" runat="server" />
     <asp:GridView ID="GridViewData" runat="server" DataKeyNames="IntezmenyID" />
-    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM Intezmeny" />
+    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM Intezmeny" />
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />
     <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
         <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">

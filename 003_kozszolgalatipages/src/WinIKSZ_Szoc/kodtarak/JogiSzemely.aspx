@@ -21,7 +21,7 @@
                 </Columns>
             </asp:GridView>
             <%-- $1$: the view of the types (id, nev), $2$: the condition on the legal form; the page fills both, and puts its conditions after WHERE --%>
-            <asp:SqlDataSource ID="dsJogiSzemely" runat="server"
+            <asp:SqlDataSource ID="dsJogiSzemely" runat="server" ConnectionString="<%$ ConnS: %>"
                 SelectCommand="SELECT jsz.*, tf.TFNev, t.nev AS TipusNev, CAST(CASE WHEN jsz.PtellID IS NULL THEN 0 ELSE 1 END AS bit) AS CHPTellKodID, CT.IrSzam, CT.TelepulesNev, CU.UtcaNev, JT.Hazszam, CT.IrSzam + ' ' + CT.TelepulesNev + ', ' + CU.UtcaNev + ' ' + JT.Hazszam AS CIME FROM JogiSzemely jsz INNER JOIN TarsasagiForma tf ON tf.TarsasagiFormaID = jsz.TarsasagiFormaID LEFT OUTER JOIN ($1$) t ON t.ID = jsz.Tipus LEFT OUTER JOIN JSzTelephely JT ON JT.JogiSzemelyID = jsz.JogiSzemelyID AND JT.Elsodleges = 1 LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = JT.TelepulesID LEFT OUTER JOIN CimUtca CU ON CU.UtcaID = JT.UtcaID WHERE $2$" />
         </ContentTemplate>
     </uc:SzukitoControl>
@@ -29,7 +29,7 @@
     <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
         <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">
             <ContentTemplate>
-                <asp:SqlDataSource ID="dsTarsasagiForma" runat="server" SelectCommand="SELECT TarsasagiFormaID, Nev FROM TarsasagiForma ORDER BY Nev" />
+                <asp:SqlDataSource ID="dsTarsasagiForma" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT TarsasagiFormaID, Nev FROM TarsasagiForma ORDER BY Nev" />
                 <asp:Panel ID="PanelAdatok" runat="server">
                     <asp:ImageButton ID="ImageButtonReturn" runat="server" />
                     <asp:Label ID="LabelNev" runat="server" />
@@ -71,7 +71,7 @@
         <ajaxToolkit:TabPanel ID="TabPanelTempControlJSzTelephely" runat="server" HeaderText="TabPanelTempControlJSzTelephely">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlCim_In_JogiSzemely" runat="server" />
-                <asp:SqlDataSource ID="dsJszTelephely" runat="server" SelectCommand="SELECT T1.*, T1.TelephelyID AS T1_TelephelyID, T1.JogiSzemelyID AS T1_JogiSzemelyID FROM JSzTelephely T1 WHERE T1.JogiSzemelyID = @JogiSzemelyID">
+                <asp:SqlDataSource ID="dsJszTelephely" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT T1.*, T1.TelephelyID AS T1_TelephelyID, T1.JogiSzemelyID AS T1_JogiSzemelyID FROM JSzTelephely T1 WHERE T1.JogiSzemelyID = @JogiSzemelyID">
                     <SelectParameters><asp:SessionParameter Name="JogiSzemelyID" SessionField="JogiSzemelyID" /></SelectParameters>
                 </asp:SqlDataSource>
                 <asp:Panel ID="TempControlokCim" runat="server">
@@ -105,7 +105,7 @@
         <ajaxToolkit:TabPanel ID="TabPanelTempControlJSzBszla" runat="server" HeaderText="TabPanelTempControlJSzBszla">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlSzamla_In_JogiSzemely" runat="server" />
-                <asp:SqlDataSource ID="dsSzamlaszamok" runat="server" SelectCommand="SELECT T2.*, T2.SzamlaszamID AS T2_SzamlaszamID, T2.JogiSzemelyID AS T2_JogiSzemelyID FROM JSzBszla T2 WHERE T2.JogiSzemelyID = @JogiSzemelyID">
+                <asp:SqlDataSource ID="dsSzamlaszamok" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT T2.*, T2.SzamlaszamID AS T2_SzamlaszamID, T2.JogiSzemelyID AS T2_JogiSzemelyID FROM JSzBszla T2 WHERE T2.JogiSzemelyID = @JogiSzemelyID">
                     <SelectParameters><asp:SessionParameter Name="JogiSzemelyID" SessionField="JogiSzemelyID" /></SelectParameters>
                 </asp:SqlDataSource>
                 <asp:Panel ID="TempControlokSzamlaSzamok" runat="server">

@@ -5,7 +5,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="AddTorzsID" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM EllAddTorzs WHERE (DBTipus = 2 OR DBTipus = @DBTipus)">
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllAddTorzs WHERE (DBTipus = 2 OR DBTipus = @DBTipus)">
                 <SelectParameters>
                     <asp:Parameter Name="DBTipus" />
                 </SelectParameters>

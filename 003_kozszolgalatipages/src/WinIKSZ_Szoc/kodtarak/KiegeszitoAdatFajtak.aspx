@@ -5,7 +5,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="ID" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM EllatasPlusTorzs WHERE (DBTipus = 2 OR DBTipus = @DBTipus) AND ModulID = @ModulID">
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM EllatasPlusTorzs WHERE (DBTipus = 2 OR DBTipus = @DBTipus) AND ModulID = @ModulID">
                 <SelectParameters>
                     <asp:Parameter Name="DBTipus" />
                     <asp:Parameter Name="ModulID" />

@@ -5,7 +5,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="ID" />
-            <asp:SqlDataSource ID="dsMunkanapok" runat="server" SelectCommand="SELECT * FROM SpecialisNapok" />
+            <asp:SqlDataSource ID="dsMunkanapok" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM SpecialisNapok" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />

@@ -5,7 +5,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewMaster" runat="server" DataKeyNames="KedvOsszegID" />
-            <asp:SqlDataSource ID="qMaster" runat="server" SelectCommand="SELECT * FROM KedvOsszeg" />
+            <asp:SqlDataSource ID="qMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM KedvOsszeg" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />

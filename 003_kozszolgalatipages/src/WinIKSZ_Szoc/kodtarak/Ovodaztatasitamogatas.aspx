@@ -3,7 +3,7 @@
     <asp:Panel ID="Panelszukito" runat="server" />
     <asp:GridView ID="GridViewData" runat="server" />
     <%-- the child protection benefits of the client (ELLATOTT), with its values written into the text --%>
-    <asp:SqlDataSource ID="quellatas" runat="server" SelectCommand="SELECT F.*, E.EllFormaTeljesNev FROM EllFelvetel F INNER JOIN EllForma E ON E.EllFormaID = F.EllFormaID WHERE F.UgyfelID = @ELLATOTT">
+    <asp:SqlDataSource ID="quellatas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT F.*, E.EllFormaTeljesNev FROM EllFelvetel F INNER JOIN EllForma E ON E.EllFormaID = F.EllFormaID WHERE F.UgyfelID = @ELLATOTT">
         <SelectParameters>
             <asp:Parameter Name="ELLATOTT" />
         </SelectParameters>

@@ -13,7 +13,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewData" runat="server" DataKeyNames="ID" />
-            <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT SzeRokoniAg.* FROM SzeRokoniAg WHERE 1=1" />
+            <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT SzeRokoniAg.* FROM SzeRokoniAg WHERE 1=1" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />

@@ -46,14 +46,14 @@
     <BelneDex:TextBoxDB ID="TextBoxDBTamogatasOsszeg" runat="server" />
     <uc:TempControl ID="TempControlHaztartas" runat="server" />
     <uc:MessageControl ID="MessageControlGrid" runat="server" />
-    <asp:SqlDataSource ID="dsHaztartas" runat="server">
+    <asp:SqlDataSource ID="dsHaztartas" runat="server" ConnectionString="<%$ ConnS: %>">
         <SelectParameters>
             <asp:Parameter Name="Csaladszama" />
             <asp:Parameter Name="FelvetelID" />
             <asp:Parameter Name="KerelemID" />
         </SelectParameters>
     </asp:SqlDataSource>
-    <asp:SqlDataSource ID="dsRokoniAg" runat="server">
+    <asp:SqlDataSource ID="dsRokoniAg" runat="server" ConnectionString="<%$ ConnS: %>">
         <SelectParameters>
             <asp:Parameter Name="Egyedulallo" />
         </SelectParameters>

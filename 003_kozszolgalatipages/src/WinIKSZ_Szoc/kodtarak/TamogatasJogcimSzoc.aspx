@@ -4,7 +4,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewEllatas" runat="server" DataKeyNames="EllFormaID" />
-            <asp:SqlDataSource ID="dsEllatas" runat="server" SelectCommand="SELECT EllFormaID, EllFormaTeljesNev, EllForma, RovidNev, JovSzamolas, SzamolasTip, Jogosultsag, Aktiv, DBTipus, ModulID FROM EllForma WHERE ModulID = @ModulID AND (DBTipus = 2 OR DBTipus = @DBTipus)">
+            <asp:SqlDataSource ID="dsEllatas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT EllFormaID, EllFormaTeljesNev, EllForma, RovidNev, JovSzamolas, SzamolasTip, Jogosultsag, Aktiv, DBTipus, ModulID FROM EllForma WHERE ModulID = @ModulID AND (DBTipus = 2 OR DBTipus = @DBTipus)">
                 <SelectParameters>
                     <asp:Parameter Name="ModulID" />
                     <asp:Parameter Name="DBTipus" />
@@ -54,7 +54,7 @@
     <uc:SzukitoControl ID="SzukitoControlDetail" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewJogcim" runat="server" DataKeyNames="JogcimID" />
-            <asp:SqlDataSource ID="dsJogcim" runat="server" SelectCommand="SELECT J.* FROM EllJogcim J WHERE (J.DBTipus = 2 OR J.DBTipus = @DBTipus)">
+            <asp:SqlDataSource ID="dsJogcim" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT J.* FROM EllJogcim J WHERE (J.DBTipus = 2 OR J.DBTipus = @DBTipus)">
                 <SelectParameters>
                     <asp:Parameter Name="DBTipus" />
                 </SelectParameters>
@@ -125,7 +125,7 @@
         <ajaxToolkit:TabPanel ID="TabPanelTempControlEllJogcimOsszeg" runat="server" HeaderText="TabPanelTempControlEllJogcimOsszeg">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlOsszeg_InJogcim" runat="server" />
-                <asp:SqlDataSource ID="dsKeplet" runat="server" SelectCommand="SELECT T1.*, T1.TamogatasOsszegID AS T1_TamogatasOsszegID, T1.JogcimID AS T1_JogcimID FROM EllJogcimOsszeg T1 WHERE T1.JogcimID = @JogcimID">
+                <asp:SqlDataSource ID="dsKeplet" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT T1.*, T1.TamogatasOsszegID AS T1_TamogatasOsszegID, T1.JogcimID AS T1_JogcimID FROM EllJogcimOsszeg T1 WHERE T1.JogcimID = @JogcimID">
                     <SelectParameters><asp:SessionParameter Name="JogcimID" SessionField="JogcimID" /></SelectParameters>
                 </asp:SqlDataSource>
                 <asp:Panel ID="TempControlokKeplet" runat="server">

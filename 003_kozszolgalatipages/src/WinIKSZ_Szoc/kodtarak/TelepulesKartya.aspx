@@ -4,7 +4,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewTelepulesKartya" runat="server" DataKeyNames="KartyaID" />
-            <asp:SqlDataSource ID="dsTelepulesKartya" runat="server" SelectCommand="SELECT * FROM TelepKartya" />
+            <asp:SqlDataSource ID="dsTelepulesKartya" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM TelepKartya" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="Panel3" runat="server" />
@@ -26,7 +26,7 @@
     <uc:SzukitoControl ID="SzukitoControlDetail" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewZseb" runat="server" DataKeyNames="ZsebID" />
-            <asp:SqlDataSource ID="dsZseb" runat="server" SelectCommand="SELECT Zs.* FROM TelepKartyaZseb Zs" />
+            <asp:SqlDataSource ID="dsZseb" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Zs.* FROM TelepKartyaZseb Zs" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="Panel2" runat="server" />

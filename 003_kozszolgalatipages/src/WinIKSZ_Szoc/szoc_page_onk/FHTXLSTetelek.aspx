@@ -6,7 +6,7 @@
     <asp:Label ID="LabelCaption" runat="server" />
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
     <asp:GridView ID="GridViewData" runat="server" />
-    <asp:SqlDataSource ID="dsMaster" runat="server"></asp:SqlDataSource>
+    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />
     <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
         <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">

@@ -54,7 +54,7 @@
         </ajaxToolkit:TabPanel>
         <ajaxToolkit:TabPanel ID="TabPanel2" runat="server" HeaderText="TabPanel2">
             <ContentTemplate>
-                <asp:SqlDataSource ID="dsLFTEltarol" runat="server">
+                <asp:SqlDataSource ID="dsLFTEltarol" runat="server" ConnectionString="<%$ ConnS: %>">
                     <SelectParameters>
                         <asp:Parameter Name="FelvetelID" />
                         <asp:Parameter Name="KerelemID" />

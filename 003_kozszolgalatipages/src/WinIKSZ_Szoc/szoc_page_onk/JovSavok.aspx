@@ -7,7 +7,7 @@
     <asp:Panel ID="PanelAdatMegjelenito" runat="server" />
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
     <asp:GridView ID="GridViewData" runat="server" />
-    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT * FROM TTEgyfoJovSavok WHERE EllFormaID = @EllFormaID ORDER BY JovSavMin"><SelectParameters><asp:Parameter Name="EllFormaID" /></SelectParameters></asp:SqlDataSource>
+    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM TTEgyfoJovSavok WHERE EllFormaID = @EllFormaID ORDER BY JovSavMin"><SelectParameters><asp:Parameter Name="EllFormaID" /></SelectParameters></asp:SqlDataSource>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />
     <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
         <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">

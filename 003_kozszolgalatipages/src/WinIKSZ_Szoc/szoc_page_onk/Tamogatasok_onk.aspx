@@ -32,7 +32,7 @@
                 <asp:BoundField DataField="MegszunesDatuma" HeaderText="MegszunesDatuma" />
                 </Columns>
             </asp:GridView>
-            <asp:SqlDataSource ID="qMaster" runat="server" SelectCommand="SELECT F.FelvetelID, CONVERT(VARCHAR(10), F.FelvetelDatuma, 102) AS FelvetelDatuma, F.FelvUgyiratszam, U.UgyfelNev, EF.EllFormaTeljesNev AS Ellatas, J.Jogcim, CONVERT(VARCHAR(10), F.FolyositasDatum, 102) AS FolyositasDatum, CONVERT(VARCHAR(10), F.MegszunesDatuma, 102) AS MegszunesDatuma FROM EllFelvetel F LEFT OUTER JOIN EllForma EF ON F.EllFormaID = EF.EllFormaID LEFT OUTER JOIN EllJogcim J ON F.JogcimID = J.JogcimID LEFT OUTER JOIN SzeUgyfel U ON F.UgyfelID = U.UgyfelID WHERE F.ModulID = @ModulID AND F.Rontott = 0 AND (@Elo) ORDER BY F.FelvetelID DESC">
+            <asp:SqlDataSource ID="qMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT F.FelvetelID, CONVERT(VARCHAR(10), F.FelvetelDatuma, 102) AS FelvetelDatuma, F.FelvUgyiratszam, U.UgyfelNev, EF.EllFormaTeljesNev AS Ellatas, J.Jogcim, CONVERT(VARCHAR(10), F.FolyositasDatum, 102) AS FolyositasDatum, CONVERT(VARCHAR(10), F.MegszunesDatuma, 102) AS MegszunesDatuma FROM EllFelvetel F LEFT OUTER JOIN EllForma EF ON F.EllFormaID = EF.EllFormaID LEFT OUTER JOIN EllJogcim J ON F.JogcimID = J.JogcimID LEFT OUTER JOIN SzeUgyfel U ON F.UgyfelID = U.UgyfelID WHERE F.ModulID = @ModulID AND F.Rontott = 0 AND (@Elo) ORDER BY F.FelvetelID DESC">
                 <SelectParameters>
                     <asp:Parameter Name="ModulID" />
                 </SelectParameters>
@@ -176,7 +176,7 @@
                 <uc:InputDate ID="InputDateMegsz_HatJogero" runat="server" />
                 <uc:InputTextSimple ID="InputTextSimpleMegszunteto" runat="server" />
                 <uc:InputDropDown ID="InputDropDownSimpleMegszOkaID" runat="server" />
-                <asp:SqlDataSource ID="DSMegszOka" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="DSMegszOka" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <uc:MessageControl ID="MessageControlMegszOkaID" runat="server" />
                 <asp:Label ID="LabelMegszEgyFoJov" runat="server" />
                 <ajaxToolkit:FilteredTextBoxExtender ID="FilteredTextBoxExtenderMegszEgyFoJov" runat="server" />
@@ -221,13 +221,13 @@
                 <asp:RequiredFieldValidator ID="RequiredFieldValidatorUgyfelKartyaID" runat="server" ControlToValidate="DropDownListUgyfelKartyaID" Display="None" />
                 <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderUgyfelKartyaID" runat="server" TargetControlID="RequiredFieldValidatorUgyfelKartyaID" />
                 <asp:DropDownList ID="DropDownListUgyfelKartyaID" runat="server" />
-                <asp:SqlDataSource ID="DSUgyfelKartya" runat="server" SelectCommand="SELECT UK.UgyfelKartyaID, UK.Kartyaszam + ' ' + ISNULL(TK.KartyaMegnevezes, '') AS Kartya FROM SzeUgyfelKartya UK LEFT OUTER JOIN TelepKartya TK ON UK.KartyaID = TK.KartyaID WHERE UK.UgyfelID = @ugyfelId AND UK.ErvenyessegKezdete <= '@datum' ORDER BY UK.ErvenyessegKezdete DESC"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="DSUgyfelKartya" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT UK.UgyfelKartyaID, UK.Kartyaszam + ' ' + ISNULL(TK.KartyaMegnevezes, '') AS Kartya FROM SzeUgyfelKartya UK LEFT OUTER JOIN TelepKartya TK ON UK.KartyaID = TK.KartyaID WHERE UK.UgyfelID = @ugyfelId AND UK.ErvenyessegKezdete <= '@datum' ORDER BY UK.ErvenyessegKezdete DESC"></asp:SqlDataSource>
                 <uc:MessageControl ID="MessageControlUgyfelKartya" runat="server" />
                 <asp:Label ID="LabelZsebID" runat="server" />
                 <asp:RequiredFieldValidator ID="RequiredFieldValidatorZsebID" runat="server" ControlToValidate="DropDownListZsebID" Display="None" />
                 <ajaxToolkit:ValidatorCalloutExtender ID="ValidatorCalloutExtenderZsebID" runat="server" TargetControlID="RequiredFieldValidatorZsebID" />
                 <asp:DropDownList ID="DropDownListZsebID" runat="server" />
-                <asp:SqlDataSource ID="DSZseb" runat="server" SelectCommand="SELECT Z.ZsebID, Z.ZsebMegnevezes FROM TelepKartyaZseb Z INNER JOIN SzeUgyfelKartya UK ON UK.KartyaID = Z.KartyaID WHERE UK.UgyfelKartyaID = @kartyaId ORDER BY Z.ZsebMegnevezes"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="DSZseb" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT Z.ZsebID, Z.ZsebMegnevezes FROM TelepKartyaZseb Z INNER JOIN SzeUgyfelKartya UK ON UK.KartyaID = Z.KartyaID WHERE UK.UgyfelKartyaID = @kartyaId ORDER BY Z.ZsebMegnevezes"></asp:SqlDataSource>
                 <uc:MessageControl ID="MessageControlZsebID" runat="server" />
                 <div id="div_egyebgroup" runat="server"></div>
                 <asp:Label ID="LabelEgyeb" runat="server" />
@@ -265,7 +265,7 @@
         <ajaxToolkit:TabPanel ID="TabPanelTempControlEllEloiras" runat="server" HeaderText="TabPanelTempControlEllEloiras">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlEloiras" runat="server" />
-                <asp:SqlDataSource ID="dsEloiras" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsEloiras" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <asp:Panel ID="TempControlokEloiras" runat="server" />
                 <asp:Label ID="LabelEloirasDatum" runat="server" />
                 <asp:RequiredFieldValidator ID="RequiredFieldValidatorEloirasDatum" runat="server" ControlToValidate="TextBoxDBEloirasDatum" Display="None" />
@@ -289,31 +289,31 @@
         <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyPenzugy" runat="server" HeaderText="TabPanelTempControlPugyPenzugy">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlPenzugy" runat="server" OnRowDataBound="TempControlPenzugy_RowDataBound" />
-                <asp:SqlDataSource ID="dspenzugy" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dspenzugy" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <uc:PugyControl ID="PugyControlBase" runat="server" />
             </ContentTemplate>
         </ajaxToolkit:TabPanel>
         <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyLevonas" runat="server" HeaderText="TabPanelTempControlPugyLevonas">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlPugyLevonas" runat="server" />
-                <asp:SqlDataSource ID="dsLevonas" runat="server"></asp:SqlDataSource>
-                <asp:SqlDataSource ID="dslevtipus" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsLevonas" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dslevtipus" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <uc:LevonasControl ID="LevonasControlBase" runat="server" />
             </ContentTemplate>
         </ajaxToolkit:TabPanel>
         <ajaxToolkit:TabPanel ID="TabPanelTempControlEllFelulvizsgalat" runat="server" HeaderText="TabPanelTempControlEllFelulvizsgalat">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlEllFelulvizsgalat" runat="server" />
-                <asp:SqlDataSource ID="dsfelulvizsg" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsfelulvizsg" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <uc:FelulvizsgFrame ID="FelulvizsgFrameBase" runat="server" />
             </ContentTemplate>
         </ajaxToolkit:TabPanel>
         <ajaxToolkit:TabPanel ID="TabPanelTempControlellKornyezetVizsgalat" runat="server" HeaderText="TabPanelTempControlellKornyezetVizsgalat">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlellKornyezetVizsgalat" runat="server" />
-                <asp:SqlDataSource ID="dskornyvizsg" runat="server"></asp:SqlDataSource>
-                <asp:SqlDataSource ID="dsdolgozoV1" runat="server"></asp:SqlDataSource>
-                <asp:SqlDataSource ID="dsdolgozoV2" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dskornyvizsg" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsdolgozoV1" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsdolgozoV2" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <uc:KornyezetTFrame ID="KornyezetTFrameBase" runat="server" />
             </ContentTemplate>
         </ajaxToolkit:TabPanel>
@@ -326,7 +326,7 @@
                 <asp:Label ID="LabelPostButton" runat="server" />
                 <asp:GridView ID="GridViewUgyanazonHaztartasbanLevoTagok" runat="server" />
                 <asp:Label ID="LabelPostType" runat="server" />
-                <asp:SqlDataSource ID="dsQuestion" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsQuestion" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <asp:ImageButton ID="ImageButtonPostButtonYES" runat="server" OnClick="ImageButtonPostButtonYES_Click" />
                 <asp:ImageButton ID="ImageButtonPostButtonNO" runat="server" />
                 <ajaxToolkit:ModalPopupExtender ID="PopupPost" runat="server" />
@@ -334,14 +334,14 @@
                 <asp:Panel ID="PanelKepviseltek" runat="server" />
                 <asp:Label ID="LabelKepviseltCaption" runat="server" />
                 <asp:CheckBoxList ID="KepviseltekChk" runat="server" />
-                <asp:SqlDataSource ID="SqlDataSourceKepviseltek" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="SqlDataSourceKepviseltek" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <asp:ImageButton ID="ImageButtonKepviseltekYES" runat="server" />
                 <asp:ImageButton ID="ImageButtonKepviseltekNO" runat="server" />
                 <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderKepviseltek" runat="server" />
                 <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
                 <uc:PtellInfo ID="PtellInfoBasic" runat="server" />
                 <uc:PenzugyShortDatas ID="PenzugyShortDatasControl" runat="server" />
-                <asp:SqlDataSource ID="dsEllRSZSUgyfelParam" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsEllRSZSUgyfelParam" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
             </ContentTemplate>
         </ajaxToolkit:TabPanel>
     </ajaxToolkit:TabContainer>

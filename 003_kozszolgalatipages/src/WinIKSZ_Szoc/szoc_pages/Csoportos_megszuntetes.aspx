@@ -23,7 +23,7 @@
                 <asp:BoundField DataField="UgyfelNev" HeaderText="UgyfelNev" />
                 </Columns>
             </asp:GridView>
-            <asp:SqlDataSource ID="DSMaster" runat="server"></asp:SqlDataSource>
+            <asp:SqlDataSource ID="DSMaster" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
         </ContentTemplate>
     </uc:SzukitoControl>
     <uc:BreakLine ID="BreakLine3" runat="server" />

@@ -3,7 +3,7 @@
     <asp:Panel ID="PanelHHH" runat="server" />
     <asp:Panel ID="PanelAdatMegjelenito" runat="server" />
     <asp:GridView ID="GridViewData" runat="server" />
-    <asp:SqlDataSource ID="dsMaster" runat="server" SelectCommand="SELECT U.UgyfelID, U.UgyfelNev FROM SzeUgyfel U WHERE U.KepviseloID = @KepviseloID AND U.UgyfelID <> @UgyfelID AND U.Aktiv = 1 ORDER BY U.UgyfelNev"><SelectParameters><asp:Parameter Name="KepviseloID" /><asp:Parameter Name="UgyfelID" /></SelectParameters></asp:SqlDataSource>
+    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT U.UgyfelID, U.UgyfelNev FROM SzeUgyfel U WHERE U.KepviseloID = @KepviseloID AND U.UgyfelID <> @UgyfelID AND U.Aktiv = 1 ORDER BY U.UgyfelNev"><SelectParameters><asp:Parameter Name="KepviseloID" /><asp:Parameter Name="UgyfelID" /></SelectParameters></asp:SqlDataSource>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />
     <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
         <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">

@@ -25,7 +25,7 @@
                 <asp:BoundField DataField="HH_v_HHH" HeaderText="HH_v_HHH" />
                 </Columns>
             </asp:GridView>
-            <asp:SqlDataSource ID="quMaster" runat="server" SelectCommand="SELECT T.KerelemID, CONVERT(VARCHAR(10), T.BeadasDatuma, 102) AS BeadasDatuma, T.Ugyiratszam, uf.UgyfelNev, EF.EllFormaTeljesNev AS Ellatas, uj.Jogcim, T.Allapot, '~/images_elemek/KSZH_' + CASE T.Allapot WHEN 'E' THEN 'PURPLE' WHEN 'N' THEN 'RED' ELSE 'GREEN' END + '_24_24.png' AS URL, (SELECT TOP 1 H.HH_v_HHH FROM SzeUgyfelHHH H WHERE H.UgyfelID = T.UgyfelID ORDER BY H.ErvenyessegKezdete DESC) AS HH_v_HHH FROM EllKerelem T LEFT OUTER JOIN EllForma EF ON T.EllFormaID = EF.EllFormaID LEFT OUTER JOIN EllJogcim uj ON T.JogcimID = uj.JogcimID LEFT OUTER JOIN SzeUgyfel uf ON T.UgyfelID = uf.UgyfelID WHERE (T.JogcimID IS NULL OR uj.JogcimID IS NOT NULL) AND T.Rontott = @Rontott AND T.ModulID = @ModulID AND (EF.DBTipus = 2 OR EF.DBTipus = @DBTipus) ORDER BY T.KerelemID DESC">
+            <asp:SqlDataSource ID="quMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT T.KerelemID, CONVERT(VARCHAR(10), T.BeadasDatuma, 102) AS BeadasDatuma, T.Ugyiratszam, uf.UgyfelNev, EF.EllFormaTeljesNev AS Ellatas, uj.Jogcim, T.Allapot, '~/images_elemek/KSZH_' + CASE T.Allapot WHEN 'E' THEN 'PURPLE' WHEN 'N' THEN 'RED' ELSE 'GREEN' END + '_24_24.png' AS URL, (SELECT TOP 1 H.HH_v_HHH FROM SzeUgyfelHHH H WHERE H.UgyfelID = T.UgyfelID ORDER BY H.ErvenyessegKezdete DESC) AS HH_v_HHH FROM EllKerelem T LEFT OUTER JOIN EllForma EF ON T.EllFormaID = EF.EllFormaID LEFT OUTER JOIN EllJogcim uj ON T.JogcimID = uj.JogcimID LEFT OUTER JOIN SzeUgyfel uf ON T.UgyfelID = uf.UgyfelID WHERE (T.JogcimID IS NULL OR uj.JogcimID IS NOT NULL) AND T.Rontott = @Rontott AND T.ModulID = @ModulID AND (EF.DBTipus = 2 OR EF.DBTipus = @DBTipus) ORDER BY T.KerelemID DESC">
                 <SelectParameters>
                     <asp:Parameter Name="ModulID" />
                     <asp:Parameter Name="DBTipus" />
@@ -37,7 +37,7 @@
     <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
         <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">
             <ContentTemplate>
-                <asp:SqlDataSource ID="dsElutasitasOka" runat="server" SelectCommand="SELECT O.ID, O.NEV FROM EllElutasitasOka O LEFT OUTER JOIN EllForma F ON O.EllFormaID = F.EllFormaID WHERE (F.DBTipus IS NULL OR F.DBTipus IN (2, @DBTipus)) AND (ISNULL(O.EllFormaID, @EllFormaID) = @EllFormaID OR @EllFormaID = 0) ORDER BY O.NEV">
+                <asp:SqlDataSource ID="dsElutasitasOka" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT O.ID, O.NEV FROM EllElutasitasOka O LEFT OUTER JOIN EllForma F ON O.EllFormaID = F.EllFormaID WHERE (F.DBTipus IS NULL OR F.DBTipus IN (2, @DBTipus)) AND (ISNULL(O.EllFormaID, @EllFormaID) = @EllFormaID OR @EllFormaID = 0) ORDER BY O.NEV">
                     <SelectParameters>
                         <asp:Parameter Name="DBTipus" />
                         <asp:Parameter Name="EllFormaID" />

@@ -4,7 +4,7 @@
     <asp:Panel ID="PanelAdatMegjelenito" runat="server" />
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
     <asp:GridView ID="GridViewMaster" runat="server" />
-    <asp:SqlDataSource ID="dsMaster" runat="server"></asp:SqlDataSource>
+    <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />
     <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">
         <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="TabPanel1">

@@ -31,7 +31,7 @@
                 <asp:BoundField DataField="MegszunesDatuma" HeaderText="MegszunesDatuma" />
                 </Columns>
             </asp:GridView>
-            <asp:SqlDataSource ID="qMaster" runat="server" SelectCommand="SELECT * FROM (SELECT F.FelvetelID, F.ModulID, F.EllformaID, F.UgyintezoID, CONVERT(VARCHAR(10), F.FelvetelDatuma, 102) AS FelvetelDatuma, F.FelvUgyiratszam, U.UgyfelNev, EF.EllFormaTeljesNev AS Ellatas, J.Jogcim, CONVERT(VARCHAR(10), F.FolyositasDatum, 102) AS FolyositasDatum, CONVERT(VARCHAR(10), F.MegszunesDatuma, 102) AS MegszunesDatuma, F.KikuldDatuma, F.AtvetelDatuma, F.Kikuld2Datuma, F.Atvetel2Datuma FROM EllFelvetel F LEFT OUTER JOIN EllForma EF ON F.EllFormaID = EF.EllFormaID LEFT OUTER JOIN EllJogcim J ON F.JogcimID = J.JogcimID LEFT OUTER JOIN SzeUgyfel U ON F.UgyfelID = U.UgyfelID WHERE F.Rontott = @Rontott @Aktiv AND (EF.DBTipus = 2 OR EF.DBTipus = @DBTipus)) F where ModulID = @ModulID ORDER BY FelvetelID DESC">
+            <asp:SqlDataSource ID="qMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT * FROM (SELECT F.FelvetelID, F.ModulID, F.EllformaID, F.UgyintezoID, CONVERT(VARCHAR(10), F.FelvetelDatuma, 102) AS FelvetelDatuma, F.FelvUgyiratszam, U.UgyfelNev, EF.EllFormaTeljesNev AS Ellatas, J.Jogcim, CONVERT(VARCHAR(10), F.FolyositasDatum, 102) AS FolyositasDatum, CONVERT(VARCHAR(10), F.MegszunesDatuma, 102) AS MegszunesDatuma, F.KikuldDatuma, F.AtvetelDatuma, F.Kikuld2Datuma, F.Atvetel2Datuma FROM EllFelvetel F LEFT OUTER JOIN EllForma EF ON F.EllFormaID = EF.EllFormaID LEFT OUTER JOIN EllJogcim J ON F.JogcimID = J.JogcimID LEFT OUTER JOIN SzeUgyfel U ON F.UgyfelID = U.UgyfelID WHERE F.Rontott = @Rontott @Aktiv AND (EF.DBTipus = 2 OR EF.DBTipus = @DBTipus)) F where ModulID = @ModulID ORDER BY FelvetelID DESC">
                 <SelectParameters>
                     <asp:Parameter Name="modulid" />
                     <asp:Parameter Name="DBTipus" />
@@ -147,7 +147,7 @@
                 <uc:InputTextSimple ID="InputTextSimpleMegszunteto" runat="server" />
                 <asp:Label ID="LabelMegszOkaID" runat="server" />
                 <asp:DropDownList ID="DropDownListMegszOkaID" runat="server" />
-                <asp:SqlDataSource ID="DSMegszOka" runat="server" SelectCommand="SELECT M.MegszOkaID, M.MegszuntetesOka FROM EllMegszuntetesOka M LEFT OUTER JOIN EllForma F ON M.EllFormaID = F.EllFormaID WHERE M.Aktiv = 1 AND (F.DBTipus IS NULL OR F.DBTipus IN (2, @DBTipus)) AND (ISNULL(M.EllFormaID, @EllFormaID) = @EllFormaID OR @EllFormaID = 0) ORDER BY M.MegszuntetesOka"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="DSMegszOka" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT M.MegszOkaID, M.MegszuntetesOka FROM EllMegszuntetesOka M LEFT OUTER JOIN EllForma F ON M.EllFormaID = F.EllFormaID WHERE M.Aktiv = 1 AND (F.DBTipus IS NULL OR F.DBTipus IN (2, @DBTipus)) AND (ISNULL(M.EllFormaID, @EllFormaID) = @EllFormaID OR @EllFormaID = 0) ORDER BY M.MegszuntetesOka"></asp:SqlDataSource>
                 <uc:MessageControl ID="MessageControlMegszOkaID" runat="server" />
                 <BelneDex:TextBoxDB ID="TextBoxDBMegszPenznemID" runat="server" />
                 <uc:EgyFoJovExtendedControl ID="EgyFoJovExtendedControlMegsz" runat="server" />
@@ -234,7 +234,7 @@
         <ajaxToolkit:TabPanel ID="TabPanelTempControlEllEloiras" runat="server" HeaderText="TabPanelTempControlEllEloiras">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlEloiras" runat="server" />
-                <asp:SqlDataSource ID="dsEloiras" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsEloiras" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <asp:Panel ID="TempControlokEloiras" runat="server" />
                 <asp:Label ID="LabelEloirasDatum" runat="server" />
                 <asp:RequiredFieldValidator ID="RequiredFieldValidatorEloirasDatum" runat="server" ControlToValidate="TextBoxDBEloirasDatum" Display="None" />
@@ -254,14 +254,14 @@
         <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyPenzugy" runat="server" HeaderText="TabPanelTempControlPugyPenzugy">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlPenzugy" runat="server" />
-                <asp:SqlDataSource ID="dspenzugy" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dspenzugy" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <uc:PugyControl ID="PugyControlBase" runat="server" />
             </ContentTemplate>
         </ajaxToolkit:TabPanel>
         <ajaxToolkit:TabPanel ID="TabPanelTempControlEllSzunet" runat="server" HeaderText="TabPanelTempControlEllSzunet">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlSzunet" runat="server" />
-                <asp:SqlDataSource ID="dsSzunet" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsSzunet" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <asp:Panel ID="TempControlokSzunet" runat="server" />
                 <uc:MessageControl ID="MessageControlSzuneteles" runat="server" />
                 <uc:InputDate ID="InputDateKezdete" runat="server" />
@@ -302,15 +302,15 @@
         <ajaxToolkit:TabPanel ID="TabPanelTempControlPugyLevonas" runat="server" HeaderText="TabPanelTempControlPugyLevonas">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlPugyLevonas" runat="server" />
-                <asp:SqlDataSource ID="dsLevonas" runat="server"></asp:SqlDataSource>
-                <asp:SqlDataSource ID="dslevtipus" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsLevonas" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dslevtipus" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <uc:LevonasControl ID="LevonasControlBase" runat="server" />
             </ContentTemplate>
         </ajaxToolkit:TabPanel>
         <ajaxToolkit:TabPanel ID="TabPanelTempControlEllFelulvizsgalat" runat="server" HeaderText="TabPanelTempControlEllFelulvizsgalat">
             <ContentTemplate>
                 <uc:TempControl ID="TempControlEllFelulvizsgalat" runat="server" />
-                <asp:SqlDataSource ID="dsfelulvizsg" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsfelulvizsg" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <uc:FelulvizsgFrame ID="FelulvizsgFrameBase" runat="server" />
             </ContentTemplate>
         </ajaxToolkit:TabPanel>
@@ -322,7 +322,7 @@
                 <asp:Label ID="LabelPostButton" runat="server" />
                 <asp:GridView ID="GridViewUgyanazonHaztartasbanLevoTagok" runat="server" />
                 <asp:Label ID="LabelPostType" runat="server" />
-                <asp:SqlDataSource ID="dsQuestion" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="dsQuestion" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <asp:ImageButton ID="ImageButtonPostButtonYES" runat="server" OnClick="ImageButtonPostButtonYES_Click" />
                 <asp:ImageButton ID="ImageButtonPostButtonNO" runat="server" />
                 <ajaxToolkit:ModalPopupExtender ID="PopupPost" runat="server" />
@@ -330,7 +330,7 @@
                 <asp:Panel ID="PanelKepviseltek" runat="server" />
                 <asp:Label ID="LabelKepviseltCaption" runat="server" />
                 <asp:CheckBoxList ID="KepviseltekChk" runat="server" />
-                <asp:SqlDataSource ID="SqlDataSourceKepviseltek" runat="server"></asp:SqlDataSource>
+                <asp:SqlDataSource ID="SqlDataSourceKepviseltek" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
                 <asp:ImageButton ID="ImageButtonKepviseltekYES" runat="server" />
                 <asp:ImageButton ID="ImageButtonKepviseltekNO" runat="server" />
                 <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderKepviseltek" runat="server" />
