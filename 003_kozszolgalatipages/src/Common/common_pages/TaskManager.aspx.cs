@@ -231,7 +231,7 @@ namespace kozszolgalati.pages.Common.common_pages {
         private void ImageButtoRefresh_Click(object sender, ImageClickEventArgs e) {
             InputDateBeiginDate.Text = InputDateEndDate.Text = InputDateReallyEndDate.Text = InputDateReadyDate.Text = StringFunctions.DateAndAgeFunctions.formatDateNow(true);
            
-            InputDropDownSimpleUserName.SelectedIndex = InputDropDownSimpleAccepter.SelectedIndex;
+            InputDropDownSimpleUserName.Value = InputDropDownSimpleAccepter.Value;
             InputDropDownSimplePRGType.SelectedIndex = 1;
             GraphicalCheckBoxNowInProgress.Checked = false;
             GraphicalChecReady.Checked = GraphicalCheckBoxReadyForTest.Checked = true;
