@@ -30,9 +30,10 @@
                 <asp:BoundField DataField="Jogcim" HeaderText="Jogcim" />
                 <asp:BoundField DataField="FolyositasDatum" HeaderText="FolyositasDatum" />
                 <asp:BoundField DataField="MegszunesDatuma" HeaderText="MegszunesDatuma" />
+                <asp:ImageField DataImageUrlField="URL" HeaderText="URL" />
                 </Columns>
             </asp:GridView>
-            <asp:SqlDataSource ID="qMaster" runat="server" SelectCommand="SELECT F.FelvetelID, CONVERT(VARCHAR(10), F.FelvetelDatuma, 102) AS FelvetelDatuma, F.FelvUgyiratszam, U.UgyfelNev, EF.EllFormaTeljesNev AS Ellatas, J.Jogcim, CONVERT(VARCHAR(10), F.FolyositasDatum, 102) AS FolyositasDatum, CONVERT(VARCHAR(10), F.MegszunesDatuma, 102) AS MegszunesDatuma FROM EllFelvetel F LEFT OUTER JOIN EllForma EF ON F.EllFormaID = EF.EllFormaID LEFT OUTER JOIN EllJogcim J ON F.JogcimID = J.JogcimID LEFT OUTER JOIN SzeUgyfel U ON F.UgyfelID = U.UgyfelID WHERE F.ModulID = @ModulID AND F.Rontott = 0 AND (@Elo) ORDER BY F.FelvetelID DESC">
+            <asp:SqlDataSource ID="qMaster" runat="server" SelectCommand="SELECT F.FelvetelID, CONVERT(VARCHAR(10), F.FelvetelDatuma, 102) AS FelvetelDatuma, F.FelvUgyiratszam, U.UgyfelNev, EF.EllFormaTeljesNev AS Ellatas, J.Jogcim, CONVERT(VARCHAR(10), F.FolyositasDatum, 102) AS FolyositasDatum, CONVERT(VARCHAR(10), F.MegszunesDatuma, 102) AS MegszunesDatuma, '~/images_elemek/KSZH_TAMOGATAS_' + CASE WHEN J.Folyositas = 'E' THEN 'GRAY' WHEN F.Megszunt = 1 THEN 'RED' WHEN dbo.szunetel(F.FelvetelID, GETDATE()) = 1 THEN 'GREEN' ELSE 'PURPLE' END + '.png' AS URL FROM EllFelvetel F LEFT OUTER JOIN EllForma EF ON F.EllFormaID = EF.EllFormaID LEFT OUTER JOIN EllJogcim J ON F.JogcimID = J.JogcimID LEFT OUTER JOIN SzeUgyfel U ON F.UgyfelID = U.UgyfelID WHERE F.ModulID = @ModulID AND F.Rontott = 0 AND (@Elo) ORDER BY F.FelvetelID DESC">
                 <SelectParameters>
                     <asp:Parameter Name="ModulID" />
                 </SelectParameters>
