@@ -8,6 +8,10 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 
+// The site tests start hosts that compile their pages with Mono's compiler: one at a time, so that no request waits
+// behind another host's compilations past its timeout.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Enterprise.Tests
 {
     /// <summary>Serves a site folder with the README's host on a free loopback port, for one test class.</summary>
