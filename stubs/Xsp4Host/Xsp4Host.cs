@@ -59,8 +59,16 @@ namespace Xsp4Host
                 catch (Exception ex)
                 {
                     Console.Error.WriteLine(ex);
-                    context.Response.StatusCode = 500;
-                    context.Response.Close();
+                    try
+                    {
+                        context.Response.StatusCode = 500;
+                        context.Response.Close();
+                    }
+                    catch (Exception answer) when (answer is InvalidOperationException || answer is HttpListenerException || answer is ObjectDisposedException)
+                    {
+                        // The answer had begun, or the client has gone: this request ends here, the host goes on.
+                        context.Response.Abort();
+                    }
                 }
             }
         }
@@ -162,8 +170,17 @@ namespace Xsp4Host
             }
             byte[] data = m_Output.ToArray();
             response.ContentLength64 = data.Length;
-            response.OutputStream.Write(data, 0, data.Length);
-            response.Close();
+            try
+            {
+                response.OutputStream.Write(data, 0, data.Length);
+                response.Close();
+            }
+            catch (Exception ex) when (ex is HttpListenerException || ex is IOException || ex is ObjectDisposedException)
+            {
+                // The client dropped its connection: its answer ends here, and the host serves the next request.
+                Console.Error.WriteLine("Answer to " + m_Context.Request.RawUrl + " not sent: " + ex.Message);
+                response.Abort();
+            }
         }
     }
 }
