@@ -1,0 +1,1 @@
+<%@ Page Language="C#" MasterPageFile="~/pages/WinIKSZ_Szoc/report/ReportMaster.Master" AutoEventWireup="true" Inherits="kozszolgalati.pages.WinIKSZ_Szoc.report.PenzFelhasznalasHaviReport" %>
