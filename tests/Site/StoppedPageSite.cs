@@ -58,12 +58,14 @@ namespace Enterprise.Tests.Site
                 .Select(f => f.Substring(src.Length + 1))
                 .Where(f => f.Contains(Path.DirectorySeparatorChar))
                 .Concat(new[] { "WinIKSZ_Szoc/TamogatasokKeres.aspx", "WinIKSZ_Szoc/Listazas/ListakJaras.aspx",
-                    "WinIKSZ_Szoc/Listazas/EllatottakNyilv.aspx", "Common/common_pages/TaskManager.aspx" })
+                    "WinIKSZ_Szoc/Listazas/EllatottakNyilv.aspx", "Common/common_pages/TaskManager.aspx",
+                    "WinIKSZ_Szoc/report/JarasListakrpt.aspx" })
                 .ToArray();
             string root = SiteHost.TempSite("Tamogatasok.aspx", TamogatasokKeresSiteTests.Page, markup);
             File.WriteAllText(Path.Combine(root, "Listak.aspx"), ListakJarasSiteTests.Page);
             File.WriteAllText(Path.Combine(root, "Ellatottak.aspx"), EllatottakNyilvSiteTests.Page);
             File.WriteAllText(Path.Combine(root, "Feladatok.aspx"), TaskManagerSiteTests.Page);
+            File.WriteAllText(Path.Combine(root, "Riport.aspx"), ReportMasterSiteTests.Page);
             foreach (string master in Directory.GetFiles(src, "*.Master"))
                 File.Copy(master, Path.Combine(root, Path.GetFileName(master)));
             string config = Path.Combine(SiteHost.RepositoryRoot(), "003_kozszolgalatipages", "siteconfig");

@@ -6,7 +6,7 @@
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server">
         <ContentTemplate>
             <asp:GridView ID="GridViewHaztartas" runat="server" DataKeyNames="HaztartasID" />
-            <asp:SqlDataSource ID="dsHaztartas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT H.* FROM SzeHaztartas H" />
+            <asp:SqlDataSource ID="dsHaztartas" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT H.* FROM SzeHaztartas H WHERE 1=1 ORDER BY H.HaztartasID" />
         </ContentTemplate>
     </uc:SzukitoControl>
     <asp:Panel ID="PanelMasterAdatok" runat="server" />
