@@ -1,0 +1,4 @@
+<%@ Page Language="C#" MasterPageFile="~/pages/WinIKSZ_Szoc/report/ReportMaster.Master" AutoEventWireup="true" Inherits="kozszolgalati.pages.WinIKSZ_Penzugy.report.EgyszeruKPRpt_CimletJegyzekOssz" %>
+<asp:Content ID="ContentContentPlaceHolder1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:Label ID="Labelalairasok" runat="server" />
+</asp:Content>
