@@ -1,5 +1,4 @@
 using System;
-using kozszolgalati.pages.WinIKSZ_Szoc.report;
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
 {
