@@ -1,4 +1,5 @@
 using System;
+using static Fuggvenyek.Constants;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;
 
 namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
@@ -21,6 +22,11 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
             setParameters();
             // CimzettUgyfelID keeps payees of the same name apart in the order; it is not shown.
             setReport("Átadás-átvételi jegyzék", fieldnames, fields, fieldwidths, fieldsgroup, "CimzettUgyfelNev, CimzettUgyfelID, rank");
+            // The birth dates and the due date come as dates; the other lists' dates are text
+            // (convert 102) in their queries.
+            MyMasterPage.setDatumFormatum(1, DateFormat.SHORT);
+            MyMasterPage.setDatumFormatum(10, DateFormat.SHORT);
+            MyMasterPage.setDatumFormatum(12, DateFormat.SHORT);
             MyMasterPage.setNumberFormat(5, ReportMaster.NumberFormatType.DOUBLEFT);
             MyMasterPage.setNumberFormat(11, ReportMaster.NumberFormatType.DOUBLEFT);
             setSummary();

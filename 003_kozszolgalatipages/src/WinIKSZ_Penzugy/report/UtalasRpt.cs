@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using System.Data;
 using Fuggvenyek;
-using static Fuggvenyek.Constants;
 using kozszolgalati.pages.WinIKSZ_Szoc.report;
 using static kozszolgalati.Classes.ServerVariables;
 
@@ -73,7 +72,6 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                 fieldsgroupStyle[szintek - 1] = "";
                 MyMasterPage.setField(fieldnames, fields, fieldwidths, null, fieldsgroup, fieldsgroupStyle, rowsStyleHeadOrData);
             }
-            MyMasterPage.setDatumFormatumAllColumns(DateFormat.SHORT);
 
             MyMasterPage.setCommandstring(commandString);
             MyMasterPage.setParameterek(commandParameters);
