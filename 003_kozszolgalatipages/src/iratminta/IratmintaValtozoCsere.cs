@@ -180,7 +180,7 @@ namespace kozszolgalati.pages.iratminta
         /// </summary>
         private static String IratmintaValtozoCsereNyilvatartoLap(Page page, int modul, int felvetelId, int ugyfelId, int ellatasId)
         {
-            var irat = new IratmintaValtozoCsere(page, modul, felvetelId, ugyfelId, ellatasId);
+            var irat = new IratmintaValtozoCsere(page, modul, felvetelId, ugyfelId, EllFormaID: ellatasId);
             irat.fill();
             return irat.saveContent();
         }

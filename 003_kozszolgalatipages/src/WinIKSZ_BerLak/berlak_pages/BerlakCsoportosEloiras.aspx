@@ -27,7 +27,7 @@
                                 <asp:BoundField DataField="BerlesDatum" HeaderText="Bérbeadás" SortExpression="BerlesDatum" />
                             </Columns>
                         </asp:GridView>
-                        <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT BA.ID, U.UgyfelNev, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, J.Megnevezes AS Jogcim, BA.BerlesDatum FROM BerLakBerbeAdas BA LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID LEFT OUTER JOIN BerLakLakasok L ON BA.LakasID=L.ID LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID LEFT OUTER JOIN BerLakJogcim J ON BA.JogcimID=J.ID WHERE 1=1" />
+                        <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>" SelectCommand="SELECT BA.ID, U.UgyfelNev, ISNULL(CU.UtcaNev+ISNULL(' '+L.HazSz,''),L.Helyrajziszam) AS Cim, J.Megnevezes AS Jogcim, BA.BerlesDatum FROM BerLakBerbeAdas BA LEFT OUTER JOIN SzeUgyfel U ON BA.UgyfelID=U.UgyfelID LEFT OUTER JOIN BerLakLakasok L ON BA.LakasID=L.ID LEFT OUTER JOIN BerLakasView BL ON BA.LakasID=BL.ID LEFT OUTER JOIN CimUtca CU ON L.UtcaID=CU.UtcaID LEFT OUTER JOIN BerLakJogcim J ON BA.JogcimID=J.ID WHERE 1=1" />
                     </ContentTemplate>
                 </uc:SzukitoControl>
             </asp:Panel>

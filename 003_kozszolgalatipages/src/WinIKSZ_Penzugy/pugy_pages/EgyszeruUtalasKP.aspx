@@ -34,7 +34,7 @@
                             <asp:ListItem Value="0" Text="Kifizetési jegyzék" />
                             <asp:ListItem Value="1" Text="Kifizetési jegyzék (tömör)" />
                             <asp:ListItem Value="2" Text="Címletjegyzék" />
-                            <asp:ListItem Value="3" Text="Címletjegyzék összesítő" />
+                            <asp:ListItem Value="3" Text="Kifizetési jegyzék levonásokkal" />
                         </asp:RadioButtonList>
                         <BelneDex:GraphicalCheckBox ID="GraphicalCheckBoxOsszesen" runat="server" />
                         <asp:Label ID="LabelCaptionNyomtatvany" runat="server" />
