@@ -8,7 +8,8 @@ namespace Enterprise.Tests.Penzugy
     /// <summary>
     /// The cash payment list (~/pages/WinIKSZ_Penzugy/report/EgyszeruKPRpt_KifJegyz.aspx) through its own markup
     /// and ReportMaster, with the site's settings: a test page stores a list query as the transfer pages do
-    /// (Store.storeReportParams, module 14), runs the list and writes the columns it handed its master.
+    /// (Store.storeReportParams, module 14), runs the list (its master stops at the database) and writes the columns it
+    /// handed its master.
     /// </summary>
     public class TransferReportsTests
     {
@@ -19,7 +20,7 @@ namespace Enterprise.Tests.Penzugy
             "  Session[kozszolgalati.pages.KSZH_Future.SESSION_MODULID] = \"14\";\n" +
             "  kozszolgalati.Classes.ServerVariables.Store.storeReportParams(this, \"\", \"14\", new System.Data.SqlClient.SqlCommand(Request[\"sql\"]));\n" +
             "  var page = (Page)System.Web.Compilation.BuildManager.CreateInstanceFromVirtualPath(\"~/pages/WinIKSZ_Penzugy/report/EgyszeruKPRpt_KifJegyz.aspx\", typeof(Page));\n" +
-            "  Server.Execute(page, new System.IO.StringWriter(), false);\n" +
+            "  try { Server.Execute(page, new System.IO.StringWriter(), false); } catch (HttpException) { } // the master runs the query: no SQL Server here\n" +
             "  var fields = (string[])typeof(kozszolgalati.pages.WinIKSZ_Szoc.report.ReportMaster).GetField(\"fields\", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page.Master);\n" +
             "  Response.Clear(); Response.Write(\"[\" + string.Join(\",\", fields) + \"]\"); Response.End(); }\n" +
             "</script>\n";
