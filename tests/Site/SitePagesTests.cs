@@ -26,7 +26,7 @@ namespace Enterprise.Tests.Site
         /// <summary>
         /// Pages whose own code stops a browser that comes without sign-in, or without what the page that opens
         /// them puts in the session first (a popup's content, a report's stored query or parameters), with what
-        /// that answer holds: it is their own answer (their code says so), not a fault of the site.
+        /// that answer holds: it is their own answer (their code says so), not a fault of the site, and they must give it.
         /// </summary>
         private static readonly Dictionary<string, string> OwnRefusals = new Dictionary<string, string>
         {
@@ -49,21 +49,22 @@ namespace Enterprise.Tests.Site
             { "pages/WinIKSZ_Penzugy/report/JarasPostaRpt.aspx", "at kozszolgalati.pages.WinIKSZ_Penzugy.report.JarasPostaRpt.setParameters" },
             { "pages/WinIKSZ_Penzugy/report/LevonasokListazasa.aspx", "at kozszolgalati.pages.WinIKSZ_Penzugy.report.LevonasokListazasaRpt.Page_Load" },
             { "pages/WinIKSZ_Szoc/report/ugyfelelofordulas.aspx", "at kozszolgalati.pages.WinIKSZ_Szoc.report.UgyfelElofordulas.setParameters" },
-            // Statistics whose query stands in the page: the report master runs it, and answers the failed connection with
+            // Reports whose query stands in the page: the report master runs it, and answers the failed connection with
             // its own message ("Adatbázis hiba!") in place of the SqlException, to anyone but an administrator.
             { "pages/WinIKSZ_Szoc/report/statbesorolj.aspx", "at kozszolgalati.pages.WinIKSZ_Szoc.report.ReportMaster.generateSource" },
             { "pages/WinIKSZ_Szoc/report/statbesorolszo.aspx", "at kozszolgalati.pages.WinIKSZ_Szoc.report.ReportMaster.generateSource" },
+            { "pages/Common/report/KormanyhivatalLicence.aspx", "at kozszolgalati.pages.WinIKSZ_Szoc.report.ReportMaster.generateSource" },
         };
 
         /// <summary>Null when the answer counts as served, otherwise what was wrong.</summary>
         private static string Fault(string page, HttpStatusCode status, string body)
         {
+            string refusal;
+            if (OwnRefusals.TryGetValue(page, out refusal))
+                return WebUtility.HtmlDecode(body).Contains(refusal) ? null : "does not stop at " + refusal;
             if (status == HttpStatusCode.OK || status == HttpStatusCode.Found)
                 return null;
             if (Regex.IsMatch(body, "SqlException|SNI_ERROR"))
-                return null;
-            string refusal;
-            if (OwnRefusals.TryGetValue(page, out refusal) && WebUtility.HtmlDecode(body).Contains(refusal))
                 return null;
             if (Regex.IsMatch(body, @"HttpParseException|HttpCompileException|Compilation Error|Parser Error|CS\d{4}"))
                 return "markup/compile error: " + Detail(body);

@@ -9,9 +9,8 @@ namespace kozszolgalati.pages.Common.report
 {
     /// <summary>
     /// The list of the government office's licensed users that UsersAndPermissions opens. Its opener stores
-    /// neither a query nor parameters for it, and no file says which users the licence covers, so the page
-    /// hands the master the list's title and the user columns of its sibling (UsersListReport) with an empty
-    /// command: it lists nothing and runs no query of its own.
+    /// nothing for it, so the page runs its own query on the signed-in user's connection: the users that the
+    /// licence counts, read as the admin page's user list reads them, ordered by user name.
     /// </summary>
     public class KormanyhivatalLicence : System.Web.UI.Page
     {
@@ -21,12 +20,16 @@ namespace kozszolgalati.pages.Common.report
         private string[] fields = { "FelhNev", "TeljesNev" };
         private int[] fieldwidths = { 40, 60 };
 
+        private string commandString = @"SELECT FelhNev,TeljesNev
+                FROM AdmUser WHERE UserID>30 AND Visible=1 AND Ervenyesseg>=getDate()";
+
         protected void Page_Load(object sender, EventArgs e)
         {
             MyMasterPage = (ReportMaster)Page.Master;
             MyMasterPage.setTitle_name("Kormányhivatali licences felhasználók");
             MyMasterPage.setField(fieldnames, fields, fieldwidths);
-            MyMasterPage.setCommandstring("");
+            MyMasterPage.setCommandstring(commandString);
+            MyMasterPage.setOrderBy("FelhNev");
         }
     }
 }
