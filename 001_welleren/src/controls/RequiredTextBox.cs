@@ -55,6 +55,11 @@ namespace welleren.controls
             get { return DesignMode; }
         }
 
+        protected override ControlCollection CreateControlCollection()
+        {
+            return new ControlCollection(this);
+        }
+
         [DefaultValue(ErrorProviderType.StillIcon), Category("Validator"),
         Description("The type of visual alert that will be shown when validation fails")]
         public ErrorProviderType ErrorProvider
@@ -117,10 +122,10 @@ namespace welleren.controls
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             this.Controls.Clear();
-            // ControlToValidate needs an ID, so the UniqueID is copied into ID; in a naming
-            // container it then differs from the ID set in markup.
-            this.ID = this.UniqueID;
+            // ControlToValidate needs an ID, so one is generated when none was set in markup.
+            this.EnsureID();
 
             RequiredTextBoxValidator.TextBox = this;
             RequiredTextBoxValidator.ControlToValidate = this.ID;
