@@ -250,6 +250,7 @@ namespace BelneDex
 			set
 			{
 				// Any non-zero value counts as required, not only 1.
+				this.EnsureChildControls();
 				ViewState["Kotelezo"] = value.ToString();
 				Kotelezo_ = value;
 				if (value == 0)
