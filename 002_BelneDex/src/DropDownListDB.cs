@@ -272,6 +272,8 @@ namespace BelneDex
 			for (int i = 0; i < Items.Count; i++)
 			{
 				ListItem item = Items[i];
+				if (!item.Enabled)
+					continue;
 				
 				writer.WriteBeginTag("option");
 
@@ -291,6 +293,8 @@ namespace BelneDex
 				// The value attribute is encoded and the text is HTML-encoded, so item content
 				// cannot break the markup.
 				writer.WriteAttribute("value", item.Value, true);
+				if (Page != null)
+					Page.ClientScript.RegisterForEventValidation(UniqueID, item.Value);
 
 				item.Attributes.Render(writer);
 				writer.Write(">");
