@@ -284,6 +284,7 @@ namespace BelneDex
         public void loadData(String _param)
         {
             TextId = _param;
+            NullProperty = false;
             
             try 
             { 
