@@ -156,8 +156,8 @@ namespace kozszolgalati.pages.CSGYJ.Munka
     private void UgyfelSzoc_Click(object sender, ImageClickEventArgs e)
     {
       // For the multiply disadvantaged status (value "1") a second reason is required when the
-      // first reason's ID is below 4. int.Parse throws if reason one is empty here.
-      if (DropDownListDBHH_v_HHH.SelectedValue.Equals("1") && DropDownListDBHHHOka2.SelectedValue.ToString() == string.Empty && int.Parse(DropDownListDBHHHOka1.SelectedValue.ToString()) < 4)
+      // first reason's ID is below 4 or reason one is empty.
+      if (DropDownListDBHH_v_HHH.SelectedValue.Equals("1") && DropDownListDBHHHOka2.SelectedValue.ToString() == string.Empty && (DropDownListDBHHHOka1.SelectedValue.ToString() == string.Empty || int.Parse(DropDownListDBHHHOka1.SelectedValue.ToString()) < 4))
         MyMasterPage.MasterPage.setLBLMessage("Nem töltötte ki a Hátrányos - Halmozottan Hátrányos Helyzet oka kettőt!", false);
       else
       {
