@@ -28,8 +28,12 @@ namespace kozszolgalati.pages.Common
                                 item.Field<string>("DolgozoNev"),
                                 item.Field<string>("FieldName")
                                 }, false);
-            // The query is lazy, so rows are loaded into new_table only here; CopyToDataTable
-            // throws if source has no rows.
+            // The query is lazy, so rows are loaded into new_table only here; an empty source
+            // yields an empty table with new_table's columns.
+            if (source.Rows.Count == 0)
+            {
+                return new_table.Clone();
+            }
             return test.CopyToDataTable<DataRow>();
         }
 
@@ -89,10 +93,12 @@ namespace kozszolgalati.pages.Common
                 TabContainerChangeNewDatabase.TabIndex = 0;
                 LabelTransferError.Text = "";
             }
-            catch (Exception) 
+            catch (Exception ex) 
             {
+                MyMasterPage.setLBLMessage(ex.Message, false);
+                return;
             }
-            // Any exception above is swallowed, and this line still runs afterwards.
+            // Any exception above is reported and stops the handler before this line.
             ImageButtonChangeNewDatabase.Attributes.Add("Style", "this.disabled = true;");
         }
     }
