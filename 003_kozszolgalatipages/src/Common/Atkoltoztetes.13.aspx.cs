@@ -121,6 +121,11 @@ namespace kozszolgalati.pages.Common
                 // Union on DataRow compares row references, not values, so two rows holding the
                 // same FieldID both survive; the result is a new table sorted by FieldID, which
                 // must be an int column.
+                if (source.Rows.Count == 0 && target.Rows.Count == 0)
+                {
+                    result = source.Clone();
+                    return;
+                }
                 result = (from d in source.AsEnumerable().Union(target.AsEnumerable())
                           orderby d.Field<int>("FieldID")
                           select d).CopyToDataTable();
