@@ -40,8 +40,9 @@ namespace kozszolgalati.pages.Common
                     // Ids are gathered before the keys are rewritten. The PTR queries further down
                     // therefore match the source database's own KerelemID values.
                     string ids = "";
-                    foreach (DataRow row in dtList.Rows)
+                    foreach (DataRow sor in dtList.Rows)
                     {
+                        RegiSor row = new RegiSor(sor);
                         ids += string.Format(",{0}", row["KerelemID"].ToString());
                         // Every copied request is recorded as entered by the user who runs the
                         // move, whatever the source row held.
@@ -248,8 +249,9 @@ namespace kozszolgalati.pages.Common
                         DataTable dtOExp = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(dbcon, strSql, null, null, null, WinIKSZ.TextAdminStatic(Page));
                         if (dtOExp != null && dtOExp.Rows.Count > 0)
                         {
-                            foreach (DataRow row in dtOExp.Rows)
+                            foreach (DataRow sor in dtOExp.Rows)
                             {
+                                RegiSor row = new RegiSor(sor);
                                 foreach (KeyAndTableName kt in adatok.KeyAndTableNames)
                                 {
                                     // Rows arrive here with a null FelvetelID, which ToString
@@ -313,8 +315,9 @@ namespace kozszolgalati.pages.Common
                         DataTable ptrExp = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(dbcon, strSql, null, null, null, WinIKSZ.TextAdminStatic(Page));
                         if (ptrExp != null && ptrExp.Rows.Count > 0)
                         {
-                            foreach (DataRow row in ptrExp.Rows)
+                            foreach (DataRow sor in ptrExp.Rows)
                             {
+                                RegiSor row = new RegiSor(sor);
                                 foreach (KeyAndTableName kt in adatok.KeyAndTableNames)
                                 {
                                     if (kt.TableName.Equals("EllFelvetel") && kt.OldID.Equals(row["FelvetelID"].ToString()))
@@ -383,12 +386,24 @@ namespace kozszolgalati.pages.Common
                     dtList = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(dbcon, strSql, null, null, null, WinIKSZ.TextAdminStatic(Page));
                     if (dtList != null && dtList.Rows.Count > 0)
                     {
-                        foreach (DataRow row in dtList.Rows)
+                        foreach (DataRow sor in dtList.Rows)
                         {
+                            RegiSor row = new RegiSor(sor);
                             foreach (KeyAndTableName kt in adatok.KeyAndTableNames)
                             {
-                                // Only BenyujtoID is remapped through the client mapping. UgyfelID
-                                // appears in the insert column list but is never remapped here.
+                                // BenyujtoID and UgyfelID are both remapped through the client
+                                // mapping.
+                                if (kt.TableName.Equals("SzeUgyfel") && kt.OldID.Equals(row["UgyfelID"].ToString()))
+                                {
+                                    if (!string.IsNullOrEmpty(kt.Value))
+                                    {
+                                        row["UgyfelID"] = kt.Value;
+                                    }
+                                    else
+                                    {
+                                        throw new Exception("Ügyfél hiba!");
+                                    }
+                                }
                                 if (kt.TableName.Equals("SzeUgyfel") && kt.OldID.Equals(row["BenyujtoID"].ToString()))
                                 {
                                     if (!string.IsNullOrEmpty(kt.Value))
