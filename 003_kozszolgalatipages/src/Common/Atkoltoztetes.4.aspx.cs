@@ -37,8 +37,9 @@ namespace kozszolgalati.pages.Common
 					// Substring(1) turns that into "12,40" for the IN clause. Values that do not
 					// parse as long are left out. If none parse, no child table is copied at all.
 					string atvett_IDS = "";
-					foreach (System.Data.DataRow item in atvett.Rows)
+					foreach (System.Data.DataRow sor in atvett.Rows)
 					{
+						RegiSor item = new RegiSor(sor);
 						long felvetelID;
 						if (long.TryParse(item["FelvetelID"].ToString(), out felvetelID))
 						{
@@ -271,8 +272,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable EllEloiras = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (EllEloiras != null && EllEloiras.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in EllEloiras.Rows)
+							foreach (System.Data.DataRow sor in EllEloiras.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -324,8 +326,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable PugyLevonas = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (PugyLevonas != null && PugyLevonas.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in PugyLevonas.Rows)
+							foreach (System.Data.DataRow sor in PugyLevonas.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -400,8 +403,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable EllSzunet = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (EllSzunet != null && EllSzunet.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in EllSzunet.Rows)
+							foreach (System.Data.DataRow sor in EllSzunet.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -440,8 +444,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable EllFelulvizsgalat = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (EllFelulvizsgalat != null && EllFelulvizsgalat.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in EllFelulvizsgalat.Rows)
+							foreach (System.Data.DataRow sor in EllFelulvizsgalat.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
@@ -517,8 +522,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable EllKozgyogy = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (EllKozgyogy != null && EllKozgyogy.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in EllKozgyogy.Rows)
+							foreach (System.Data.DataRow sor in EllKozgyogy.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -548,8 +554,9 @@ namespace kozszolgalati.pages.Common
 							// atvett_IDS. They select the payment splits, transactions and
 							// repayments from the source.
 							string PugyPenzugy_IDS = "";
-							foreach (System.Data.DataRow item in PugyPenzugy.Rows)
+							foreach (System.Data.DataRow sor in PugyPenzugy.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								long pugyID;
 								// Taken before the loop below, although PugyID itself is never
 								// rewritten here.
@@ -653,7 +660,7 @@ namespace kozszolgalati.pages.Common
 							{
 								/*PugyTranzakcio*/
 								queryCommand = string.Format(@"
-                                    SELECT CASE 
+                                    SELECT DISTINCT CASE 
                                         WHEN TR.Utalas_Tipus IS NOT NULL THEN TR.Utalas_Tipus
                                         WHEN TR.Utalas_Tipus IS NULL AND BO.TranzakcioID IS NOT NULL THEN PU.PugyUtalasTipus
                                         ELSE NULL END AS Utalas_Tipus,TR.RogzitoID,BO.TranzakcioID
@@ -661,8 +668,8 @@ namespace kozszolgalati.pages.Common
                                     LEFT OUTER JOIN PugyUtalasTipus PU ON PU.PugyUtalasTipusID=BO.UtalasTipusID
                                     LEFT OUTER JOIN PugyTranzakcio TR ON TR.TranzakcioID=BO.TranzakcioID
                                     WHERE PugyID IN ({0}) AND BO.TranzakcioID IS NOT NULL", PugyPenzugy_IDS.Substring(1));
-								// One transaction can be referenced by several splits. When that
-								// happens, this query returns it once per split.
+								// One transaction can be referenced by several splits. DISTINCT
+								// folds the repeated rows for it into one.
 								System.Data.DataTable PugyTranzakcio = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 								if (PugyTranzakcio != null && PugyTranzakcio.Rows.Count > 0)
 								{
@@ -684,8 +691,9 @@ namespace kozszolgalati.pages.Common
 								System.Data.DataTable PugyPenzugyBontas = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 								if (PugyPenzugyBontas != null && PugyPenzugyBontas.Rows.Count > 0)
 								{
-									foreach (System.Data.DataRow item in PugyPenzugyBontas.Rows)
+									foreach (System.Data.DataRow sor in PugyPenzugyBontas.Rows)
 									{
+										RegiSor item = new RegiSor(sor);
 										/*Itt fel kell cserélni az ID-ket*/
 										foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 										{
@@ -813,8 +821,9 @@ namespace kozszolgalati.pages.Common
 									// Old repayment IDs are collected here for the
 									// Ell_visszafizetve query, which must run against the source.
 									string ELL_Visszafizetendo_IDS = "";
-									foreach (System.Data.DataRow item in ELL_Visszafizetendo.Rows)
+									foreach (System.Data.DataRow sor in ELL_Visszafizetendo.Rows)
 									{
+										RegiSor item = new RegiSor(sor);
 										long visszafizetendoID;
 										if (long.TryParse(item["VisszafizetendoID"].ToString(), out visszafizetendoID))
 										{
@@ -879,8 +888,9 @@ namespace kozszolgalati.pages.Common
 										System.Data.DataTable Ell_visszafizetve = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 										if (Ell_visszafizetve != null && Ell_visszafizetve.Rows.Count > 0)
 										{
-											foreach (System.Data.DataRow item in Ell_visszafizetve.Rows)
+											foreach (System.Data.DataRow sor in Ell_visszafizetve.Rows)
 											{
+												RegiSor item = new RegiSor(sor);
 												/*Itt fel kell cserélni az ID-ket*/
 												foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 												{
@@ -926,8 +936,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable PTREllatas = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (PTREllatas != null && PTREllatas.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in PTREllatas.Rows)
+							foreach (System.Data.DataRow sor in PTREllatas.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -978,8 +989,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable PTRELL = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (PTRELL != null && PTRELL.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in PTRELL.Rows)
+							foreach (System.Data.DataRow sor in PTRELL.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -1075,8 +1087,9 @@ namespace kozszolgalati.pages.Common
 								// CopyToDataTable builds a separate table from the loaded rows,
 								// and the grant IDs are then remapped in that copy.
 								System.Data.DataTable copied_Table = copied_data.CopyToDataTable();
-								foreach (System.Data.DataRow item in copied_Table.Rows)
+								foreach (System.Data.DataRow sor in copied_Table.Rows)
 								{
+									RegiSor item = new RegiSor(sor);
 									/*Itt fel kell cserélni az ID-ket*/
 									foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 									{
@@ -1104,8 +1117,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable PugyVisszaErkezo = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (PugyVisszaErkezo != null && PugyVisszaErkezo.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in PugyVisszaErkezo.Rows)
+							foreach (System.Data.DataRow sor in PugyVisszaErkezo.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								// Returned payouts take the migrating user as their recorder,
 								// although their own recording date is copied as it is.
 								item["RogzitoID"] = inserted_user;
@@ -1182,8 +1196,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable GyHivOtthonTerTam = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (GyHivOtthonTerTam != null && GyHivOtthonTerTam.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in GyHivOtthonTerTam.Rows)
+							foreach (System.Data.DataRow sor in GyHivOtthonTerTam.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -1243,8 +1258,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable GyHivTartasdijMegelloleg = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (GyHivTartasdijMegelloleg != null && GyHivTartasdijMegelloleg.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in GyHivTartasdijMegelloleg.Rows)
+							foreach (System.Data.DataRow sor in GyHivTartasdijMegelloleg.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -1316,8 +1332,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable EllEloirasPlusInfo = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (EllEloirasPlusInfo != null && EllEloirasPlusInfo.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in EllEloirasPlusInfo.Rows)
+							foreach (System.Data.DataRow sor in EllEloirasPlusInfo.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -1356,8 +1373,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable EllSzunetPlusInfo = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (EllSzunetPlusInfo != null && EllSzunetPlusInfo.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in EllSzunetPlusInfo.Rows)
+							foreach (System.Data.DataRow sor in EllSzunetPlusInfo.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -1382,8 +1400,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable EllRSzSParameter = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (EllRSzSParameter != null && EllRSzSParameter.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in EllRSzSParameter.Rows)
+							foreach (System.Data.DataRow sor in EllRSzSParameter.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -1420,8 +1439,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable EllRSZSUgyfelParam = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (EllRSZSUgyfelParam != null && EllRSZSUgyfelParam.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in EllRSZSUgyfelParam.Rows)
+							foreach (System.Data.DataRow sor in EllRSZSUgyfelParam.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -1484,8 +1504,9 @@ namespace kozszolgalati.pages.Common
 						System.Data.DataTable SzeUgyfelJov = Fuggvenyek.DBFuncs.getValueFromSqlCon<System.Data.DataTable>(cone, queryCommand, null, null, null, WinIKSZ.TextAdminStatic(this.Page));
 						if (SzeUgyfelJov != null && SzeUgyfelJov.Rows.Count > 0)
 						{
-							foreach (System.Data.DataRow item in SzeUgyfelJov.Rows)
+							foreach (System.Data.DataRow sor in SzeUgyfelJov.Rows)
 							{
+								RegiSor item = new RegiSor(sor);
 								/*Itt fel kell cserélni az ID-ket*/
 								foreach (KeyAndTableName ioku in adatok.KeyAndTableNames)
 								{
@@ -1537,6 +1558,27 @@ namespace kozszolgalati.pages.Common
 					}/*if (atvett_IDS.Length > 0)*/
 				}/*if (atvett != null && atvett.Rows.Count > 0)*/
 			}/*using (System.Data.SqlClient.SqlConnection cone = new System.Data.SqlClient.SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))*/
+		}
+
+		/// <summary>
+		/// Reads return the values the row held when it was wrapped; writes go to the row itself.
+		/// </summary>
+		private sealed class RegiSor
+		{
+			private readonly System.Data.DataRow sor;
+			private readonly object[] regi;
+
+			public RegiSor(System.Data.DataRow sor)
+			{
+				this.sor = sor;
+				this.regi = sor.ItemArray;
+			}
+
+			public object this[string oszlop]
+			{
+				get { return regi[sor.Table.Columns[oszlop].Ordinal]; }
+				set { sor[oszlop] = value; }
+			}
 		}
 	}
 }
