@@ -28,8 +28,9 @@ namespace kozszolgalati.pages.Common
             {
                 // Each row is rewritten in place, so the same DataTable that was read is the one
                 // passed to transportData.
-                foreach (DataRow ite7 in keyTable7.Rows)
+                foreach (DataRow sor7 in keyTable7.Rows)
                 {
+                    RegiSor ite7 = new RegiSor(sor7);
                     // The recording user is always replaced with the user performing the move,
                     // because the source user's ID has no meaning in the target database.
                     ite7["RogzitoID"] = inserted_user;
@@ -38,7 +39,7 @@ namespace kozszolgalati.pages.Common
                     {
                         // OldID is compared as a string, so the column value is converted with
                         // ToString first. An entry matches only when its TableName is the table
-                        // the column points to, and its OldID equals the current column text.
+                        // the column points to, and its OldID equals the column's source text.
                         if (k.TableName.Equals("SzeUgyfel") && k.OldID.Equals(ite7["UgyfelID"].ToString()))
                         {
                             // A matching entry with a non-empty Value means the referenced record
@@ -135,8 +136,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable8 = adatok.getkeyTable("GyHivBuntetoEljarasok");
             if (keyTable8 != null && keyTable8.Rows.Count > 0)
             {
-                foreach (DataRow ite8 in keyTable8.Rows)
+                foreach (DataRow sor8 in keyTable8.Rows)
                 {
+                    RegiSor ite8 = new RegiSor(sor8);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         // GyermekID points at a client record. An unmapped child stops the run
@@ -165,8 +167,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable9 = adatok.getkeyTable("GyHivCsaladiPotTermMain");
             if (keyTable9 != null && keyTable9.Rows.Count > 0)
             {
-                foreach (DataRow ite9 in keyTable9.Rows)
+                foreach (DataRow sor9 in keyTable9.Rows)
                 {
+                    RegiSor ite9 = new RegiSor(sor9);
                     // The recording user is overwritten before the keys are mapped. Every row of
                     // this table is therefore stamped even when a later mapping throws.
                     ite9["RogzitoID"] = inserted_user;
@@ -254,8 +257,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable10 = adatok.getkeyTable("GyHivCsalFogMain");
             if (keyTable10 != null && keyTable10.Rows.Count > 0)
             {
-                foreach (DataRow ite10 in keyTable10.Rows)
+                foreach (DataRow sor10 in keyTable10.Rows)
                 {
+                    RegiSor ite10 = new RegiSor(sor10);
                     ite10["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -355,8 +359,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable11 = adatok.getkeyTable("GyHivCsalJogallasMain");
             if (keyTable11 != null && keyTable11.Rows.Count > 0)
             {
-                foreach (DataRow ite11 in keyTable11.Rows)
+                foreach (DataRow sor11 in keyTable11.Rows)
                 {
+                    RegiSor ite11 = new RegiSor(sor11);
                     // First pass: only SzervID is rewritten, mapped through JogiSzemely entries.
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
@@ -381,8 +386,9 @@ namespace kozszolgalati.pages.Common
 
                 // Second pass over the same rows. SzervID already holds its new value from the
                 // first pass.
-                foreach (DataRow ite21 in keyTable11.Rows)
+                foreach (DataRow sor21 in keyTable11.Rows)
                 {
+                    RegiSor ite21 = new RegiSor(sor21);
                     // RogzitoID is set only here, so the GyHivJegyzokonyvek call above does not
                     // see the new recording user. Its column list has no RogzitoID anyway.
                     ite21["RogzitoID"] = inserted_user;
@@ -570,8 +576,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable12 = adatok.getkeyTable("GyHivCselKepNemEriTamttDonHozlMain");
             if (keyTable12 != null && keyTable12.Rows.Count > 0)
             {
-                foreach (DataRow ite12 in keyTable12.Rows)
+                foreach (DataRow sor12 in keyTable12.Rows)
                 {
+                    RegiSor ite12 = new RegiSor(sor12);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         // SegitoID is a client reference. An unmapped entry throws the general
@@ -650,7 +657,7 @@ namespace kozszolgalati.pages.Common
                 }
                 // Segito2ID is in the column list but is not remapped above, so whatever value the
                 // row holds is written as it is.
-                string table23bestring = "SegitsegreSzoruloID,SegitoID,SegitoBirHatszama,SegitoBirHatKelte,SegitoBirHatJogeros,KirGyamHatszam,KirGyamHatKelte\r\n                    KirGyamHatJogeros,SegitoBirID,KirGyamID,UgyintID,Datum,Kepviselo1ID,Kepviselo1Titulus,Jellege,Ugycsoportok,CselkReszKorl,CSRKUgycsoportok\r\n                    Segito2ID,KirGyam2Hatszam,KirGyam2Hatszam,KirGyam2HatJogeros,SegitokFeladatMegoszt,TamFelment_A,TamElmozd_B,TamFelfugg_C,TamFelfugg_C\r\n                    TMegsz_A_Datum,TMegsz_A_Indok,TMegsz_A_Szama,TMegsz_A_Kelte,TMegsz_A_Jogeros\r\n                    TMegsz_B_Datum,TMegsz_B_Indok,TMegsz_B_Szama,TMegsz_B_Kelte,TMegsz_B_Jogeros\r\n                    TMegsz_C_Szama,TMegsz_C_Kelte,TMegsz_D_Datum,MasikTamOnKirend,SegitoTipus";
+                string table23bestring = "SegitsegreSzoruloID,SegitoID,SegitoBirHatszama,SegitoBirHatKelte,SegitoBirHatJogeros,KirGyamHatszam,KirGyamHatKelte\r\n                    KirGyamHatJogeros,SegitoBirID,KirGyamID,UgyintID,Datum,Kepviselo1ID,Kepviselo1Titulus,Jellege,Ugycsoportok,CselkReszKorl,CSRKUgycsoportok\r\n                    Segito2ID,KirGyam2Hatszam,KirGyam2HatKelte,KirGyam2HatJogeros,SegitokFeladatMegoszt,TamFelment_A,TamElmozd_B,TamFelfugg_C\r\n                    TMegsz_A_Datum,TMegsz_A_Indok,TMegsz_A_Szama,TMegsz_A_Kelte,TMegsz_A_Jogeros\r\n                    TMegsz_B_Datum,TMegsz_B_Indok,TMegsz_B_Szama,TMegsz_B_Kelte,TMegsz_B_Jogeros\r\n                    TMegsz_C_Szama,TMegsz_C_Kelte,TMegsz_D_Datum,MasikTamOnKirend,SegitoTipus";
                 transportData(con, keyTable12, "GyHivCselKepNemEriTamttDonHozlMain", table23bestring);
             }
             // Child employment permission cases. All references map the same way as in the first
@@ -658,8 +665,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable13 = adatok.getkeyTable("GyHivGyermekFoglalkEngMain");
             if (keyTable13 != null && keyTable13.Rows.Count > 0)
             {
-                foreach (DataRow ite13 in keyTable13.Rows)
+                foreach (DataRow sor13 in keyTable13.Rows)
                 {
+                    RegiSor ite13 = new RegiSor(sor13);
                     ite13["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -741,8 +749,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable14 = adatok.getkeyTable("GyHivIskolaztatasiSzunetMain");
             if (keyTable14 != null && keyTable14.Rows.Count > 0)
             {
-                foreach (DataRow ite14 in keyTable14.Rows)
+                foreach (DataRow sor14 in keyTable14.Rows)
                 {
+                    RegiSor ite14 = new RegiSor(sor14);
                     ite14["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -812,8 +821,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable15 = adatok.getkeyTable("GyHivJognyilCselkepKorlaMain");
             if (keyTable15 != null && keyTable15.Rows.Count > 0)
             {
-                foreach (DataRow ite15 in keyTable15.Rows)
+                foreach (DataRow sor15 in keyTable15.Rows)
                 {
+                    RegiSor ite15 = new RegiSor(sor15);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("SzeUgyfel") && k.OldID.Equals(ite15["UgyfelID"].ToString()))
@@ -876,11 +886,13 @@ namespace kozszolgalati.pages.Common
                 DataTable keyTable16 = adatok.getkeyTable("GyHivNevezettGyamMain");
                 if (keyTable16 != null && keyTable16.Rows.Count > 0)
                 {
-                    foreach (DataRow ite16 in keyTable16.Rows)
+                    foreach (DataRow sor16 in keyTable16.Rows)
                     {
+                        RegiSor ite16 = new RegiSor(sor16);
                         // CsaladID is cleared before the mapping loop. The row is therefore always
                         // written with either a mapped family ID or null, and never with a source
                         // family ID.
+                        string oldCsaladID16 = ite16["CsaladID"].ToString();
                         ite16["CsaladID"] = DBNull.Value;
                         ite16["RogzitoID"] = inserted_user;
                         // SzeUgyfel asszociálása
@@ -921,7 +933,7 @@ namespace kozszolgalati.pages.Common
                             }
                             // The family reference is the one mapping in this method that does not
                             // throw. An empty new value leaves the column null instead.
-                            if (k.TableName.Equals("SzeCsalad") && k.OldID.Equals(ite16["CsaladID"].ToString()))
+                            if (k.TableName.Equals("SzeCsalad") && k.OldID.Equals(oldCsaladID16))
                             {
                                 if (!string.IsNullOrEmpty(k.Value))
                                 {
@@ -955,8 +967,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable17 = adatok.getkeyTable("GyhivOrokbefogadasElott");
             if (keyTable17 != null && keyTable17.Rows.Count > 0)
             {
-                foreach (DataRow ite17 in keyTable17.Rows)
+                foreach (DataRow sor17 in keyTable17.Rows)
                 {
+                    RegiSor ite17 = new RegiSor(sor17);
                     ite17["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -1044,8 +1057,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable18 = adatok.getkeyTable("GyHivSzuloiHazElhagyasMain");
             if (keyTable18 != null && keyTable18.Rows.Count > 0)
             {
-                foreach (DataRow ite18 in keyTable18.Rows)
+                foreach (DataRow sor18 in keyTable18.Rows)
                 {
+                    RegiSor ite18 = new RegiSor(sor18);
                     ite18["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -1128,8 +1142,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable19 = adatok.getkeyTable("GyHivTerhessegetEltitkoloValsaghelyzetbenLevoVarandosAnyaEsSzuletendoGyermekeMain");
             if (keyTable19 != null && keyTable19.Rows.Count > 0)
             {
-                foreach (DataRow ite19 in keyTable19.Rows)
+                foreach (DataRow sor19 in keyTable19.Rows)
                 {
+                    RegiSor ite19 = new RegiSor(sor19);
                     ite19["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -1224,8 +1239,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable20 = adatok.getkeyTable("GyHivVeglKulfTavMain");
             if (keyTable20 != null && keyTable20.Rows.Count > 0)
             {
-                foreach (DataRow ite20 in keyTable20.Rows)
+                foreach (DataRow sor20 in keyTable20.Rows)
                 {
+                    RegiSor ite20 = new RegiSor(sor20);
                     ite20["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -1308,8 +1324,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable21 = adatok.getkeyTable("GyHivVeszUgyfelMain");
             if (keyTable21 != null && keyTable21.Rows.Count > 0)
             {
-                foreach (DataRow ite21 in keyTable21.Rows)
+                foreach (DataRow sor21 in keyTable21.Rows)
                 {
+                    RegiSor ite21 = new RegiSor(sor21);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("SzeUgyfel") && k.OldID.Equals(ite21["UgyfelID"].ToString()))
@@ -1333,8 +1350,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable22 = adatok.getkeyTable("SzeIngatlanCim");
             if (keyTable22 != null && keyTable22.Rows.Count > 0)
             {
-                foreach (DataRow ite22 in keyTable22.Rows)
+                foreach (DataRow sor22 in keyTable22.Rows)
                 {
+                    RegiSor ite22 = new RegiSor(sor22);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("SzeUgyfel") && k.OldID.Equals(ite22["UgyfelID"].ToString()))
@@ -1382,8 +1400,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable23 = adatok.getkeyTable("GyhivGyamKirendeles");
             if (keyTable23 != null && keyTable23.Rows.Count > 0)
             {
-                foreach (DataRow ite23 in keyTable23.Rows)
+                foreach (DataRow sor23 in keyTable23.Rows)
                 {
+                    RegiSor ite23 = new RegiSor(sor23);
                     ite23["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -1442,8 +1461,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable24 = adatok.getkeyTable("GyHivIgazolatlanJelzesek");
             if (keyTable24 != null && keyTable24.Rows.Count > 0)
             {
-                foreach (DataRow ite24 in keyTable24.Rows)
+                foreach (DataRow sor24 in keyTable24.Rows)
                 {
+                    RegiSor ite24 = new RegiSor(sor24);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("SzeUgyfel") && k.OldID.Equals(ite24["UgyfelID"].ToString()))
@@ -1491,8 +1511,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable25 = adatok.getkeyTable("GyHivHazKotEng");
             if (keyTable25 != null && keyTable25.Rows.Count > 0)
             {
-                foreach (DataRow ite25 in keyTable25.Rows)
+                foreach (DataRow sor25 in keyTable25.Rows)
                 {
+                    RegiSor ite25 = new RegiSor(sor25);
                     ite25["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -1574,8 +1595,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable26 = adatok.getkeyTable("GyHivCsalBelEr");
             if (keyTable26 != null && keyTable26.Rows.Count > 0)
             {
-                foreach (DataRow ite26 in keyTable26.Rows)
+                foreach (DataRow sor26 in keyTable26.Rows)
                 {
+                    RegiSor ite26 = new RegiSor(sor26);
                     ite26["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -1671,8 +1693,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable27 = adatok.getkeyTable("GyHivOrokbefGyerOrokbefNyilvMain");
             if (keyTable27 != null && keyTable27.Rows.Count > 0)
             {
-                foreach (DataRow ite27 in keyTable27.Rows)
+                foreach (DataRow sor27 in keyTable27.Rows)
                 {
+                    RegiSor ite27 = new RegiSor(sor27);
                     ite27["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -1710,9 +1733,9 @@ namespace kozszolgalati.pages.Common
                                 throw new Exception("Kepviselo2ID hiba!");
                             }
                         }
-                        // AtmNevHatGyHivatalID is mapped through SzeUgyfel entries here, whereas
-                        // HatGyHivatalID maps through JogiSzemely.
-                        if (k.TableName.Equals("SzeUgyfel") && k.OldID.Equals(ite27["AtmNevHatGyHivatalID"].ToString()))
+                        // AtmNevHatGyHivatalID is an office and maps through JogiSzemely entries,
+                        // like HatGyHivatalID.
+                        if (k.TableName.Equals("JogiSzemely") && k.OldID.Equals(ite27["AtmNevHatGyHivatalID"].ToString()))
                         {
                             if (!string.IsNullOrEmpty(k.Value))
                             {
@@ -1791,8 +1814,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable28 = adatok.getkeyTable("GyHivGyamGondAlattMain");
             if (keyTable28 != null && keyTable28.Rows.Count > 0)
             {
-                foreach (DataRow ite28 in keyTable28.Rows)
+                foreach (DataRow sor28 in keyTable28.Rows)
                 {
+                    RegiSor ite28 = new RegiSor(sor28);
                     ite28["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -1889,8 +1913,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable29 = adatok.getkeyTable("GyHivUtogondozoiMain");
             if (keyTable29 != null && keyTable29.Rows.Count > 0)
             {
-                foreach (DataRow ite29 in keyTable29.Rows)
+                foreach (DataRow sor29 in keyTable29.Rows)
                 {
+                    RegiSor ite29 = new RegiSor(sor29);
                     ite29["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -1996,8 +2021,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable30 = adatok.getkeyTable("GyHivNevFelugyeletMain");
             if (keyTable30 != null && keyTable30.Rows.Count > 0)
             {
-                foreach (DataRow ite30 in keyTable30.Rows)
+                foreach (DataRow sor30 in keyTable30.Rows)
                 {
+                    RegiSor ite30 = new RegiSor(sor30);
                     ite30["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -2079,8 +2105,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable31 = adatok.getkeyTable("GyHivIdeiglHatElhMain");
             if (keyTable31 != null && keyTable31.Rows.Count > 0)
             {
-                foreach (DataRow ite31 in keyTable31.Rows)
+                foreach (DataRow sor31 in keyTable31.Rows)
                 {
+                    RegiSor ite31 = new RegiSor(sor31);
                     ite31["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -2243,8 +2270,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable32 = adatok.getkeyTable("GyHivVedelembeVetelMain");
             if (keyTable32 != null && keyTable32.Rows.Count > 0)
             {
-                foreach (DataRow ite32 in keyTable32.Rows)
+                foreach (DataRow sor32 in keyTable32.Rows)
                 {
+                    RegiSor ite32 = new RegiSor(sor32);
                     ite32["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -2421,8 +2449,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable33 = adatok.getkeyTable("GyHivKkVagyoniMain");
             if (keyTable33 != null && keyTable33.Rows.Count > 0)
             {
-                foreach (DataRow ite33 in keyTable33.Rows)
+                foreach (DataRow sor33 in keyTable33.Rows)
                 {
+                    RegiSor ite33 = new RegiSor(sor33);
                     ite33["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -2505,8 +2534,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable34 = adatok.getkeyTable("GyHivGondnoksagMain");
             if (keyTable34 != null && keyTable34.Rows.Count > 0)
             {
-                foreach (DataRow ite34 in keyTable34.Rows)
+                foreach (DataRow sor34 in keyTable34.Rows)
                 {
+                    RegiSor ite34 = new RegiSor(sor34);
                     // Tracks whether SzamadasID received a new ID from a GyHivKkVagyoniMain entry.
                     // Any other outcome leaves it null.
                     bool isNotWritten = true;
@@ -2638,8 +2668,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable35 = adatok.getkeyTable("GyHivNevelesbeVettMain");
             if (keyTable35 != null && keyTable35.Rows.Count > 0)
             {
-                foreach (DataRow ite35 in keyTable35.Rows)
+                foreach (DataRow sor35 in keyTable35.Rows)
                 {
+                    RegiSor ite35 = new RegiSor(sor35);
                     ite35["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -2768,8 +2799,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable36 = adatok.getkeyTable("GyHivNevVetOkok");
             if (keyTable36 != null && keyTable36.Rows.Count > 0)
             {
-                foreach (DataRow ite36 in keyTable36.Rows)
+                foreach (DataRow sor36 in keyTable36.Rows)
                 {
+                    RegiSor ite36 = new RegiSor(sor36);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         // The parent must have been transported above. A matching entry with an
@@ -2806,8 +2838,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable37 = adatok.getkeyTable("GyHivSzuloiKapcsolatt");
             if (keyTable37 != null && keyTable37.Rows.Count > 0)
             {
-                foreach (DataRow ite37 in keyTable37.Rows)
+                foreach (DataRow sor37 in keyTable37.Rows)
                 {
+                    RegiSor ite37 = new RegiSor(sor37);
                     ite37["RogzitoID"] = inserted_user;
                     // SzeUgyfel asszociálása
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
@@ -2914,8 +2947,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable38 = adatok.getkeyTable("GyHivKapcstBirsagok");
             if (keyTable38 != null && keyTable38.Rows.Count > 0)
             {
-                foreach (DataRow ite38 in keyTable38.Rows)
+                foreach (DataRow sor38 in keyTable38.Rows)
                 {
+                    RegiSor ite38 = new RegiSor(sor38);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivSzuloiKapcsolatt") && k.OldID.Equals(ite38["FKID"].ToString()))
@@ -2939,8 +2973,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable39 = adatok.getkeyTable("GyHivGondnoksagGondnKirend");
             if (keyTable39 != null && keyTable39.Rows.Count > 0)
             {
-                foreach (DataRow ite39 in keyTable39.Rows)
+                foreach (DataRow sor39 in keyTable39.Rows)
                 {
+                    RegiSor ite39 = new RegiSor(sor39);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivGondnoksagMain") && k.OldID.Equals(ite39["GKirFKID"].ToString()))
@@ -2975,8 +3010,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable40 = adatok.getkeyTable("GyHivIdeiglHatElhMegv");
             if (keyTable40 != null && keyTable40.Rows.Count > 0)
             {
-                foreach (DataRow ite40 in keyTable40.Rows)
+                foreach (DataRow sor40 in keyTable40.Rows)
                 {
+                    RegiSor ite40 = new RegiSor(sor40);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivIdeiglHatElhMain") && k.OldID.Equals(ite40["IdeiglHatElhID"].ToString()))
@@ -3021,8 +3057,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable41 = adatok.getkeyTable("GyHivUtoGondAnyusDijfizus");
             if (keyTable41 != null && keyTable41.Rows.Count > 0)
             {
-                foreach (DataRow ite41 in keyTable41.Rows)
+                foreach (DataRow sor41 in keyTable41.Rows)
                 {
+                    RegiSor ite41 = new RegiSor(sor41);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivUtogondozoiMain") && k.OldID.Equals(ite41["FKID2"].ToString()))
@@ -3045,8 +3082,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable42 = adatok.getkeyTable("GyHivUtoGondApusDijfizus");
             if (keyTable42 != null && keyTable42.Rows.Count > 0)
             {
-                foreach (DataRow ite42 in keyTable42.Rows)
+                foreach (DataRow sor42 in keyTable42.Rows)
                 {
+                    RegiSor ite42 = new RegiSor(sor42);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivUtogondozoiMain") && k.OldID.Equals(ite42["FKID1"].ToString()))
@@ -3070,8 +3108,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable43 = adatok.getkeyTable("GyHivJognyilCselkepKorlaGondnJavasolt");
             if (keyTable43 != null && keyTable43.Rows.Count > 0)
             {
-                foreach (DataRow ite43 in keyTable43.Rows)
+                foreach (DataRow sor43 in keyTable43.Rows)
                 {
+                    RegiSor ite43 = new RegiSor(sor43);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivJognyilCselkepKorlaMain") && k.OldID.Equals(ite43["FKID"].ToString()))
@@ -3106,8 +3145,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable44 = adatok.getkeyTable("GyHivVedelembeVetelOkok");
             if (keyTable44 != null && keyTable44.Rows.Count > 0)
             {
-                foreach (DataRow ite44 in keyTable44.Rows)
+                foreach (DataRow sor44 in keyTable44.Rows)
                 {
+                    RegiSor ite44 = new RegiSor(sor44);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivVedelembeVetelMain") && k.OldID.Equals(ite44["FVedVetID"].ToString()))
@@ -3142,8 +3182,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable45 = adatok.getkeyTable("GyHivVedVetElrendeltIntezkedesek");
             if (keyTable45 != null && keyTable45.Rows.Count > 0)
             {
-                foreach (DataRow ite45 in keyTable45.Rows)
+                foreach (DataRow sor45 in keyTable45.Rows)
                 {
+                    RegiSor ite45 = new RegiSor(sor45);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivVedelembeVetelMain") && k.OldID.Equals(ite45["FVedVetID"].ToString()))
@@ -3177,8 +3218,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable46 = adatok.getkeyTable("GyHivCsaladiPotlekSzunet");
             if (keyTable46 != null && keyTable46.Rows.Count > 0)
             {
-                foreach (DataRow ite46 in keyTable46.Rows)
+                foreach (DataRow sor46 in keyTable46.Rows)
                 {
+                    RegiSor ite46 = new RegiSor(sor46);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivCsaladiPotTermMain") && k.OldID.Equals(ite46["FKID"].ToString()))
@@ -3202,8 +3244,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable47 = adatok.getkeyTable("GyHivCsaladiPotlekSzamadas");
             if (keyTable47 != null && keyTable47.Rows.Count > 0)
             {
-                foreach (DataRow ite47 in keyTable47.Rows)
+                foreach (DataRow sor47 in keyTable47.Rows)
                 {
+                    RegiSor ite47 = new RegiSor(sor47);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivCsaladiPotTermMain") && k.OldID.Equals(ite47["FKID2"].ToString()))
@@ -3249,8 +3292,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable48 = adatok.getkeyTable("GyHivCsaladiPotlekPenzfelhTerv");
             if (keyTable48 != null && keyTable48.Rows.Count > 0)
             {
-                foreach (DataRow ite48 in keyTable48.Rows)
+                foreach (DataRow sor48 in keyTable48.Rows)
                 {
+                    RegiSor ite48 = new RegiSor(sor48);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivCsaladiPotTermMain") && k.OldID.Equals(ite48["FKID3"].ToString()))
@@ -3284,8 +3328,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable49 = adatok.getkeyTable("GyHivNevVetGondDijak");
             if (keyTable49 != null && keyTable49.Rows.Count > 0)
             {
-                foreach (DataRow ite49 in keyTable49.Rows)
+                foreach (DataRow sor49 in keyTable49.Rows)
                 {
+                    RegiSor ite49 = new RegiSor(sor49);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivNevelesbeVettMain") && k.OldID.Equals(ite49["FNevVetID2"].ToString()))
@@ -3308,8 +3353,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable50 = adatok.getkeyTable("GyHivNevVetGondDijakApa");
             if (keyTable50 != null && keyTable50.Rows.Count > 0)
             {
-                foreach (DataRow ite50 in keyTable50.Rows)
+                foreach (DataRow sor50 in keyTable50.Rows)
                 {
+                    RegiSor ite50 = new RegiSor(sor50);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivNevelesbeVettMain") && k.OldID.Equals(ite50["FNevVetID3"].ToString()))
@@ -3333,8 +3379,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable51 = adatok.getkeyTable("GyHivNevVetGondDijakEgyeb");
             if (keyTable51 != null && keyTable51.Rows.Count > 0)
             {
-                foreach (DataRow ite51 in keyTable51.Rows)
+                foreach (DataRow sor51 in keyTable51.Rows)
                 {
+                    RegiSor ite51 = new RegiSor(sor51);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivNevelesbeVettMain") && k.OldID.Equals(ite51["FNevVetID4"].ToString()))
@@ -3379,8 +3426,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable52 = adatok.getkeyTable("GyHivNevVetSzamadas");
             if (keyTable52 != null && keyTable52.Rows.Count > 0)
             {
-                foreach (DataRow ite52 in keyTable52.Rows)
+                foreach (DataRow sor52 in keyTable52.Rows)
                 {
+                    RegiSor ite52 = new RegiSor(sor52);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         if (k.TableName.Equals("GyHivNevelesbeVettMain") && k.OldID.Equals(ite52["FNevelesVetID"].ToString()))
@@ -3416,8 +3464,9 @@ namespace kozszolgalati.pages.Common
             DataTable keyTable53 = adatok.getkeyTable("GyHivFelulv");
             if (keyTable53 != null && keyTable53.Rows.Count > 0)
             {
-                foreach (DataRow ite53 in keyTable53.Rows)
+                foreach (DataRow sor53 in keyTable53.Rows)
                 {
+                    RegiSor ite53 = new RegiSor(sor53);
                     foreach (Atkoltoztetes.KeyAndTableName k in adatok.KeyAndTableNames)
                     {
                         // Each F-prefixed column points at a different parent table. Normally only
