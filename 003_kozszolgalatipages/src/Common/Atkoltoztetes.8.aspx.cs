@@ -107,7 +107,7 @@ namespace kozszolgalati.pages.Common
                     }
                 }
                 // Substring(1) drops the first comma, turning ",5,9" into "F.Felvetelid IN (5,9)".
-                ellsOk = $@" OR F.Felvetelid IN ({ellsOk.Substring(1)})";
+                ellsOk = ellsOk.Length > 0 ? $@" OR F.Felvetelid IN ({ellsOk.Substring(1)})" : "";
             }
 
             // A benefit is listed if it belongs to one of the clients or was collected above. The
