@@ -250,8 +250,8 @@ namespace kozszolgalati.pages.Common
 
         private void ImageButtonTransfer_OK_Click(object sender, ImageClickEventArgs e) {
             // A session flag keyed "Duplikacio" blocks a second run of the transfer, e.g. a double
-            // click or a repeated postback. It is set before validation and nothing shown clears
-            // it, so once set, every later click on this page returns here without doing anything.
+            // click or a repeated postback. It is set before validation and only a failed validation
+            // clears it, so once a run starts, every later click on this page returns here without doing anything.
             if (getLocalParamsWithPars<bool?>(Page, "", WebIKSZ.getModulIDStat().ToString(), new string[] { "Duplikacio" }) == true) return;
             storeLocalParamsWithPars(Page, "", WebIKSZ.getModulIDStat().ToString(), true, new string[] { "Duplikacio" });
            
@@ -261,6 +261,7 @@ namespace kozszolgalati.pages.Common
             foreach (GridViewRow row in GridViewBeChanged.Rows) {
                 DropDownList ddl = (DropDownList)row.FindControl("DropDownListWhereOF");
                 if (ddl.SelectedValue.Length == 0) {
+                    storeLocalParamsWithPars(Page, "", WebIKSZ.getModulIDStat().ToString(), false, new string[] { "Duplikacio" });
                     ModalPopupExtenderChangeNewDatabase.Show();
                     TabContainerChangeNewDatabase.TabIndex = 0;
                     TabContainerChangeNewDatabase.ActiveTabIndex = 0;
