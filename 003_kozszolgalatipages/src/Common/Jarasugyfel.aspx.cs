@@ -87,8 +87,12 @@ namespace kozszolgalati.pages.Common
                 if(fullNev.Length > 0)
                 {
                     // The name is quoted as an SQL literal with embedded quotes doubled, e.g.
-                    // O'Neil becomes 'O''Neil'. An empty name stays empty.
+                    // O'Neil becomes 'O''Neil'. An empty name becomes an empty literal.
                     fullNev = $"'{fullNev.Replace("'", "''")}' ";
+                }
+                else
+                {
+                    fullNev = "'' ";
                 }
 
                 // UgyfelID is the database label followed by the ID padded by SzamFeltoltes to 8
@@ -110,6 +114,10 @@ namespace kozszolgalati.pages.Common
                         if (fullNev.Length > 0)
                         {
                             fullNev = $"'{fullNev.Replace("'", "''")}' ";
+                        }
+                        else
+                        {
+                            fullNev = "'' ";
                         }
 
                         // UNION without ALL also drops rows that are identical across databases.
