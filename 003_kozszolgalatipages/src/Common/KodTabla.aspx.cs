@@ -77,15 +77,15 @@ namespace kozszolgalati.pages.Common
         {
             // The can-insert, can-modify and can-delete flags default to true when there is no
             // params row or the column is null.
-            get { return (Params != null && Params["CanInsert"] != null) ? (bool)Params["CanInsert"] : true; }
+            get { return (Params != null && !Params.IsNull("CanInsert")) ? (bool)Params["CanInsert"] : true; }
         }
         private bool CanModify
         {
-            get { return (Params != null && Params["CanModify"] != null) ? (bool)Params["CanModify"] : true; }
+            get { return (Params != null && !Params.IsNull("CanModify")) ? (bool)Params["CanModify"] : true; }
         }
         private bool CanDelete
         {
-            get { return (Params != null && Params["CanDelete"] != null) ? (bool)Params["CanDelete"] : true; }
+            get { return (Params != null && !Params.IsNull("CanDelete")) ? (bool)Params["CanDelete"] : true; }
         }
 
         protected void Page_Load(object sender, EventArgs e)
