@@ -355,7 +355,7 @@ namespace kozszolgalati.pages.Common
             get
             {
                 // A missing VanSzinkron value means the table is not synchronised.
-                return (Params != null && Params["VanSzinkron"] != null) ? (bool)Params["VanSzinkron"] : false;
+                return (Params != null && Params["VanSzinkron"] != DBNull.Value) ? (bool)Params["VanSzinkron"] : false;
             }
         }
 
@@ -364,7 +364,7 @@ namespace kozszolgalati.pages.Common
             get
             {
                 // Missing rights default to allowed. The same applies to CanModify and CanDelete.
-                return (Params != null && Params["CanInsert"] != null) ? (bool)Params["CanInsert"] : true;
+                return (Params != null && Params["CanInsert"] != DBNull.Value) ? (bool)Params["CanInsert"] : true;
             }
         }
 
@@ -372,7 +372,7 @@ namespace kozszolgalati.pages.Common
         {
             get
             {
-                return (Params != null && Params["CanModify"] != null) ? (bool)Params["CanModify"] : true;
+                return (Params != null && Params["CanModify"] != DBNull.Value) ? (bool)Params["CanModify"] : true;
             }
         }
 
@@ -380,7 +380,7 @@ namespace kozszolgalati.pages.Common
         {
             get
             {
-                return (Params != null && Params["CanDelete"] != null) ? (bool)Params["CanDelete"] : true;
+                return (Params != null && Params["CanDelete"] != DBNull.Value) ? (bool)Params["CanDelete"] : true;
             }
         }
         #endregion
