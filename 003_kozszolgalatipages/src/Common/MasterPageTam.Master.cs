@@ -50,8 +50,8 @@ namespace kozszolgalati.pages.Common
             catch (Exception)
             {
             }
-            // Both parts must be non-zero. A duration of years only, or days only, sets nothing.
-            if (year != 0 && month != 0)
+            // Either part may be zero. A duration of years only, or days only, still sets a date.
+            if (year != 0 || month != 0)
             {
                 // DateTime.Parse follows the current culture, and throws if the start date is
                 // empty or unreadable.
