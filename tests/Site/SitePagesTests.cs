@@ -36,8 +36,7 @@ namespace Enterprise.Tests.Site
             { "pages/admin/ContentEditor1.aspx", "de így kiderül" },
             // Its data source takes the template connection that the session holds.
             { "pages/iratminta/IratmintaBrowser.aspx", "at kozszolgalati.pages.iratminta.IratmintaBrowser.SetConnection" },
-            // The content and the print list that the opening page stores.
-            { "pages/Common/PopupContent.aspx", "at kozszolgalati.pages.Common.PopupContent.Page_Load" },
+            // The print list that the opening page stores.
             { "pages/Common/PrintHTML.aspx", "at kozszolgalati.pages.Common.PrintHTML.getReport" },
             { "pages/WinIKSZ_Szoc/PrintPage.aspx", "at kozszolgalati.pages.WinIKSZ_Szoc.PrintPage.Page_Load" },
             // The query or the parameters that the list pages store for their reports.

@@ -27,7 +27,7 @@ namespace kozszolgalati.pages.Common
 
             if (!IsPostBack)
             {
-                Lit.Text = Session["newpagecontent"].ToString();
+                Lit.Text = Convert.ToString(Session["newpagecontent"]);
                 Session["newpagecontent"] = null;
             }
         }
