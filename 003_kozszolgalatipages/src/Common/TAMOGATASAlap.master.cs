@@ -584,7 +584,7 @@ namespace kozszolgalati.pages.Common
         private void ChangeEllformaBeallitasok()
         {
             #region jövedelem sáv azonosítása
-            int ellformaid = int.Parse(EllatasJogcim1.getEllFormaID());
+            int ellformaid; int.TryParse(EllatasJogcim1.getEllFormaID(), out ellformaid);
             if ((ellformaid < 5001 || ellformaid > 5999) && !EllFormaIDWithRSz.Contains(EllatasJogcim1.getEllFormaID()))
             {
                 EgyFoJovControlKerel.Label = "Egy főre eső jövedelem";
@@ -984,7 +984,7 @@ namespace kozszolgalati.pages.Common
 
             System.Data.DataRow res_row = res_pr_ell_kp.Exec()[0];
 
-            double? retVal = res_row["retval"] != null ? (double?)double.Parse(res_row["retval"].ToString()) : 0.0;
+            double? retVal = res_row["retval"] != null && res_row["retval"] != System.DBNull.Value ? (double?)double.Parse(res_row["retval"].ToString()) : 0.0;
             return retVal.HasValue ? retVal.Value : 0.0;
 
         }
@@ -1071,7 +1071,7 @@ namespace kozszolgalati.pages.Common
             InputDropDownEljarasiCselekmenyID.Visible = (new string[] { "E", "F" }).Contains(DropDownListAllapot.SelectedValue);
 
             string DropDownListElutOkaID_SelectedValue = DropDownListElutOkaID.SelectedValue;
-            string DropDownListElutOkaID_Text = DropDownListElutOkaID.SelectedItem.Text;
+            string DropDownListElutOkaID_Text = DropDownListElutOkaID.SelectedItem != null ? DropDownListElutOkaID.SelectedItem.Text : string.Empty;
 
             if (dsElutasitasOka.SelectParameters["EllFormaID"].DefaultValue != EllatasJogcim1.getEllFormaID())
             {
@@ -1500,7 +1500,7 @@ namespace kozszolgalati.pages.Common
 
             System.Data.DataRow res_row = res_pr_ell_kp.Exec()[0];
 
-            double? retVal = res_row["retval"] != null ? (double?)double.Parse(res_row["retval"].ToString()) : 0.0;
+            double? retVal = res_row["retval"] != null && res_row["retval"] != System.DBNull.Value ? (double?)double.Parse(res_row["retval"].ToString()) : 0.0;
             return retVal.HasValue ? retVal.Value : 0.0;
 
         }
@@ -1607,7 +1607,7 @@ namespace kozszolgalati.pages.Common
                         }
 
                         return_query += string.Format("DELETE FROM EllRSZSUgyfelParam WHERE FelvetelID = {0} "
-                            + (kerelemID != string.Empty ? " OR KerelemID = " + kerelemID : ""), felvetelID);
+                            + (kerelemID != string.Empty ? " OR KerelemID = " + kerelemID : ""), felvetelID == string.Empty ? "NULL" : felvetelID);
                         return_query += ";" + TempTables.Dynamic_Insert_Gen_DataTable(dtd, "EllRSZSUgyfelParam",
                             "UgyfelID,RokoniagID,FelvetelID,KerelemID,EloirasDatum,Fogyegyseg,Fogyatekos,Fogytam,Jovedelem,CsaladFo,Kiskoru,Egyedulallo"
                             );
@@ -1640,7 +1640,7 @@ namespace kozszolgalati.pages.Common
                         else dtdLFT.Rows[i]["FelvetelID"] = felvetelID;
                     }
 
-                    return_query = string.Format("DELETE FROM EllLftUgyfelParam WHERE FelvetelID = {0};", felvetelID);
+                    return_query += ";" + string.Format("DELETE FROM EllLftUgyfelParam WHERE FelvetelID = {0};", felvetelID == string.Empty ? "NULL" : felvetelID);
                     return_query += TempTables.Dynamic_Insert_Gen_DataTable(dtdLFT, "EllLftUgyfelParam",
                         "TagID,FelvetelID,KerelemID,UgyfelNev,SzulIdo,Jovedelem,EloirasDatum,kell,Kiskoru,Fogyatek,EgyedulNevel"
                         );
