@@ -198,7 +198,7 @@ namespace kozszolgalati.pages.Common
             temp[0] = n++;
             temp[1] = "Születési név";
             temp[2] = 1;
-            temp[3] = ",UV.LeanykoriNev";
+            temp[3] = ",UV.SzuletesiNev";
             table.Rows.Add(temp);
             temp = table.NewRow();
             temp[0] = n++;
@@ -1506,6 +1506,7 @@ namespace kozszolgalati.pages.Common
                     (elsCim ?
                     "TAC.IrSzam as ElsHelyIrsz,TAC.TelepulesNev as ElsHelyTelepules,UAC.UtcaNev as ElsHelyUtca,AC.Hazszam ElsHelyHsz," : "") +
                     "U.SzemIgSzam,U.Szamlaszam,U.Telefon,U.Mobil,U.VegzettsegID, U.Neme,U.SzakkepzettsegID," +
+                    "U.AllampolgarsagID,U.GazdasagiAktivitasID,U.MoTartozkodasJogcimID," +
                     (gazdAktif ? "Ga.MEGNEVEZES Gazdasagi_aktivitas," : "") +
                     (allampolg ? "UA.MEGNEVEZES Allampolgarsag," : "") +
                     "TSzH.TelepulesNev AS SzulHely " +
