@@ -66,11 +66,11 @@ namespace kozszolgalati.pages.Common
                         {
                             // Copies every unpaid financial item (Fizetve='N') of this grant as
                             // type 'D'. Year and month are split out of EsedekesDatum. Example: a
-                            // due date of 2019-03-15 gives EV=2019 and Honap=3. Running this again
-                            // for the same grant inserts the items again, since nothing here
-                            // checks for existing rows.
+                            // due date of 2019-03-15 gives EV=2019 and Honap=3. Items already
+                            // recorded for the same grant, year, month and PugyID are skipped.
                             string query = //Pénzügyi tételek növelése ha visszafizetendő.
-                                $"INSERT INTO ELL_Visszafizetendo (FelvetelID,EV,Honap,Osszeg,Tipus,PugyID) SELECT {FelvetelID} AS FelvetelID,YEAR(EsedekesDatum) AS EV,MONTH(EsedekesDatum) AS Honap,UtalasOsszeg AS Osszeg,'D',PugyID FROM PugyPenzugy WHERE Fizetve='N' AND FelvetelID={FelvetelID}";
+                                $"INSERT INTO ELL_Visszafizetendo (FelvetelID,EV,Honap,Osszeg,Tipus,PugyID) SELECT {FelvetelID} AS FelvetelID,YEAR(EsedekesDatum) AS EV,MONTH(EsedekesDatum) AS Honap,UtalasOsszeg AS Osszeg,'D',PugyID FROM PugyPenzugy WHERE Fizetve='N' AND FelvetelID={FelvetelID}" +
+                                " AND NOT EXISTS (SELECT 1 FROM ELL_Visszafizetendo v WHERE v.FelvetelID=PugyPenzugy.FelvetelID AND v.Tipus='D' AND v.EV=YEAR(PugyPenzugy.EsedekesDatum) AND v.Honap=MONTH(PugyPenzugy.EsedekesDatum) AND v.PugyID=PugyPenzugy.PugyID)";
                             //A Felvetel ID-hoz beírjuk a visszafizetendő tételeket
                             DBFuncs.execSqlcon(con, query, null, CommandType.Text);
                         }
@@ -87,6 +87,7 @@ namespace kozszolgalati.pages.Common
             // The id is captured before deleting, because MyMasterControl.Delete() may reset the
             // page state that the later income cleanup still needs.
             string FelvetelID = this.FelvetelID;
+            bool deleted = false;
             using (SqlConnection con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 if (con.State != ConnectionState.Open)
@@ -97,6 +98,7 @@ namespace kozszolgalati.pages.Common
                     // before any SQL runs, and the catch below handles it.
                     DataBase_Func.DeleteDBPluss(con, $"DELETE EllFelvetel WHERE FelvetelID={int.Parse(FelvetelID)}; DELETE EllKerelem WHERE KerelemID={int.Parse(KerelemID)};", null, false);
                     MyMasterControl.Delete();
+                    deleted = true;
                 }
                 catch (Exception ex)
                 {
@@ -110,9 +112,9 @@ namespace kozszolgalati.pages.Common
                 }
 
 
-                    // The income cleanup runs even when the delete above failed. Only admins see
+                    // The income cleanup runs only when the delete above succeeded. Only admins see
                     // its error text.
-                    if (FelvetelID is string id) //torold a penzugyi tetelt
+                    if (deleted && FelvetelID is string id) //torold a penzugyi tetelt
                     try
                     {
                         SzamolFhtControl.DeleteIncome(con, this.Page, FelvetelID);
