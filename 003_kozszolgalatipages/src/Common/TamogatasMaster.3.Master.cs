@@ -202,7 +202,7 @@ namespace kozszolgalati.pages.Common
                     MyMasterControl.setVisibleDelete(false);
                     MyMasterPage.setLBLMessage("Nem aktív ellátások és jogcímek nem módosíthatóak!", false);
                 }
-                else if (!InputPairsButtonUgyfelID.TextId.Equals(MyMasterPage.UgyintezoID.ToString()))
+                else if (!MyMasterPage.UgyintezoID.ToString().Equals(InputDropDownUgyintezoID.Value))
                 {
                     bool onlyRead = (new pages.WinIKSZ_Admin.UsersAndPermissions()).
                         getPermissionSettings(MyMasterPage.getModulID().ToString()).OnlyReadEllatas;
