@@ -313,7 +313,7 @@ namespace kozszolgalati.pages.Common
             sp.addOUTVariable("@retval", StoredProcedures.Base.SQLType.INT());
             DataRow dr = sp.Exec(con)[0];
 
-            double? nRetval = dr["retval"] != null ? (double?)double.Parse(dr["retval"].ToString()) : 0;
+            double? nRetval = dr["retval"] != null && dr["retval"] != System.DBNull.Value ? (double?)double.Parse(dr["retval"].ToString()) : 0;
             if (nRetval.HasValue) { return nRetval.Value; }
             return 0;
         }
