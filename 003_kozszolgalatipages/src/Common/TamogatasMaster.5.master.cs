@@ -306,7 +306,7 @@ namespace kozszolgalati.pages.Common
                 }
                 if(LevonasControlBase.TextCelUgyfelID.Text != "")
                 {
-                    if (MyMasterPage.getDBTipus().Equals("1"))
+                    if (MyMasterPage.getDBTipus() == 1)
                     {
                         string q = string.Format("SELECT * FROM PugyUtalasTipus WHERE PugyUtalasTipusID={0} AND UtalasFajta=5", sqlId(LevonasControlBase.DropDownPugyUtalasTipusID.Value));
                         DataTable DT = DBFuncs.getValueFromSqlCon<DataTable>(scon, q, user: MyMasterPage.TextAdmin);
