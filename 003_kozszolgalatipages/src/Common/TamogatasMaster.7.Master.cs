@@ -403,6 +403,16 @@ namespace kozszolgalati.pages.Common
                     FelID = "0";
                 }
             }
+            else
+            {
+                KerID = id;
+                FelID = (isMegallapitva && !string.IsNullOrEmpty(FelvetelID)) ? FelvetelID : "0";
+
+                if(string.IsNullOrEmpty(KerID))
+                {
+                    return;
+                }
+            }
 
             IratmintaBrowser.callIratmintaBrowser(Page, int.Parse(UgyfelID), int.Parse(EllForma), int.Parse(FelID), int.Parse(KerID));
         }
