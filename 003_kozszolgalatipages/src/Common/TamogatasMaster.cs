@@ -290,6 +290,9 @@ namespace kozszolgalati.pages.Common
                 {
                     // Child rows are closed with SubReady=1 first, so the NOT EXISTS tests on open
                     // child rows in the PTELL update that follows already see them as closed.
+                    updatesql += @"DECLARE @FeluDontes NVARCHAR(MAX);
+                        SELECT @FeluDontes=ISNULL(DONTES_TIPUSA,'') FROM EllFelulvizsgalat WHERE FelvetelID=@FelvetelID AND ISNULL(SubReady,1)=0;
+                        ";
                     updatesql += @"UPDATE EllFelulvizsgalat SET Subready=1 
                         WHERE FelvetelID=@FelvetelID AND ISNULL(SubReady,1)=0 AND LEN(ISNULL(ElbirAzon,''))>0 AND HatJogero IS NOT NULL
                             AND (SELECT ISNULL(Ready,9) FROM PTELL WHERE FelvetelID=@FelvetelID) IN (4,5,6,54,104,204,304,55,105,205,305,56,106,206,306);
@@ -301,12 +304,12 @@ namespace kozszolgalati.pages.Common
                             ,IOFeldolgAzon=NULL, IOUgyletAzon=NULL, IOEllatasAzon=NULL, IOFeladatID=NULL, ErrorID=NULL  
                             ,Ready=
                                 CASE WHEN ISNULL(Ready,1) IN (0,1,2,3,50,100,200,300,51,101,201,301,52,102,202,302,53,103,203,303) THEN 1
-                                     WHEN ISNULL(Ready,1) IN (4,5,6,54,104,204,304,55,105,205,305,56,106,206,306) AND (SELECT ISNULL(DONTES_TIPUSA,'') FROM EllFelulvizsgalat WHERE FelvetelID=@FelvetelID AND ISNULL(SubReady,1)=0) LIKE 'M' THEN 9
+                                     WHEN ISNULL(Ready,1) IN (4,5,6,54,104,204,304,55,105,205,305,56,106,206,306) AND @FeluDontes LIKE 'M' THEN 9
                                      WHEN ISNULL(Ready,1) IN (7,8,57,107,207,307,58,108,208,308) THEN 9
                                      ELSE 1 END
                             ,OTranzicioNev=
                                 CASE WHEN ISNULL(Ready,1) IN (0,1,2,3,50,100,200,300,51,101,201,301,52,102,202,302,53,103,203,303) THEN NULL
-                                     WHEN ISNULL(Ready,1) IN (4,5,6,54,104,204,304,55,105,205,305,56,106,206,306) AND (SELECT ISNULL(DONTES_TIPUSA,'') FROM EllFelulvizsgalat WHERE FelvetelID=@FelvetelID AND ISNULL(SubReady,1)=0) LIKE 'M' THEN 'PTLTOR-END'
+                                     WHEN ISNULL(Ready,1) IN (4,5,6,54,104,204,304,55,105,205,305,56,106,206,306) AND @FeluDontes LIKE 'M' THEN 'PTLTOR-END'
                                      WHEN ISNULL(Ready,1) IN (7,8,57,107,207,307,58,108,208,308) THEN 'PTLTOR-END'
                             ELSE NULL END                            
                         WHERE FelvetelID=@FelvetelID 
