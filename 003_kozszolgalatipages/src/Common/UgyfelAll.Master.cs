@@ -30,7 +30,6 @@ namespace kozszolgalati.pages.Common
         private Panel[] ExtendedPanels = null;
         private string plusWhere;
 
-        private static bool rontott;
         private bool ugyfelConfirmByUser = true;
 
         private string Modul_ = null;
@@ -194,8 +193,8 @@ namespace kozszolgalati.pages.Common
 
         public bool Rontott
         {
-            get { return UgyfelAll.rontott; }
-            set { UgyfelAll.rontott = value; }
+            get { return ViewState["Rontott"] != null && (bool)ViewState["Rontott"]; }
+            set { ViewState["Rontott"] = value; }
         }
 
         public GraphicalCheckBox GetGraphicalCheckBoxRontott { get { return this.GraphicalCheckBoxRontott; } }
@@ -329,7 +328,7 @@ namespace kozszolgalati.pages.Common
         public TabPanel GetTabKartya { get { return this.TabPanel5; } }
 
         public Panel GetPanelkepviseloA { get { return this.PanelkepviseloA; } }
-        public Panel GetPanelkepviseloB { get { return this.PanelkepviseloA; } }
+        public Panel GetPanelkepviseloB { get { return this.PanelkepviseloB; } }
         public Panel GetPanelCsaladiAdatok { get { return this.PanelCsaladiAdatok; } }
 
         public bool TabPanel5Enabled
@@ -511,6 +510,7 @@ namespace kozszolgalati.pages.Common
                 Fuggvenyek.Control_Functions.fillControl(DropDownListDBIskola, IntezmenySQL, IntezmenyPK, string.Empty, true);
             }
             this.KepviseloKotelezo();
+            if (ViewState["UgyfelConfirmByUser"] != null) this.ugyfelConfirmByUser = (bool)ViewState["UgyfelConfirmByUser"];
         }
 
         public void SetEnabledCimBoxok()
@@ -1746,6 +1746,7 @@ namespace kozszolgalati.pages.Common
         protected void onPost(object sender, EventArgs e)
         {
             post();
+            ViewState.Remove("UgyfelConfirmByUser");
             this.UgyfelIDAfterEditPost = MyMasterControl.getPostedNewID();
         }
 
@@ -1753,6 +1754,7 @@ namespace kozszolgalati.pages.Common
         {
             this.UgyfelIDAfterEditPost = MyMasterControl.getSelectedID();
             edit();
+            ViewState.Remove("UgyfelConfirmByUser");
             if (!IsMasterError)
             {
                 this.LBLMessage.Text = "";
@@ -2119,6 +2121,7 @@ namespace kozszolgalati.pages.Common
         {
             this.ModalPopupExtenderMaster_Button.Hide();
             this.ugyfelConfirmByUser = false;
+            ViewState["UgyfelConfirmByUser"] = false;
         }
         #endregion
 
