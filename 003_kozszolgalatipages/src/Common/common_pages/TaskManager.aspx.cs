@@ -307,13 +307,13 @@ namespace kozszolgalati.pages.Common.common_pages {
                 where += string.Format(" AND {0} LIKE '{1}%'", "Principal", EscapeSql(InputTextConditionOfPrincipal.Text));
             }
             if (DatumValasztoControlControlConditionOfBeiginDate.getDatumFromValue().Length > 0) {
-                where += string.Format(" AND BeiginDate BETWEEN '{0}' AND '{1}'", EscapeSql(DatumValasztoControlControlConditionOfBeiginDate.getDatumFromValue()), String.IsNullOrEmpty(DatumValasztoControlControlConditionOfBeiginDate.getDatumToValue()) ? "" : EscapeSql(DatumValasztoControlControlConditionOfBeiginDate.getDatumToValue()));
+                where += string.Format(" AND BeiginDate >= '{0}'{1}", EscapeSql(DatumValasztoControlControlConditionOfBeiginDate.getDatumFromValue()), String.IsNullOrEmpty(DatumValasztoControlControlConditionOfBeiginDate.getDatumToValue()) ? "" : string.Format(" AND BeiginDate <= '{0}'", EscapeSql(DatumValasztoControlControlConditionOfBeiginDate.getDatumToValue())));
             }
             if (DatumValasztoControlControlConditionOfEndDate.getDatumFromValue().Length > 0) {
-                where += string.Format(" AND ISNULL(ReallyEndDate,EndDate) BETWEEN '{0}' AND '{1}'", EscapeSql(DatumValasztoControlControlConditionOfEndDate.getDatumFromValue()), String.IsNullOrEmpty(DatumValasztoControlControlConditionOfEndDate.getDatumToValue()) ? "" : EscapeSql(DatumValasztoControlControlConditionOfEndDate.getDatumToValue()));
+                where += string.Format(" AND ISNULL(ReallyEndDate,EndDate) >= '{0}'{1}", EscapeSql(DatumValasztoControlControlConditionOfEndDate.getDatumFromValue()), String.IsNullOrEmpty(DatumValasztoControlControlConditionOfEndDate.getDatumToValue()) ? "" : string.Format(" AND ISNULL(ReallyEndDate,EndDate) <= '{0}'", EscapeSql(DatumValasztoControlControlConditionOfEndDate.getDatumToValue())));
             }
             if (DatumValasztoControlConditionOfReadyDate.getDatumFromValue().Length > 0) {
-                where += string.Format(" AND ReadyDate BETWEEN '{0}' AND '{1}'", EscapeSql(DatumValasztoControlConditionOfReadyDate.getDatumFromValue()), String.IsNullOrEmpty(DatumValasztoControlConditionOfReadyDate.getDatumToValue()) ? "" : EscapeSql(DatumValasztoControlConditionOfReadyDate.getDatumToValue()));
+                where += string.Format(" AND ReadyDate >= '{0}'{1}", EscapeSql(DatumValasztoControlConditionOfReadyDate.getDatumFromValue()), String.IsNullOrEmpty(DatumValasztoControlConditionOfReadyDate.getDatumToValue()) ? "" : string.Format(" AND ReadyDate <= '{0}'", EscapeSql(DatumValasztoControlConditionOfReadyDate.getDatumToValue())));
             }
 
             string sql = $@"
@@ -333,6 +333,13 @@ namespace kozszolgalati.pages.Common.common_pages {
 
         private static string EscapeSql(string value) {
             return value == null ? null : value.Replace("'", "''");
+        }
+
+        private static readonly string[] ServerExecutableExtensions = { ".asp", ".aspx", ".asa", ".ashx", ".asmx", ".axd", ".cshtml", ".vbhtml", ".svc", ".cer", ".cdx", ".shtml", ".shtm", ".stm", ".idc", ".rem", ".soap", ".php" };
+
+        private static bool IsServerExecutableExtension(string ext) {
+            string normalized = (ext ?? string.Empty).Trim().TrimEnd('.', ' ').ToLowerInvariant();
+            return ServerExecutableExtensions.Contains(normalized);
         }
 
         // Visibility for excell panel
@@ -390,7 +397,7 @@ namespace kozszolgalati.pages.Common.common_pages {
         private void ButtonAttachNew_Click(object sender, EventArgs e) {
             string id = string.Empty;
             string ext = string.Empty;
-            if (FileUpLoad1.HasFile) {
+            if (FileUpLoad1.HasFile && !IsServerExecutableExtension(Path.GetExtension(FileUpLoad1.FileName))) {
                 string fileName = Fuggvenyek.StringFunctions.buildCorrectFileName(FileUpLoad1.FileName, "_");
                 ext = Path.GetExtension(FileUpLoad1.FileName);
 
