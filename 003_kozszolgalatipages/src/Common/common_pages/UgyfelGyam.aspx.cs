@@ -808,9 +808,9 @@ namespace kozszolgalati.pages.Common.common_pages
         {
 
             // For the cumulatively disadvantaged status ("1"), a second reason is required when
-            // the first reason's ID is below 4. int.Parse throws if the first reason is empty at
-            // that point.
-            if (DropDownListDBHH_v_HHH.SelectedValue.Equals("1") && (DropDownListDBHHHOka2.SelectedValue.ToString().Equals(string.Empty) && (int.Parse(DropDownListDBHHHOka1.SelectedValue.ToString()) < 4)))
+            // the first reason's ID is below 4. An empty first reason also counts as missing
+            // reasons.
+            if (DropDownListDBHH_v_HHH.SelectedValue.Equals("1") && (DropDownListDBHHHOka2.SelectedValue.ToString().Equals(string.Empty) && (string.IsNullOrEmpty(DropDownListDBHHHOka1.SelectedValue) || int.Parse(DropDownListDBHHHOka1.SelectedValue.ToString()) < 4)))
             {
                 MyMasterPage.MasterPage.setLBLMessage("Nem töltötte ki a Hátrányos - Halmozottan Hátrányos Helyzet oka kettőt!", false);
             }
