@@ -54,6 +54,7 @@ public class GetEllatasParams
                     return Convert.ToInt32(qry.ExecuteScalar());
                 }
                 catch { return -1; }
+                finally { conn.Dispose(); }
             }
         }
     }
@@ -75,6 +76,7 @@ public class GetEllatasParams
                     return Convert.ToInt32(qry.ExecuteScalar());
                 }
                 catch { return -1; }
+                finally { conn.Dispose(); }
             }
         }
     }
