@@ -225,6 +225,8 @@ namespace kozszolgalati.pages.GyamHivatal.Common
                 TextBoxAnyaLakohely.Text = String.Empty;
                 TextBoxAnyaTartHely.Text = String.Empty;
                 MyHatranyosHelyzetAdatai.initControlsFirst(false, String.Empty);
+                AnyaID = string.Empty;
+                BAnyaSzerk.Visible = false;
                 return string.Empty;
             }
             if (needsession)
