@@ -805,11 +805,11 @@ namespace kozszolgalati.pages.GyamHivatal.Common
             if (!folyamatos)
             {                
                 // Updating a one-off grant deletes every existing schedule row for this admission
-                // and inserts a single row dated on the decision's finality date, not the payment
-                // date used at insert time. A recurring grant returns an empty string and its rows
+                // and inserts a single row dated on the payment date, as at insert time. A
+                // recurring grant returns an empty string and its rows
                 // are left untouched.
                 elleloirasSQL = string.Format("DELETE EllEloiras WHERE FelvetelID={0};", FelvetelID) +
-                        string.Format(@"INSERT INTO EllEloiras (FelvetelID,EloirasDatum,PenzOsszeg,PenznemID) SELECT {0},'{1}',{2},penznemid FROM penznem WHERE [default]=1", FelvetelID, sqlStr(InputDateHatarozatJogeros.GetTextBoxDB.Text), sqlNum(TextBoxDBOsszeg.Text));
+                        string.Format(@"INSERT INTO EllEloiras (FelvetelID,EloirasDatum,PenzOsszeg,PenznemID) SELECT {0},'{1}',{2},penznemid FROM penznem WHERE [default]=1", FelvetelID, sqlStr(InputDateFolyositasDatum.GetTextBoxDB.Text), sqlNum(TextBoxDBOsszeg.Text));
             }
 
             return elleloirasSQL;
