@@ -178,7 +178,7 @@ public class HatarozatAdatok : System.Web.UI.UserControl , IDataPanelUserControl
     }
     protected void Page_Load(object sender, EventArgs e)
     {
-
+        this.Page.LoadComplete += Page_LoadComplete;
     }
     protected void Page_LoadComplete(object sender, EventArgs e)
     {
