@@ -226,9 +226,9 @@ namespace kozszolgalati.pages.GyamHivatal.Common
 		}
         public bool ReadOnly
         {
-            // Reads true when editable: the getter returns the browse button's visibility, which
-            // is the inverse of ReadOnly.
-            get { return this.BrowseButtonKepviseloIDBrowse.Visible; }
+            // Reads true when read-only: the getter returns the inverse of the browse button's
+            // visibility.
+            get { return !this.BrowseButtonKepviseloIDBrowse.Visible; }
             set {
                 this.BrowseButtonKepviseloIDBrowse.Visible = !value;
             }
@@ -466,7 +466,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
 					: null;
 				if (drsqlC != null
 					&& drsqlC.Count != 0
-					&& !(drsqlC[0][0].ToString().Equals((-1).ToString())))
+					&& !(drsqlC[0][this.KepviseloNum == 2 ? 1 : 0].ToString().Equals((-1).ToString())))
 				{
 					// Column 0 holds representative 1 and column 1 representative 2, chosen by
 					// KepviseloNum.
