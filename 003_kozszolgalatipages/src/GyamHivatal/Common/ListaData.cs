@@ -819,7 +819,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
                 {" ", ""},
                 {"éves számadás", "A"},
                 {"eseti számadás", "B"},
-                {"végszámadás", "B"}
+                {"végszámadás", "C"}
             };
 
 
