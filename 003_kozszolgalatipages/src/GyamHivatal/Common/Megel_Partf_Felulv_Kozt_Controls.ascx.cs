@@ -78,6 +78,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            Page.LoadComplete += Page_LoadComplete;
         }
 
         protected void Page_LoadComplete(object sender, EventArgs e)
@@ -253,6 +254,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
 
             DropDownListFelulvHatTipus.SelectedValue = string.Empty;
             DropDownListFVegzoSzerv.SelectedIndex = 0;
+            VegzoSzervChanged();
             TextBoxInPairsFelulvMPPartfogoID.Text = string.Empty;
             InputTextFelulvMPPartfogoCim.Text = string.Empty;
             InputTextFelulvMPSzama_.Text = string.Empty;
