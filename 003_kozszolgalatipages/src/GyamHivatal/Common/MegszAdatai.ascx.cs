@@ -93,6 +93,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
             // fills that pair; it runs on every load, postbacks included.
             PopupGyamHivatal.myInit(BrowseButtonMegszHatSzervBrowse, GyHivCommon.TABLE_JOGISZ,
                TextBoxInPairsMegszHatSzerv, GyHivCommon.PK_JOGISZ, new Panel[] { APanel });
+            Page.LoadComplete += Page_LoadComplete;
         }
 
         /// <summary>
