@@ -26,6 +26,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common {
             Fuggvenyek.Control_Functions.setKotelezo(new Control[] { LabelUgyfelID, LabelSzulIdo, LabelAnyjaNeve, LabelKepviseltID, LabelSzulIdoG, LabelAnyjaNeveG, LabelLakohely, LabelGyamHiv, LabelHatarozatSzam, LabelOsszeg, LabelHatTipus, LabelBirJogiSzemelyID });
             DropDownListDBElrendelesTip.SelectedIndexChanged += DropDownListDBElrendelesTip_SelectedIndexChanged;
             ((ListControl)InputDropDownMegszOkaID.GetControl).SelectedIndexChanged += OnMegszunesOka;
+            Page.LoadComplete += Page_LoadComplete;
         }
 
         /// <summary>
@@ -103,7 +104,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common {
         /// and only once a termination ruling number exists.
         /// </summary>
         private void eventMegszOkaChange() {
-            InputTextMegsz_indok.Visible = InputDropDownMegszOkaID.IsEmpty || InputDropDownMegszOkaID.Value.ToLower().Equals("egyéb") || InputDropDownMegszOkaID.Value.ToLower().StartsWith("szabadsz");
+            InputTextMegsz_indok.Visible = InputDropDownMegszOkaID.IsEmpty || ((ListControl)InputDropDownMegszOkaID.GetControl).SelectedItem.Text.ToLower().Equals("egyéb") || ((ListControl)InputDropDownMegszOkaID.GetControl).SelectedItem.Text.ToLower().StartsWith("szabadsz");
             InputTextMegsz_indok.Required = InputTextMegsz_indok.Visible && !string.IsNullOrWhiteSpace(TextBoxMegszHat.Text);
             InputDropDownMegszOkaID.Required = !InputTextMegsz_indok.Visible && !string.IsNullOrWhiteSpace(TextBoxMegszHat.Text);
         }
@@ -507,6 +508,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common {
             if (!defaultValue(false)) {
                 return false;
             }
+            TextBoxDBJogcimID.Text = dt.Rows[0]["JogcimID"].ToString();
             GraphicalCheckBoxEgyszeri.Checked = false;
             TextBoxHatTartalma.Text = dt.Rows[0]["HatTartalma"].ToString();
             TempTables.setControl(null, dt.Rows[0], "HatTipus", DropDownListHatTipus, true);
