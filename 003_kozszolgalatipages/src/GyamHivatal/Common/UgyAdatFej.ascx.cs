@@ -82,7 +82,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
         public bool VisibleDontesTipusa { get { return InputDropDownDontesID.Visible; } set { InputDropDownDontesID.Visible = value; } }
         public string BeerkezesLabelText { get { return InputDateDatum.LabelDateWithBR; } set { InputDateDatum.LabelDateWithBR = value; } }
         public Panel AdatPanel { get { return APanel; } }
-        public bool TartalmaVisible { get { return PanelKerelemTartalma.Visible; } set { PanelKerelemTartalma.Visible = true; } }
+        public bool TartalmaVisible { get { return PanelKerelemTartalma.Visible; } set { PanelKerelemTartalma.Visible = value; } }
         public string GetUgyiratszam { get { return InputTextUgyiratszam.Text; } }
 
         public GraphicalCheckBox KerelemTartalma1 { get { return GraphicalCheckBoxKerelemIrany1; } }
@@ -127,6 +127,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
             EljarasAllapotControl.SelectedIndexChanged += OnAllapotChange;
             MeginditvaControl.SelectedIndexChanged += OnInditasChange;
             Kerelem_Page_Load();
+            Page.LoadComplete += Page_LoadComplete;
         }
 
         /// <summary>
@@ -737,7 +738,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
             // empty pick leaves the kinship list as it is.
             bool remove = BrowseControlRokoniAgIDBrowse.isBrowseMode(sender);
             MasterControl.SzukitesFirstSt(page, DropDownListRokoniAgID, "ID", "");
-            string id = BrowseControlRokoniAgIDBrowse.browseWindow(page, sender, GyHivCommon.PAGE_ROKONIAG, PanelAdatok, "SzeRokoniAg", null, null, null, MyMasterPage.getMasterControl().getPanelBTN(), true, true, 1000, 670);
+            string id = BrowseControlRokoniAgIDBrowse.browseWindow(page, sender, GyHivCommon.PAGE_ROKONIAG, PanelAdatok, "SzeRokoniAg", null, null, null, (MyMasterPage != null ? MyMasterPage.getMasterControl().getPanelBTN() : null), true, true, 1000, 670);
             if (remove)
             {
                 return;
