@@ -158,6 +158,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
             DropDownListMeginditva.SelectedIndexChanged += this.DropDownListMeginditva_SelectedIndexChanged;
 
             masolk.Click += masolk_Click;
+            Page.LoadComplete += Page_LoadComplete;
         }
 
         protected void Page_LoadComplete(object sender, EventArgs e)
@@ -236,8 +237,8 @@ namespace kozszolgalati.pages.GyamHivatal.Common
 
         private void allapotChange()
         {
-            if (Lezarva) {
-                // Selecting the closed status "L" blanks the closing date.
+            if (!Lezarva) {
+                // Selecting any status other than the closed status "L" blanks the closing date.
                 InputDateLezarasDatum.Text = "";
             }
         }
