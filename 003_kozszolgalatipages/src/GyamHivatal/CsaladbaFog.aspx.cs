@@ -274,6 +274,7 @@ namespace kozszolgalati.pages.GyamHivatal
         /// </summary>
         void OnNew(object sender, ImageClickEventArgs e)
         {
+            ViewState.Remove("UjKerelemID");
             MyUgyAdatFej.resetKerelemControls();
             MyUgyAdatFej.resetUgyAlapadatokControls();
 
@@ -372,7 +373,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 removeUserControls(false);
             }
             // A dialog opened for a single edit closes after saving.
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -393,9 +394,10 @@ namespace kozszolgalati.pages.GyamHivatal
             {
                 sqlConn.Open();
 
-                // An empty ID is passed, so a new request is always created and its ID stored in
-                // the box before the master Post reads it.
-                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(string.Empty, sqlConn);
+                // A new record starts a new request, unless an unsuccessful earlier post of the same
+                // record already stored one.
+                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(ViewState["UjKerelemID"] as string ?? string.Empty, sqlConn);
+                ViewState["UjKerelemID"] = TextBoxDBKerelemID.Text;
 
                 createUserControls();
 
@@ -505,6 +507,7 @@ namespace kozszolgalati.pages.GyamHivatal
         {
             // The request header always gets the closed flag. Only closed cases lock the data
             // panels.
+            EnablePanels();
             MyUgyAdatFej.setLezartKerelem(MyUgyAdatFej.IsLezart);
             if (!MyUgyAdatFej.IsLezart)
                 return;
