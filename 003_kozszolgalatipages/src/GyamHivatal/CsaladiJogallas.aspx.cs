@@ -391,7 +391,7 @@ select top 1 CS.ID from
   inner join GyHivCsaladTag T2 on (T2.CsaladID = CS.ID)  
   inner join SzeRokoniAg R2 on (R2.ID = T2.RokoniAgID)
 where
-  CS.ID in (select Z.ID from GyHivCsaladTag Z where Z.UgyfelID = @UgyfelID and Z.RokoniAgID = @gyermek)
+  CS.ID in (select Z.CsaladID from GyHivCsaladTag Z where Z.UgyfelID = @UgyfelID and Z.RokoniAgID = @gyermek)
   and R1.MEGNEVEZES like 'apa'
   and R2.MEGNEVEZES like 'anya'
   )
@@ -404,7 +404,7 @@ select top 1 @csid = CS.ID from
   inner join GyHivCsaladTag T1 on (T1.CsaladID = CS.ID)
   inner join SzeRokoniAg R1 on (R1.ID = T1.RokoniAgID)    
 where
-  CS.ID in (select Z.ID from GyHivCsaladTag Z where Z.UgyfelID = @UgyfelID and Z.RokoniAgID = @gyermek)
+  CS.ID in (select Z.CsaladID from GyHivCsaladTag Z where Z.UgyfelID = @UgyfelID and Z.RokoniAgID = @gyermek)
   and R1.MEGNEVEZES like 'apa';
 
 -- csak az apa van
@@ -431,7 +431,7 @@ select top 1 @csid = CS.ID from
   inner join SzeRokoniAg R2 on (R2.ID = T2.RokoniAgID)
   
 where
-  CS.ID in (select Z.ID from GyHivCsaladTag Z where Z.UgyfelID = @UgyfelID and Z.RokoniAgID = @gyermek)
+  CS.ID in (select Z.CsaladID from GyHivCsaladTag Z where Z.UgyfelID = @UgyfelID and Z.RokoniAgID = @gyermek)
   and R2.MEGNEVEZES like 'anya';
 
 -- csak az anya van
@@ -651,7 +651,7 @@ end
             createUserControls();
             MyMasterControl.Edit(DontClose: DontClose);
             removeUserControls(false);
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -815,6 +815,7 @@ end
         /// </summary>
         public void DisablePanels()
         {
+            EnablePanels();
             if (!MyUgyAdatFej.IsLezart) return;
             ViewState[Constants.VIEWS_CTRLSET] = Control_Functions.DisabledDataPanels(panels, true, null);
         }
