@@ -335,7 +335,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 MyMasterControl.Edit(connection);
                 removeUserControls(false);
             }
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -556,13 +556,13 @@ namespace kozszolgalati.pages.GyamHivatal
             string str = string.Empty;
 
             // The summary is built as raw HTML, with one row per entry and amounts in
-            // thousands-grouped format followed by "Ft". Form names go in after Capitalize without
-            // any encoding.
+            // thousands-grouped format followed by "Ft". Form names go in after Capitalize and HTML
+            // encoding.
             str = @"<table cellpadding='0' cellspacing='0' border='1'><tr><td style='width:300px; text-align=center;'><b>Ellátás formája</b></td><td style='width:200px; text-align=center;'><b>Bevétel</b></td><td style='width:200px; text-align=center;'><b>Kiadás</b></td><td style='width:200px; text-align=center;'><b>Maradvány</b></td><td style='width:200px; text-align=center;'><b>Pénzfelhasználási terv</b></td></tr>";
 
             foreach (var ell in UNION)
             {
-                str += String.Format(@"<tr><td style='width:300px; text-align=left;'>{0}</td><td style='width:200px; text-align=right;'>{1} Ft</td><td style='width:200px; text-align=right;'>{2} Ft</td><td style='width:200px; text-align=right;'>{3} Ft</td><td style='width:200px; text-align=right;'>{4} Ft</td></tr>", ell[0].Capitalize(), ell[1], ell[2], ell[3], ell[4]);
+                str += String.Format(@"<tr><td style='width:300px; text-align=left;'>{0}</td><td style='width:200px; text-align=right;'>{1} Ft</td><td style='width:200px; text-align=right;'>{2} Ft</td><td style='width:200px; text-align=right;'>{3} Ft</td><td style='width:200px; text-align=right;'>{4} Ft</td></tr>", System.Web.HttpUtility.HtmlEncode(ell[0].Capitalize()), ell[1], ell[2], ell[3], ell[4]);
             }
 
             str += @"</table>";
