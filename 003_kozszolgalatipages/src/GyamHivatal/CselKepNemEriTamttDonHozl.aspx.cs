@@ -533,6 +533,11 @@ namespace kozszolgalati.pages.GyamHivatal
             MyMasterControl.Edit(true);
             removeUserControls(false);
 
+            // A failed edit leaves the window open so the user can see the errors.
+            if (MyMasterControl.IsPostError)
+            {
+                return;
+            }
             if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
             {
                 Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
