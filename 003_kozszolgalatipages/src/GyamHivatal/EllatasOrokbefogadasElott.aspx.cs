@@ -721,7 +721,8 @@ namespace kozszolgalati.pages.GyamHivatal
                     return false;
                 }
 
-                if (DateTime.Parse(MyUgyAlapAdatok.NyilvDatum) > DateTime.Parse(InputDateHatarozatKelte.GetTextBoxDB.Text))
+                DateTime nyilvDatum, hatKelte;
+                if (DateTime.TryParse(MyUgyAlapAdatok.NyilvDatum, out nyilvDatum) && DateTime.TryParse(InputDateHatarozatKelte.GetTextBoxDB.Text, out hatKelte) && nyilvDatum > hatKelte)
                 {
                     MyMasterPage.setLBLMessage("'A beérkezés időpontja' nem lehet nagyobb mint a 'Határozat kelte'!");
                     return false;
@@ -931,6 +932,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
         private void DisablePanels()
         {
+            EnablePanels();
             if (!MyUgyAlapAdatok.Lezarva) return;
             this.ViewState[Fuggvenyek.Constants.VIEWS_CTRLSET] = Fuggvenyek.Control_Functions.DisabledDataPanels(panels, true);
             MyMasterControl.setLezartRec();
