@@ -1507,7 +1507,7 @@ namespace kozszolgalati.pages.GyamHivatal
                             DataTable dt_Temp3 = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, subsql_cl_sub, null);
                             if ((new string[] { "", "0" }).Contains(dt_Temp3.Rows[0]["ossz"].ToString()))
                             {
-                                result = $"DELETE ELL_Visszafizetendo WHERE PugyID={dt_Temp2.Rows[0]["PugyID"].ToString()};UPDATE PugyPenzugy SET Fizetve='N' WHERE FelvetelID={FelvetelID};";
+                                result = $"DELETE ELL_Visszafizetendo WHERE PugyID={dt_Temp2.Rows[0]["PugyID"].ToString()};UPDATE PugyPenzugy SET Fizetve='N' WHERE FelvetelID={FelvetelID} AND PugyID={dt_Temp2.Rows[0]["PugyID"].ToString()};";
                                 Fuggvenyek.DBFuncs.execSqlcon(con, result, null, CommandType.Text, MyMasterPage.TextAdmin);
                                 continue;
                             }
@@ -1557,17 +1557,16 @@ namespace kozszolgalati.pages.GyamHivatal
             {
                 if (dtable != null && dtable.Count() > 0 )
                 {
-                    var res = dtSzunet.AsEnumerable().Join(dtable.CopyToDataTable().AsEnumerable(), items => new { EV = items.Field<int>("EV"), HO = items.Field<int>("HO") },
-                        rest => new { EV = rest.Field<DateTime>("Kezdete").Year, HO = rest.Field<DateTime>("Kezdete").Month },
-                        (items, rest) => new { items, rest }).Where(a => a.rest == null).Select(a => a.items);
+                    var res = dtSzunet.AsEnumerable().Where(items => !dtable.Any(rest =>
+                        rest.Field<DateTime>("Kezdete").Year == items.Field<int>("EV") && rest.Field<DateTime>("Kezdete").Month == items.Field<int>("HO")));
                     if (res != null && res.Count() > 0)
                     {
                         foreach (DataRow item in res)
                         {
-                            string delwc = $"DELETE ELL_Visszafizetendo WHERE FelvetelID={FelvetelID} AND YEAR(Kezdete)={item["EV"].ToString()} AND MONTH(Kezdete)={item["HO"].ToString()};";
+                            string delwc = $"DELETE ELL_Visszafizetendo WHERE FelvetelID={FelvetelID} AND EV={item["EV"].ToString()} AND Honap={item["HO"].ToString()};";
                             Fuggvenyek.DBFuncs.execSqlcon(con, delwc);
                         }
-                        string delwcpugy = $"UPDATE PugyPenzugy Fizetve='N' WHERE FelvetelID={FelvetelID} AND PugyID NOT IN ( SELECT PugyID FROM ELL_Visszafizetendo WHERE FelvetelID={FelvetelID})";
+                        string delwcpugy = $"UPDATE PugyPenzugy SET Fizetve='N' WHERE FelvetelID={FelvetelID} AND PugyID NOT IN ( SELECT PugyID FROM ELL_Visszafizetendo WHERE FelvetelID={FelvetelID})";
                         Fuggvenyek.DBFuncs.execSqlcon(con, delwcpugy);
                     }
                 }
