@@ -426,7 +426,7 @@ namespace kozszolgalati.pages.GyamHivatal
             MyMasterControl.Edit(true, null, false, null, DontClose);
             removeUserControls(false);
 
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
                 PageAndBrowserFunctions.windowClosePage(this);
             EnablePanels();
         }
@@ -576,6 +576,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
         public void DisablePanels()
         {
+            EnablePanels();
             // Only closed cases are locked. The list of controls that were disabled is kept in
             // ViewState so EnablePanels re-enables exactly those.
             if (!MyUgyAdatFej.IsLezart)
@@ -673,7 +674,7 @@ namespace kozszolgalati.pages.GyamHivatal
             // With no appointment rows, the current guardian is cleared and the type list goes
             // back to its first item.
             DataTable Dt = TempControlGondnokKir.getDataTable();
-            if (Dt == null || Dt.Rows.Count == 0)
+            if (Dt == null || Dt.Rows.Cast<DataRow>().All(r => r.RowState == DataRowState.Deleted))
             {
                 using (SqlConnection con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
                 {
