@@ -1131,13 +1131,13 @@ namespace kozszolgalati.pages.GyamHivatal
 			MyMasterControl.Edit(true, null, false, null, DontClose);
 			removeUserControls(false);
 			// With "save and stay open" the session copies are kept, because the form stays on the
-			// same record.
-			if (!DontClose)
+			// same record; after a failed save, because the form stays open.
+			if (!DontClose && !MyMasterControl.IsPostError)
             {
                 AktivIng = new DataTable();
 				PasszivIng = new DataTable();
 			}
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad()) { windowClosePage(this); }
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError) { windowClosePage(this); }
 		}
 
 		public void OnPost(object sender, ImageClickEventArgs e) { Post(); }
@@ -1160,10 +1160,12 @@ namespace kozszolgalati.pages.GyamHivatal
 			createUserControls();
 			MyMasterControl.Post(true, false, null, DontClose);
 			removeUserControls(false);
-			// The session copies are cleared even when the post fails, because IsPostError is only
-			// checked afterwards.
-			AktivIng = new DataTable();
-			PasszivIng = new DataTable();
+			// The session copies are cleared only after a successful post that closes the form.
+			if (!DontClose && !MyMasterControl.IsPostError)
+			{
+				AktivIng = new DataTable();
+				PasszivIng = new DataTable();
+			}
 			if (MyMasterControl.IsPostError) { return; }
 			// getID reads this session value while the cancel button is visible, so the record
 			// just created can be reopened.
