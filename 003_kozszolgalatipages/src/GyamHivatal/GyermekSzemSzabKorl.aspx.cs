@@ -94,9 +94,8 @@ namespace kozszolgalati.pages.GyamHivatal
             MyKepviseloAdatai1.initDataControls(TextBoxDBKepviselo1ID, TextBoxDBKepviselo1Titulus);
 
             MyKepviseloAdatai2.init(this, PanelAdatok, MyMasterPage, false, false, false);
-            // Both representative controls are bound to the same Kepviselo1 text boxes, so the
-            // second one reads and writes the first one's ID and title fields.
-            MyKepviseloAdatai2.initDataControls(TextBoxDBKepviselo1ID, TextBoxDBKepviselo1Titulus);
+            // Each representative control is bound to its own ID and title text boxes.
+            MyKepviseloAdatai2.initDataControls(TextBoxDBKepviselo2ID, TextBoxDBKepviselo2Titulus);
 
             MyHatarozatAdatai.init(this, PanelAdatok, MyMasterPage);
 
@@ -216,7 +215,7 @@ namespace kozszolgalati.pages.GyamHivatal
             createUserControls();
             MyMasterControl.Edit(true, null, false, null, false);
             removeUserControls(false);
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 PageAndBrowserFunctions.windowClosePage(this);
             }

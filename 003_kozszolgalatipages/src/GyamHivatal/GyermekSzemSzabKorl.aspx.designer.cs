@@ -16,6 +16,8 @@ namespace kozszolgalati.pages.GyamHivatal
         protected global::System.Web.UI.WebControls.ImageButton ImageButtonReturn;
         protected global::BelneDex.TextBoxDB TextBoxDBKepviselo1ID;
         protected global::BelneDex.TextBoxDB TextBoxDBKepviselo1Titulus;
+        protected global::BelneDex.TextBoxDB TextBoxDBKepviselo2ID;
+        protected global::BelneDex.TextBoxDB TextBoxDBKepviselo2Titulus;
         protected global::BelneDex.TextBoxDB TextBoxDBKerelemID;
         protected global::BelneDex.TextBoxDB TextBoxDBRogzitoID;
         protected global::kozszolgalati.pages.GyamHivatal.Common.UgyAdatFej MyUgyAdatFej;
