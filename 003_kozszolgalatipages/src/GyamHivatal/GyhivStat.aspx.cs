@@ -444,7 +444,8 @@ namespace kozszolgalati.pages.GyamHivatal
                     // Sums SZAMADAS over the merged table of the d,e pass only. The value is
                     // stored in B14 row 6, column d.
                     int sss = 0;
-                    foreach (DataRow row in olddatatab.Rows)
+                    if (olddatatab != null)
+                        foreach (DataRow row in olddatatab.Rows)
                     {
                         sss += (int)row["SZAMADAS"];
                     }
@@ -497,7 +498,7 @@ namespace kozszolgalati.pages.GyamHivatal
                             InsErtek(this.Page, conn, "B14", i, "b", ert);
 
                             ert = 0;
-                            var qq = olddatatab.AsEnumerable().Where(l => l.Field<string>("tmp") != "").Select(l => l.Field<string>("tmp")).Distinct();
+                            var qq = olddatatab.AsEnumerable().Where(l => l.Field<int>("KOR3") == 1 && l.Field<string>("tmp") != "").Select(l => l.Field<string>("tmp")).Distinct();
                             if (qq != null)
                                 ert = qq.Count();
 
@@ -676,9 +677,9 @@ namespace kozszolgalati.pages.GyamHivatal
                         progress++;
                         Fuggvenyek.DBFuncs.SetProgressStat(this.Page, conn, progress, all, "B.22 lekérdezése...");
                         string sql = sql_intro + xml.read("VedelembeVetel", "B22_C1", false);
-                        // This pass runs its query through "conn", not "con", once per entry in
+                        // This pass runs its query through "con", once per entry in
                         // "cons".
-                        DataTable datatab = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(conn, sql, null, null, null, null, 0);
+                        DataTable datatab = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sql, null, null, null, null, 0);
                         if (datatab != null)
                         {
                             if (first)
@@ -1778,6 +1779,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         InsErtek(this.Page, conn, "B18", 2, "b", ss.Value);
                     }
 
+                    if (olddatatab != null)
                     for (int i = 3; i <= 14; i++)
                     {
                         // Rows 6, 8, 11 and 13 hold money totals from the two queries below, so
@@ -1790,7 +1792,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         string SIDi = "S" + ss1;
 
                         // This loop reuses the merged B18 table without the empty check used
-                        // elsewhere. It depends on that table being non-null.
+                        // elsewhere. It runs only when that table is non-null.
                         foreach (DataRow nrow in olddatatab.Rows)
                             if ((int)nrow[SIDi] == 1)
                                 nrow["tmp"] = nrow[UID];
