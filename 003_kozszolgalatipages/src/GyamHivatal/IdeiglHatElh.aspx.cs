@@ -591,7 +591,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 {
                     TextBoxInPairsMegvGondozas_IntezmenyID.loadData(con, TextBoxDBMJogiszID.Text);
                 }
-                else if (TextBoxDBMElhelyezes.Text.Equals("L"))
+                else if (TextBoxDBMElhelyezes.Text.Equals("M"))
                 {
                     TextBoxInPairsMegvLakas.loadData(con, TextBoxDBMJogiszID.Text);
                 }
@@ -632,7 +632,7 @@ namespace kozszolgalati.pages.GyamHivatal
             {
                 TextBoxDBMJogiszID.Text = TextBoxInPairsMegvGondozas_IntezmenyID.TextId;
             }
-            else if (TextBoxDBMElhelyezes.Text.Equals("L"))
+            else if (TextBoxDBMElhelyezes.Text.Equals("M"))
             {
                 TextBoxDBMJogiszID.Text = TextBoxInPairsMegvLakas.TextId;
             }
@@ -1078,7 +1078,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
             };
             // When the page was opened straight into editing, the window closes after the save.
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad()) Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError) Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
             EnablePanels();
         }
 
@@ -1223,6 +1223,7 @@ namespace kozszolgalati.pages.GyamHivatal
         /// </summary>
         public void DisablePanels()
         {
+            EnablePanels();
             MyUgyAdatFej.setLezartKerelem(MyUgyAdatFej.IsLezart);
            
             if (MyUgyAdatFej.IsLezart)
