@@ -136,6 +136,11 @@ namespace kozszolgalati.pages.GyamHivatal
             MyUgyfelAdatok.saveToTextBoxDB();
             MyKepviseloAdatai.saveDataControls();
             MyMasterControl.Edit(true);
+            // A failed save keeps the window open so the user can see the error and fix the input.
+            if (MyMasterControl.IsPostError)
+            {
+                return;
+            }
             if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
             {
                 PageAndBrowserFunctions.windowClosePage(this);
