@@ -371,14 +371,14 @@ namespace kozszolgalati.pages.GyamHivatal
         {
             // The child picked in the list is copied into the bound ID field before validation and
             // saving.
-            TextBoxDBGyermekID.Text = DropDownListGyermekID.SelectedItem.Value;
+            TextBoxDBGyermekID.Text = DropDownListGyermekID.SelectedValue;
 
             if (!ValidateData()) { }
             else
             {
                 MyMasterControl.Edit(true, null, false, null, DontClose);
 
-                if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+                if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
                 {
                     PageAndBrowserFunctions.windowClosePage(this);
                 }
@@ -393,14 +393,17 @@ namespace kozszolgalati.pages.GyamHivatal
             Post(true);
             // The print and data-sheet buttons are shown only after a save that keeps the page
             // open, so they refer to the saved record.
-            MyGyHivCommon.PrintControlVisible = true;
-            MyGyHivCommon.AdatlapControlVisible = true;
+            if (ValidateData() && !MyMasterControl.IsPostError)
+            {
+                MyGyHivCommon.PrintControlVisible = true;
+                MyGyHivCommon.AdatlapControlVisible = true;
+            }
         }
         public void Post(bool DontClose = false)
         {
             // The child picked in the list is copied into the bound ID field before validation and
             // saving.
-            TextBoxDBGyermekID.Text = DropDownListGyermekID.SelectedItem.Value;
+            TextBoxDBGyermekID.Text = DropDownListGyermekID.SelectedValue;
             if (!ValidateData()) { }
             else
             {
