@@ -206,7 +206,7 @@ namespace kozszolgalati.pages.GyamHivatal
             MyMasterControl.Edit(true, null);
             removeUserControls(false);
 
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -317,6 +317,7 @@ namespace kozszolgalati.pages.GyamHivatal
         /// </summary>
         public void DisablePanels()
         {
+            EnablePanels();
             MyUgyAdatFej.setLezartKerelem(MyUgyAdatFej.IsLezart);
             if (!MyUgyAdatFej.IsLezart) return;
             ViewState[Constants.VIEWS_CTRLSET] = Control_Functions.DisabledDataPanels(panels, true);
