@@ -329,9 +329,10 @@ namespace kozszolgalati.pages.GyamHivatal
                 {
                     try { DBFuncs.execSql(string.Format("DELETE GyHivKerelemMain WHERE ID={0}",postedID), null); } catch (Exception) { }
                 }
-                // For non-admin users the exception stops here, so a failed save shows no extra
-                // message from this method.
+                // For non-admin users the exception stops here, and a failure message is shown
+                // instead.
                 if (MyMasterPage.IsAdmin) { throw ex; }
+                MyMasterPage.setLBLMessage("A mentés sikertelen");
             }
         }
         private void onSelect(object sender, EventArgs e)
@@ -788,6 +789,7 @@ namespace kozszolgalati.pages.GyamHivatal
         }
         private void DisablePanels()
         {
+            EnablePanels();
             // The list of controls that were disabled is kept in ViewState so EnablePanels can
             // undo exactly that set. On an open record, InputDateHatJogero stays editable. On a
             // closed record, everything is locked.
@@ -941,7 +943,7 @@ namespace kozszolgalati.pages.GyamHivatal
             }
 
             // Each later check runs only when its second date is filled in. The first date of each
-            // pair is then parsed without a check.
+            // pair is then parsed without a check, except the care decision's final date.
             if (InputDateHatJogero.GetTextBoxDB.Text.Length > 0 && DateTime.Parse(InputDateHatKelte.GetTextBoxDB.Text) > DateTime.Parse(InputDateHatJogero.GetTextBoxDB.Text))
             {
                 MyMasterPage.setLBLMessage("'A határozat kelte' nem lehet nagyobb mint a 'Határozat végleges'!");
@@ -954,7 +956,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 return false;
             }
 
-            if (InputDateGondozasKezdete.GetTextBoxDB.Text.Length > 0 && DateTime.Parse(InputDateGondozasHatarozatJogeros.GetTextBoxDB.Text) > DateTime.Parse(InputDateGondozasKezdete.GetTextBoxDB.Text))
+            if (InputDateGondozasKezdete.GetTextBoxDB.Text.Length > 0 && InputDateGondozasHatarozatJogeros.GetTextBoxDB.Text.Length > 0 && DateTime.Parse(InputDateGondozasHatarozatJogeros.GetTextBoxDB.Text) > DateTime.Parse(InputDateGondozasKezdete.GetTextBoxDB.Text))
             {
                 MyMasterPage.setLBLMessage("'A gondozás határozata végleges' nem lehet nagyobb mint 'Gondozásba helyezés időpontja'!");
                 return false;
@@ -963,7 +965,7 @@ namespace kozszolgalati.pages.GyamHivatal
             if (InputDateHatJogero.GetTextBoxDB.Text.Length > 0)
             {
                 MyUgyAlapAdatok.DropDownEljarasAllapot.SelectedValue = "L";
-                MyUgyAlapAdatok.TextLezarasDatum = InputDateGondozasHatarozatJogeros.Text;
+                MyUgyAlapAdatok.TextLezarasDatum = InputDateHatJogero.Text;
             }
             return true;
         }
