@@ -191,6 +191,7 @@ namespace kozszolgalati.pages.GyamHivatal
             }
 
             TempTables.clearPanelsContent(Adatok1Panel);
+            ViewState.Remove("UjKerelemID");
             PanelVisibilities();
         }
 
@@ -239,7 +240,7 @@ namespace kozszolgalati.pages.GyamHivatal
             MyMasterControl.Edit(true);
             removeUserControls(false);
 
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -258,8 +259,10 @@ namespace kozszolgalati.pages.GyamHivatal
                 {
                     conn.Open();
                 }
-                // A new record always starts a new request, so an empty ID is passed.
-                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(String.Empty, conn);
+                // A new record starts a new request, unless one was already stored by an
+                // unsuccessful earlier post of the same record.
+                string ujKerelemID = ViewState["UjKerelemID"] as string;
+                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(ujKerelemID ?? String.Empty, conn);
             }
 
             createUserControls();
@@ -269,8 +272,10 @@ namespace kozszolgalati.pages.GyamHivatal
             // On a failed insert, no event row is logged and the window stays open.
             if (MyMasterControl.IsPostError)
             { 
+                ViewState["UjKerelemID"] = TextBoxDBKerelemID.Text;
                 return; 
             }
+            ViewState.Remove("UjKerelemID");
 
             // An event is logged against the newly posted record ID.
             Fuggvenyek.DBFuncs.execSql(String.Format(GyHivCommon.SQL_INS_ESEMENY, MyMasterControl.getPostedNewID(), "SzuloiHazElhID"), null);
