@@ -318,6 +318,7 @@ namespace kozszolgalati.pages.GyamHivatal
         }
         private void OnNew(object sender, ImageClickEventArgs e)
         {
+            ViewState.Remove("UjKerelemID");
             // Passing true fills the representative title lists for a new record. OnSelect passes
             // null instead.
             fillOnState(true);
@@ -394,7 +395,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 MyMasterControl.Edit(myconns, true, null, false, PostPanel);
                 removeUserControls(false);
             }
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -409,9 +410,10 @@ namespace kozszolgalati.pages.GyamHivatal
             using (SqlConnection myconns = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
             {
                 myconns.Open();
-                // An empty ID is passed on post, so the request is saved as a new one and its ID
-                // is stored before the master row is posted.
-                this.TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(String.Empty, myconns);
+                // A new record starts a new request, unless an unsuccessful earlier post of the same
+                // record already stored one.
+                this.TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(ViewState["UjKerelemID"] as string ?? string.Empty, myconns);
+                ViewState["UjKerelemID"] = this.TextBoxDBKerelemID.Text;
                 createUserControls();
 
                 MyMasterControl.Post(myconns, true, false, PostPanel);
@@ -484,6 +486,7 @@ namespace kozszolgalati.pages.GyamHivatal
         {
             // Only a locked case is disabled. The list of controls that were disabled is kept in
             // ViewState so EnablePanels can restore exactly those.
+            this.EnablePanels();
             if (!this.MyUgyAdatFej.IsLezart)
                 return;
             this.ViewState[Constants.VIEWS_CTRLSET] = Control_Functions.DisabledDataPanels(panels, true);
