@@ -12,7 +12,7 @@ namespace kozszolgalati.pages.GyamHivatal.UserControls
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-
+            Page.LoadComplete += Page_LoadComplete;
         }
 
         /// <summary>
