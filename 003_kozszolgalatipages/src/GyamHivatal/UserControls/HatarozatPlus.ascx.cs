@@ -24,6 +24,7 @@ namespace kozszolgalati.pages.GyamHivatal.UserControls
         protected void Page_Load(object sender, EventArgs e)
         {
             Control_Functions.setKotelezo(new Control[] { LabelHatTipus });
+            Page.LoadComplete += Page_LoadComplete;
         }
 
         /// <summary>
@@ -221,10 +222,9 @@ namespace kozszolgalati.pages.GyamHivatal.UserControls
             if (ddt != null && ddt.Rows.Count > 0 && EloirasDatum != null)
             {
                 string aktual = EloirasDatum.ToDateFormat();
-                // Keeps every row whose month differs from the given one. This compares the raw
-                // column text without ToDateFormat, so the column must already use the same
-                // format.
-                var rs = ddt.AsEnumerable().Where(dr => !aktual.Substring(0, 7).Equals(dr["EloirasDatum"].ToString().Substring(0, 7)));
+                // Keeps every non-deleted row whose month differs from the given one. The column
+                // text is passed through ToDateFormat before the compare.
+                var rs = ddt.AsEnumerable().Where(dr => !dr.RowState.Equals(DataRowState.Deleted) && !aktual.Substring(0, 7).Equals(dr["EloirasDatum"].ToString().ToDateFormat().Substring(0, 7)));
 
                 // When every row is removed, an empty clone keeps the schema, and the ID extended
                 // property is carried over to the new table.
@@ -326,10 +326,10 @@ namespace kozszolgalati.pages.GyamHivatal.UserControls
                
                 ddt = (DataTable)dt;
 
-                // The OrderBy key is a constant string, so it keeps the existing row order, and
-                // the first row is the first non-deleted row in the table.
-                var an = ddt.AsEnumerable().OrderBy(items => "EloirasDatum")
-                            .Where(items => !items.RowState.Equals(DataRowState.Deleted)).ToArray();
+                // Rows are ordered by due date, so the first row is the earliest non-deleted row
+                // in the table.
+                var an = ddt.AsEnumerable().Where(items => !items.RowState.Equals(DataRowState.Deleted))
+                            .OrderBy(items => Convert.ToDateTime(items["EloirasDatum"])).ToArray();
 
                 if (an != null && an.Length != 0)
                 {
