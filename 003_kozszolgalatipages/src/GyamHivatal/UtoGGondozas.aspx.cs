@@ -160,7 +160,7 @@ namespace kozszolgalati.pages.GyamHivatal
                     select dbo.MinDate(
                       DATEADD(dd,1,'{1}')
                       ,
-                      (select top 1 isnull(NagykoruvaValas, DATEADD(dd, 18, szulido)) from SzeUgyfel where UgyfelID={0})
+                      (select top 1 isnull(NagykoruvaValas, DATEADD(yy, 18, szulido)) from SzeUgyfel where UgyfelID={0})
                     )
                     ";
                     try
@@ -220,6 +220,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
         private void OnNew(object sender, System.Web.UI.ImageClickEventArgs e)
         {
+            ViewState.Remove("UjKerelemID");
             OnMegszTipusaChange(null, null);
             OnUgyfelTip(null, null);
             MyUgyAdatFej.resetKerelemControls();
@@ -285,7 +286,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 MyMasterControl.Edit(connection, true);
                 removeUserControls(false);
             }
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -297,7 +298,10 @@ namespace kozszolgalati.pages.GyamHivatal
             using (var connection = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
             {
                 connection.Open();
-                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(string.Empty, connection);
+                // A new record starts a new request, unless an unsuccessful earlier post of the same
+                // record already stored one.
+                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(ViewState["UjKerelemID"] as string ?? string.Empty, connection);
+                ViewState["UjKerelemID"] = TextBoxDBKerelemID.Text;
 
                 createUserControls();
                 MyMasterControl.Post(connection);
