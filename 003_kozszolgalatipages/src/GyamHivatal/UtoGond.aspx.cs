@@ -202,7 +202,7 @@ namespace kozszolgalati.pages.GyamHivatal
                     // The comparison is ordinal on strings, so it ranks dates correctly only while
                     // both sides are in year.month.day order. For example, with 2023.05.01 and
                     // 2024.02.10 the second wins.
-                    if (maxDate.CompareTo(row["HDatum"].ToString()) < 0)
+                    if (row["HDatum"] != DBNull.Value && maxDate.CompareTo(((DateTime)row["HDatum"]).ToStr(true, false)) < 0)
                     {
                         maxDate = ((DateTime)row["HDatum"]).ToStr(true, false);
                     }
@@ -289,6 +289,7 @@ namespace kozszolgalati.pages.GyamHivatal
         // Create eseménykezelő
         private void OnNew(object sender, ImageClickEventArgs e)
         {
+            ViewState.Remove("UjKerelemID");
             // A Kérelem control alapállapota
             MyUgyAdatFej.resetKerelemControls();
             MyUgyAdatFej.resetUgyAlapadatokControls();
@@ -367,7 +368,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 removeUserControls(false);
             }
             // Closes the window after saving when it was opened straight into editing.
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -380,9 +381,10 @@ namespace kozszolgalati.pages.GyamHivatal
             using (SqlConnection SQLConn = new SqlConnection(ConnS_Func_Ret()))
             {
                 SQLConn.Open();
-                // The request (Kerelem) is saved first with an empty ID, so a new one is created,
-                // and its ID is written into the form before the master row is posted with it.
-                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(string.Empty, SQLConn);
+                // A new record starts a new request, unless an unsuccessful earlier post of the same
+                // record already stored one.
+                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(ViewState["UjKerelemID"] as string ?? string.Empty, SQLConn);
+                ViewState["UjKerelemID"] = TextBoxDBKerelemID.Text;
                 createUserControls();
                 MyMasterControl.Post(SQLConn);
                 removeUserControls(false);
