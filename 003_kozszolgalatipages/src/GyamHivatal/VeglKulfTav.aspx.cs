@@ -117,7 +117,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
             this.BrowseControlJogNyilatkTevoIDBrowse.setTargetMyControl(this.TextBoxInPairsJogNyilatkTevoID);
             this.BrowseControlJogNyilatkTevoIDBrowse.getImageButtonBrowse().Click += new System.Web.UI.ImageClickEventHandler(this.OnJogNyilatkTevo);
-            this.BrowseControlJogNyilatkTevoIDBrowse.getImageButtonBrowse().Click += new System.Web.UI.ImageClickEventHandler(this.OnJogNyilatkTevoDelete);
+            this.BrowseControlJogNyilatkTevoIDBrowse.getImageButtonDelete().Click += new System.Web.UI.ImageClickEventHandler(this.OnJogNyilatkTevoDelete);
 
             this.MyUgyAdatFej.KerelemInit(this.Page, this.PanelAdatok, this.MyMasterPage);
             this.MyUgyAdatFej.initPanelsEngedelyezes(new Panel[] { this.Adatok1Panel });
@@ -152,6 +152,7 @@ namespace kozszolgalati.pages.GyamHivatal
         private void OnNew(object sender, ImageClickEventArgs e)
         {
 
+            ViewState.Remove("UjKerelemID");
             fillOnState(true);
 
             MyUgyAdatFej.resetKerelemControls();
@@ -222,7 +223,7 @@ namespace kozszolgalati.pages.GyamHivatal
             MyMasterControl.Edit(true, null, false, null);
             removeUserControls(false);
 
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
                 return;
@@ -242,7 +243,10 @@ namespace kozszolgalati.pages.GyamHivatal
                 {
                     con.Open();
                 }
-                 TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(string.Empty, con);
+                 // A new record starts a new request, unless an unsuccessful earlier post of the same
+                 // record already stored one.
+                 TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(ViewState["UjKerelemID"] as string ?? string.Empty, con);
+                 ViewState["UjKerelemID"] = TextBoxDBKerelemID.Text;
             }
 
             createUserControls();
