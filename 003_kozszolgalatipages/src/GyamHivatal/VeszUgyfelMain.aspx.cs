@@ -152,6 +152,9 @@ namespace kozszolgalati.pages.GyamHivatal
                 return true;
             }
 
+            if (string.IsNullOrEmpty(TextBoxDBVeszKezdete.Text))
+                return false;
+
             DateTime kezd;
             DateTime vege;
 
