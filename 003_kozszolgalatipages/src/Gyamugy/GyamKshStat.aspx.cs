@@ -174,7 +174,7 @@ namespace kozszolgalati.pages.Gyamugy
                 String qHTML5 = string.Format(HTML_ROW, "Típusa", "Száma", 120, 10);
                 DataRowCollection rows5 = DBFuncs.getValueFromSql<DataRowCollection>(
                     String.Format(GyamStatSqlResource.SQL_q6_2,    
-                         elozo_veg, elozo_veg));
+                         kezd, veg));
            
 
                 if (rows5 != null && rows5.Count > 0)
