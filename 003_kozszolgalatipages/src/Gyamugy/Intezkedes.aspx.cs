@@ -349,9 +349,11 @@ namespace kozszolgalati.pages.Gyamugy
             Fuggvenyek.Control_Functions.setControlsVisible(false, TextBoxDBMegszHatarozatszam, DropDownListDBEllMegszuntetesOkaID);
             Fuggvenyek.SessionFunctions.putStatSessionOnPage<string>(this.Page, this.SESSION_MEGSZUNTET, "0");
             this.TextBoxDBMegszHatarozatszam.Text = string.Empty;
-            this.DropDownListDBEllMegszuntetesOkaID.SelectedIndex = int.Parse(this.ViewState[VIEWS_OLDDONTES].ToString());
+            this.DropDownListDBEllMegszuntetesOkaID.SelectedIndex = 0;
             this.TextBoxDBVege.Text = string.Empty;
-            this.DropDownListDBGyamDontesID.SelectedValue = (1).ToString();
+            // The decision before the termination comes back; a measure loaded as terminated ("4")
+            // goes back to decision 1.
+            this.DropDownListDBGyamDontesID.SelectedValue = "4".Equals(this.ViewState[VIEWS_OLDDONTES]) ? (1).ToString() : this.ViewState[VIEWS_OLDDONTES].ToString();
             ButtonMegsz.Enabled = true;
         }
         protected void onPrintIratminta(object sender, EventArgs e)
@@ -775,7 +777,7 @@ namespace kozszolgalati.pages.Gyamugy
         }
         private void OnTobbKepviselt(object sender, ImageClickEventArgs e)
         {
-            bool BROWSEBUTTON = BrowseControlKepviseloIDBrowse.isBrowseMode(sender);
+            bool BROWSEBUTTON = BrowseControlPURGYE1.isBrowseMode(sender);
             string qs = this.BrowseControlPURGYE1.browseWindow(this, sender,
                 Fuggvenyek.PageAndBrowserFunctions.Map(PAGE_UGYFEL),
                 PanelAdatok, "SzeUgyfel", TextBoxInPairsPURGYE1,
