@@ -348,7 +348,7 @@ namespace kozszolgalati.pages.Gyamugy
                 le = le.AddDays((-(le.Day)));
                 le = le.AddMonths(-leHonap);
                 le = le.AddMonths(12);
-                le = le.AddDays(31);
+                le = new DateTime(le.Year, 12, 31);
                 TBSzulTol.Text = fel.ToStr();
                 TBSzulIg.Text = le.ToStr();
             }
