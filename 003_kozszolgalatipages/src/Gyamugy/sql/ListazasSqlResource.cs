@@ -17,7 +17,7 @@ namespace kozszolgalati.pages.Gyamugy.sql
         /// closing (0=0) keeps the WHERE valid when {1} is empty.
         /// </summary>
         public static readonly string SQL_NEVSOR =
-            "SELECT DISTINCT row_number() over (ORDER BY) rank, EV.EllatasJogcim, UV.UgyfelNev, UV.SzulIdo, UV.AnyjaNeve, UV.Cim " +
+            "SELECT DISTINCT dense_rank() over (ORDER BY) rank, EV.EllatasJogcim, UV.UgyfelNev, UV.SzulIdo, UV.AnyjaNeve, UV.Cim " +
             " FROM GyamIntezkedes F \r\n" +
             " inner join EllatasJogcimListView EV on (F.EllJogcimID=EV.JogcimID) \r\n" +
             " inner join EllUgyfelListView2 UV on (F.SzeUgyfelID=UV.UgyfelID) \r\n" +
@@ -218,11 +218,12 @@ namespace kozszolgalati.pages.Gyamugy.sql
             return select.Replace("EV.EllatasJogcim,", "replace(EV.EllatasJogcim, '/', '<br/>' ) EllatasJogcim,"); 
         }
         /// <summary>
-        /// Replaces every "SELECT " in the text, including any in a subquery.
+        /// Adds DISTINCT to the row-numbered SELECT and numbers by dense_rank, so that repeated
+        /// rows share a number and DISTINCT drops them (row_number would keep every row apart).
         /// </summary>
         public static string buildOsszevont(string select)
         {
-           return select.Replace("SELECT ", "SELECT DISTINCT ");
+           return select.Replace("SELECT row_number()", "SELECT DISTINCT dense_rank()");
         }
     }
 }
