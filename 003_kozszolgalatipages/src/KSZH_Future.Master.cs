@@ -452,7 +452,8 @@ namespace kozszolgalati.pages
                 else
                 {
 
-                    if (user2 != null && user2.IsApproved)
+                    if (user2 != null && user2.IsApproved && user2.IsLockedOut
+                        && user2.LastLockoutDate.AddMinutes(Fuggvenyek.ConfigAndConnectionFunctions.getCurrentMembershipProvider(Page).PasswordAttemptWindow) < DateTime.Now)
                     {
                         user2.UnlockUser();
                     }
@@ -673,8 +674,16 @@ namespace kozszolgalati.pages
             try
             {
                 String ctest = new Random().Next(111111111, 999999999).ToString();
-                Request.Cookies[COOCKIE_IKSZ]["ctest"] = ctest;
-                cookieteszt = Request.Cookies[COOCKIE_IKSZ]["ctest"] == ctest;
+                if (Request.Cookies[COOCKIE_IKSZ] == null && !IsPostBack)
+                {
+                    Response.Cookies[COOCKIE_IKSZ]["ctest"] = ctest;
+                    cookieteszt = true;
+                }
+                else
+                {
+                    Request.Cookies[COOCKIE_IKSZ]["ctest"] = ctest;
+                    cookieteszt = Request.Cookies[COOCKIE_IKSZ]["ctest"] == ctest;
+                }
             }
             catch (Exception)
             {
