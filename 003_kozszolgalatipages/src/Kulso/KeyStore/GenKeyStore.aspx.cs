@@ -79,9 +79,19 @@ namespace kozszolgalati.pages.Kulso.KeyStore
             scriptProc.StartInfo.RedirectStandardOutput = true;
             scriptProc.StartInfo.RedirectStandardError = true;
 
-            // Close only frees this process handle and does not wait for keytool to finish.
+            // Waits for keytool to finish and checks its exit code before the handle is freed.
             scriptProc.Start();
+            scriptProc.StandardInput.Close();
+            var errorTask = scriptProc.StandardError.ReadToEndAsync();
+            string output = scriptProc.StandardOutput.ReadToEnd();
+            scriptProc.WaitForExit();
+            string error = errorTask.Result;
+            int exitCode = scriptProc.ExitCode;
             scriptProc.Close();
+            if (exitCode != 0)
+            {
+                throw new InvalidOperationException("keytool failed (" + exitCode + "): " + error + output);
+            }
 
             // Must build the same file name as tempfile above, or the link will not match the
             // file.
