@@ -57,7 +57,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                                     el.EllFormaID = {1} AND
                                                     el.JogcimID = {2} AND
                                                     el.Megsz_HatJogero IS NULL", 
-                                                    TextBoxInPairsKerelmezoID.TextId, EllatasJogcim1.getEllFormaID(), EllatasJogcim1.getJogcimID());
+                                                    SqlId(TextBoxInPairsKerelmezoID.TextId), EllatasJogcim1.getEllFormaID(), EllatasJogcim1.getJogcimID());
 
                         string insertTable = szamolParamsUpdate(false);
 
@@ -203,10 +203,14 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 KerelemID = MyMasterControl.getSelectedID();
                 myUpdate(dontClose: true);
             }
+            if (string.IsNullOrEmpty(KerelemID))
+                return;
 
             if (Session[KSZH_Future.SESSION_DBTIPUS].ToString().Equals("0") && MyMasterPage.getModulID() == 13)
             {
                 UgyfelID = TextBoxInPairsKerelmezoID.TextId;
+                if (String.IsNullOrWhiteSpace(UgyfelID))
+                    UgyfelID = 0.ToString();
             }
 
 
@@ -570,7 +574,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             string checkSQL = string.Format(@"
                                                     SELECT Kepviselo1Titulus
                                                     FROM SzeUgyfel
-                                                    WHERE UgyfelID={0} ", TextBoxInPairsUgyfelID.TextId);
+                                                    WHERE UgyfelID={0} ", SqlId(TextBoxInPairsUgyfelID.TextId));
                             DataRowCollection dtCheck = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, checkSQL, null, null, true);
                             foreach (DataRow row in dtCheck)
                                 nemGyam = row[0].ToString();
@@ -608,7 +612,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 if (Szoc.WinIKSZ.getModulIDStat() == 13)
                 {
                     BrowseButtonKerelmezo.CurrentEnabled = true;
-                    DataRowCollection csalFo = DBFuncs.getValueFromSqlCon<DataRowCollection>(con, "SELECT TOP 1 TipusID, KepviseloID FROM SzeUgyfel WHERE UgyfelID = " + TextBoxInPairsUgyfelID.TextId, null, null, true);
+                    DataRowCollection csalFo = DBFuncs.getValueFromSqlCon<DataRowCollection>(con, "SELECT TOP 1 TipusID, KepviseloID FROM SzeUgyfel WHERE UgyfelID = " + SqlId(TextBoxInPairsUgyfelID.TextId), null, null, true);
 
                     if (csalFo != null && csalFo.Count > 0)
                     {
@@ -660,7 +664,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                                     ,JogiszemelyID
                                                     ,JogviszonyKezdete
                                                     FROM SzeUgyfelHHH
-                                                    WHERE UgyfelID={0} AND Jogviszony = 0 AND JogiszemelyID IS NOT NULL AND ('{1}' BETWEEN ErvenyessegKezdete AND ErvenyessegVege)", TextBoxInPairsKerelmezoID.TextId, Today);
+                                                    WHERE UgyfelID={0} AND Jogviszony = 0 AND JogiszemelyID IS NOT NULL AND ('{1}' BETWEEN ErvenyessegKezdete AND ErvenyessegVege)", SqlId(TextBoxInPairsKerelmezoID.TextId), Today);
 
                         DataRowCollection dtCheck = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, query, null, null, true);
                         if (dtCheck != null)
@@ -685,7 +689,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             query = string.Format(@"
                                                     SELECT   JogiSzemelyID
                                                     FROM SzeUgyfel
-                                                    WHERE UgyfelID={0} ", TextBoxInPairsKerelmezoID.TextId);
+                                                    WHERE UgyfelID={0} ", SqlId(TextBoxInPairsKerelmezoID.TextId));
 
                             DataRowCollection dtCheck2 = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, query, null, null, true);
                             if (dtCheck2 != null)
@@ -717,7 +721,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     {
                         try
                         {
-                            string checkSQL = string.Format(@"SELECT Szamlaszam  FROM SzeUgyfel WHERE UgyfelID = {0}", TextBoxInPairsKerelmezoID.TextId);
+                            string checkSQL = string.Format(@"SELECT Szamlaszam  FROM SzeUgyfel WHERE UgyfelID = {0}", SqlId(TextBoxInPairsKerelmezoID.TextId));
                             DataRowCollection dtCheck = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, checkSQL, null, null, true);
 
                             foreach (DataRow row in dtCheck)
@@ -736,6 +740,12 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
                 HaztVanEgysz();     // Tényleges ügyfélnél is belépéskor frissítünk háztartásszám mezőt a táblában és a Resultban is.              38/2012. XII.
                 LoadUgyfel();
+        }
+
+        private static string SqlId(string id)
+        {
+            int value;
+            return int.TryParse(id, out value) ? value.ToString() : "NULL";
         }
     }
 }
