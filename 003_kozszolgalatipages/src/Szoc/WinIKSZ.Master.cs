@@ -790,7 +790,7 @@ namespace kozszolgalati.pages.Szoc
                     System.Collections.Hashtable hash = new System.Collections.Hashtable();
                     // The start page is seeded with empty name, tag and menu id so it always
                     // resolves, even though it has no menu row; a menu item for "/start.aspx"
-                    // would then collide with this key.
+                    // replaces this entry.
                     hash.Add("/start.aspx", new MenuData("", "", ""));
 
                     XmlNodeList nodes = XmlDataSourceMenu.GetXmlDocument().GetElementsByTagName("MenuItem");
@@ -804,10 +804,9 @@ namespace kozszolgalati.pages.Szoc
                         pageName = pageName.Split('?').Length > 2 ? pageName.Replace("?id=", "&id=") : pageName;
                         if (pageName.Contains(".aspx"))
                         {
-                            // Hashtable.Add throws on a duplicate key, so two menu items pointing
-                            // at the same page (after lowercasing and the id rewrite) make the
-                            // whole menu build fail.
-                            hash.Add(pageName.ToString(), new MenuData(node.Attributes["Text"].InnerText, node.Attributes["Tag"].InnerText, node.Attributes["MenuID"].InnerText));
+                            // When two menu items point at the same page (after lowercasing and
+                            // the id rewrite), the later item's data is kept.
+                            hash[pageName.ToString()] = new MenuData(node.Attributes["Text"].InnerText, node.Attributes["Tag"].InnerText, node.Attributes["MenuID"].InnerText);
                         }
                     }
                     setMenu(XmlDataSourceMenu.Data, hash);
