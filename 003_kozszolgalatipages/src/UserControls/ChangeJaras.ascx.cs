@@ -421,7 +421,7 @@ namespace kozszolgalati.pages.UserControls
                                     {
 
 
-                                        if (finishedUsers.Where(x => x.UserName == user.UserName).Count() == 0)
+                                        if (finishedUsers.Where(x => x.UserName == user.UserName && x.ModulKod == int.Parse(dr["Modul"].ToString()) && x.SzervezetID == user.SzervezetID).Count() == 0)
                                         {
                                             html.Append("<tr> <td> " + cnt.ToString() + ". " + Server.HtmlEncode(user.UserName) + " </td> <td> " + Server.HtmlEncode(user.TeljesNev) + " </td></tr>");
 
@@ -459,7 +459,7 @@ namespace kozszolgalati.pages.UserControls
                                     foreach (var user in us)
                                     {
 
-                                        if (finishedUsers.Where(x => x.UserName == user.UserName).Count() == 0)
+                                        if (finishedUsers.Where(x => x.UserName == user.UserName && x.ModulKod == int.Parse(dr["Modul"].ToString()) && x.SzervezetID == user.SzervezetID).Count() == 0)
                                         {
 
                                             html.Append("<tr> <td> " + cnt.ToString() + ". " + Server.HtmlEncode(user.UserName) + " </td> <td> " + Server.HtmlEncode(hivatalUsers.Where(f => f.UserName == user.UserName && f.OnlyRanger == betekinto).First().TeljesNev) + " </td></tr>");
