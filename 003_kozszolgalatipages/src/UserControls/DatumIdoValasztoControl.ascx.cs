@@ -29,6 +29,8 @@ namespace kozszolgalati.pages.UserControls
         protected void DatumIdoFromTextBox_TextChanged(object sender, EventArgs e)
         {
             string[] idor = DatumIdoFromTextBox.Text.Split(':');
+            if (idor.Length < 3)
+                return;
             this.DatumIdoFromTextBoxHH.Text = idor[0];
             this.DatumIdoFromTextBoxMM.Text = idor[1];
             this.DatumIdoFromTextBoxSS.Text = idor[2];
@@ -50,7 +52,10 @@ namespace kozszolgalati.pages.UserControls
         /// </summary>
         private void setDatumIdoFromTime()
         {
-            TimeSpan ido = new TimeSpan(int.Parse(DatumIdoFromTextBoxHH.Text), int.Parse(DatumIdoFromTextBoxMM.Text), int.Parse(DatumIdoFromTextBoxSS.Text));
+            int hh, mm, ss;
+            if (!int.TryParse(DatumIdoFromTextBoxHH.Text, out hh) || !int.TryParse(DatumIdoFromTextBoxMM.Text, out mm) || !int.TryParse(DatumIdoFromTextBoxSS.Text, out ss))
+                return;
+            TimeSpan ido = new TimeSpan(hh, mm, ss);
             DatumIdoFromTextBox.Text = ido.ToString(@"hh\:mm\:ss");
         }
         /// <summary>
@@ -71,6 +76,8 @@ namespace kozszolgalati.pages.UserControls
         private void DatumIdoToTextBox_TextChanged(object sender, EventArgs e)
         {
             string[] idor = DatumIdoToTextBox.Text.Split(':');
+            if (idor.Length < 3)
+                return;
             this.DatumIdoToTextBoxHH.Text = idor[0];
             this.DatumIdoToTextBoxMM.Text = idor[1];
             this.DatumIdoToTextBoxSS.Text = idor[2];
@@ -90,7 +97,10 @@ namespace kozszolgalati.pages.UserControls
         /// </summary>
         private void setDatumIdoToTime()
         {
-            TimeSpan ido = new TimeSpan(int.Parse(DatumIdoToTextBoxHH.Text), int.Parse(DatumIdoToTextBoxMM.Text), int.Parse(DatumIdoToTextBoxSS.Text));
+            int hh, mm, ss;
+            if (!int.TryParse(DatumIdoToTextBoxHH.Text, out hh) || !int.TryParse(DatumIdoToTextBoxMM.Text, out mm) || !int.TryParse(DatumIdoToTextBoxSS.Text, out ss))
+                return;
+            TimeSpan ido = new TimeSpan(hh, mm, ss);
             DatumIdoToTextBox.Text = ido.ToString(@"hh\:mm\:ss");
         }
         /// <summary>
