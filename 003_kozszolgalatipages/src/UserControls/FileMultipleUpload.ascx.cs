@@ -22,6 +22,7 @@ namespace kozszolgalati.pages.UserControls
         private bool gridVisible = false;
         private bool readOnly = false;
         private List<UploadedFile> uploaded_file = null;
+        private static readonly string[] blockedExtensions = { "asp", "aspx", "asa", "asax", "ascx", "ashx", "asmx", "axd", "cer", "config", "cshtml", "vbhtml", "master", "svc", "soap", "rem", "xamlx", "cs", "vb", "dll", "exe", "bat", "cmd", "ps1", "php", "shtml", "shtm", "stm", "idc", "htr" };
 
         /// <summary>
         /// Visszatéríti az alapértelmezett kulcsot a feltöltött fileokhoz
@@ -387,6 +388,12 @@ namespace kozszolgalati.pages.UserControls
                                     continue;
                                 }
 
+                                if (IsBlockedExtension(upload.FileName))
+                                {
+                                    LabelError.Text = "A feltöltött elem típusa nem engedélyezett!";
+                                    continue;
+                                }
+
                                 // Mentés a megadott helyre
                                 String filename = UploadFile(this.Page, con, this.DataTableName, upload,
                                     (this.TextBoxDBSelectID.Text.Length > 0) ? this.TextBoxDBSelectID.Text : null, Telepules, i.ToString());
@@ -448,7 +455,7 @@ namespace kozszolgalati.pages.UserControls
             {
                 LabelError.Text += "Error: <br>" + ex.Message;
             }
-            this.PanelUpload.Visible = uploaded_file.Count == 0;
+            this.PanelUpload.Visible = uploaded_file == null || !uploaded_file.Any(f => !f.IsDeleted);
         }
 
         private void LoadUploadedGridAndList()
@@ -539,6 +546,12 @@ namespace kozszolgalati.pages.UserControls
         /// Segédfunkciók, a funkcionalitásra lesznek meghívva
         /// </summary>
         #region Bent elérhető funkciók
+
+        private static bool IsBlockedExtension(string fileName)
+        {
+            string ext = fileName.Split('.').Last().Split(':')[0].Trim().ToLowerInvariant();
+            return blockedExtensions.Contains(ext);
+        }
 
         private String UploadFile(Page page, SqlConnection con, string FileKey,
             System.Web.HttpPostedFile upload, String selectID, String Telepules, string file_index)
