@@ -149,7 +149,7 @@ namespace kozszolgalati.pages.UserControls
                 }
                 else
                 {
-                    TextBoxDBDatum.BackColor = TextBoxDBDatum.BorderColor;
+                    TextBoxDBDatum.BorderColor = System.Drawing.Color.Empty;
                 }
             }
         }
