@@ -150,7 +150,7 @@ namespace kozszolgalati.pages.UserControls
                     TextBoxDBDatum.BorderColor = TextBoxDBDatum.BackColor;
                 }
                 else {
-                    TextBoxDBDatum.BackColor = TextBoxDBDatum.BorderColor;
+                    TextBoxDBDatum.BorderColor = System.Drawing.Color.Empty;
                 }
             }
         }
