@@ -356,15 +356,17 @@ namespace kozszolgalati.pages.UserControls
             set
             {
                 _csakbetu = value;
-                // This assignment is always overwritten by the next line, so the result is the
-                // same for true and false.
+                // This assignment is always overwritten by the lines below.
                 if (value) FENumText.FilterType = AjaxControlToolkit.FilterTypes.LowercaseLetters | AjaxControlToolkit.FilterTypes.UppercaseLetters;
 
-                // Runs even when value is false, so Csakbetu = false still enables the
-                // letters-only filter.
+                // Runs only when value is true, so Csakbetu = false leaves the current filter as
+                // it is.
+                if (value)
+                {
                 FENumText.FilterType = AjaxControlToolkit.FilterTypes.Custom | AjaxControlToolkit.FilterTypes.LowercaseLetters | AjaxControlToolkit.FilterTypes.UppercaseLetters;
                 FENumText.ValidChars = "-()aAbBlLkKoOsSöüóÖÜÓőúŐÚéáűÉÁŰíÍ ";
                 FENumText.Enabled = true;
+                }
             }
         }
 
@@ -786,24 +788,23 @@ namespace kozszolgalati.pages.UserControls
         }
 
         /// <summary>
-        /// TBText tartalmán elvégzi ezt: if (TBText.Text.Length > TBText.MaxLength) TBText.Text = TBText.Text.Substring(1, TBText.MaxLength);
+        /// TBText tartalmán elvégzi ezt: if (TBText.MaxLength > 0 && TBText.Text.Length > TBText.MaxLength) TBText.Text = TBText.Text.Substring(0, TBText.MaxLength);
         /// </summary>
         public void cutMultiLineMax()
         {
-            // Substring starts at index 1, so the first character is dropped and MaxLength
-            // characters are kept.
-            if (GetTextBoxDB.Text.Length > GetTextBoxDB.MaxLength)
-                GetTextBoxDB.Text = GetTextBoxDB.Text.Substring(1, GetTextBoxDB.MaxLength);
+            // Substring starts at index 0, so the first MaxLength characters are kept; a zero
+            // limit means no limit.
+            if (GetTextBoxDB.MaxLength > 0 && GetTextBoxDB.Text.Length > GetTextBoxDB.MaxLength)
+                GetTextBoxDB.Text = GetTextBoxDB.Text.Substring(0, GetTextBoxDB.MaxLength);
         }
 
         public static void cutTextBoxMultiLineMax(params TextBox[] tbs)
         {
             foreach (var t in tbs)
             {
-                // Same trim as cutMultiLineMax: drops the first character and keeps MaxLength
-                // characters.
-                if (t.Text.Length > t.MaxLength)
-                    t.Text = t.Text.Substring(1, t.MaxLength);
+                // Same trim as cutMultiLineMax: keeps the first MaxLength characters.
+                if (t.MaxLength > 0 && t.Text.Length > t.MaxLength)
+                    t.Text = t.Text.Substring(0, t.MaxLength);
             }
         }
 
@@ -811,8 +812,8 @@ namespace kozszolgalati.pages.UserControls
         {
             foreach (var t in tbs)
             {
-                if (t.Text.Length > t.MaxLength)
-                    t.Text = t.Text.Substring(1, t.MaxLength);
+                if (t.MaxLength > 0 && t.Text.Length > t.MaxLength)
+                    t.Text = t.Text.Substring(0, t.MaxLength);
             }
         }
 
