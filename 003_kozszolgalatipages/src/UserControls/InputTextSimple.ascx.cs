@@ -211,7 +211,7 @@ namespace kozszolgalati.pages.UserControls
         {
             get
             {
-                return Convert.ToInt32( PanelText.Width );
+                return (int) PanelText.Width.Value;
             }
             set
             {
@@ -223,7 +223,7 @@ namespace kozszolgalati.pages.UserControls
         {
             get
             {
-                return Convert.ToInt32( PanelText.Width );
+                return (int) PanelText.Width.Value;
             }
             set
             {
