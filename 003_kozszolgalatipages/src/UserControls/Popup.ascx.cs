@@ -214,6 +214,12 @@ namespace kozszolgalati.pages.UserControls
 
                 isNew = true;
             }
+            else if ( control is BelneDex.TextBoxDB )
+            {
+                BelneDex.TextBoxDB tb = ( BelneDex.TextBoxDB ) ( object ) control;
+                tb.Text = SessionFunctions.popSelectedID( this.Page, MasterControl.getRowSelectedIdNameStat( sqlDatatable, true ) );
+                isNew = true;
+            }
             else if ( control is DropDownList )
             {
                 DropDownList d = ( DropDownList ) ( object ) control;
