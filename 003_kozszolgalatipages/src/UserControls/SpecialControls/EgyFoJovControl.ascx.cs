@@ -23,9 +23,21 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         public static string PARS_TEMPC = "EgyFoJovFht";
         public enum ControlType { Megall, Megsz, Kerel, Felul }
 
-        private static string kerelmezoID = "";
-        private static string Ugyfel_Cim = "";
-        private static int EllformaIDD = 0;
+        private string kerelmezoID
+        {
+            get { return (Session["EgyFoJovKerelmezoID"] as string) ?? ""; }
+            set { Session["EgyFoJovKerelmezoID"] = value; }
+        }
+        private string Ugyfel_Cim
+        {
+            get { return (Session["EgyFoJovUgyfelCim"] as string) ?? ""; }
+            set { Session["EgyFoJovUgyfelCim"] = value; }
+        }
+        private int EllformaIDD
+        {
+            get { object o = Session["EgyFoJovEllformaIDD"]; return o == null ? 0 : (int)o; }
+            set { Session["EgyFoJovEllformaIDD"] = value; }
+        }
         private ControlType typeJov;
         private string TempID
         {
