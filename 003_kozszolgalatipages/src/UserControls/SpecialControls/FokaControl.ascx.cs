@@ -337,8 +337,9 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         public void DoPost(SqlConnection YourConnection = null)
         {
             if (!Aktiv) return;
-            using (SqlConnection con = YourConnection ?? (new SqlConnection(Fuggvenyek.ConnS_Func_Ret())))
+            using (SqlConnection ownCon = YourConnection == null ? new SqlConnection(Fuggvenyek.ConnS_Func_Ret()) : null)
             {
+                SqlConnection con = YourConnection ?? ownCon;
                 if(YourConnection == null) con.Open();
                 // The decision reference numbers are saved before any send type is worked out.
                 // They are therefore stored even when the method later returns without queuing
@@ -847,7 +848,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
 
 
 
-                FokaUgyfelID = DBO.LongNull(values5[0][0]);
+                FokaUgyfelID = (values5 != null && values5.Count > 0) ? DBO.LongNull(values5[0][0]) : null;
                 CheckUgyfelPosted.Checked = FokaUgyfelID.HasValue;
             }
         }
