@@ -142,13 +142,13 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                          ,case when R.FokaKerelemID is null then '../../../images_elemek/KSZH_CHK_NO.png' else '../../../images_elemek/KSZH_CHK_YES.png' end KerelemPost
                          ,case when R.FokaFelvetelID is null then '../../../images_elemek/KSZH_CHK_NO.png' else '../../../images_elemek/KSZH_CHK_YES.png' end FelvetelPost
                          ,case when R.FokaMegszunID is null then '../../../images_elemek/KSZH_CHK_NO.png' else '../../../images_elemek/KSZH_CHK_YES.png' end MegszunPost
-                         ,(select top 1 convert(varchar(10), Kezdete, 102) from ellszunet where felvetelid = R.FelvetelID) WEBIKSZSzuneteles
+                         ,(select top 1 convert(varchar(10), Kezdete, 102) from ellszunet where felvetelid = R.FelvetelID order by Kezdete DESC) WEBIKSZSzuneteles
                          ,case when
                            (select top 1 FokaSzunetID from ellszunet where felvetelid = R.FelvetelID order by Kezdete DESC) is null 
                              then '../../../images_elemek/KSZH_CHK_NO.png'
                              else '../../../images_elemek/KSZH_CHK_YES.png' 
                           end FOKASzuneteles
-                         ,(select top 1 convert(varchar(10), Datum, 102) from EllFelulvizsgalat where felvetelid = R.FelvetelID) WEBIKSZFelulv
+                         ,(select top 1 convert(varchar(10), Datum, 102) from EllFelulvizsgalat where felvetelid = R.FelvetelID order by Datum DESC) WEBIKSZFelulv
                          ,case when
                            (select top 1 FokaFelulvID from EllFelulvizsgalat where felvetelid = R.FelvetelID order by Datum DESC) is null 
                              then '../../../images_elemek/KSZH_CHK_NO.png'
