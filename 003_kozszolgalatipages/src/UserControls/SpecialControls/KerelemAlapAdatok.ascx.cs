@@ -104,15 +104,14 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         }
 
         /// <summary>
-        /// Meginditva is shown only for dropdown value "F"; the procedural-act list only for "O".
-        /// loadData maps stored "F" to dropdown "0", not "O", so which dropdown values exist
-        /// decides when that list appears.
+        /// Meginditva is shown only for dropdown value "F"; the procedural-act list only for "0",
+        /// the dropdown value that loadData maps stored "F" to.
         /// </summary>
         private void EventInputDropDownSimpleEljarasAllapot()
         {
 
             this.InputDropDownSimpleMeginditva.Visible = this.InputDropDownSimpleEljarasAllapot.Value.Equals("F"); // ha helyben hagyva
-            InputDropDownEljarasiCselekmeny.Visible = this.InputDropDownSimpleEljarasAllapot.Value.Equals("O");
+            InputDropDownEljarasiCselekmeny.Visible = this.InputDropDownSimpleEljarasAllapot.Value.Equals("0");
         }
 
         /// <summary>
