@@ -18,10 +18,10 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
     public class KiegeszitesFrame : System.Web.UI.UserControl, kozszolgalati.Classes.IDataPanelUserControl
     {
         /// <summary>
-        /// This field is static, so a value set through Dbtipus is shared by every instance in the
-        /// application domain, not kept per control or per request.
+        /// This field is per instance, so a value set through Dbtipus is kept per control and per
+        /// request, not shared across the application domain.
         /// </summary>
-        private static int dbtipus = 1;
+        private int dbtipus = 1;
 
         private WinIKSZ MyMasterPage;
         private MasterControl MyMasterControl;
