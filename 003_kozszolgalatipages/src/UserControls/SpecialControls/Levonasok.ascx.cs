@@ -324,9 +324,9 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                 return false;
             }
 
-            // Here the selected value is compared with POTUTALAS, while PreRender and
-            // checkDeleteLevonas compare the displayed text.
-            if (InputDropDownLevonasJogcimID.Value.Equals(PugyControl.POTUTALAS))
+            // Here the displayed text is compared with POTUTALAS, as in PreRender and
+            // checkDeleteLevonas.
+            if (InputDropDownLevonasJogcimID.GetControl.SelectedItem.Text.Equals(PugyControl.POTUTALAS))
             {
                 MyMasterPage.setLBLMessage("Nem menthető! Csak a pénzügy visszavonható!", false);
                 return false;
