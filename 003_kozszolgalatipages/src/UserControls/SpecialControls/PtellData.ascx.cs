@@ -223,7 +223,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                         if (startDivider > -1)
                         {
                             string key1 = message.Substring(0, startDivider);
-                            if (startIndex > -1 && endIndex > -1)
+                            if (startIndex > -1 && endIndex > startIndex && endIndex < startDivider)
                             {
                                 string szamla2 = message.Substring(startIndex, endIndex - startIndex + 1);
                                 if (!szamla.Equals(szamla2))
