@@ -98,7 +98,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
             if (InputTextSimpleJogcim.Text.Length > 0)
                 filter2 += string.Format(" AND Jogcim LIKE '{0}%'", InputTextSimpleJogcim.Text.Replace("'", "''"));
 
-            string query =  string.Format(@"SELECT *
+            string query =  string.Format(@"SELECT TOP 100 *
                         ,CASE SUBSTRING(muvel, 1, 1) 
                             WHEN '0' THEN 'Elutasító ügy' 
                             WHEN '1' THEN 'Megállapító ügy' 
@@ -123,7 +123,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                     FROM 
                     (
                         SELECT 
-                            TOP 100 P.ID,
+                            P.ID,
                         CASE 
                             WHEN EJ.EllFormaID=2101 THEN 'IDJ'
                             WHEN EJ.EllFormaID=2200 THEN 'EGYT'
