@@ -178,6 +178,9 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                 catch (Exception exc)
                 {
                     debug(exc.Message);
+                    HLink.Text = "";
+                    LiteralEredmeny.Text = "Az állomány elkészítése sikertelen.";
+                    return;
                 }
 
                 
