@@ -384,7 +384,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         {
 
 
-            string eloirasTable = "TmpEllEloiras" + (user ?? "00");
+            string eloirasTable = "TmpEllEloiras" + (user ?? "00") + "_" + Guid.NewGuid().ToString("N");
 
             try
             {
@@ -457,7 +457,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         {
             penznem = 0;
             kieg = 0;
-            String FK = folyositasDatum ?? folyositasDatum.Substring(0, 7) + ".01";
+            String FK = folyositasDatum == null ? null : folyositasDatum.Substring(0, 7) + ".01";
             String ED = esedekesDatum ?? TextBoxDBEsedekesDatum.Text.Substring(0, 7) + ".01";
             try
             {
@@ -587,7 +587,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                     Helyrajziszam = s[8].ToString();
                     HszVagyHrsz = s[9].ToString();
                 }
-                String query3 = $"SELECT TelepulesNev, IrSzam FROM CimTelepules WHERE TelepulesID={CimzettTelepulesID}";
+                String query3 = $"SELECT TelepulesNev, IrSzam FROM CimTelepules WHERE TelepulesID={(CimzettTelepulesID == "" ? "NULL" : CimzettTelepulesID)}";
                 DataRowCollection telrow = DBFuncs.getValueFromSqlCon<DataRowCollection>(con, query3, nullValueHandling: true);
                 String utcaNev = String.Empty;
                 if (CimzettUtcaID != null)
@@ -619,7 +619,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                 {
 
                     dataRow["lucim"] = cimzettIrszam + " " + CimzettText + "  hrsz.: " + Helyrajziszam;
-                    dataRow["CimzettTelepulesID"] = CimzettTelepulesID;
+                    dataRow["CimzettTelepulesID"] = CimzettTelepulesID != "" ? CimzettTelepulesID : (Object)DBNull.Value;
                     dataRow["CimzettUtcaID"] = CimzettUtcaID != null ? CimzettUtcaID.Value : (Object)DBNull.Value;
                     dataRow["CimzettHazszam"] = " hrsz.: " + Helyrajziszam;
                 }
@@ -863,7 +863,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                 ,new SqlParameter("@Megjegyzes", SqlDbType.NVarChar,-1)
             };
             param[0].Value = TextBoxDBHatarozatSzam.Text;
-            if (InputDateHatarozatKelte.GetTextBoxDB.Text != "" && InputDateHatarozatKelte.GetTextBoxDB.NullProperty)
+            if (InputDateHatarozatKelte.GetTextBoxDB.Text == "" && InputDateHatarozatKelte.GetTextBoxDB.NullProperty)
             {
                 param[1].Value = DBNull.Value;
             }
@@ -871,7 +871,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
             {
                 param[1].Value = InputDateHatarozatKelte.GetTextBoxDB.Text;
             }
-            if (InputDateHatarozatJogeros.GetTextBoxDB.Text != "" && InputDateHatarozatJogeros.GetTextBoxDB.NullProperty)
+            if (InputDateHatarozatJogeros.GetTextBoxDB.Text == "" && InputDateHatarozatJogeros.GetTextBoxDB.NullProperty)
             {
                 param[2].Value = DBNull.Value;
             }
@@ -1141,7 +1141,8 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
             SELECT 0;
             ";
             String esedekesDatum = TextBoxDBEsedekesDatum.Text.Substring(0, 7) + ".01";
-            if (Convert.ToDouble(InputTextComplement.Text) > 0)
+            double potOsszeg;
+            if (double.TryParse(InputTextComplement.Text, out potOsszeg) && potOsszeg > 0)
             {
                 using (SqlConnection con = new SqlConnection(ConnS_Func_Ret().ToString()))
                 {
