@@ -253,10 +253,9 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
 
 
                 // Keeps every row whose start falls in another month; unlike tempLoad, deleted
-                // rows are not filtered out and the stored date is not reformatted before
-                // comparing.
+                // rows are not filtered out.
                 var rows = dtDEl.AsEnumerable()
-                    .Where(dr => !aktual.Substring(0, 7).Equals(dr["SzunetKezdete"].ToString().Substring(0, 7)));
+                    .Where(dr => !aktual.Substring(0, 7).Equals(dr["SzunetKezdete"].ToString().ToDateFormat(true, false).Substring(0, 7)));
 
                 // CopyToDataTable throws on an empty sequence, so an empty clone with the same
                 // schema is used when no row remains.
