@@ -473,6 +473,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
                     // is refreshed with the empty ID. The representative panel is refreshed only
                     // when KepviseloTolt is set.
                     Fuggvenyek.Control_Functions.ClearTextBoxes(TextBoxszulHelyIdo, TextBoxAnyus, TextBoxAllamP, TextBoxLakh, TextBoxTarth, TextBoxNeme, TextBoxSzulNev);
+                    Fuggvenyek.Control_Functions.ClearTextBoxes(TextBoxElozoNev, TextBoxAdoszam, TextBoxTAJSzam, TextBoxSzemIgSzam, TextBoxTel);
                     loadSzulok();
                     
                     if (KepviseloTolt)
