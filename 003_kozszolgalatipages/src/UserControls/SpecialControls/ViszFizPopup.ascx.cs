@@ -32,7 +32,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         }
 
         /// <summary>
-        /// Looks up the record's unpaid transfer ('F'); PugyID stays null when there is none, which
+        /// Looks up the record's paid transfer ('F'); PugyID stays null when there is none, which
         /// blocks the repayment later.
         /// </summary>
         public void myInit(kozszolgalati.pages.Szoc.WinIKSZ MyMasterPage, string esedekes, string FelvetelID, MessageControl Message)
@@ -87,9 +87,8 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
 			};
             mySqlParameter[0].Value = TextBoxDBHatarozatSzam.Text;
 
-            // The date control reports NullProperty even with text, so a filled but null-marked
-            // date is sent as database null.
-            if (InputDateHatarozatKelte.GetTextBoxDB.Text != "" && InputDateHatarozatKelte.GetTextBoxDB.NullProperty)
+            // An empty date on a nullable date control is sent as database null.
+            if (InputDateHatarozatKelte.GetTextBoxDB.Text == "" && InputDateHatarozatKelte.GetTextBoxDB.NullProperty)
             { // InputDate modositas ota is null=true
                 mySqlParameter[1].Value = DBNull.Value;
             }
@@ -97,7 +96,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
             {
                 mySqlParameter[1].Value = InputDateHatarozatKelte.GetTextBoxDB.Text;
             }
-            if (InputDateHatarozatJogeros.GetTextBoxDB.Text != "" && InputDateHatarozatJogeros.GetTextBoxDB.NullProperty)
+            if (InputDateHatarozatJogeros.GetTextBoxDB.Text == "" && InputDateHatarozatJogeros.GetTextBoxDB.NullProperty)
             { // InputDate modositas ota is null=true
                 mySqlParameter[2].Value = DBNull.Value;
             }
