@@ -541,7 +541,8 @@ namespace kozszolgalati.pages.UserControls
             if ((cmd.Parameters.Count != 0 || where_plus.Length > 0) || where_resz.Length > 0)
             {
 
-                cmd.CommandText = addWhereSqlCommand(cmd.CommandText, where_resz);
+                if (where_resz.Length > 0)
+                    cmd.CommandText = addWhereSqlCommand(cmd.CommandText, where_resz);
                 cmd.CommandText = addWhereSqlCommand(cmd.CommandText, where_plus);
             }
             if (refresh)
