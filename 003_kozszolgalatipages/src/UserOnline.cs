@@ -11,6 +11,7 @@ namespace kozszolgalati.pages
     public class UserOnline
     {
         public static List<UserOnline> userlist = new List<UserOnline>();
+        private static readonly object userlistLock = new object();
         public string username;
         public int modul;  //csak része
         public int value; //csak része
@@ -38,42 +39,54 @@ namespace kozszolgalati.pages
         }
         public static int NewItem(string username, int modul)
         {
-            foreach (UserOnline item in userlist)
-                if (item.username.Equals(username))
-                {
-                    if (item.modulAndValue.Contains(modul))
-                        item.IncreaseItemValue(modul);
-                    else
-                        item.modulAndValue.Add(modul,1);
-                    return (int)item.modulAndValue[modul];
-                }
+            lock (userlistLock)
+            {
+                foreach (UserOnline item in userlist)
+                    if (item.username.Equals(username))
+                    {
+                        if (item.modulAndValue.Contains(modul))
+                            item.IncreaseItemValue(modul);
+                        else
+                            item.modulAndValue.Add(modul,1);
+                        return (int)item.modulAndValue[modul];
+                    }
 
-            userlist.Add(new UserOnline(username, modul, 1));
-            return 1;
+                userlist.Add(new UserOnline(username, modul, 1));
+                return 1;
+            }
         }
         public static int getItem(string username, int modul)
         {
-            foreach (UserOnline item in userlist)
-                if (item.username.Equals(username))
-                    return (int)item.modulAndValue[modul];
-            return -1;
+            lock (userlistLock)
+            {
+                foreach (UserOnline item in userlist)
+                    if (item.username.Equals(username))
+                        return item.modulAndValue.Contains(modul) ? (int)item.modulAndValue[modul] : -1;
+                return -1;
+            }
         }
 
         public static void clearItem(string username, int modul)
         {
-            foreach (UserOnline item in userlist)
-                if (item.username.Equals(username))
-                {
-                    if (item.modulAndValue.Contains(modul))
+            lock (userlistLock)
+            {
+                foreach (UserOnline item in userlist)
+                    if (item.username.Equals(username))
                     {
-                        item.modulAndValue.Remove(modul);
-                        return;
+                        if (item.modulAndValue.Contains(modul))
+                        {
+                            item.modulAndValue.Remove(modul);
+                            return;
+                        }
                     }
-                }
+            }
         }
         public static void clearItem(string username)
         {
-            userlist = userlist.Where(item => !item.username.Equals(username)).ToList();
+            lock (userlistLock)
+            {
+                userlist = userlist.Where(item => !item.username.Equals(username)).ToList();
+            }
         }
 
         /// <summary>
@@ -144,12 +157,15 @@ namespace kozszolgalati.pages
 
         public static void addItemPermAct(string username, Hashtable perm_act)
         {
-            foreach (UserOnline item in userlist)
-                if (item.username.Equals(username))
-                {
-                    item.useractions = perm_act;
-                    return;
-                }
+            lock (userlistLock)
+            {
+                foreach (UserOnline item in userlist)
+                    if (item.username.Equals(username))
+                    {
+                        item.useractions = perm_act;
+                        return;
+                    }
+            }
         }
 
         public static XmlDataSource findXmlAction(TabContainer tc)
