@@ -607,10 +607,10 @@ ImageButton returnButton = null)
                         // browser actually sends.
                         vs = vs.Split(new char[] { '?' }).Length > 2 ? vs.Replace("?id=", "&id=") : vs;
                         // Only entries pointing at .aspx pages go into the lookup table; group
-                        // headers without a page are skipped. A duplicate page URL makes
-                        // Hashtable.Add throw, so each page may appear only once in the menu.
+                        // headers without a page are skipped. When two menu items point at the
+                        // same page, the later item's data is kept.
                         if (vs.Contains(".aspx"))
-                            h.Add(vs.ToString(), new MenuData(item.Attributes["Text"].InnerText, item.Attributes["Tag"].InnerText, item.Attributes["MenuID"].InnerText));
+                            h[vs.ToString()] = new MenuData(item.Attributes["Text"].InnerText, item.Attributes["Tag"].InnerText, item.Attributes["MenuID"].InnerText);
                     }
                     // Caches both the raw XML and the page lookup table in the session together;
                     // getUserMenu being non-empty is what later skips the database read.
@@ -805,19 +805,19 @@ ImageButton returnButton = null)
 
         public string getJarasConnection(bool must = true)
         {
-            // With must=false and no district connection, getJaras returns null and this line
-            // throws NullReferenceException.
-            return getJaras(must).ConnectionString;
+            // With must=false and no district connection, getJaras returns null and so does this
+            // method.
+            return getJaras(must)?.ConnectionString;
         }
 
         public static string getJarasConnection(System.Web.UI.Page page, bool must = true)
 		{
-            return getJaras(page, must).ConnectionString;
+            return getJaras(page, must)?.ConnectionString;
         }
 
         public string getJarasDatabase(bool must = true)
         {
-            return getJaras(must).InitialCatalog;
+            return getJaras(must)?.InitialCatalog;
         }
 
         public static string getJarasDatabaseStat(System.Web.UI.Page page, bool must = true)
