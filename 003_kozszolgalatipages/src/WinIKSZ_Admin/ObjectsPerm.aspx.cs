@@ -233,9 +233,9 @@ namespace kozszolgalati.pages.WinIKSZ_Admin
             // name or dataset that itself contains '_' would shift these indexes.
             String[] data = node.Value.Split(new Char[] { '_' });
 
-            // When a user group already refers to this permission, the whole save is aborted. The
-            // "Hiba:" prefix is the marker that saveTree looks for.
-            if (data[3].Equals("1"))
+            // When a user group already refers to this permission and its checkbox was changed,
+            // the whole save is aborted. The "Hiba:" prefix is the marker that saveTree looks for.
+            if (data[3].Equals("1") && !stringCompare(data[0], node.Checked))
             {
                 throw new Exception("Hiba:Már van rögzítve felhasználónak ilyen jogosultság; A módosítása nem lehetséges!");
             }
