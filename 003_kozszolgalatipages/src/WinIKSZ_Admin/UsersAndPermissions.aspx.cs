@@ -545,8 +545,8 @@ namespace kozszolgalati.pages.WinIKSZ_Admin
                         {
                             conXml.Open();
                         }
-                        modifyAdmUser(conXml, TextBoxNewUser.Text, InputTextTeljesNev.Text, InputDropDownSimpleCsoportID.Value, getModulCode().ToString(), newEmail, newUserName, false, GraphicalCheckBoxOnlyOwnEllatas.Checked, GraphicalCheckBoxOnlyReadEllatas.Checked, true, InputDateErvenyesseg.Text.ToDateFormat());
-                        result = modifyAspUser(Page, conXml, TextBoxNewUser.Text, TextBoxNewPassword.Text, TextBoxNewEmail.Text, false);
+                        modifyAdmUser(conXml, InputTextSimpleFelhNev.Text, InputTextTeljesNev.Text, InputDropDownSimpleCsoportID.Value, getModulCode().ToString(), newEmail, newUserName, false, GraphicalCheckBoxOnlyOwnEllatas.Checked, GraphicalCheckBoxOnlyReadEllatas.Checked, true, InputDateErvenyesseg.Text.ToDateFormat());
+                        result = modifyAspUser(Page, conXml, TextBoxNewUser.Text, TextBoxNewPassword.Text, TextBoxNewEmail.Text, false, newUserName != null ? InputTextSimpleFelhNev.Text : null);
                         if (GraphicalCheckBoxEmployee.Checked)
                         {
                             result += "<br/>" + modifyEmployee(conXml, InputTextSimpleFelhNev.Text);
@@ -1130,10 +1130,14 @@ namespace kozszolgalati.pages.WinIKSZ_Admin
                     if (onlynew) {
                         return " RESULT: <font color='red'>The user with the same UserName already exists!</font>";
                     }
+                    if (!isValidPassword(membershipProvider, Jelszo))
+                    {
+                        return " RESULT: <font color='red'>The password you provided is invalid. It must be 7 characters long and have at least 1 special character.</font>";
+                    }
                     membershipProvider.DeleteUser(username, true);
                 }
                 
-                if (old_username != null && (roleProvider.IsUserInRole(old_username, "User") || membershipProvider.GetUser(old_username, false) != null))
+                if (old_username != null && isValidPassword(membershipProvider, Jelszo) && (roleProvider.IsUserInRole(old_username, "User") || membershipProvider.GetUser(old_username, false) != null))
                 {
                     membershipProvider.DeleteUser(old_username, true);
                 }
@@ -1175,6 +1179,20 @@ namespace kozszolgalati.pages.WinIKSZ_Admin
                 result = string.Format("{0} Except: <font color='red'>{1}</font>", result, ex.Message);
             }
             return result;
+        }
+
+        private static bool isValidPassword(MembershipProvider membershipProvider, string password)
+        {
+            if (string.IsNullOrEmpty(password) || password.Length < membershipProvider.MinRequiredPasswordLength)
+            {
+                return false;
+            }
+            if (password.Count(c => !char.IsLetterOrDigit(c)) < membershipProvider.MinRequiredNonAlphanumericCharacters)
+            {
+                return false;
+            }
+            string regex = membershipProvider.PasswordStrengthRegularExpression;
+            return string.IsNullOrEmpty(regex) || System.Text.RegularExpressions.Regex.IsMatch(password, regex);
         }
 
         private string modifyEmployee(SqlConnection con, string username)
@@ -1287,7 +1305,7 @@ namespace kozszolgalati.pages.WinIKSZ_Admin
                         string resultMsg1 = "";
                         if (asp)
                         {
-                            resultMsg1 = modifyAspUser(Page, conXml, newFelhNev ?? username, Jelszo, TextBoxNewEmail.Text, onlynew);
+                            resultMsg1 = modifyAspUser(Page, conXml, newFelhNev ?? username, Jelszo, TextBoxNewEmail.Text, onlynew, newFelhNev != null ? username : null);
                         }
 
                         string resultMsg2 = "";
