@@ -64,7 +64,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                                 + CASE WHEN HazSz IS NULL THEN '' ELSE ' '+HazSz END
                                 + CASE WHEN Epulet IS NULL THEN '' ELSE ' '+Epulet+'ép' END
                                 + CASE WHEN LepcsoHaz IS NULL THEN '' ELSE ' '+LepcsoHaz+'lh' END
-                                + CASE WHEN Emelet IS NULL THEN '' ELSE ' '+Emelet+'/'+Ajto END
+                                + CASE WHEN Emelet IS NULL AND Ajto IS NULL THEN '' ELSE ' '+ISNULL(Emelet,'')+'/'+ISNULL(Ajto,'') END
                             AS Cim
                             , (SELECT MEGNEVEZES AS KOMF FROM BerLakAllapot WHERE ID=AllapotID) AS Allapot   
                             , dbo.getBerLakKozmuvek( Kozmuvek) AS NameKozmuvek
@@ -76,7 +76,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                             ,CASE WHEN ISNULL(BA.EgeszsegKar,0)=1 THEN 'Igen' ELSE '-' END AS Beteg    
                             ,(SELECT COUNT(*) FROM BerLakBerloTars TA 
                                 LEFT OUTER JOIN SzeUgyfel UG ON TA.UgyfelID=UG.UgyfelID 
-                                WHERE TA.BerbeAdasID=BA.ID AND DATEADD(year, 18, UG.SzulIdo)<=GETDATE()) AS KISDB        
+                                WHERE TA.BerbeAdasID=BA.ID AND DATEADD(year, 18, UG.SzulIdo)>GETDATE()) AS KISDB        
                     FROM ( SELECT row_number() over ( order by KiirasDatum,LakasID) as rank,ID,IktatoSzam,LakasID,KiirasDatum,LejaratDatum,JogcimID,Osszeg,UgyintezoID FROM BerLakPalyazat) PA
                     LEFT OUTER JOIN BerLakLakasok BL ON PA.LakasID=BL.ID
                     LEFT OUTER JOIN CimTelepules as CT ON BL.TelepulesID = CT.TelepulesID 
@@ -102,7 +102,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                                 + CASE WHEN HazSz IS NULL THEN '' ELSE ' '+HazSz END
                                 + CASE WHEN Epulet IS NULL THEN '' ELSE ' '+Epulet+'ép' END
                                 + CASE WHEN LepcsoHaz IS NULL THEN '' ELSE ' '+LepcsoHaz+'lh' END
-                                + CASE WHEN Emelet IS NULL THEN '' ELSE ' '+Emelet+'/'+Ajto END
+                                + CASE WHEN Emelet IS NULL AND Ajto IS NULL THEN '' ELSE ' '+ISNULL(Emelet,'')+'/'+ISNULL(Ajto,'') END
                             AS Cim
                             , (SELECT MEGNEVEZES AS KOMF FROM BerLakAllapot WHERE ID=AllapotID) AS Allapot   
                             , dbo.getBerLakKozmuvek( Kozmuvek) AS NameKozmuvek
@@ -140,7 +140,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                           + CASE WHEN HazSz IS NULL THEN '' ELSE ' '+HazSz END
                           + CASE WHEN Epulet IS NULL THEN '' ELSE ' '+Epulet+'ép' END
                           + CASE WHEN LepcsoHaz IS NULL THEN '' ELSE ' '+LepcsoHaz+'lh' END
-                          + CASE WHEN Emelet IS NULL THEN '' ELSE ' '+Emelet+'/'+Ajto END
+                          + CASE WHEN Emelet IS NULL AND Ajto IS NULL THEN '' ELSE ' '+ISNULL(Emelet,'')+'/'+ISNULL(Ajto,'') END
                       AS Cim
                       , (SELECT MEGNEVEZES AS KOMF FROM BerLakAllapot WHERE ID=AllapotID) AS Allapot   
                       , dbo.getBerLakKozmuvek( Kozmuvek) AS NameKozmuvek
@@ -168,7 +168,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                                                     + CASE WHEN HazSz IS NULL THEN '' ELSE ' '+HazSz END
                                                     + CASE WHEN Epulet IS NULL THEN '' ELSE ' '+Epulet+'ép' END
                                                     + CASE WHEN LepcsoHaz IS NULL THEN '' ELSE ' '+LepcsoHaz+'lh' END
-                                                    + CASE WHEN Emelet IS NULL THEN '' ELSE ' '+Emelet+'/'+Ajto END
+                                                    + CASE WHEN Emelet IS NULL AND Ajto IS NULL THEN '' ELSE ' '+ISNULL(Emelet,'')+'/'+ISNULL(Ajto,'') END
                                                 AS Cim
                 FROM BerLakBerbeAdas BA
                 LEFT OUTER JOIN BerLakLakasok BL ON BA.LakasID=BL.ID
@@ -198,7 +198,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                                 + CASE WHEN HazSz IS NULL THEN '' ELSE ' '+HazSz END
                                 + CASE WHEN Epulet IS NULL THEN '' ELSE ' '+Epulet+'ép' END
                                 + CASE WHEN LepcsoHaz IS NULL THEN '' ELSE ' '+LepcsoHaz+'lh' END
-                                + CASE WHEN Emelet IS NULL THEN '' ELSE ' '+Emelet+'/'+Ajto END
+                                + CASE WHEN Emelet IS NULL AND Ajto IS NULL THEN '' ELSE ' '+ISNULL(Emelet,'')+'/'+ISNULL(Ajto,'') END
                             AS Cim
                             , (SELECT MEGNEVEZES AS KOMF FROM BerLakAllapot WHERE ID=AllapotID) AS Allapot   
                             , dbo.getBerLakKozmuvek( Kozmuvek) AS NameKozmuvek
@@ -236,15 +236,15 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                         ,BF.BefizetesKelte
                         ,BF.SzamlaSorSzama
                         ,'{InputShortDateEgyenleg.Date.GetShortDateHU()}' AS SzamlaKivonatKelte 
-                        ,(SELECT TOP 1 BT.Nyito FROM BerLakBefizetesek BF
-                            LEFT OUTER JOIN BerLakTranzakcio BT ON BF.TranzakcioID=BT.ID
+                        ,(SELECT TOP 1 BT.Nyito FROM BerLakBefizetesek BF2
+                            LEFT OUTER JOIN BerLakTranzakcio BT ON BF2.TranzakcioID=BT.ID
                             WHERE BerbeAdasID IS NOT NULL AND BF.SzamlaSorSzama=BT.SzamlaSorSzama AND TranzakcioID IS nOT NULL
                             AND SzamlaKivonatKelte=BF.SzamlaKivonatKelte)+
                          ISNULL((SELECT SUM(Osszeg) FROM BerLakBefizetesek 
 	                        WHERE BerbeAdasID IS NOT NULL AND BF.SzamlaSorSzama=SzamlaSorSzama AND  SzamlaKivonatKelte<BF.SzamlaKivonatKelte
                         ),0) AS osszesen
-                        ,(SELECT TOP 1 BT.Nyito FROM BerLakBefizetesek BF
-                            LEFT OUTER JOIN BerLakTranzakcio BT ON BF.TranzakcioID=BT.ID
+                        ,(SELECT TOP 1 BT.Nyito FROM BerLakBefizetesek BF2
+                            LEFT OUTER JOIN BerLakTranzakcio BT ON BF2.TranzakcioID=BT.ID
                             WHERE BerbeAdasID IS NOT NULL AND BF.SzamlaSorSzama=BT.SzamlaSorSzama AND TranzakcioID IS nOT NULL
                             AND SzamlaKivonatKelte=BF.SzamlaKivonatKelte)+
                         ISNULL((SELECT SUM(Osszeg) FROM BerLakBefizetesek 
@@ -257,7 +257,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                             + CASE WHEN HazSz IS NULL THEN '' ELSE ' '+HazSz END
                             + CASE WHEN Epulet IS NULL THEN '' ELSE ' '+Epulet+'ép' END
                             + CASE WHEN LepcsoHaz IS NULL THEN '' ELSE ' '+LepcsoHaz+'lh' END
-                            + CASE WHEN Emelet IS NULL THEN '' ELSE ' '+Emelet+'/'+Ajto END
+                            + CASE WHEN Emelet IS NULL AND Ajto IS NULL THEN '' ELSE ' '+ISNULL(Emelet,'')+'/'+ISNULL(Ajto,'') END
                         AS Cim
                     FROM BerLakBefizetesek BF 
                     LEFT OUTER JOIN BerLakBerbeAdas BA ON BA.ID=BF.BerbeAdasID
@@ -276,7 +276,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                                                     + CASE WHEN HazSz IS NULL THEN '' ELSE ' '+HazSz END
                                                     + CASE WHEN Epulet IS NULL THEN '' ELSE ' '+Epulet+'ép' END
                                                     + CASE WHEN LepcsoHaz IS NULL THEN '' ELSE ' '+LepcsoHaz+'lh' END
-                                                    + CASE WHEN Emelet IS NULL THEN '' ELSE ' '+Emelet+'/'+Ajto END AS Cim, CONVERT(VARCHAR(12),BA.BerlesVege,102) as BerlesVege, 
+                                                    + CASE WHEN Emelet IS NULL AND Ajto IS NULL THEN '' ELSE ' '+ISNULL(Emelet,'')+'/'+ISNULL(Ajto,'') END AS Cim, CONVERT(VARCHAR(12),BA.BerlesVege,102) as BerlesVege, 
                                              (SELECT SUM(Osszeg) FROM BerLakBerletiDij WHERE BerbeAdasID = BA.ID AND Fizetve='S' AND EsedekesDatum<=GETDATE() )
                                               -
                                              (ISNULL((SELECT SUM(Osszeg) FROM BerLakBefizetesek WHERE BerbeAdasID = BA.ID),0)) as Tartozas
@@ -311,7 +311,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                                               + CASE WHEN HazSz IS NULL THEN '' ELSE ' '+HazSz END
                                               + CASE WHEN Epulet IS NULL THEN '' ELSE ' '+Epulet+'ép' END
                                               + CASE WHEN LepcsoHaz IS NULL THEN '' ELSE ' '+LepcsoHaz+'lh' END
-                                              + CASE WHEN Emelet IS NULL THEN '' ELSE ' '+Emelet+'/'+Ajto END
+                                              + CASE WHEN Emelet IS NULL AND Ajto IS NULL THEN '' ELSE ' '+ISNULL(Emelet,'')+'/'+ISNULL(Ajto,'') END
                                           AS Cim
                         , BH.BejelentesDatuma,BH.KiallitasDatuma,BH.HatarIdo,BH.BejelentesiSzam
                         , CASE Statusz WHEN 0 THEN 'Új' WHEN 1 THEN 'Folyamatban' ELSE 'Elintézett' END AS Statusz
