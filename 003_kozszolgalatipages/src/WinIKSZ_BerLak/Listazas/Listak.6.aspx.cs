@@ -681,12 +681,12 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
             newRow[0] = i;
             newRow[1] = "18 év alattiak száma";
             newRow[2] = 1;
-            // Despite the caption, the condition counts co-tenants whose 18th birthday is on or
-            // before today. Rows without a matching client have a NULL SzulIdo and are not
+            // The condition counts co-tenants whose 18th birthday is after
+            // today. Rows without a matching client have a NULL SzulIdo and are not
             // counted.
             newRow[3] = @",(SELECT COUNT(*) FROM BerLakBerloTars TA 
                     LEFT OUTER JOIN SzeUgyfel UG ON TA.UgyfelID=UG.UgyfelID 
-                    WHERE TA.BerbeAdasID=BA.ID AND DATEADD(year, 18, UG.SzulIdo)<=GETDATE()) AS KISDB";
+                    WHERE TA.BerbeAdasID=BA.ID AND DATEADD(year, 18, UG.SzulIdo)>GETDATE()) AS KISDB";
             table.Rows.Add(newRow);
             i++;
             newRow = table.NewRow();
