@@ -844,7 +844,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.Listazas
                                     + CASE WHEN HazSz IS NULL THEN '' ELSE ' '+HazSz END
                                     + CASE WHEN Epulet IS NULL THEN '' ELSE ' '+Epulet+'ép' END
                                     + CASE WHEN LepcsoHaz IS NULL THEN '' ELSE ' '+LepcsoHaz+'lh' END
-                                    + CASE WHEN Emelet IS NULL THEN '' ELSE ' '+Emelet+'/'+Ajto END
+                                    + CASE WHEN Emelet IS NULL AND Ajto IS NULL THEN '' ELSE ' '+ISNULL(Emelet,'')+'/'+ISNULL(Ajto,'') END
                                 AS Cim
                                 , (SELECT MEGNEVEZES AS KOMF FROM SzeHaztartasKomfort WHERE ID=Komfortfokozat) AS Komfortfokozat
                                 , CAST(Szobaszam AS VARCHAR(1))+
