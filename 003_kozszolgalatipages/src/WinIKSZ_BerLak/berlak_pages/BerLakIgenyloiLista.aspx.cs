@@ -262,7 +262,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                 return false;
             }
             else if (InputTextGyermekekSzama.Visible && (InputTextGyermekekSzama.Text.TrimStart(' ', '0').Length > 0)
-                    && Convert.ToInt32(InputTextGyermekekSzama.Text) > Convert.ToInt32(InputTextIgenylokSzamaDetail.Text))
+                    && Convert.ToInt32(InputTextGyermekekSzama.Text) > Convert.ToInt32(InputTextIgenylokSzamaDetail.Text.Trim().Length == 0 ? "0" : InputTextIgenylokSzamaDetail.Text))
             {
                 MyMasterPage.getMyMasterPage().setLBLMessage("A gyermekek száma nagyobb mint az igénylők száma");
                 return false;
@@ -274,13 +274,13 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                 return false;
             }
             else if (InputTextAllamiGondozottakSzama.Visible && (InputTextAllamiGondozottakSzama.Text.TrimStart(' ', '0').Length > 0)
-                    && Convert.ToInt32(InputTextAllamiGondozottakSzama.Text) > Convert.ToInt32(InputTextIgenylokSzamaDetail.Text))
+                    && Convert.ToInt32(InputTextAllamiGondozottakSzama.Text) > Convert.ToInt32(InputTextIgenylokSzamaDetail.Text.Trim().Length == 0 ? "0" : InputTextIgenylokSzamaDetail.Text))
             {
                 MyMasterPage.getMyMasterPage().setLBLMessage("Az állami gondozottak száma nagyobb mint az igénylők száma");
                 return false;
             }
             else if (InputTextFogyatekosokSzama.Visible && (InputTextFogyatekosokSzama.Text.TrimStart(' ', '0').Length > 0)
-                    && Convert.ToInt32(InputTextFogyatekosokSzama.Text) > Convert.ToInt32(InputTextIgenylokSzamaDetail.Text))
+                    && Convert.ToInt32(InputTextFogyatekosokSzama.Text) > Convert.ToInt32(InputTextIgenylokSzamaDetail.Text.Trim().Length == 0 ? "0" : InputTextIgenylokSzamaDetail.Text))
             {
                 MyMasterPage.getMyMasterPage().setLBLMessage("A tartósan betegek száma nagyobb mint az igénylők száma");
                 return false;
@@ -404,7 +404,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                           THEN
                             (SELECT Pont FROM BerLakPontJov JO 
                             WHERE IgenylokSzama BETWEEN Jo.MinimumFo AND Jo.MaximumFo
-                                  AND ISNULL(EgyFoJov,0) BETWEEN Jo.MinimumJov AND Jo.MaximumJov)
+                                  AND ISNULL(EgyFoJov,0) BETWEEN Jo.MinimumJov AND Jo.MaximumJov AND Jo.GroupID={0})
                           ELSE 0 END EgyFoJovPont
                         ,ISNULL(GyermekekSzama,0) AS GyermekekSzama
                         ,ISNULL(VersenyenResztvevok,0) AS VersenyenResztvevok
@@ -500,7 +500,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                           THEN
                             (SELECT Pont FROM BerLakPontJov JO 
                             WHERE IgenylokSzama BETWEEN Jo.MinimumFo AND Jo.MaximumFo
-                                  AND ISNULL(EgyFoJov,0) BETWEEN Jo.MinimumJov AND Jo.MaximumJov)
+                                  AND ISNULL(EgyFoJov,0) BETWEEN Jo.MinimumJov AND Jo.MaximumJov AND Jo.GroupID={0})
                           ELSE 0 END EgyFoJovPont
                         ,ISNULL(FogyatekosokSzama,0) AS FogyatekosokSzama
                         , CASE WHEN FogyatekosokSzama>0 
@@ -648,12 +648,12 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                     "Lakás elhelyezkedése", "Minimum szobaszám", "Maximum szobaszám", "Megjegyzes", "Állapot"
                 };
                 cellTypeArray = ExcelInfo.getCellTypeArray(header, CellType.Str);
-                // For this group, columns 4 to 26 are numeric. That covers everything from the
+                // For this group, columns 4 to 25 are numeric. That covers everything from the
                 // per-person income through the "three times" bonus points. Pontszam sits at index
                 // 25 and also falls inside this range. Indexes 26 and up (arrival date, location,
                 // room counts, note, state) stay as text. If a column is added to the SELECT,
                 // these bounds have to move with it.
-                for (int i = 4; i < 27; i++)
+                for (int i = 4; i < 26; i++)
                 {
                     cellTypeArray[i] = CellType.Int;
                 }
@@ -663,16 +663,16 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                 header = new string[] { "Igénylő", "Munkahely", "Felelős ügyintéző", "Igénylők száma", "Egy főre eső jövedelem",
                     "Jövedlemre adott pont", "Fogyatékosok száma", "Fogyatékosokra adott pont",
                     "Hajléktalan", "Szociális intézményben él", "Nem lakásnak minősülő helységben lakik", "Komfort nélküli lakásban lakik",
-                    "Külkerületi, tanyás ingatlanban él", "Beteg személynek nincs külön szoba", "Önálló családnak nincs külön szoba", "Főrlakóterület 6m2 vagy alatta", "Romos, egészségre ártalmas körülmény",
+                    "Legalább 1 éve albérletben él", "Beteg személynek nincs külön szoba", "Önálló családnak nincs külön szoba", "Külkerületi, tanyás ingatlanban él", "Romos, egészségre ártalmas körülmény",
                     "Önkormányzati bérlakásban él", "Már három alkalommal szerepelt",
                     "Pontszám", "Beérkezés",
                     "Lakás elhelyezkedése", "Minimum szobaszám", "Maximum szobaszám", "Megjegyzes", "Állapot"
                 };
                 cellTypeArray = ExcelInfo.getCellTypeArray(header, CellType.Str);
-                // For this group, columns 4 to 20 are numeric, from the per-person income up to
-                // and including the arrival date at index 20. The 26-column layout is shorter
+                // For this group, columns 4 to 19 are numeric, from the per-person income up to
+                // and including the score at index 19. The 26-column layout is shorter
                 // because there are no child, competition or state-care columns.
-                for (int i = 4; i < 21; i++)
+                for (int i = 4; i < 20; i++)
                 {
                     cellTypeArray[i] = CellType.Int;
                 }
