@@ -380,7 +380,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
 
             string sqlComm = string.Format(@"UPDATE BerLakBerletiDij SET Fizetve='N',SzamlazasDatuma=NULL, SzamlaSorszam=NULL
                     FROM BerLakBerletiDij D1                    
-                    WHERE EsedekesDatum IS NOT NULL AND YEAR(EsedekesDatum)={0} AND MONTH(EsedekesDatum)={1} AND Fizetve='S' AND SzamlazasDatuma='{2}'"
+                    WHERE EsedekesDatum IS NOT NULL AND YEAR(SzamlazasDatuma)={0} AND MONTH(SzamlazasDatuma)={1} AND Fizetve='S' AND SzamlazasDatuma='{2}'"
                     , datas.Year
                     , datas.SzamlazasDatuma.Month
                     , datas.TextSzamlazasDatuma);
@@ -395,6 +395,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
 
                     Fuggvenyek.DBFuncs.execSqlcon(con, sqlComm, this.Page);
                 }
+                MyMasterPage.setLBLMessage("A törlés sikeres!", false);
             }
             catch (Exception exc)
             {
@@ -403,7 +404,6 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             }
 
             ModalPopupExtenderMerge.Hide();
-            MyMasterPage.setLBLMessage("A törlés sikeres!", false);
         }
 
         // WebControls
