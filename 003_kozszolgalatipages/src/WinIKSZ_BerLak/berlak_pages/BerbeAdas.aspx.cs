@@ -712,12 +712,14 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                 }
                 try
                 {
+                    string _elozo_fajlnev = ((TextBox)TextBoxDBAtadasFileName).Text;
                     ((TextBox)TextBoxDBAtadasFileName).Text = BerLakasok.UploadFile(_sqlKapcsolat, Page, TempControlAtadas.getDataTable(), "ID", "BerbeAdas_AtAdas", ((TextBox)TextBoxDBAtadasFileName).Text, FileUpLoadploadItems, TempControlAtadas.getSelectedValue(), Telepules, MyMasterControl.getSelectedID(), "BerLakBerbeAdas");
                     // The file is stored first and checked afterwards. A name with the wrong
-                    // extension is deleted right away, but the text box still holds that name.
+                    // extension is deleted right away, and the text box gets back the previous name.
                     if (!isGoodImageFile(((TextBox)TextBoxDBAtadasFileName).Text))
                     {
                         BerLakasok.DeleteFile(Page, ((TextBox)TextBoxDBAtadasFileName).Text, Telepules);
+                        ((TextBox)TextBoxDBAtadasFileName).Text = _elozo_fajlnev;
                     }
                     else
                     {
@@ -1006,9 +1008,8 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
         // Díj hozzáadása
         private void onSaveDij(Object sender, ImageClickEventArgs e)
         {
-            // The condition looks at the charge-date field, but the due date is the one changed. A
-            // due date typed as "yyyy.MM" becomes the first of the month.
-            if (InputShortDateEloiras.Text.Length < 9)
+            // A due date typed as "yyyy.MM" becomes the first of the month.
+            if (InputShortDateEsedekesDatum.Text.Length > 6 && InputShortDateEsedekesDatum.Text.Length < 9)
             { // 2020.09.01
                 InputShortDateEsedekesDatum.Text = InputShortDateEsedekesDatum.Text.Substring(0, 7) + ".01";
             }
@@ -1487,6 +1488,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                 }
                 DataTable _dt = ServerVariables.Store.getLocalParamsWithPars<DataTable>(Page, "BerLakJogcimGroup", MyMasterPage.getModulID().ToString());
                 RefreshDataTable(_dt);
+                ServerVariables.Store.clearLocalParamsWithPars(Page, null, MyMasterPage.getModulID().ToString(), "Kerekites");
                 InputPairsButtonUgyfelID.Kotelezo = 1;
                 // getPanels(false) so that hidden panels are filled too. Otherwise a later change
                 // of state would show stale values.
@@ -1669,11 +1671,11 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                     MyMasterControl.setEditData(_sqlKapcsolat);
                     if (_changedJob)
                     {
-                        // When editing, every job of the flat that has no BerbeAdasID is removed,
-                        // including finished ones.
+                        // When editing, every open job of the flat that has no BerbeAdasID is
+                        // removed; finished ones are kept.
                         _update_query = @"
                             DELETE BerLakJob
-                            WHERE BerbeAdasID IS NULL  AND LAKASID=@LakasID";
+                            WHERE BerbeAdasID IS NULL AND Elvegezve IS NULL AND LAKASID=@LakasID";
                         execSqlcon(_sqlKapcsolat, _update_query, new SqlParameter[] { new SqlParameter("@LakasID", _Lakas) });
                     }
 
@@ -2418,7 +2420,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                                 string _munkadesc = "";
                                 foreach (DataRow item in dt.Rows)
                                 {
-                                    _munkadesc += String.Format(@"<br/>{3}{0} - {2}({1}){4}, Költség: {5} Ft", item[0].ToString(), item[1].ToString().ToDateFormat(), item[2].ToString(), item[0].ToString().Equals("Bérlő") ? "<font style='color:Red'>" : "", item[0].ToString().Equals("Bérlő") ? "</font>" : "", item["Koltseg"].ToString().Length > 0 ? Extensions.SeparateNumber(item["Koltseg"].ToString(), "# ### ### ### ##0") : "?");
+                                    _munkadesc += String.Format(@"<br/>{3}{0} - {2}({1}){4}, Költség: {5} Ft", item[0].ToString(), item[1].ToString().ToDateFormat(), Server.HtmlEncode(item[2].ToString()), item[0].ToString().Equals("Bérlő") ? "<font style='color:Red'>" : "", item[0].ToString().Equals("Bérlő") ? "</font>" : "", item["Koltseg"].ToString().Length > 0 ? Extensions.SeparateNumber(item["Koltseg"].ToString(), "# ### ### ### ##0") : "?");
                                 }
                                 LabelButtonBerloJobs.Text = String.Format(@"<b>Elvégzendő munkák: </b> <div style='margin-left: 10px;'>{0}<div/>", _munkadesc);
                             }
