@@ -18,12 +18,19 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
         private MasterControl MyMasterControl;
         private MasterControl MyDetailControl;
         /// <summary>
-        /// Static fields are shared by every session and request in the application domain, so the
-        /// values set in row editing are the last ones any user picked, not only the current
-        /// user's.
+        /// Kept in the page's view state, so the values set in row editing belong to the current
+        /// user's page only.
         /// </summary>
-        private static bool IsEgyosszegben = false;
-        private static int EloirtOsszeg = 0;
+        private bool IsEgyosszegben
+        {
+            get { object v = ViewState["IsEgyosszegben"]; return v != null && (bool)v; }
+            set { ViewState["IsEgyosszegben"] = value; }
+        }
+        private int EloirtOsszeg
+        {
+            get { object v = ViewState["EloirtOsszeg"]; return v == null ? 0 : (int)v; }
+            set { ViewState["EloirtOsszeg"] = value; }
+        }
 
         public static readonly string[,] RendszeressegType = {
                                                          {"havonta fizetendő", "H"},
@@ -193,9 +200,8 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                 {
                     sqlCon.Open();
                 }
-                // Copies a payment date onto the lease. When several payments exist the join gives
-                // several source rows, so which date is used is not determined by this statement.
-                Fuggvenyek.DBFuncs.execSql(Page, String.Format(@"UPDATE BerLakBerbeAdas SET BefizetesKelte=O.Datum
+                // Copies the latest payment date onto the lease.
+                Fuggvenyek.DBFuncs.execSql(Page, String.Format(@"UPDATE BerLakBerbeAdas SET BefizetesKelte=(SELECT MAX(O2.Datum) FROM BerLakOvadek AS O2 WHERE O2.OvadekEloirasID = EI.ID)
                                     FROM BerLakBerbeAdas AS BA
                                     INNER JOIN BerLakOvadekEloiras AS EI ON BA.ID = EI.BerbeAdasID
                                     INNER JOIN BerLakOvadek AS O ON EI.ID = O.OvadekEloirasID
