@@ -675,10 +675,11 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                                 
                                 // Working on the reversed text, the last word of the name becomes
                                 // the surname, and everything before it goes on to the title
-                                // check. A name with no space makes IndexOf return -1, so
-                                // Substring throws.
-                                string VezetekNev = reverseStr.Substring(0, reverseStr.IndexOf(' ')).Trim().Reverse().Capitalize().QuotedStr();
-                                string tituluslessName = reverseStr.Substring(reverseStr.IndexOf(' ')).Trim().Reverse();
+                                // check. A name with no space is taken whole as the surname.
+                                int spaceIndex = reverseStr.IndexOf(' ');
+                                if (spaceIndex < 0) spaceIndex = reverseStr.Length;
+                                string VezetekNev = reverseStr.Substring(0, spaceIndex).Trim().Reverse().Capitalize().QuotedStr();
+                                string tituluslessName = reverseStr.Substring(spaceIndex).Trim().Reverse();
                                 string titulus = "null";
                                 Titulus t = FindTitulus(tituluslessName);
                                 if(   t != null && t.NameWithoutTitulus != null) tituluslessName = t.NameWithoutTitulus;
