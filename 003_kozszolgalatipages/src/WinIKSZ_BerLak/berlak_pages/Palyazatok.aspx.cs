@@ -305,7 +305,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                                 strJob += string.Format(@"<br/>{3}{0} - {2}({1}){4}, Költség: {5} Ft"
                                 , row[0].ToString()
                                 , row[1].ToString().ToDateFormat()
-                                , row[2].ToString()
+                                , Server.HtmlEncode(row[2].ToString())
                                 , row[0].ToString().Equals("Bérlő") ? "<font style='color:Red'>" : ""
                                 , row[0].ToString().Equals("Bérlő") ? "</font>" : ""
                                 , row["Koltseg"].ToString().Length > 0 ? row["Koltseg"].ToString().SeparateNumber() : "?");
@@ -472,8 +472,14 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
 
             TextBox tb = (TextBox)GridViewStreets.SelectedRow.FindControl("TextBoxJovedelem");
             // An empty income box counts as 0. Non-numeric text, or a value outside the int range,
-            // throws from `int.Parse`.
-            double DblJovedelem = tb.Text.Length>0? int.Parse(tb.Text) : 0;
+            // is reported and the applicant is not moved.
+            int intJovedelem = 0;
+            if (tb.Text.Length > 0 && !int.TryParse(tb.Text.Trim(), out intJovedelem))
+            {
+                MyMasterPage.setLBLMessage("A megadott jövedelem nem érvényes egész szám!", false);
+                return;
+            }
+            double DblJovedelem = intJovedelem;
 
             // The income is written to the row before `move`, so the moved row carries it into the
             // assigned list.
