@@ -572,7 +572,7 @@ WHERE
             // The label is rebuilt even when the query returns no rows, so stale names from the
             // previous record do not stay on screen.
             LoadBerloTarsAdat(dt);
-            if (dt != null && dt.Rows.Count > 0)
+            if (dt != null)
             {
                 ServerVariables.Store.storeLocalParams(Page, "BerLakBerloTars", MyMasterPage.getModulID().ToString(), dt);
             }
@@ -580,8 +580,13 @@ WHERE
         private void LoadBerloTarsAdat()
         {
             // Reads back the co-resident table that the loader below stored in session state. That
-            // table is stored only when the tenancy had at least one current co-resident.
+            // table is stored whenever the tenancy was loaded, even with no current co-resident.
             DataTable dt = ServerVariables.Store.getLocalParamsWithPars<DataTable>(Page, "BerLakBerloTars", MyMasterPage.getModulID().ToString());
+            if (dt == null)
+            {
+                dt = new DataTable();
+                dt.Columns.Add("Ugyfel");
+            }
             var egyuttlakok = TempControlEgyuttlakok.getDataTable();
             foreach (DataRow row in egyuttlakok.Rows)
             {
@@ -741,6 +746,11 @@ WHERE
         private void ClearData()
         {
             LabelButtonBerloTarsak.Text = InputTextSimpleBerloTarsakSzama.Text = LiteralFoPerAlapTer.Text = LabelButtonBerloJobs.Text = "";
+            InputTextSimpleSzulIdo.Text = InputTextSimpleCim.Text = InputTextSimpleKomfort.Text = InputTextSimpleAlapterulet.Text = "";
+            InputTextSimpleSzobaszam.Text = InputTextSimpleJogcim.Text = InputTextSimpleBerlesDatum.Text = InputTextSimpleEltartoSzulIdo.Text = "";
+            InputTextSimpleTarsSzobaszam.Text = InputTextSimpleTarsAlapterulet.Text = InputTextSimpleTarsKomfortfokozat.Text = "";
+            InputPairsTarsBerbeAdasID.TextId = InputPairsTarsBerbeAdasID.Text = "";
+            InputTextSimpleTarsSzulIdo.Text = InputTextSimpleTarsJogcim.Text = InputTextSimpleTarsBerlesDatum.Text = "";
         }
     }
 }
