@@ -88,9 +88,9 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
             }
 
             string ElemErvValid = $"SELECT B.ID FROM BerLakPontJov B \r\n" +
-                                  $"                    WHERE (B.MinimumFo BETWEEN {InputTextMinimumFo.Text} AND {InputTextMaximumFo.Text} OR B.MaximumFo BETWEEN {InputTextMinimumFo.Text} AND {InputTextMaximumFo.Text})\r\n" +
-                                  $"                    AND B.GroupID = {InputDropDownGroupID.SelectedIndex} AND B.ID <> {MyMasterControl.getSelectedID()}\r\n" +
-                                  $"                    AND (B.MaximumJov BETWEEN {InputTextMinimumJov.Text} AND {InputTextMaximumJov.Text} OR B.MinimumJov BETWEEN {InputTextMinimumJov.Text} AND {InputTextMaximumJov.Text})";
+                                  $"                    WHERE (B.MinimumFo <= {InputTextMaximumFo.Text} AND B.MaximumFo >= {InputTextMinimumFo.Text})\r\n" +
+                                  $"                    AND B.GroupID = '{InputDropDownGroupID.Value}' AND B.ID <> {MyMasterControl.getSelectedID()}\r\n" +
+                                  $"                    AND (B.MinimumJov <= {InputTextMaximumJov.Text} AND B.MaximumJov >= {InputTextMinimumJov.Text})";
 
             DataTable BerErvValid = DBFuncs.getValueFromSqlCon<DataTable>(con, ElemErvValid);
 
@@ -120,9 +120,9 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
 
 
             String ElemErvValid = $@"SELECT COUNT(*) FROM BerLakPontJov B
-                WHERE(B.MinimumFo BETWEEN {InputTextMinimumFo.Text} AND {InputTextMaximumFo.Text} OR B.MaximumFo BETWEEN {InputTextMinimumFo.Text} AND {InputTextMaximumFo.Text})
-                AND B.GroupID = {InputDropDownGroupID.SelectedIndex} AND
-                (B.MaximumJov BETWEEN {InputTextMinimumJov.Text} AND {InputTextMaximumJov.Text} OR B.MinimumJov BETWEEN {InputTextMinimumJov.Text} AND {InputTextMaximumJov.Text})";
+                WHERE(B.MinimumFo <= {InputTextMaximumFo.Text} AND B.MaximumFo >= {InputTextMinimumFo.Text})
+                AND B.GroupID = '{InputDropDownGroupID.Value}' AND
+                (B.MinimumJov <= {InputTextMaximumJov.Text} AND B.MaximumJov >= {InputTextMinimumJov.Text})";
 
             int BerErvValid = DBFuncs.getValueFromSqlCon<int>(con, ElemErvValid, null, "COLUMN1", false);
 
