@@ -113,7 +113,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
             MyMasterControl.getPostButton().Click += new ImageClickEventHandler(onPost);
             MyMasterControl.getNewButton().Click += new ImageClickEventHandler(onNew);
             SzukitoControlMaster.Grid.SelectedIndexChanged += new EventHandler(SelectedIndexChanged);
-            MyMasterControl.getCancelButton().Click += new ImageClickEventHandler(onDelete);
+            MyMasterControl.getCancelButton().Click += new ImageClickEventHandler(onCancel);
             MyMasterControl.getDeleteButton().Click += new ImageClickEventHandler(onDelete);
 
             TabContainer2.ActiveTabChanged += new EventHandler(TabContainer2_ActiveTabChanged);
@@ -300,6 +300,14 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
             DeleteFile(this.Page, TextBoxDBAlapitoOkiratFileName.Text, Telepules);
         }
 
+        private void onCancel(object sender, ImageClickEventArgs e)
+        {
+            if (MyMasterControl.getSelectedID() == null)
+            {
+                onDelete(sender, e);
+            }
+        }
+
         private void SelectedIndexChanged(object sender, EventArgs e)
         {
             string str_AllapotDDL = InputDropDownAllapotID.Value;
@@ -406,9 +414,10 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
             {
 
 
-            if (FileUpLoadAlapitoOkirat.FileName.Length > 5 && (new string[] { ".COM", ".EXE", ".SQL" }).Contains(FileUpLoadAlapitoOkirat.FileName.Substring(FileUpLoadAlapitoOkirat.FileName.Length - 4).ToUpper()))
+            string okiratExt = "." + FileUpLoadAlapitoOkirat.FileName.Substring(FileUpLoadAlapitoOkirat.FileName.LastIndexOf('.') + 1).Trim().ToUpper();
+            if (FileUpLoadAlapitoOkirat.FileName.Length > 0 && (new string[] { ".COM", ".EXE", ".SQL", ".ASPX", ".ASP", ".ASHX", ".ASMX", ".ASAX", ".ASCX", ".AXD", ".SVC", ".CSHTML", ".VBHTML", ".CONFIG", ".CS", ".VB", ".DLL", ".BAT", ".CMD", ".PS1", ".SHTML", ".SHTM", ".STM", ".SOAP", ".REM", ".XAMLX", ".MASTER", ".HTA", ".VBS", ".JS", ".PHP", ".PL", ".CGI" }).Contains(okiratExt))
             {
-                MyMasterPage.setLBLMessage("*.COM, *.EXE, *.SQL fájlok feltölése nem engedélyezett!");
+                MyMasterPage.setLBLMessage($"*{okiratExt} fájlok feltölése nem engedélyezett!");
                 return;
             }
                 if (!con.State.Equals(ConnectionState.Open))
@@ -533,7 +542,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
         {
             foreach (ListItem item in CheckBoxListKozmuvek.Items)
             {
-                item.Selected = Kozmuvek.IndexOf(item.Value) > -1;
+                item.Selected = Kozmuvek.IndexOf("," + item.Value + ",") > -1;
             }
         }
 
@@ -578,7 +587,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
             try
             {
                 string delFile = FileName.Split('_')[0];
-                string Attachment = $"{page.Request.PhysicalApplicationPath}{BerLakasok.FILEDIR}\\{Telepules}\\{FileName}";
+                string Attachment = $"{page.Request.PhysicalApplicationPath}{BerLakasok.FILEDIR}\\{Telepules}\\{System.IO.Path.GetFileName(FileName)}";
                 System.IO.File.Delete(Attachment);
             }
             catch (Exception)
@@ -593,7 +602,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
             if (upload.HasFile)
             {
                 string extension = upload.FileName.Substring(upload.FileName.LastIndexOf('.') + 1);
-                string FilePath = buildCorrectFileName(con, dt, TempID, FileKey, oldFileName, extension, TempselectID, selectID, MainTable);
+                string FilePath = System.IO.Path.GetFileName(buildCorrectFileName(con, dt, TempID, FileKey, oldFileName, extension, TempselectID, selectID, MainTable));
                 string Attachment = $"{page.Request.PhysicalApplicationPath}{BerLakasok.FILEDIR}\\{Telepules}\\{FilePath}";
                 try
                 {
@@ -637,7 +646,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
             if (upload.HasFile)
             {
                 string extension = upload.FileName.Substring(upload.FileName.LastIndexOf('.') + 1);
-                string FilePath = buildCorrectFileName(con, FileKey, oldFileName, extension, selectID);
+                string FilePath = System.IO.Path.GetFileName(buildCorrectFileName(con, FileKey, oldFileName, extension, selectID));
                 string Attachment = $"{page.Request.PhysicalApplicationPath}{BerLakasok.FILEDIR}\\{Telepules}\\{FilePath}";
                 try
                 {
