@@ -335,7 +335,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.kodtarak
                 }
 
                 string importAzon = InputTextBerLakImportAzon.Text.Replace("'", "''");
-                string sql = $"SELECT 1 FROM SzeUgyfelPlus WHERE UgyfelID={MyMasterControl.getSelectedID()} AND BerLakImportAzon='{importAzon}'";
+                string sql = $"SELECT 1 FROM BerLakBefizetesek WHERE UgyfelID={MyMasterControl.getSelectedID()} AND BerLakImportAzon='{importAzon}'";
 
                 try
                 {
