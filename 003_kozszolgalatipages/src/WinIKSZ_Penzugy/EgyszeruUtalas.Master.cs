@@ -514,7 +514,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy
             string Where = plusWhere(true);
 
             string KivString = SzukitoControlMaster.Szukites_Where_Create2();
-            if (KivString == "") KivString = "B.Fizetve='N' and " + Where; else KivString = " (B.UtalasDatum is null) " + KivString + " and " + Where;
+            if (KivString == "") KivString = "(B.UtalasDatum is null) and " + Where; else KivString = " (B.UtalasDatum is null) " + KivString + " and " + Where;
             this.Session[SESSION_wherestring] = KivString;
 
 
