@@ -253,7 +253,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy
 
         public DataTable selectDbParams(String par = "TAH_")
         {
-            string SQLParam = String.Format("SELECT ParamFloat,ParamStr,Paramint FROM DBParams WHERE ParamName LIKE '{0}%'", (par ?? "").Replace("'", "''"));
+            string SQLParam = String.Format("SELECT ParamName,ParamFloat,ParamStr,Paramint FROM DBParams WHERE ParamName LIKE '{0}%'", (par ?? "").Replace("'", "''"));
 
             return DBFuncs.getValueFromSql<DataTable>(SQLParam);
         }
