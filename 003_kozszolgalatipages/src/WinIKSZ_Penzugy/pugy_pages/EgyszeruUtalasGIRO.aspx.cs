@@ -117,10 +117,11 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             if (!MyMasterPage.MegjelenesitesEllenorzese(SzukitoControlMaster.Grid)) return;
             string _wherestring = Session[EgyszeruUtalas.SESSION_wherestring].ToString();
             string _wherestring_pub = MyMasterPage.GetWhereString(false);
-            // The selected value is the payment type id; long.Parse throws when nothing is
-            // selected.
-            long hivatalSzamlaszamId = long.Parse(DropDownListHivatalSzamlaszam.SelectedValue);
-            string utalneve = DBFuncs.getValueFromSql<string>("select utaloneve from PugyUtalasTipus where PugyUtalasTipusID = " + hivatalSzamlaszamId, null, "utaloneve", false, null, 300000);
+            // The selected value is the payment type id; with nothing selected the payer name
+            // stays empty.
+            string utalneve = string.IsNullOrEmpty(DropDownListHivatalSzamlaszam.SelectedValue) ?
+                string.Empty
+                : DBFuncs.getValueFromSql<string>("select utaloneve from PugyUtalasTipus where PugyUtalasTipusID = " + long.Parse(DropDownListHivatalSzamlaszam.SelectedValue), null, "utaloneve", false, null, 300000);
             Session[StringFunctions.ReportFunctions.SESSION_UTALO_NEVE] = utalneve;
             // Single quotes are doubled because the signature text is embedded as an SQL string
             // literal.
@@ -198,6 +199,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             List<string> nev_pub = new List<string>();
             bool succ = false;
             long utalasTipusId;
+            int napiSorszam;
             // An unparsable account selection yields an empty code, which stops file creation
             // below with a message.
             string sutastec = long.TryParse(this.DropDownListHivatalSzamlaszam.SelectedValue, out utalasTipusId) ? DBFuncs.getValueFromSql<string>(EgyszeruUtalasOTPFiok.SQL_UTALASTIP_REC + utalasTipusId, null, "azon", false, null, 300000) : string.Empty;
@@ -206,7 +208,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 MyMasterPage.setLabelUzenet(EgyszeruUtalasOTPFiok.NONE_TECHAZON);
                 return ret;
             }
-            else if (int.Parse(this.InputTextNapiSorszam.Text) < 1)
+            else if (!int.TryParse(this.InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
             {
                 MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                 return ret;
