@@ -143,7 +143,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 {
                     strSQL = "SELECT X.EllFormaTeljesNev,'' CimzettNev, '<div align=''right''>' + convert(VARCHAR(10), convert(int, round(sum(X."+ MyMasterPage.Kif_mezo+"),0)) ) + ' Ft</div>' Kifizetendo"+
                         ",SUM(X.C20000) C20000, SUM(X.C10000) C10000, SUM(X.C5000) C5000,SUM(X.C2000) C2000,SUM(X.C1000) C1000,SUM(X.C500) C500,SUM(X.C200) C200, SUM(X.C100) C100, SUM(X.C50) C50,"+
-                        "SUM(X.C20) C20,SUM(X.C10) C10, SUM(X.C5) C5 FROM (SELECT B.EllFormaTeljesNev, B.CimzettNev, round(sum(B.Kifizetendo), 0) as "+ MyMasterPage.Kif_mezo+
+                        "SUM(X.C20) C20,SUM(X.C10) C10, SUM(X.C5) C5 FROM (SELECT B.EllFormaTeljesNev, B.CimzettNev, round(sum(B."+ MyMasterPage.Kif_mezo+"), 0) as "+ MyMasterPage.Kif_mezo+
                         ", cast(dbo.pugykerekit5(Sum(B."+ MyMasterPage.Kif_mezo+"), getdate()) as int) / 20000 as C20000, cast(dbo.pugykerekit5(Sum(B."+ MyMasterPage.Kif_mezo+"), getdate()) as int) % 20000 / 10000 as C10000, "+
                         "cast(dbo.pugykerekit5(Sum(B." + MyMasterPage.Kif_mezo + "), getdate()) as int) % 20000 % 10000 / 5000 as C5000, cast(dbo.pugykerekit5(Sum(B." + MyMasterPage.Kif_mezo + "), getdate()) as int) % 20000 % 10000 % 5000 / 2000 as C2000, "+
                         "cast(dbo.pugykerekit5(Sum(B." + MyMasterPage.Kif_mezo + "), getdate()) as int) % 20000 % 10000 % 5000 % 2000 / 1000 as C1000, cast(dbo.pugykerekit5(Sum(B." + MyMasterPage.Kif_mezo + "), getdate()) as int) % 20000 % 10000 % 5000 % 2000 % 1000 / 500 as C500, "+
