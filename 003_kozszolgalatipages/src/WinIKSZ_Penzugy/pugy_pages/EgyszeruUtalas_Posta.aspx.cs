@@ -64,7 +64,9 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             {
                 return;
             }
-            String UtaloNeve = DBFuncs.getValueFromSql<String>("select utaloneve from PugyUtalasTipus where PugyUtalasTipusID = "
+            String UtaloNeve = string.IsNullOrEmpty(DropDownListHivatalSzamlaszam.SelectedValue) ?
+                string.Empty
+                : DBFuncs.getValueFromSql<String>("select utaloneve from PugyUtalasTipus where PugyUtalasTipusID = "
                 + long.Parse(DropDownListHivatalSzamlaszam.SelectedValue).ToString());
             Session[Fuggvenyek.StringFunctions.ReportFunctions.SESSION_UTALO_NEVE] = UtaloNeve;
 
@@ -119,7 +121,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 MyMasterPage.setLabelUzenet(EgyszeruUtalasOTPFiok.NONE_TECHAZON);
                 return false;
             }
-            if (int.Parse(InputTextNapiSorszam.Text) < 1)
+            int napiSorszam;
+            if (!int.TryParse(InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
             {
                 MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                 return false;
