@@ -422,9 +422,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                         , "Jogosultság vége","Folyósítás vége","Módosítás Dátuma","Megjegyzés","Megjegyzés2"};
                     if (!valtozasjelento)
                     {
+                        Array.Copy(columnnames, 19, columnnames, 18, columnnames.Length - 19);
                         Array.Resize(ref columnnames, columnnames.Length - 1);
-                        columnnames[columnnames.Length - 2] = "Jogosultság vége";
-                        columnnames[columnnames.Length - 1] = "Folyósítás vége";
                     }
                     if (MyMasterPage.TextFileType.Equals("1"))
                     {
@@ -641,9 +640,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                         ,"Folyósítás kezdete", "Jogosultság vége","Folyósítás vége","Módosítás Dátuma","Megjegyzés","Megjegyzés2"};
                     if (!valtozasjelento)
                     {
+                        Array.Copy(columnnames, 19, columnnames, 18, columnnames.Length - 19);
                         Array.Resize(ref columnnames, columnnames.Length - 1);
-                        columnnames[columnnames.Length - 2] = "Jogosultság vége";
-                        columnnames[columnnames.Length - 1] = "Folyósítás vége";
                     }
                     if (MyMasterPage.TextFileType.Equals("1"))
                     {
@@ -1067,12 +1065,13 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
         private bool CreateAllomany(SqlConnection con, string sql, bool orig)
         {
             string kuldo_azonosito = Fuggvenyek.DBFuncs.Settings.GetStrDBParam(con, "PugyTechnikaiAzonosito", "");
+            int napiSorszam;
             if (kuldo_azonosito == "")
             {
                 MyMasterPage.setLabelUzenet("Nincs megadva az ügyfél azonosító! Utalás előtt állítsa be a Adminisztráció/Beállítások menüben!");
                 return false;
             }
-            else if (Int32.Parse(InputTextNapiSorszam.Text) < 1)
+            else if (!Int32.TryParse(InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
             {
                 MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                 return false;
