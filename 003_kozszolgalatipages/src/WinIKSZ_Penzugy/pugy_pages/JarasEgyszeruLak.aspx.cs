@@ -1485,12 +1485,13 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 
         /// <summary>
         /// Only the daily sequence number is checked here, and the parameters are not used.
-        /// Int32.Parse throws on empty or non-numeric text. Values under 1 are refused.
+        /// Empty or non-numeric text and values under 1 are refused.
         /// </summary>
         public bool CreateAllomany(System.Data.SqlClient.SqlConnection con, string sql, bool orig)
         {
             //Ellenorzesek
-            if (Int32.Parse(this.InputTextNapiSorszam.Text) < 1)
+            int napiSorszam;
+            if (!Int32.TryParse(this.InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
             {
                 MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                 return false;
