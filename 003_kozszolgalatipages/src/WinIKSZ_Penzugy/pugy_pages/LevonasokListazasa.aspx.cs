@@ -531,7 +531,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             {
                 if (CheckBoxListSzolgaltatok.Items.Count > 0) ss += " AND 1=0 ";
             }
-            if (CheckBoxListSzolgaltatok.SelectedIndex > 0)
+            if (CheckBoxListSzolgaltatok.SelectedIndex > 0 && CheckBoxListSzolgaltatok.Items.Cast<ListItem>().Count(li => li.Selected) == 1)
             {
                 ss = ss + "AND PL.CelJogiSzemelyID=" + sqlInt(CheckBoxListSzolgaltatok.SelectedItem.Value) + " ";
             }
