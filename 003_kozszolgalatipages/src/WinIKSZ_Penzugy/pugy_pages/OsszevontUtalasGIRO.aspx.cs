@@ -99,7 +99,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             Wsql = this.MyMasterPage.GetWhereString();
             string T1 = this.MyMasterPage.GetOsszevonasMertek(out Num, out Ordering);
 
-            string utalonev = Fuggvenyek.DBFuncs.getValueFromSql<string>("select ISNULL(UtaloNeve,'') UtaloNeve from PugyUtalasTipus where PugyUtalasTipusID = " + int.Parse(this.DropDownListHivatalSzamlaszam.SelectedValue), null, "utaloneve", false, null, 300000);
+            string utalonev = String.IsNullOrEmpty(this.DropDownListHivatalSzamlaszam.SelectedValue) ? string.Empty :
+                Fuggvenyek.DBFuncs.getValueFromSql<string>("select ISNULL(UtaloNeve,'') UtaloNeve from PugyUtalasTipus where PugyUtalasTipusID = " + int.Parse(this.DropDownListHivatalSzamlaszam.SelectedValue), null, "utaloneve", false, null, 300000);
             Session[Fuggvenyek.StringFunctions.ReportFunctions.SESSION_UTALO_NEVE] = utalonev;
             string kozlemeny;
             string T2 = this.MyMasterPage.GetBontasok(out kozlemeny, this.GraphicalCheckBoxKozlemeny.Checked);
@@ -156,6 +157,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             Boolean OK = false;
             string osszetev;
             string basename;
+            int napiSorszam;
 
 
             string techazon = String.IsNullOrEmpty(this.DropDownListHivatalSzamlaszam.SelectedValue) ? string.Empty :
@@ -165,7 +167,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 this.MyMasterPage.setLabelUzenet(EgyszeruUtalasOTPFiok.NONE_TECHAZON);
                 return false;
             }
-            else if (Int32.Parse(this.InputTextNapiSorszam.Text) < 1)
+            else if (!Int32.TryParse(this.InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
             {
                 this.MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                 return false;
@@ -281,7 +283,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 // count; with no rows the trailer says 000000 and a zero total.
                 napsorszam = Extensions.LPAD((jj - 1).ToString(), 6, '0');
                 // The total is zero-padded to 16 digits, e.g. 1500 + 2500 gives 0000000000004000.
-                teljosszeg = Extensions.LPAD(Convert.ToInt32(m).ToString(), 16, '0');
+                teljosszeg = Extensions.LPAD(Convert.ToInt64(m).ToString(), 16, '0');
                 k = RecordType + napsorszam + teljosszeg;
                 my_list.Add(k);
                 string outstr = Fuggvenyek.StringFunctions.TransformFunctions.ListToString(my_list);
