@@ -99,7 +99,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             if (this.RadioButtonListNyomtatvanyok.SelectedIndex == 1)
             {
                 select =
-                "select B.EllFormaTeljesNev,B.CimzettNevSzul,B.UtalasCim, convert(VARCHAR(10), convert(int, round(sum(B.KifizetendoKerek),0))) as Kifizetendo, " + list + " as EsedekesDatum " +
+                "select B.EllFormaTeljesNev,B.CimzettNevSzul,B.UtalasCim, convert(VARCHAR(10), convert(int, round(sum(B.KifizetendoKerek),0))) as Kifizetendo, " + ((list.Length > 0) ? list : "''") + " as EsedekesDatum " +
                 "from PugyTetelekWebViewFirst B " +
                 "where B.Kifizetendo>0 and " + where + " " +
                 "Group by " + csoport +
