@@ -130,7 +130,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             string esedek_fmezo = "";
             string group_fields = "";
             string osszevonasok = MyMasterPage.GetOsszevonasMertek(out esedek_fmezo, out group_fields);
-            string tr_kod = DBFuncs.getValueFromSql<string>("select utaloneve from PugyUtalasTipus where PugyUtalasTipusID = " +
+            string tr_kod = string.IsNullOrEmpty(DropDownListHivatalSzamlaszam.SelectedValue) ? string.Empty : DBFuncs.getValueFromSql<string>("select utaloneve from PugyUtalasTipus where PugyUtalasTipusID = " +
                 DropDownListHivatalSzamlaszam.SelectedValue, null, "utaloneve", false, null, 300000);
             Session[ReportFunctions.SESSION_UTALO_NEVE] = tr_kod;
             string rn_mezok;
@@ -187,10 +187,10 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 MyMasterPage.setLabelUzenet(EgyszeruUtalasOTPFiok.NONE_TECHAZON);
                 return false;
             }
-            // Int32.Parse throws on an empty or non-numeric day sequence number, so only values
-            // that parse reach the check; zero and negatives are turned away before any file is
-            // written.
-            if (Int32.Parse(InputTextNapiSorszam.Text) < 1)
+            // An empty or non-numeric day sequence number, as well as zero and negatives, is
+            // turned away before any file is written.
+            int napiSorszam;
+            if (!Int32.TryParse(InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
             {
                 MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                 return false;
