@@ -43,7 +43,10 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 ViewState[SESSION_KellDataSource] = "NemKell";
             }
 
-            string ev = kozszolgalati.Extensions.ToDateFormat(new DateTime(int.Parse(TextBoxUtalasEv.Text), int.Parse(DropDownListHonap.SelectedValue), 1).ToString(), true, false);
+            int utalasEv;
+            if (!int.TryParse(TextBoxUtalasEv.Text, out utalasEv) || utalasEv < 1 || utalasEv > 9999)
+                utalasEv = DateTime.Now.Year;
+            string ev = kozszolgalati.Extensions.ToDateFormat(new DateTime(utalasEv, int.Parse(DropDownListHonap.SelectedValue), 1).ToString(), true, false);
 
             string tmp = plusWhere();
 
@@ -160,6 +163,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 {
                     throw new Exception(string.Format("{0}{1}{2}", ex.Message, Environment.NewLine, sp_war));
                 }
+                return;
             }
             MyMasterControl.Delete();
         }
@@ -187,6 +191,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                     {
                         throw new Exception(string.Format("{0}{1}{2}", ex.Message, Environment.NewLine, sp_war));
                     }
+                    return;
                 }
 
                 string SQLcom = "SELECT count(*) FROM PugyPenzugyBontas WHERE TranzakcioID=@TranzakcioID";
