@@ -378,9 +378,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                     sql = String.Format(@"DELETE FROM {0}PugyTranzakcio WHERE TranzakcioID=@TranzakcioID", dbname + "..");
                     DBFuncs.execSql(sql, new SqlParameter[] { new SqlParameter("@TranzakcioID", tranzakcioID) });
                 }
+                MyDetailControl.Delete();
             }
-
-            MyDetailControl.Delete();
         }
 
         protected void OnDeleteMaster(object sender, EventArgs e)
@@ -405,6 +404,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 {
                     throw new Exception(xc.Message + Environment.NewLine + errsql);
                 }
+                return;
             }
 
             MyMasterControl.Delete();
@@ -609,11 +609,11 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
         private void callExcel(string Ellforma=null)
         {
             object id = SzukitoControlMaster.Grid.SelectedValue;
-            refreshDetail(id,true);
 
             string dbname = "";
             if (id != null && id.ToString().Length > 4)
             {
+                refreshDetail(id,true);
                 string fid = (Convert.ToInt32(id.ToString().Substring(0, 4)) - 1000).ToString();
                 DataRow dr = dsDatabases.Select(String.Format("Id={0}", fid))[0];
                 dbname = dr["DatabaseName"].ToString();
@@ -632,8 +632,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 
                 bool banki = true;
 
-                DataTable dt = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(cnn, @"SELECT TOP 1 (SELECT UtalasFajta FROM PugyUtalasTipus WHERE PugyUtalasTipusID=B.UtalasTipusID) AS Fajta 
-                      FROM PugyPenzugyBontas B WHERE TranzakcioID=" + id.ToString().Substring(4));
+                DataTable dt = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(cnn, String.Format(@"SELECT TOP 1 (SELECT UtalasFajta FROM {0}PugyUtalasTipus WHERE PugyUtalasTipusID=B.UtalasTipusID) AS Fajta 
+                      FROM {0}PugyPenzugyBontas B WHERE TranzakcioID=", dbname + "..") + id.ToString().Substring(4));
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     banki = !dt.Rows[0][0].ToString().Equals("2");
@@ -930,8 +930,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 return @"SELECT    
                     UPPER(ISNULL(
                             (CASE WHEN B.CimzettUgyfelID IS NOT NULL 
-    	                        THEN (SELECT Sz.UgyfelNev FROM SzeUgyfel AS Sz WHERE B.CimzettUgyfelID=Sz.UgyfelID)
-    	                        ELSE (SELECT Sz.Nev FROM JogiSzemely AS Sz WHERE B.CimzettJogiSzemelyID=Sz.JogiSzemelyID)
+    	                        THEN (SELECT Sz.UgyfelNev FROM {0}SzeUgyfel AS Sz WHERE B.CimzettUgyfelID=Sz.UgyfelID)
+    	                        ELSE (SELECT Sz.Nev FROM {0}JogiSzemely AS Sz WHERE B.CimzettJogiSzemelyID=Sz.JogiSzemelyID)
                              END)
                         ,''))
                         +CASE WHEN B.BontasJogcimID!=12 THEN ' ('+SzeUgyfel.UgyfelNev+', '+dbo.LongYearMonthDay2(SzulIdo)+')' ELSE '' END AS CimzettNev
@@ -984,8 +984,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 return @"SELECT    
                     UPPER(ISNULL(
                             (CASE WHEN B.CimzettUgyfelID IS NOT NULL 
-    	                        THEN (SELECT Sz.UgyfelNev FROM SzeUgyfel AS Sz WHERE B.CimzettUgyfelID=Sz.UgyfelID)
-    	                        ELSE (SELECT Sz.Nev FROM JogiSzemely AS Sz WHERE B.CimzettJogiSzemelyID=Sz.JogiSzemelyID)
+    	                        THEN (SELECT Sz.UgyfelNev FROM {0}SzeUgyfel AS Sz WHERE B.CimzettUgyfelID=Sz.UgyfelID)
+    	                        ELSE (SELECT Sz.Nev FROM {0}JogiSzemely AS Sz WHERE B.CimzettJogiSzemelyID=Sz.JogiSzemelyID)
                              END)
                         ,''))
                         +CASE WHEN B.BontasJogcimID!=12 THEN ' ('+SzeUgyfel.UgyfelNev+', '+dbo.LongYearMonthDay2(SzulIdo)+')' ELSE '' END AS CimzettNev,FelvUgyiratszam,IrSzam,ISNULL(CAST( T.PugyShortName AS varchar(50)),TelepulesNev) AS TelepulesNev
