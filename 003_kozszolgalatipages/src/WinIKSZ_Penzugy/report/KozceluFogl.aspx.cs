@@ -38,8 +38,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
             {
                 DataTable feltok = MyMasterPage.selectDbParams("TAH_");
                 kozceluCheck(feltok);
-                // The multiplier is shown with a dot decimal separator; line 430 turns it back
-                // into a comma before parsing.
+                // The multiplier is shown with a dot decimal separator; the filter handler reads it
+                // back culture-independently before parsing.
                 TextBoxKIFIZETESI_SZORZO.Text = MyMasterPage.selectDbParam<Double>("TAH_KIF_SZORZO_Kozcelu").ToString().Replace(",", ".");
             }
             else
@@ -161,9 +161,14 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                 cell("Ft",style_plus: left)
             }));
 
-            // Parsing depends on a culture with a comma decimal separator; a non-numeric or empty
-            // text throws FormatException.
-            Double szorzo = Double.Parse(TextBoxKIFIZETESI_SZORZO.Text.Replace(".", ",")); // kifizetési szorzó (fizikailag állítható)
+            // Parsing accepts a dot or a comma decimal separator regardless of the server culture;
+            // a non-numeric or empty text shows a message and the sheet is not built.
+            Double szorzo; // kifizetési szorzó (fizikailag állítható)
+            if (!Double.TryParse(TextBoxKIFIZETESI_SZORZO.Text.Replace(",", "."), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out szorzo))
+            {
+                MyMasterPage.getMessageControl().myInitPage(false, string.Format("Hibás kifizetési szorzó"), "640");
+                return;
+            }
 
             // Rounds half up to whole forints, for example a multiplier of 0.7 and 1,000,005 Ft
             // gives 700,003.5 and then 700,004.
