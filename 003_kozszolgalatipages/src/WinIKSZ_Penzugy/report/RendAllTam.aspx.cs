@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using System.Globalization;
 using System.Web.UI;
 using AjaxControlToolkit;
 using System.Web.UI.WebControls;
@@ -264,9 +265,14 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                         cell("Ft",left)
                     }));
 
-            // Same culture-dependent parse as the housing page: it expects a comma decimal
-            // separator and throws on an empty or non-numeric value.
-            double szorzo = double.Parse(TextBoxKIFIZETESI_SZORZO.Text.Replace('.', ','));
+            // Culture-independent parse accepting a dot or comma decimal separator; an empty or
+            // non-numeric value stops the report with a message.
+            double szorzo;
+            if (!double.TryParse(TextBoxKIFIZETESI_SZORZO.Text.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out szorzo))
+            {
+                MyMasterPage.getMessageControl().myInitPage(false, "Érvénytelen kifizetési szorzó.", "640");
+                return;
+            }
 
             // Half-up rounding to whole forints on the combined payout, e.g. 200001 * 0.5 =
             // 100000.5, which becomes 100001.
