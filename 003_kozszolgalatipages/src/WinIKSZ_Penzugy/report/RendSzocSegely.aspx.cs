@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Web.UI;
@@ -42,7 +43,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                 DataTable param_s = MyMasterPage.selectDbParams("TAH_");
                 feltoltCheck(param_s);
                 // The multiplier is shown with a dot regardless of culture. The click handler
-                // reverses this replacement, so the two replacements must stay paired.
+                // parses it with the invariant culture, accepting either a dot or a comma.
                 TextBoxKIFIZETESI_SZORZO.Text = MyMasterPage.selectDbParam<double>("TAH_KIF_SZORZO_RendSzoc").ToString().Replace(",", ".");
             }
             else
@@ -241,10 +242,14 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                   })
             );
 
-            // The multiplier is stored with a dot, while the parse expects a comma decimal
-            // separator, so the dot is swapped back to a comma before parsing. With a culture
-            // whose separator is a dot, "1.5" would become "1,5" and parse wrongly or fail.
-            double szorzo = double.Parse(TextBoxKIFIZETESI_SZORZO.Text.Replace(".", ","));
+            // The multiplier is shown with a dot; a comma is also accepted. Both are read as the
+            // decimal separator with the invariant culture, whatever the thread culture is.
+            double szorzo;
+            if (!double.TryParse(TextBoxKIFIZETESI_SZORZO.Text.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out szorzo))
+            {
+                MyMasterPage.getMessageControl().myInitPage(false, "Hibás kifizetési szorzó.", "640");
+                return;
+            }
             // The result is rounded half up to whole forints by adding 0.5 and flooring. For
             // example, a multiplier of 0.9 on 12345 Ft gives 11110.5, which becomes 11111. A
             // negative total would round toward positive infinity at .5.
