@@ -138,19 +138,23 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
             if (HatarozatKelteDatumValaszto.getDatumFromTextBox().Text.Length > 0)
             {
                 Whereclasecs += String.Format(
-@" AND uh.Kelte >= '{0}' AND uh.Kelte <= '{1}'", EscapeSql(HatarozatKelteDatumValaszto.getDatumFromTextBox().Text), EscapeSql(HatarozatKelteDatumValaszto.getDatumToTextBox().Text));
+@" AND uh.Kelte >= '{0}'", EscapeSql(HatarozatKelteDatumValaszto.getDatumFromTextBox().Text));
+                if (HatarozatKelteDatumValaszto.getDatumToTextBox().Text.Length > 0)
+                    Whereclasecs += String.Format(@" AND uh.Kelte <= '{0}'", EscapeSql(HatarozatKelteDatumValaszto.getDatumToTextBox().Text));
             }
 
             if (VeglegesDatumValaszto.getDatumFromTextBox().Text.Length > 0)
             {
                 Whereclasecs += String.Format(
-@" AND uh.Jogeros >= '{0}' AND  uh.Jogeros <= '{1}'", EscapeSql(VeglegesDatumValaszto.getDatumFromTextBox().Text), EscapeSql(VeglegesDatumValaszto.getDatumToTextBox().Text));
+@" AND uh.Jogeros >= '{0}'", EscapeSql(VeglegesDatumValaszto.getDatumFromTextBox().Text));
+                if (VeglegesDatumValaszto.getDatumToTextBox().Text.Length > 0)
+                    Whereclasecs += String.Format(@" AND  uh.Jogeros <= '{0}'", EscapeSql(VeglegesDatumValaszto.getDatumToTextBox().Text));
             }
 
             if (MegallapotasDatumValaszto.getDatumFromTextBox().Text.Length > 0)
             {
                 Whereclasecs += String.Format(
-@" AND uh.ErvenyessegVege >= '{0}' AND uh.ErvenyessegKezdete <= '{1}'", EscapeSql(MegallapotasDatumValaszto.getDatumFromTextBox().Text), EscapeSql(MegallapotasDatumValaszto.getDatumToTextBox().Text));
+@" AND uh.ErvenyessegVege >= '{0}' AND uh.ErvenyessegKezdete <= '{1}'", EscapeSql(MegallapDatFrom), EscapeSql(MegallapDatTo));
             }
 
             if (UgyfelAdatTextBoxInPairs.TextId.Length > 0)
@@ -162,7 +166,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
             if (SzulIdoDatumValaszto.getDatumFromTextBox().Text.Length > 0)
             {
                 Whereclasecs += String.Format(
-@" AND u.Szulido >= '{0}' AND u.Szulido <= '{1}'", EscapeSql(SzulIdoDatumValaszto.getDatumFromTextBox().Text), EscapeSql(SzulIdoDatumValaszto.getDatumToTextBox().Text));
+@" AND u.Szulido >= '{0}'", EscapeSql(SzulIdoDatumValaszto.getDatumFromTextBox().Text));
+                if (SzulIdoDatumValaszto.getDatumToTextBox().Text.Length > 0)
+                    Whereclasecs += String.Format(@" AND u.Szulido <= '{0}'", EscapeSql(SzulIdoDatumValaszto.getDatumToTextBox().Text));
             }
 
             if (InputTextTajszam.Text.Length > 0)
@@ -191,7 +197,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
 
             SqlConnection myConnection = new SqlConnection(ConnS_Func_Ret());
             
-            String path = HttpContext.Current.Server.MapPath("~") +  "temp/" +  myConnection.Database.ToString() + "/gyamhivatali_lista.xlsx";
+            String fileName = "gyamhivatali_lista_" + Guid.NewGuid().ToString("N") + ".xlsx";
+            String path = HttpContext.Current.Server.MapPath("~") +  "temp/" +  myConnection.Database.ToString() + "/" + fileName;
             path = path.Replace("\\\\", "/");
             if (System.IO.File.Exists(path))
             {
@@ -255,7 +262,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
 
                 excel.SaveAs(new FileInfo(path));
                 HyperLinkGyamhivataliLista.NavigateUrl = PageAndBrowserFunctions.mapServerHttp(this.Page,
-                    "temp/" + myConnection.Database.ToString() + "/gyamhivatali_lista.xlsx");
+                    "temp/" + myConnection.Database.ToString() + "/" + fileName);
                 HyperLinkGyamhivataliLista.Visible = true;
             }   
         }
