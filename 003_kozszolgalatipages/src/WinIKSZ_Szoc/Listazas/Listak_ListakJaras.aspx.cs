@@ -83,7 +83,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
                     string SelectSzoszhat = "SELECT [MegszOkaID], [MegszuntetesOka] FROM [EllMegszuntetesOka] ORDER BY [MegszuntetesOka]";
                     SqlCommand cmdszoszhat = new SqlCommand(SelectSzoszhat, newcon);
                     SqlDataAdapter daszoszhat = new SqlDataAdapter(cmdszoszhat);
-                    daszoszhat.Fill(dt);
+                    daszoszhat.Fill(new DataTable());
                     daszoszhat.Dispose();
 
                     
