@@ -234,7 +234,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
                 var _data = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, _selectsql, null, null, true);
                 // When the query reports linked payments, the delete is refused with a message and
                 // nothing is executed.
-                if (_data != null && _data.Count > 1)
+                if (_data != null && _data.Count > 0)
                 {
                     MyMasterPage.getMyMasterPage().getMessageControl().myInitPage(false, "Már van hozzá társított visszafizetett tétel, előbb azokat kell törölni!", "340");
                     return;
