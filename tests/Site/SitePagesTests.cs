@@ -38,7 +38,6 @@ namespace Enterprise.Tests.Site
             { "pages/iratminta/IratmintaBrowser.aspx", "at kozszolgalati.pages.iratminta.IratmintaBrowser.SetConnection" },
             // The print list that the opening page stores.
             { "pages/Common/PrintHTML.aspx", "at kozszolgalati.pages.Common.PrintHTML.getReport" },
-            { "pages/WinIKSZ_Szoc/PrintPage.aspx", "at kozszolgalati.pages.WinIKSZ_Szoc.PrintPage.Page_Load" },
             // The query or the parameters that the list pages store for their reports.
             { "pages/Gyamugy/Report/Kezd.aspx", "at kozszolgalati.pages.Gyamugy.Report.Kezd.get_commandString" },
             { "pages/Gyamugy/Report/Nevsor.aspx", "at kozszolgalati.pages.Gyamugy.Report.Nevsor.get_commandString" },

@@ -8,6 +8,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc {
         protected void Page_Load(object sender, EventArgs e) {
             //A SESSION listwstringként keletkezett
             tmpList = (List<String>)Session[MasterControl.SESSION_PRINTPAGE];
+            if (tmpList == null) {
+                return;
+            }
             // The last list element is the print header area. The list needs at least four
             // elements, or the indexing here and in getContent throws.
             Printing.InnerHtml = tmpList[tmpList.Count - 1];
