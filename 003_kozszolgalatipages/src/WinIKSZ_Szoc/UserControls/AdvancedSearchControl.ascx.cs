@@ -165,7 +165,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                     }
 
                     //A TabPanel legyen benne a collectionben, és legyen category -nk
-                    if (TabContainerBasic.Tabs.Count > ss && ss > -1)
+                    if (TabContainerBasic != null && TabContainerBasic.Tabs.Count > ss && ss > -1)
                     {
                         //control készítése: a table elérési útja, és az id-ja, így higy a post vissza, be tudja sorolni
                         string controlname = (String.IsNullOrEmpty(item["Prefix"] == DBNull.Value ? "" : item["Prefix"].ToString().Trim()) ? "" : item["Prefix"].ToString() + "_") + item["FieldName"].ToString().Trim();
@@ -247,7 +247,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                 }
 
                 //ha az utolsó tab-on nem végeztünk, akkor hozzáadjuk a </tr>-t és a záró </table>-t
-                if (aa != ss)
+                if (TabContainerBasic != null && aa != ss)
                 {
                     var Estring = TabContainerBasic.Tabs[ss].Controls[TabContainerBasic.Tabs[ss].Controls.Count - 1];
 
@@ -270,7 +270,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                 TabContainerBasic.DataBind();
             }
 
-            foreach (TabPanel tbPanel in TabContainerBasic.Tabs)
+            foreach (TabPanel tbPanel in (TabContainerBasic == null ? Enumerable.Empty<TabPanel>() : TabContainerBasic.Tabs.Cast<TabPanel>()))
             {
                 string tempStrig = "";
                 foreach (Control steve in tbPanel.Controls)
@@ -654,7 +654,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                                 string value1 = "";
                                 string value2 = "";
 
-                                if (controlsData.fieldType.Equals("C"))
+                                if (controlsData.fieldType.Equals("B"))
                                 {
                                     if (y1.SelectedIndex == 1)
                                     {
