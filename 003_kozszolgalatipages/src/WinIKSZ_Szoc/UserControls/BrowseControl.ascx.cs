@@ -54,12 +54,16 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
             }
             // The handler is attached on every load, because it is not kept between postbacks.
             ImageButtonDelete.Click += ImageButtonDelete_Click;
+            this.PreRender += Page_Unload;
         }
         protected void Page_Unload(object sender, EventArgs e) {
             // Hides delete whenever the browse button or the whole control is hidden, so delete
-            // never appears on its own.
+            // never appears on its own, and shows it again once the browse button is back.
             if (!this.Visible || !ImageButtonBrowse.Visible) {
                 ImageButtonDelete.Visible = false;
+            }
+            else if (visibleDelete && targetMyControl != null) {
+                ImageButtonDelete.Visible = true;
             }
         }
 
@@ -251,7 +255,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
             // First click, in browse mode: lock the form and open the popup. The next click, once
             // the button shows the move image, restores the form and consumes the selected id from
             // the session.
-            if (isBrowseMode(sender)) {
+            if (isBrowseMode(sender, ImageBrowse)) {
                 if (all) {
                     if (tempcontrol == null) {
                         if (canmodify)setBrowseModeAll(sender, panel, PanelBTN, false);
@@ -389,7 +393,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
         }
 
         public void browseWindow(Page page, Object sender, string url, Panel panel, Panel PanelBTN, string move_url = null) {
-            if (isBrowseMode(sender)) {
+            if (isBrowseMode(sender, ImageBrowse)) {
                 setBrowseMode(sender, panel,PanelBTN, false, move_url);
                 Fuggvenyek.PageAndBrowserFunctions.popupNewPage(page, url, 1000, 670, '1', '0', '0', true);
             }
@@ -429,21 +433,21 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
         public Boolean execute(Object sender, TextBoxInPairs control, MasterControl master, Panel panel, string url, string pk, string table, Boolean recursive = true) {
             // Returns the mode from before the click: true means the popup was opened, false means
             // the selection was brought back.
-            Boolean ret = isBrowseMode(sender);
+            Boolean ret = isBrowseMode(sender, ImageBrowse);
             MasterControl.SzukitesFirstSt(control.Page, control, pk, "");
             browseWindow(control.Page, sender, url, panel, table, control, null, null, master.getPanelBTN(), recursive);
             return ret;
         }
         public Boolean execute(Object sender, TextBoxInPairs control, MasterControl master, Panel panel, int MenuID, string pk, string table, Boolean recursive = true)
         {
-            Boolean ret = isBrowseMode(sender);
+            Boolean ret = isBrowseMode(sender, ImageBrowse);
             MasterControl.SzukitesFirstSt(control.Page, control, pk, "");
             browseWindow(control.Page, sender, Fuggvenyek.DBFuncs.getMenuIkszUrlModal(MenuID), panel, table, control, null, null, master.getPanelBTN(), recursive);
             return ret;
         }
 
         public Boolean execute(Object sender, TextBoxDB control, MasterControl master, Panel panel, string url, string pk, string table, Boolean recursive = true) {
-            Boolean ret = isBrowseMode(sender);
+            Boolean ret = isBrowseMode(sender, ImageBrowse);
             // For TextBoxDB the current text, not the control, is passed to SzukitesFirstSt.
             MasterControl.SzukitesFirstSt(control.Page, control.Text, pk, "");
             browseWindow(control.Page, sender, url, panel, table, control, null, null, master.getPanelBTN(), recursive);
@@ -452,7 +456,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
 
         public Boolean execute(Object sender, InputDropDown control, MasterControl master, Panel panel, int MenuID, string pk, string table, Boolean recursive = true)
         {
-            Boolean ret = isBrowseMode(sender);
+            Boolean ret = isBrowseMode(sender, ImageBrowse);
             MasterControl.SzukitesFirstSt(control.Page, control, pk, "");
             browseWindow(control.Page, sender, Fuggvenyek.DBFuncs.getMenuIkszUrlModal(MenuID), panel, table, control, null, null, master.getPanelBTN(), recursive);
             return ret;
@@ -460,7 +464,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
 
         public Boolean execute(Object sender, InputDropDownSimple control, MasterControl master, Panel panel, int MenuID, string pk, string table, Boolean recursive = true)
         {
-            Boolean ret = isBrowseMode(sender);
+            Boolean ret = isBrowseMode(sender, ImageBrowse);
             MasterControl.SzukitesFirstSt(control.Page, control, pk, "");
             browseWindow(control.Page, sender, Fuggvenyek.DBFuncs.getMenuIkszUrlModal(MenuID), panel, table, control, null, null, master.getPanelBTN(), recursive);
             return ret;
@@ -468,7 +472,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
 
         public Boolean execute(Object sender, InputDropDown control, MasterControl master, Panel panel, string url, string pk, string table, Boolean recursive = true)
         {
-            Boolean ret = isBrowseMode(sender);
+            Boolean ret = isBrowseMode(sender, ImageBrowse);
             MasterControl.SzukitesFirstSt(control.Page, control, pk, "");
             browseWindow(control.Page, sender, url, panel, table, control, null, null, master.getPanelBTN(), recursive);
             return ret;
@@ -476,7 +480,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
 
         public Boolean execute(Object sender, InputDropDownSimple control, MasterControl master, Panel panel, string url, string pk, string table, Boolean recursive = true)
         {
-            Boolean ret = isBrowseMode(sender);
+            Boolean ret = isBrowseMode(sender, ImageBrowse);
             MasterControl.SzukitesFirstSt(control.Page, control, pk, "");
             browseWindow(control.Page, sender, url, panel, table, control, null, null, master.getPanelBTN(), recursive);
             return ret;
