@@ -77,7 +77,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         /// </summary>
         public void ImageButtonBrowseClick(Page page, object sender, Panel panel)
         {
-            if (isBrowseMode(ImageButtonBrowse))
+            if (isBrowseMode(ImageButtonBrowse, image_browse))
             {
                 setBrowseMode(sender, panel, false);
                 PanelFelhasznalovalasztas.Visible = true;
@@ -277,7 +277,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         public void setBrowseMode(object btn, Control C, bool b, string move_url = null)
         {
             setBrowserButtonsEnabled(C, b);
-            setBrowseImage(btn, b, null, move_url);
+            setBrowseImage(btn, b, image_browse, move_url);
         }
 
         /*
