@@ -38,9 +38,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         {
             get
             {
-                // Parses the Unit text; a width stored as "100px" makes Int32.Parse throw, so the
-                // getter works only when the width has no unit suffix.
-                return Int32.Parse(CPanel.Width.ToString());
+                // Returns the numeric part of the Unit, so a width stored as "100px" reads back
+                // as 100.
+                return (int)CPanel.Width.Value;
             }
             set
             {
