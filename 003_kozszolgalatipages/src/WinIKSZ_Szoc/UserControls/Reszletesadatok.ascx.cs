@@ -128,7 +128,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                             }
                             else if (dt.Columns[colname].DataType == typeof(decimal))
                             {
-                                ((TextBoxDB)TabPanel0.Controls[i]).Text = Convert.ToDouble(value).ToString();
+                                ((TextBoxDB)TabPanel0.Controls[i]).Text = row[colname] == DBNull.Value ? "" : Convert.ToDouble(value).ToString();
                             }
                             else if (dt.Columns[colname].DataType == typeof(string))
                             {
