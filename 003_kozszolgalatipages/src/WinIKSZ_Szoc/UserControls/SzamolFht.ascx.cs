@@ -1806,7 +1806,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
 
             if (mustRefresh)
             {
-                this.loadTheLast(con, FelvetelID ?? KerelemID, hash["Haztartas"].ToString(), KerelemID, JoinDate);
+                this.loadTheLast(con, FelvetelID ?? KerelemID, hash["Haztartas"] as string, KerelemID, JoinDate);
             }
 
             switch (TypeJov)
@@ -2929,7 +2929,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                     INSERT INTO SzeUgyfelJov (UgyfelID,JoinType,{4},IsFamily,JoinDate)
                     SELECT T.{2},{3},@ID,{5},@JoinDate
                     FROM {0} T
-                    LEFT OUTER JOIN SzeUgyfelJov J ON T.{2}=J.UgyfelID
+                    LEFT OUTER JOIN SzeUgyfelJov J ON T.{2}=J.UgyfelID AND J.{4}=@ID
                     WHERE {1}=@CsaladID AND J.UgyfelID IS NULL", csalad, csaladid, ugyfelID, mtype, tablaOszlop, "1");
             SzamolFhtControl.execSqlconPars(con, toEmpty, insertPars);
             return true;
