@@ -1056,6 +1056,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         /// </summary>
         public void tempSave()
         {
+            DataRow selRow = null;
+            object[] selValues = null;
+            DataRowState selState = DataRowState.Detached;
             try
             {
 
@@ -1084,6 +1087,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
                     // On an unchanged or modified row, Delete only marks it Deleted, and the log
                     // diff filters such rows out. On a row added in this session it removes the
                     // row at once.
+                    selRow = myrow;
+                    selValues = myrow.ItemArray;
+                    selState = myrow.RowState;
                     myrow.Delete();
                 }
 
@@ -1120,6 +1126,19 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             }
             catch (ConstraintException ex)
             {
+                if (selRow != null)
+                {
+                    if (selRow.RowState == DataRowState.Deleted)
+                    {
+                        selRow.RejectChanges();
+                        if (selState == DataRowState.Modified)
+                            selRow.ItemArray = selValues;
+                    }
+                    else if (selRow.RowState == DataRowState.Detached)
+                    {
+                        selRow.Table.Rows.Add(selValues);
+                    }
+                }
                 if (ex.ToString().ToLower().IndexOf("unique") > -1)
                 {
                     MyMaster.setLBLMessage("Ilyen elem már létezik!", false);
