@@ -172,7 +172,14 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 
                 DataRowCollection dt = Fuggvenyek.DBFuncs.getValueFromSql<DataRowCollection>("select ellformaid, ellformateljesnev from ellforma where ellformaid = " +
                 ToSqlInt(((TextBox)TextBoxDBEllFormaID).Text), null, null, true, null);
-                ((ListControl)InputDropDownEllFormaID.GetControl).Items.Add(new ListItem(dt[0][1].ToString(), dt[0][0].ToString()));
+                if (dt != null && dt.Count > 0)
+                {
+                    ((ListControl)InputDropDownEllFormaID.GetControl).Items.Add(new ListItem(dt[0][1].ToString(), dt[0][0].ToString()));
+                }
+                else
+                {
+                    ((ListControl)InputDropDownEllFormaID.GetControl).Items.Add(new ListItem("[Törölt vagy inaktív elem]", ((TextBox)TextBoxDBEllFormaID).Text));
+                }
             }
             InputDropDownEllFormaID.Value = ((TextBox)TextBoxDBEllFormaID).Text;
             OnEllFormaChange(null, null);
