@@ -78,8 +78,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 
         protected void onNew(object sender, EventArgs e)
         {
-            // A new supplement starts with the Deleted box checked.
-            GraphicalCheckBoxDeleted.Checked = true;
+            // A new supplement starts with the Deleted box cleared.
+            GraphicalCheckBoxDeleted.Checked = false;
         }
     }
 }
