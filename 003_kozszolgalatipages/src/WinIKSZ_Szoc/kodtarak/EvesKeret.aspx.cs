@@ -205,7 +205,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
         }
 
         /// <summary>
-        /// Throws when the frame amount in the first master grid row, minus every other item in the
+        /// Throws when the frame amount in the selected master grid row, minus every other item in the
         /// detail grid and minus the amount being saved, goes below zero. The row whose ground
         /// matches the selected ground is skipped so that an edited item is not counted twice.
         /// Example: frame 1000, other items 300 and 500, new 250 gives -50 and is rejected. The
@@ -214,7 +214,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
         /// </summary>
         protected void BeforePost(SqlConnection con)
         {
-            int i = Convert.ToInt32(SzukitoControlMaster.Grid.Rows[0].Cells[4].Text.Replace("&#160;", "").Replace(" Ft", ""));
+            int i = Convert.ToInt32(SzukitoControlMaster.Grid.SelectedRow.Cells[4].Text.Replace("&#160;", "").Replace(" Ft", ""));
             foreach (GridViewRow gr in MyDetailControl.getGridView().Rows)
             {
                 string ertek = gr.Cells[2].Text.Replace("&#160;", "").Replace(" Ft", "");
