@@ -28,7 +28,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
         public static string postSql(string ugyfelid, string Kezdete, string CimTipus = null,
             InputDropDownSimple RokoniAgID = null, InputTextSimple SzerepkorEgyeb = null, DropDownList LakHasznalatID = null)
         {
-            string SQL = @"" + (CimTipus == null? @"
+            string SQL = @"" + (string.IsNullOrEmpty(CimTipus)? @"
                       DECLARE @CimtipID int;
                       SELECT @CimtipID = ISNULL( MAX(CimTipusID),1) FROM szeugyfelcim WHERE ugyfelid={0} and elsodleges=1;":"") + @"
                  DECLARE @HaztartasID int;
@@ -54,7 +54,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                       : "null"
                 , LakHasznalatID != null && LakHasznalatID.SelectedIndex != 0 ?
                     intLiteral(LakHasznalatID.SelectedValue) : "null"
-                , CimTipus != null ? intLiteral(CimTipus) : "@CimtipID");
+                , !string.IsNullOrEmpty(CimTipus) ? intLiteral(CimTipus) : "@CimtipID");
 
             return SQL;
         }
