@@ -66,17 +66,18 @@ namespace kozszolgalati.pages.Common
                 }
 
                 string SQL_insert, SQL_insert_address;
-                foreach (DataRow row in Selected_Persons.Rows)
+                foreach (DataRow sor in Selected_Persons.Rows)
                 {
                     // The target record is attributed to the user performing the move, not to the
                     // original recorder.
-                    row["RogzitoID"] = inserted_user;
+                    sor["RogzitoID"] = inserted_user;
                     // A client listed as its own representative gets no representative in the
                     // copy.
-                    if (row["UgyfelID"].Equals(row["KepviseloID"]))
+                    if (sor["UgyfelID"].Equals(sor["KepviseloID"]))
                     {
-                        row["KepviseloID"] = DBNull.Value;
+                        sor["KepviseloID"] = DBNull.Value;
                     }
+                    RegiSor row = new RegiSor(sor);
                     foreach (var item in adatok.KeyAndTableNames)
                     {
                         // These two normalizations do not depend on item, so repeating them on
@@ -296,8 +297,9 @@ namespace kozszolgalati.pages.Common
                 // adatok.KeyAndTableNames.
                 transportData(con, Selected_Persons, "SzeUgyfel", SQL_insert, "UgyfelID", "Ügyfél", false);
 
-                foreach (DataRow row in Taken_Addresses.Rows)
+                foreach (DataRow sor in Taken_Addresses.Rows)
                 {
+                    RegiSor row = new RegiSor(sor);
                     row["RogzitoID"] = inserted_user;
                     foreach (var item in adatok.KeyAndTableNames)
                     {
@@ -473,8 +475,9 @@ namespace kozszolgalati.pages.Common
                 if (Taken_Incomes != null && Taken_Incomes.Rows.Count > 0)
                 {
                     string SQL_insert_income;
-                    foreach (DataRow row in Taken_Incomes.Rows)
+                    foreach (DataRow sor in Taken_Incomes.Rows)
                     {
+                        RegiSor row = new RegiSor(sor);
                         foreach (var item in adatok.KeyAndTableNames)
                         {
                             if (item.TableName.Equals("SzeUgyfel") && item.OldID.Equals(row["UgyfelID"].ToString()))
@@ -554,8 +557,9 @@ namespace kozszolgalati.pages.Common
                 // member loop below looks up that entry.
                 transportData(con, d, "SzeCsalad", SQL_insert, "ID", "Család", false);
 
-                foreach (DataRow row in adatok.Selected_Family.Rows)
+                foreach (DataRow sor in adatok.Selected_Family.Rows)
                 {
+                    RegiSor row = new RegiSor(sor);
                     foreach (var item in adatok.KeyAndTableNames)
                     {
                         if (item.TableName.Equals("SzeUgyfel") && item.OldID.Equals(row["UgyfelID"].ToString()))
@@ -710,8 +714,9 @@ namespace kozszolgalati.pages.Common
                 // "HaztartasID" is passed as key so the new household ID is recorded under
                 // SzeHaztartas for the member remap below.
                 transportData(con, h, "SzeHaztartas", SQL_insert, "HaztartasID", "Háztartás", false); //ide létrehoztam egy új háztartást
-                foreach (DataRow row in adatok.Selected_HouseHold.Rows)
+                foreach (DataRow sor in adatok.Selected_HouseHold.Rows)
                 {
+                    RegiSor row = new RegiSor(sor);
                     foreach (var item in adatok.KeyAndTableNames)
                     {
                         // TagID refers to a client, so it is remapped through the new client IDs.
