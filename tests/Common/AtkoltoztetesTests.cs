@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using kozszolgalati.pages.Common;
 using Xunit;
 
@@ -74,6 +75,32 @@ namespace Enterprise.Tests.Common
 
             Assert.Equal("U.Nev,C.Irsz,C.Tel,X.Y", d.getField());
             Assert.Equal(new[] { "Név", "Cím", "", "Egyéb" }, d.getCaption());
+        }
+
+        [Fact]
+        public void MoveAll_WithBothListsEmptyLeavesThemEmpty()
+        {
+            var d = datas(list(), list(), list(), list());
+
+            d.unionFamily(false);
+            d.unionHouseHold(true);
+            Assert.Empty(d.Selected_Family.Rows);
+            Assert.Empty(d.HouseHold.Rows);
+        }
+
+        [Fact]
+        public void GridTable_OfACaseKindTheClientHasNoneOfIsEmpty()
+        {
+            DataTable grid = new DataTable();
+            grid.Columns.Add("FieldID", typeof(int));
+            foreach (string col in new[] { "Datum", "EllFormaTeljesNev", "ElutasitasDatum", "HatKelte", "Ugyiratszam", "DolgozoNev", "FieldName" })
+                grid.Columns.Add(col, col.EndsWith("Datum") || col == "HatKelte" ? typeof(System.DateTime) : typeof(string));
+            var page = (Atkoltoztetes)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Atkoltoztetes));
+
+            var result = (DataTable)typeof(Atkoltoztetes).GetMethod("transformTable", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(page, new object[] { grid.Clone(), grid });
+            Assert.Empty(result.Rows);
+            Assert.Equal(8, result.Columns.Count);
         }
 
         [Fact]
