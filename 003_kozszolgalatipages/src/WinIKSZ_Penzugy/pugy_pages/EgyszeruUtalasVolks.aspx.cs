@@ -105,12 +105,13 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages {
             double osszesen, fo;
             String filename;
             bool eredmeny = false;
+            int napiSorszam;
 
             // The client ID setting must be non-empty before any file is created.
             if (DBFuncs.Settings.GetStrDBParam("PugyUgyfelAzonosito", "") == "") {
                 MyMasterPage.setLabelUzenet("Nincs megadva az ügyfél azonosító! Utalás előtt állítsa be a Adminisztráció/Beállítások menüben!");
                 return false;
-            } else if (Int32.Parse(InputTextNapiSorszam.Text) < 1) {
+            } else if (!Int32.TryParse(InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1) {
                 MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                 return false;
             }
