@@ -1502,7 +1502,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
 
         public bool CreateAllomany(SqlConnection con, string sql, bool orig)
         {
-            if (int.Parse(InputTextNapiSorszam.Text) < 1)
+            int napiSorszam;
+            if (!int.TryParse(InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
             {
                 MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
 
