@@ -878,7 +878,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 MyMasterPage.setLabelUzenet("Nincs megadva az ügyfél azonosító! Utalás előtt állítsa be a Adminisztráció/Beállítások menüben!");
                 return false;
             }
-            if (int.Parse(InputTextNapiSorszam.Text) < 1)
+            int napiSorszam;
+            if (!int.TryParse(InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
             {
                 MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                 return false;
