@@ -237,9 +237,9 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             }
             else
             {
-                // int.Parse throws on an empty or non-numeric value. That happens before the try
-                // block, so neither message below is shown in that case.
-                if (int.Parse(InputTextNapiSorszam.Text) < 1)
+                // An empty or non-numeric value is refused like one under 1.
+                int napiSorszam;
+                if (!int.TryParse(InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
                 {
                     this.MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                     return false;
@@ -470,7 +470,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             { return; }
             else
             {
-                String UtaloNev = DBFuncs.getValueFromSql<string>("SELECT ISNULL(UtaloNeve,'') UtaloNeve FROM PugyUtalasTipus WHERE PugyUtalasTipusID=" + UtalasTipusId(DropDownListHivatalSzamlaszam.SelectedValue), null, "UtaloNeve", false);
+                String UtaloNev = string.IsNullOrEmpty(DropDownListHivatalSzamlaszam.SelectedValue) ? string.Empty : DBFuncs.getValueFromSql<string>("SELECT ISNULL(UtaloNeve,'') UtaloNeve FROM PugyUtalasTipus WHERE PugyUtalasTipusID=" + UtalasTipusId(DropDownListHivatalSzamlaszam.SelectedValue), null, "UtaloNeve", false);
 
                 // An empty payer name on the transfer type falls back to the full name of the
                 // current user. ISNULL in the query turns a NULL column into "" so this comparison
@@ -557,7 +557,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             }
             else
             {
-                if (int.Parse(InputTextNapiSorszam.Text) < 1)
+                int napiSorszam;
+                if (!int.TryParse(InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
                 {
                     MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                     return false;
