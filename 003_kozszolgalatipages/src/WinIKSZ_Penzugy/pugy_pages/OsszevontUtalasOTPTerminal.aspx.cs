@@ -66,7 +66,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             string esedek_fmezo = "";
             string group_fields = "";
             string osszevonasok = MyMasterPage.GetOsszevonasMertek(out esedek_fmezo, out group_fields);
-            string tr_kod = DBFuncs.getValueFromSql<string>("SELECT ISNULL(UtaloNeve,'') UtaloNeve FROM PugyUtalasTipus WHERE PugyUtalasTipusID=" +
+            string tr_kod = string.IsNullOrEmpty(DropDownListHivatalSzamlaszam.SelectedValue) ? string.Empty : DBFuncs.getValueFromSql<string>("SELECT ISNULL(UtaloNeve,'') UtaloNeve FROM PugyUtalasTipus WHERE PugyUtalasTipusID=" +
                 DropDownListHivatalSzamlaszam.SelectedValue, null, "UtaloNeve", false, null, 300000);
             if (tr_kod == "")
             {
@@ -139,7 +139,8 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
                 return false;
             }
 
-            if (Int32.Parse(InputTextNapiSorszam.Text) < 1)
+            int napiSorszam;
+            if (!Int32.TryParse(InputTextNapiSorszam.Text, out napiSorszam) || napiSorszam < 1)
             {
                 MyMasterPage.setLabelUzenet("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!");
                 return false;
