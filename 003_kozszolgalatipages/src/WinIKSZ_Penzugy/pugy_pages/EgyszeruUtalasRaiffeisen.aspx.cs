@@ -62,7 +62,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages
             {
                 return;
             }
-            String UtaloNeve = DBFuncs.getValueFromSql<String>("select utaloneve from PugyUtalasTipus where PugyUtalasTipusID = " + long.Parse(DropDownListHivatalSzamlaszam.SelectedValue).ToString());
+            String UtaloNeve = string.IsNullOrEmpty(DropDownListHivatalSzamlaszam.SelectedValue) ? string.Empty : DBFuncs.getValueFromSql<String>("select utaloneve from PugyUtalasTipus where PugyUtalasTipusID = " + long.Parse(DropDownListHivatalSzamlaszam.SelectedValue).ToString());
             Session[Fuggvenyek.StringFunctions.ReportFunctions.SESSION_UTALO_NEVE] = UtaloNeve;
 
             string aly = MyMasterPage.GetAlairasok();
