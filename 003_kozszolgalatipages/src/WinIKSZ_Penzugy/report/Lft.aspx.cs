@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using System.Globalization;
 using System.Web.UI;
 using Fuggvenyek;
 using AjaxControlToolkit;
@@ -155,9 +156,14 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
 
 
 
-            // The parse assumes a culture whose decimal separator is a comma; a non-numeric value
-            // or an empty field throws here.
-            double szorzo = double.Parse(TextBoxKIFIZETESI_SZORZO.Text.Replace('.', ','));
+            // Culture-independent parse accepting a dot or comma decimal separator; an empty or
+            // non-numeric value stops the report with a message.
+            double szorzo;
+            if (!double.TryParse(TextBoxKIFIZETESI_SZORZO.Text.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out szorzo))
+            {
+                MyMasterPage.getMessageControl().myInitPage(false, "Érvénytelen kifizetési szorzó.", "640");
+                return;
+            }
 
 
             //tárgyhavi kifizetés után, elmaradt tárgyhavi kifizetés után
