@@ -2,6 +2,7 @@ using Fuggvenyek;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Text;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -37,7 +38,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                 tartozkodasiCheck(param_s);
                 
                 // The stored rates are shown with a dot as decimal mark, which the parsing in
-                // Levalogat_Click turns back into a comma.
+                // Levalogat_Click reads with the invariant culture.
                 this.TextBoxKIFIZETESI_SZORZO.Text = MyMasterPage.selectDbParam<double>("TAH_KIFIZETESI_SZORZO").ToString().Replace(",", ".");
                 this.TextBoxNYBJ.Text = MyMasterPage.selectDbParam<double>("TAH_NYBJ").ToString().Replace(",", ".");
             }
@@ -167,11 +168,15 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.report
                 cell(tagol(apolAp2_van + apolAp412_van), true, right),
                 cell("Ft", style_plus: left)));
 
-            // The rate boxes hold a dot as decimal mark, and it is turned back into a comma before
-            // parsing, so parsing relies on a culture that uses the comma; a value that does not
-            // parse throws here.
-            double NYBJ = double.Parse(this.TextBoxNYBJ.Text.Replace(".", ","));
-            double szorzó = double.Parse(this.TextBoxKIFIZETESI_SZORZO.Text.Replace(".", ","));
+            // The rate boxes hold a dot or a comma as decimal mark, read with the invariant
+            // culture; an empty or non-numeric value stops the report with a message.
+            double NYBJ, szorzó;
+            if (!double.TryParse(this.TextBoxNYBJ.Text.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out NYBJ)
+                || !double.TryParse(this.TextBoxKIFIZETESI_SZORZO.Text.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out szorzó))
+            {
+                MyMasterPage.getMessageControl().myInitPage(false, "Hibás kifizetési szorzó vagy nyugdíjbiztosítási járulék.", "640", null);
+                return;
+            }
 
             // Contribution is NYBJ percent of the amount, rounded half up to whole forints: NYBJ
             // 18.5 on 100 001 Ft gives 18500.185, floored after adding 0.5 to 18500.
