@@ -1,6 +1,10 @@
 using System.Data;
+using System.Reflection;
+using System.Web.UI.WebControls;
+using kozszolgalati.pages.UserControls;
 using kozszolgalati.pages.WinIKSZ_Penzugy;
 using kozszolgalati.pages.WinIKSZ_Penzugy.UserControls;
+using kozszolgalati.pages.WinIKSZ_Penzugy.pugy_pages;
 using Xunit;
 
 namespace Enterprise.Tests.Penzugy
@@ -8,7 +12,8 @@ namespace Enterprise.Tests.Penzugy
     /// <summary>
     /// The rules of the district transfer files' lines that stand apart from their queries (JarasEgyszUtalas):
     /// the address written into a line, the fields too long for their place, the note taken into a line,
-    /// and the transfer types of the post and of the bank (UtalasiAdatokJaras).
+    /// the transfer types of the post and of the bank (UtalasiAdatokJaras), and the daily number that a
+    /// file needs (JarasEgyszeruLak).
     /// </summary>
     public class TransferFileRulesTests
     {
@@ -60,6 +65,26 @@ namespace Enterprise.Tests.Penzugy
         public void The_post_takes_transfer_kind_2_and_the_bank_kinds_1_and_5(string utalasFajta, bool posta, bool kijelolve)
         {
             Assert.Equal(kijelolve, UtalasiAdatokJaras.Fajta(utalasFajta, posta));
+        }
+
+        [Theory]
+        [InlineData("")]
+        [InlineData("x")]
+        [InlineData("0")]
+        public void A_file_is_refused_with_a_message_when_its_daily_number_is_empty_or_below_1(string napiSorszam)
+        {
+            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            var uzenet = new Label();
+            var master = new JarasEgyszUtalas();
+            typeof(JarasEgyszUtalas).GetField("LabelUzenet", flags).SetValue(master, uzenet);
+            var mezo = new InputText();
+            typeof(InputText).GetField("TBText", flags).SetValue(mezo, new global::BelneDex.TextBoxDB { Text = napiSorszam });
+            var page = new JarasEgyszeruLak();
+            typeof(JarasEgyszeruLak).GetField("MyMasterPage", flags).SetValue(page, master);
+            typeof(JarasEgyszeruLak).GetField("InputTextNapiSorszam", flags).SetValue(page, mezo);
+
+            Assert.False(page.CreateAllomany(null, null, true));
+            Assert.Equal("Hibás napisorszám! A napisorszám nem lehet 1-nél kisebb!", uzenet.Text);
         }
     }
 }
