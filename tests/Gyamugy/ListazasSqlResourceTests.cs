@@ -58,7 +58,7 @@ namespace Enterprise.Tests.Gyamugy
         {
             string sql = ListazasSqlResource.addORDERBY(string.Format(ListazasSqlResource.SQL_NORMAL, "(1)", ""), "UV.UgyfelNev ASC");
             Assert.Contains("row_number() over (ORDER BY UV.UgyfelNev ASC) rank", sql);
-            Assert.StartsWith("SELECT DISTINCT row_number()", ListazasSqlResource.buildOsszevont(sql));
+            Assert.StartsWith("SELECT DISTINCT dense_rank()", ListazasSqlResource.buildOsszevont(sql));
         }
     }
 }
