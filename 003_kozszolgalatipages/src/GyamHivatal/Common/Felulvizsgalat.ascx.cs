@@ -158,6 +158,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            Page.LoadComplete += Page_LoadComplete;
         }
 
         protected void Page_LoadComplete(object sender, EventArgs e)
