@@ -1,6 +1,9 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.UI;
@@ -57,6 +60,32 @@ namespace Enterprise.Tests.Site
             HttpContext.Current.Session[HatarozatPlus.SESSION_EllEloirasPlusInfo] = Rows(new[] { "2020.01.01", "" });
             Assert.False(control.getBasicRecord("2020.03.01"));
             Assert.True(control.getBasicRecord("2019.12.01"));
+        }
+
+        /// <summary>
+        /// Deleting a due date drops the rows of its month from the table loaded from the database (dates as
+        /// DateTime, printed in the site's hu-HU culture), past a row that the grid has deleted.
+        /// </summary>
+        [Fact]
+        public void TempDeleteDropsTheRowsOfTheMonth()
+        {
+            HatarozatPlus control = InSession();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("hu-HU");
+            try
+            {
+                DataTable table = Rows(new[] { "2020.02.01", "" }, new[] { "2020.03.01", "1/2020" }, new[] { "2020.04.01", "" });
+                table.AcceptChanges();
+                table.Rows[0].Delete();
+
+                DataTable left = control.tempDelete("2020.03.15", table);
+
+                Assert.Equal(new[] { new DateTime(2020, 4, 1) }, left.Rows.Cast<DataRow>().Select(r => (DateTime)r["EloirasDatum"]));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
