@@ -620,7 +620,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
                     }
                     if (ApoloUgyfelDatumValaszto.getDatumFromValue().Length > 0)
                     {
-                        sqlOE += string.Format(" AND UV.SzulIdo >= '{0}' AND UV.SzulIdo <= '{1}'", sqlSzoveg(ApoloUgyfelDatumValaszto.getDatumFromValue()), sqlSzoveg(ApoloUgyfelDatumValaszto.getDatumToValue()));
+                        sqlOE += string.Format(" AND UV.SzulIdo >= '{0}'", sqlSzoveg(ApoloUgyfelDatumValaszto.getDatumFromValue()));
+                        if (ApoloUgyfelDatumValaszto.getDatumToValue().Length > 0)
+                            sqlOE += string.Format(" AND UV.SzulIdo <= '{0}'", sqlSzoveg(ApoloUgyfelDatumValaszto.getDatumToValue()));
                     }
                     if (InputTextApoloMinKor.Text.Length > 0)
                     {
@@ -656,7 +658,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.Listazas
                     }
                     if (ApoltUgyfelDatumValaszto.getDatumFromValue().Length > 0)
                     {
-                        sqlOE += string.Format(" AND UA.SzulIdo >= '{0}' AND UA.SzulIdo <= '{1}'", sqlSzoveg(ApoltUgyfelDatumValaszto.getDatumFromValue()), sqlSzoveg(ApoltUgyfelDatumValaszto.getDatumToValue()));
+                        sqlOE += string.Format(" AND UA.SzulIdo >= '{0}'", sqlSzoveg(ApoltUgyfelDatumValaszto.getDatumFromValue()));
+                        if (ApoltUgyfelDatumValaszto.getDatumToValue().Length > 0)
+                            sqlOE += string.Format(" AND UA.SzulIdo <= '{0}'", sqlSzoveg(ApoltUgyfelDatumValaszto.getDatumToValue()));
                     }
                     if (InputTextApoltMinKor.Text.Length > 0)
                     {
