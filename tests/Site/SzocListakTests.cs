@@ -132,6 +132,15 @@ namespace Enterprise.Tests.Site
             Assert.Equal(sql, Call<string>(null, typeof(Besorolas), "ToSqlInt", value));
         }
 
+        /// <summary>A new household member whose address type box stayed empty (no address row) takes the client's first address type.</summary>
+        [Fact]
+        public void AnEmptyAddressTypeTakesTheClientsFirstOne()
+        {
+            string sql = Haztartas.postSql("5", "2024.01.01", "");
+            Assert.Contains("SELECT @CimtipID = ISNULL( MAX(CimTipusID),1) FROM szeugyfelcim WHERE ugyfelid=5 and elsodleges=1;", sql);
+            Assert.Contains(",@CimtipID CimTipusID", sql);
+        }
+
         private static DataTable Addresses(params object[][] rows)
         {
             var t = new DataTable();
