@@ -296,7 +296,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 }
 
             // Ha az utalás, akkor ne módosíthassuk!
-            if (InputDropDownLevonasJogcimID.Value.Equals(PugyControl.POTUTALAS))
+            if (InputDropDownLevonasJogcimID.GetControl.SelectedItem.Text.Equals(PugyControl.POTUTALAS))
                 {
                 MyMasterPage.setLBLMessage("Nem menthető! Csak a pénzügy visszavonható!", false);
                 return false;
