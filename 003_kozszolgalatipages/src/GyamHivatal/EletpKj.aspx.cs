@@ -119,6 +119,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
         private void OnNew(object sender, ImageClickEventArgs e)
         {
+            ViewState.Remove("UjKerelemID");
             fillOnState(true);
             MyUgyAdatFej.resetKerelemControls();
             MyUgyAdatFej.resetUgyAlapadatokControls();
@@ -182,7 +183,7 @@ namespace kozszolgalati.pages.GyamHivatal
             }
 
             // In a window opened straight into editing, saving also closes the window.
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -204,10 +205,10 @@ namespace kozszolgalati.pages.GyamHivatal
             using (SqlConnection Sqlconn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 Sqlconn.Open();
-                // On create the request id field is ignored and an empty id is passed, so a new
-                // request is always saved; the returned id is written back before Post so it is
-                // stored with the record.
-                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(String.Empty, Sqlconn);
+                // A new record starts a new request, unless an unsuccessful earlier post of the same
+                // record already stored one.
+                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(ViewState["UjKerelemID"] as string ?? string.Empty, Sqlconn);
+                ViewState["UjKerelemID"] = TextBoxDBKerelemID.Text;
                 MyMasterControl.Post(Sqlconn, true, false, PostPanels, false);
 
                 // If the record insert failed, no event is logged and a modal window stays open so
