@@ -105,6 +105,7 @@ namespace kozszolgalati.pages.GyamHivatal
         }
         private void OnNew(object sender, ImageClickEventArgs e)
         {
+            ViewState.Remove("UjKerelemID");
             fillOnState(true);
             MyUgyAdatFej.resetKerelemControls();
             MyUgyAdatFej.resetUgyAlapadatokControls();
@@ -155,7 +156,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(TextBoxDBKerelemID.Text, MyConnection);
                 MyMasterControl.Edit(MyConnection, true, null, false, PostPanels);
             }
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -173,9 +174,10 @@ namespace kozszolgalati.pages.GyamHivatal
             using (SqlConnection MyConnection = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 MyConnection.Open();
-                // Post always passes an empty request ID, so a new request is saved for every new
-                // record.
-                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(string.Empty, MyConnection);
+                // A new record starts a new request, unless an unsuccessful earlier post of the same
+                // record already stored one.
+                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(ViewState["UjKerelemID"] as string ?? string.Empty, MyConnection);
+                ViewState["UjKerelemID"] = TextBoxDBKerelemID.Text;
                 // The record, the request and the event row all use one connection; on a post
                 // error the method returns before the event is written and the window is not
                 // closed.
