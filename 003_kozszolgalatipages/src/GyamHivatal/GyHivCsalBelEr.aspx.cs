@@ -335,7 +335,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
             // When the page was opened to edit a record directly, it closes after saving instead
             // of returning to the list.
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -449,6 +449,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
         public void DisablePanels()
         {
+            EnablePanels();
             // The request's locked state is always passed on. The data panels are disabled only
             // for a closed case, and the controls' prior state is kept in ViewState so
             // EnablePanels can restore it.
