@@ -117,6 +117,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
         private void OnNew(object sender, ImageClickEventArgs e)
         {      
+            ViewState.Remove("UjKerelemID");
             // true is passed so the title lists can be filled for a new record. Other callers pass
             // nothing, which leaves the argument null.
             fillOnState(true);
@@ -173,7 +174,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 MyMasterControl.Edit(SqlCon, true, null, false, PostPanels);
             }
 
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad()) { Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this); }
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError) { Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this); }
         }
 
         private void OnPost(object sender, ImageClickEventArgs e)
@@ -187,9 +188,10 @@ namespace kozszolgalati.pages.GyamHivatal
             using (SqlConnection SqlCon = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
             {
                 SqlCon.Open();
-                // An empty ID is passed so a new request is saved even if the hidden field still
-                // holds an earlier one.
-                this.TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(string.Empty, SqlCon);
+                // A new record starts a new request, unless an unsuccessful earlier post of the same
+                // record already stored one.
+                this.TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(ViewState["UjKerelemID"] as string ?? string.Empty, SqlCon);
+                ViewState["UjKerelemID"] = this.TextBoxDBKerelemID.Text;
                 MyMasterControl.Post(SqlCon, true, false, PostPanels);
                 // When the post fails, the event is not logged and the window stays open.
                 if (MyMasterControl.IsPostError) { return; }
