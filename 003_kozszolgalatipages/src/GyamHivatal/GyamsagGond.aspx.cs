@@ -319,7 +319,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 MyMasterControl.Edit(SqlConn, true, (string)null, false, (Panel[])null, DontClose);
                 removeUserControls(false);
             }
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
                 Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
             EnablePanels();
         }
@@ -477,6 +477,7 @@ namespace kozszolgalati.pages.GyamHivatal
         /// </summary>
         public void DisablePanels()
         {
+            EnablePanels();
             // The kérelem part is locked on its own; the other panels are locked only for a closed
             // case.
             MyUgyAdatFej.setLezartKerelem(MyUgyAdatFej.IsLezart);
