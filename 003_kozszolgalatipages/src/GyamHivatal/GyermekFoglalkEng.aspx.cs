@@ -169,6 +169,7 @@ namespace kozszolgalati.pages.GyamHivatal
         private void OnNew(object sender, ImageClickEventArgs e)
         {
 
+            ViewState.Remove("UjKerelemID");
             // Passing true limits the representative title lists to the active entries for a new
             // record; selecting an existing record passes null.
             fillOnState(true);
@@ -246,7 +247,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 removeUserControls(false);
             }
 
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -263,9 +264,10 @@ namespace kozszolgalati.pages.GyamHivatal
             using (SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 conn.Open();
-                // An empty ID makes this a new request, so a new record never shares a request row
-                // with the one shown before.
-                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(string.Empty, conn);
+                // A new record starts a new request, unless an unsuccessful earlier post of the same
+                // record already stored one.
+                TextBoxDBKerelemID.Text = MyUgyAdatFej.saveKerelem(ViewState["UjKerelemID"] as string ?? string.Empty, conn);
+                ViewState["UjKerelemID"] = TextBoxDBKerelemID.Text;
 
                 createUserControls();
                 MyMasterControl.Post(conn);
