@@ -218,6 +218,7 @@ public partial class HazKotEng : Page, IIntezkedesMain
 
     void OnNew(object sender, ImageClickEventArgs e)
     {
+        ViewState.Remove("UjKerelemID");
         this.MyHatarozatAdatai.resetControls();
         this.MyUgyAdatFej.resetKerelemControls();
         this.MyUgyAdatFej.resetUgyAlapadatokControls();
@@ -303,7 +304,7 @@ public partial class HazKotEng : Page, IIntezkedesMain
         // state KO_1.
         this.ifNagykoruPost();
 
-        if (this.MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+        if (this.MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !this.MyMasterControl.IsPostError)
         {
             Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
         }
@@ -321,7 +322,10 @@ public partial class HazKotEng : Page, IIntezkedesMain
                 conn.Open();
             }
                 
-            ((TextBox)this.TextBoxDBKerelemID).Text = MyUgyAdatFej.saveKerelem(String.Empty, conn);
+            // A new record starts a new request, unless an unsuccessful earlier post of the same
+            // record already stored one.
+            ((TextBox)this.TextBoxDBKerelemID).Text = MyUgyAdatFej.saveKerelem(ViewState["UjKerelemID"] as string ?? string.Empty, conn);
+            ViewState["UjKerelemID"] = ((TextBox)this.TextBoxDBKerelemID).Text;
         }
 
         this.createUserControls();
