@@ -314,7 +314,7 @@ namespace kozszolgalati.pages.GyamHivatal
             MyMasterControl.Edit();
             removeUserControls(false);
 
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 PageAndBrowserFunctions.windowClosePage(this);
             }
