@@ -275,7 +275,7 @@ namespace kozszolgalati.pages.GyamHivatal
             removeUserControls(false);
             // An edit-first page works as a single-record window and closes itself once the save
             // is done.
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 windowClosePage(this);
             }
