@@ -693,7 +693,7 @@ namespace kozszolgalati.pages.GyamHivatal
             }
 
             // A window opened straight into editing closes after saving.
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
             }
@@ -979,6 +979,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
         public void DisablePanels()
         {
+            EnablePanels();
             MyUgyAdatFej.setLezartKerelem(MyUgyAdatFej.IsLezart);
             // Panels are locked only when the case is closed. The list returned by the lock is
             // kept in ViewState so that EnablePanels can unlock the same controls.
