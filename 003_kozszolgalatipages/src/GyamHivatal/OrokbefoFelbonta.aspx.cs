@@ -237,7 +237,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 removeUserControls(false);
             }
 
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
             }
