@@ -468,7 +468,7 @@ namespace kozszolgalati.pages.GyamHivatal
         updateUgyfelIfRequired(con, backupugyfelid, true);
       }
       // When the page was opened to edit a single record, its window closes after saving.
-      if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+      if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
         Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
     }
     void OnPost(object sender, ImageClickEventArgs e)
