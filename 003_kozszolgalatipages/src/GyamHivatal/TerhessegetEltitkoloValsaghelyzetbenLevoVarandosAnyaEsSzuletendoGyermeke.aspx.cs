@@ -249,7 +249,7 @@ namespace kozszolgalati.pages.GyamHivatal
             removeUserControls(false);
 
             // A window opened in edit-first mode closes once the save is done.
-            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad())
+            if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError)
             {
                 PageAndBrowserFunctions.windowClosePage(this);
             }
