@@ -202,7 +202,7 @@ namespace kozszolgalati.pages.GyamHivatal
                 CheckListUpdate(conn, oldId);
 
                 // A window opened straight into edit mode is closed once the save is done.
-                if (MyMasterControl.isSzerkesztesFirstWhenPageLoad()) Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
+                if (MyMasterControl.isSzerkesztesFirstWhenPageLoad() && !MyMasterControl.IsPostError) Fuggvenyek.PageAndBrowserFunctions.windowClosePage(this);
             }
         }
 
@@ -815,6 +815,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
         public void DisablePanels()
         {
+            EnablePanels();
             MyUgyAdatFej.setLezartKerelem(MyUgyAdatFej.IsLezart);
             // Only closed cases are locked. For an open case, the stored state stays null and
             // EnablePanels does nothing.
