@@ -574,7 +574,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
 
                         //kerelemID vagy felvetelID lehet -1 vagy az ID
                         sqlAll = string.Format("DELETE FROM EllRSZSUgyfelParam WHERE FelvetelID = {0} " +
-                            (kerelemID != string.Empty ? " OR KerelemID = " + kerelemID : ""), felvetelID);
+                            (kerelemID != string.Empty ? " OR KerelemID = " + kerelemID : ""), felvetelID == string.Empty ? "NULL" : felvetelID);
                         //Hozzárendelési sql
                         sqlAll += ";" + TempTables.Dynamic_Insert_Gen_DataTable(tempTableHaztartas, "EllRSZSUgyfelParam", "UgyfelID,RokoniagID,FelvetelID,KerelemID,EloirasDatum,Fogyegyseg,Fogyatekos,Fogytam,Jovedelem,CsaladFo,Kiskoru,Egyedulallo");
                         Session["TempControlHaztartas_Modal"] = tempTableHaztartas;
@@ -617,7 +617,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                     }
                     
                     //kerelemID ÉS felvetelID lehet -1 vagy az ID
-                    sqlAll = string.Format("DELETE FROM EllLftUgyfelParam WHERE FelvetelID = {0};", felvetelID);
+                    sqlAll += ";" + string.Format("DELETE FROM EllLftUgyfelParam WHERE FelvetelID = {0};", felvetelID == string.Empty ? "NULL" : felvetelID);
                     sqlAll += TempTables.Dynamic_Insert_Gen_DataTable(tempTableHaztartas, "EllLftUgyfelParam", "TagID,FelvetelID,KerelemID,UgyfelNev,SzulIdo,Jovedelem,EloirasDatum,kell,Kiskoru,Fogyatek,EgyedulNevel");
                     Session["TempControlHaztartasLFT"] = tempTableHaztartas;
                 }
