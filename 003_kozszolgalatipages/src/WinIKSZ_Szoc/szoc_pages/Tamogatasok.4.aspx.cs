@@ -66,7 +66,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                         if (con.State != System.Data.ConnectionState.Open) { con.Open(); }
                         if (LevonasControlBase.TextCelUgyfelID.Text != "")
                         {
-                            if (MyMasterPage.getDBTipus().Equals("1"))
+                            if (MyMasterPage.getDBTipus() == 1)
                             {
                                 // The selected transfer type counts only if it has UtalasFajta 5.
                                 // ToSqlId turns a non-numeric value into NULL, and then no row is
