@@ -598,7 +598,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 );
             sp.addOUTVariable("@retval", SQLType.INT());
             DataRow row = sp.Exec()[0];
-            double? n = row["retval"] != null ? double.Parse(row["retval"].ToString()) : (double?)0;
+            double? n = row["retval"] != null && row["retval"] != DBNull.Value ? double.Parse(row["retval"].ToString()) : (double?)0;
             return n != null ? (double)n : 0;
         }
 
