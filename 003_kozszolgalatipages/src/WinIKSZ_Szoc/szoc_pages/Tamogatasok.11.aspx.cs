@@ -350,7 +350,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             catch (Exception)
             {
             }
-            if (year != 0 && day != 0 && InputDateFolyositasDatum.GetTextBoxDB.Text.Length > 0)
+            if ((year != 0 || day != 0) && InputDateFolyositasDatum.GetTextBoxDB.Text.Length > 0)
             {
                 InputDateMegszunesDatuma.GetTextBoxDB.Text = InputDateFolyositasDatum.Date.AddYears(year).AddDays(day).ToString("yyyy.MM.dd");
             }
