@@ -20,6 +20,11 @@ namespace Enterprise.Tests.Welleren
             File.Copy(Path.Combine(example, "Default.aspx"), Path.Combine(root, "Default.aspx"));
             File.Copy(Path.Combine(example, "web.config"), Path.Combine(root, "web.config"));
             File.Copy(Path.Combine(Path.GetDirectoryName(typeof(SiteHost).Assembly.Location), "welleren.dll"), Path.Combine(root, "bin", "welleren.dll"));
+            // Beside it, a box inside a user control (a naming container, as a master page's content is).
+            File.WriteAllText(Path.Combine(root, "Box.ascx"), "<%@ Control Language=\"C#\" %><%@ Register Assembly=\"welleren\" Namespace=\"welleren.controls\" TagPrefix=\"wl\" %>" +
+                "<wl:RequiredTextBox ID=\"Name\" runat=\"server\" ErrorProvider=\"Text\" ValidatorMessage=\"Name is required\" />");
+            File.WriteAllText(Path.Combine(root, "InUserControl.aspx"), "<%@ Page Language=\"C#\" %><%@ Register Src=\"Box.ascx\" TagPrefix=\"uc\" TagName=\"Box\" %>" +
+                "<html><body><form id=\"form1\" runat=\"server\"><uc:Box ID=\"Box\" runat=\"server\" /><asp:Button ID=\"Submit\" runat=\"server\" Text=\"Submit\" /></form></body></html>");
             Host = new SiteHost(root);
         }
 
@@ -81,6 +86,18 @@ namespace Enterprise.Tests.Welleren
 
             Assert.Equal("", Marker(html.Replace(" value=\"Anna\"", "").Replace(" value=\"Pécs\"", "").Replace(" value=\"Fő utca\"", ""), "NameText"));
             Assert.Contains("<span id=\"Result\">Valid</span>", html);
+        }
+
+        [Fact]
+        public void ABoxInsideAUserControlValidatesItsOwnValue()
+        {
+            string first = m_Host.Get("InUserControl.aspx");
+            Assert.Contains("name=\"Box$Name\" id=\"Box_Name\"", first);
+
+            string empty = m_Host.PostBack("InUserControl.aspx", first, new Dictionary<string, string> { { "Box$Name", "" }, { "Submit", "Submit" } });
+            Assert.Contains("id=\"Box_Name\" /><span style=\"color:Red;\">&nbsp;*</span></span>", empty);
+            string filled = m_Host.PostBack("InUserControl.aspx", first, new Dictionary<string, string> { { "Box$Name", "Anna" }, { "Submit", "Submit" } });
+            Assert.Contains("value=\"Anna\" name=\"Box$Name\" id=\"Box_Name\" /></span>", filled);
         }
 
         [Fact]
