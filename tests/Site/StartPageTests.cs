@@ -47,5 +47,13 @@ namespace Enterprise.Tests.Site
                 Assert.Contains("<option selected=\"selected\" value=\"1\">Telepules1</option>", html);
             }
         }
+
+        [Fact]
+        public void DefaultAspx_DoesNotAskABrowserThatTakesCookiesToEnableThem()
+        {
+            // The first visit has no cookie of the program yet; the second sends back what the first set.
+            for (int visit = 1; visit <= 2; visit++)
+                Assert.DoesNotContain("engedélyezni kell a coockie-k", m_Site.Host.Get("Default.aspx"));
+        }
     }
 }
