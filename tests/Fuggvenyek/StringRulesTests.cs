@@ -166,5 +166,15 @@ namespace Enterprise.Tests.Fuggvenyek
             Assert.Equal(Encoding.UTF8.GetBytes("ő"), File.ReadAllBytes(path));
             Directory.Delete(Path.GetDirectoryName(path), true);
         }
+
+        [Fact]
+        public void Notes_cut_to_their_max_length_keep_their_start_and_no_limit_keeps_them_whole()
+        {
+            var limited = new TextBox { MaxLength = 5, Text = "Gondnok kirendelve" };
+            var free = new TextBox { Text = "Gondnok kirendelve" };
+            kozszolgalati.pages.UserControls.InputText.cutTextBoxMultiLineMax(limited, free);
+            Assert.Equal("Gondn", limited.Text);
+            Assert.Equal("Gondnok kirendelve", free.Text);
+        }
     }
 }
