@@ -146,8 +146,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                         dsJogiSzemely.SelectCommand = dsJogiSzemely.SelectCommand.Replace(WinIKSZ.W_WHERE, string.Format("{0} ( dbo.replaceHunChars(tf.nev) like '{1}') {2} ", WinIKSZ.W_WHERE, jszTipusSql, WinIKSZ.W_AND));
                         InputDropDownSimpleTarsasagiFormaID.Enabled = false;
                         // The legal form ID that matches the requested type is stored. onNew later
-                        // preselects it in the disabled drop-down. onNew reads it whenever
-                        // JszTipus is set, so JszTipus must not be set without it.
+                        // preselects it in the disabled drop-down. Module 21 stores none, and
+                        // onNew then leaves the drop-down as it is.
                         ViewState[VIEWS_TIPUSID] = Fuggvenyek.DBFuncs.getValueFromSqlCon<int>(con, string.Format("select TarsasagiFormaID res from TarsasagiForma where dbo.replaceHunChars(Nev) like  '{0}'", jszTipusSql), null, "res", false).ToString();
                         div_defaultSzerv.Visible = JszTipus.ToLower().Equals("Hatsg / Gymhatsg".ToLower());
                     }
@@ -519,8 +519,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             {
                 TextBoxDBDefaultJSZ.Text = 0.ToString();
             }
-            // An unchecked box never clears this row's own bit here. The bit is only added or left
-            // as it is.
+            // An unchecked box clears this row's own bit here. A checked box adds it.
             if (GCDefSzerv.Checked)
             {
                 // This is bit (module ID − 1). For module 17 it is 2^16 = 65536. The same formula
@@ -537,6 +536,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                 // every other row that has it set. The row being saved is excluded by its ID; a
                 // new record passes "0", so no existing row is excluded.
                 Fuggvenyek.DBFuncs.execSql($"update JogiSzemely set DefaultJSZ = isnull(DefaultJSZ,0) & {mask} where   (isnull(DefaultJSZ,0) & {modulBit} > 0) and (JogiSzemelyID<>{id})  ");
+            }
+            else
+            {
+                TextBoxDBDefaultJSZ.Text = (int.Parse(TextBoxDBDefaultJSZ.Text) & ~Convert.ToInt32(Math.Round(Math.Pow(2, WinIKSZ.getModulIDStat() - 1)))).ToString();
             }
         }
 
@@ -596,7 +599,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             }
             GraphicalCheckBoxAktiv.Checked = true;
             
-            if (!string.IsNullOrEmpty(JszTipus))
+            if (!string.IsNullOrEmpty(JszTipus) && ViewState[VIEWS_TIPUSID] != null)
             {
                 InputDropDownSimpleTarsasagiFormaID.Value = ViewState[VIEWS_TIPUSID].ToString();
             }
