@@ -146,9 +146,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 
 
 
-                // This runs even when ELLATOTT is empty, and int.Parse then throws; a missing or
-                // unparsable BEADASDATUM throws as well.
-                if (ISkaphatOvodaztatasit(int.Parse(TextBoxDBUgyfel.Text), DateTime.Parse(TextBoxDBBEADASDATUM.Text)))
+                // When ELLATOTT or BEADASDATUM is missing or unparsable, the client is shown as not
+                // eligible.
+                int tmpUgyfelID;
+                DateTime tmpBeadasDatum;
+                if (int.TryParse(TextBoxDBUgyfel.Text, out tmpUgyfelID) && DateTime.TryParse(TextBoxDBBEADASDATUM.Text, out tmpBeadasDatum) && ISkaphatOvodaztatasit(tmpUgyfelID, tmpBeadasDatum))
                 {
                     LabelJogosult.Text = IDS_LF_JOGOSULT;
                     LabelJogosult.ForeColor = System.Drawing.Color.Black;
@@ -241,22 +243,22 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
         }
 
         /// <summary>
-        /// Returns the earliest attendance date from the record with AddTorzsID -3 if there is one,
-        /// otherwise the one from AddTorzsID -2, otherwise 1990-01-01.
+        /// Returns the latest attendance date from the records with AddTorzsID -3 if there is one,
+        /// otherwise the earliest one from AddTorzsID -2, otherwise 1990-01-01.
         /// </summary>
         public DateTime GetUtolsoOvodalatogatasi(int UgyfelID)
         {
             DateTime result = new DateTime(1990, 1, 1);
             String sqlcommcomd = "SELECT top 1 isnull(A.Field4,dbo.EncodeDate(1990,1,1)) as elsoovdatum FROM EllFelvetel AS F ";
             sqlcommcomd += "left outer join EllAddonsView A on A.FelvetelID=F.FelvetelID and A.AddTorzsID=-2 ";
-            // Both queries take only records with EllFormaID 1201 and sort ascending, so top 1 is
-            // the earliest date, not the latest.
+            // Both queries take only records with EllFormaID 1201; the -2 query sorts ascending, so
+            // top 1 is the earliest date, and the -3 query sorts descending, so top 1 is the latest.
             sqlcommcomd = sqlcommcomd + " where F.EllFormaID=" + 1201 + " and A.Field4 is not null and F.UgyfelID=" + UgyfelID.ToString() + " order by A.Field4 asc";
             DateTime gettedValueElso = DBFuncs.getValueFromSql<DateTime>(sqlcommcomd, null, "elsoovdatum", false);
 
             sqlcommcomd = "SELECT top 1 isnull(A.Field4,dbo.EncodeDate(1990,1,1)) as utolsodatum FROM EllFelvetel AS F ";
             sqlcommcomd += "left outer join EllAddonsView A on A.FelvetelID=F.FelvetelID and A.AddTorzsID=-3 ";
-            sqlcommcomd = sqlcommcomd + " where F.EllFormaID=" + 1201 + " and A.Field4 is not null and F.UgyfelID=" + UgyfelID.ToString() + " order by A.Field4 asc";
+            sqlcommcomd = sqlcommcomd + " where F.EllFormaID=" + 1201 + " and A.Field4 is not null and F.UgyfelID=" + UgyfelID.ToString() + " order by A.Field4 desc";
             DateTime gettedValueUtolso = DBFuncs.getValueFromSql<DateTime>(sqlcommcomd, null, "utolsodatum", false);
 
 
@@ -297,20 +299,26 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             {
                 foreach (DataRow drw in dt_Gyermekvedelem.Rows)
                 {
-                    // DateTime.Parse throws if a date column in the row is null or empty.
-                    retStr.Append(String.Format(tr_1, LabelFolyositasDatum.Text, DateTime.Parse(drw[TextBoxDBUFolyositasDatum.Field].ToString()).ToStr(true)));
+                    // A date column that is null, empty or unparsable is printed as empty text.
+                    retStr.Append(String.Format(tr_1, LabelFolyositasDatum.Text, datumSzoveg(drw[TextBoxDBUFolyositasDatum.Field])));
                     retStr.Append(String.Format(tr_1, LabelFelvUgyiratszam.Text, drw[TextBoxDBFelvUgyiratszam.Field]));
 
                     retStr.Append(String.Format(tr_1, LabelJogEllFormaTeljesNev.Text, drw[TextBoxDBEllFormaTeljesNev.Field]));
                     retStr.Append(String.Format(tr_1, LabelJogcimtext.Text, drw[TextBoxDBJogcimtext.Field]));
-                    retStr.Append(String.Format(tr_1, Labelelsoovdatum.Text, DateTime.Parse(drw[TextBoxDBelsoovdatum.Field].ToString()).ToStr(true)));
-                    retStr.Append(String.Format(tr_1, Labelutolsodatum.Text, DateTime.Parse(drw[TextBoxDButolsodatum.Field].ToString()).ToStr(true)));
+                    retStr.Append(String.Format(tr_1, Labelelsoovdatum.Text, datumSzoveg(drw[TextBoxDBelsoovdatum.Field])));
+                    retStr.Append(String.Format(tr_1, Labelutolsodatum.Text, datumSzoveg(drw[TextBoxDButolsodatum.Field])));
 
                 }
             }
             retStr.Append(String.Format(@"<tr> <td  align='center'  colspan='2'>{0}</td>  </tr> " + "\r\n ", "<b>" + LabelJogosult.Text + "</b>"));
 
             return retStr.ToString();
+        }
+
+        private static string datumSzoveg(object ertek)
+        {
+            DateTime datum;
+            return DateTime.TryParse(Convert.ToString(ertek), out datum) ? datum.ToStr(true) : "";
         }
 
         public DataTable getDataTable()
