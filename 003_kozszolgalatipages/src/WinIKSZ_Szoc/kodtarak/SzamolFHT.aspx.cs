@@ -1002,7 +1002,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             pars[7].Value = keyFieldErtek.Length > 0 ? (object)keyFieldErtek : DBNull.Value;
 
             string sql = (keyFieldNev.Length > 0 ?
-                string.Format("DELETE FROM EllRSzSParameter WHERE {0} IN (SELECT {0} FROM EllRSzSParameter WHERE Handle=@Handle);", keyFieldNev.Replace(",",""))
+                string.Format("DELETE FROM EllRSzSParameter WHERE {0}=@KeyID;", keyFieldNev.Replace(",",""))
                 : "DELETE FROM EllRSzSParameter WHERE Handle=@Handle")
                 + string.Format("INSERT INTO EllRSzSParameter (Datum,Osszjov,Nagykoru,Kiskoru,FogyasztasiEgys,Felsohatar,Handle{0}) VALUES (@Datum,@Osszjov,@Nagykoru,@Kiskoru,@FogyasztasiEgys,@Felsohatar,@Handle{1})",
                 keyFieldNev,
