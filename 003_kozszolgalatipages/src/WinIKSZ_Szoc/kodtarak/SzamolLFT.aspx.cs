@@ -669,7 +669,13 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             if (!Fuggvenyek.StringFunctions.NumberFunctions.isNumber(((TextBox)TextBoxDBTamMertPar1).Text) || !Fuggvenyek.StringFunctions.NumberFunctions.isNumber(((TextBox)TextBoxDBTamMertPar2).Text))
             {
                 LiteralMegjegyzes.Text = "Nem érvényes a képletben a paraméterként megadott szám";
-                resetControls();
+                ((TextBox)TextBoxDBElismertKoltAlHat).Text = "";
+                ((TextBox)TextBoxDBFelsoHat).Text = "";
+                ((TextBox)TextBoxDBFogyEgysJov).Text = "";
+                ((TextBox)TextBoxDBElismertHaviKolt).Text = "";
+                ((TextBox)TextBoxDBTamogatMert).Text = "";
+                ((TextBox)TextBoxDBSzamoltOssz).Text = "";
+                ((TextBox)TextBoxDBTamogatasOssz).Text = "";
                 return;
             }
 
@@ -1100,7 +1106,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 
                     object SzulDatum = row["SzulIdo"];
                     string Datum = SzulDatum != null && SzulDatum != DBNull.Value ? (SzulDatum.ToString().Length > 10 ? SzulDatum.ToString().Substring(0, 10) : SzulDatum.ToString()) : "";
-                    UjSor["SzulIdo"] = Datum;
+                    UjSor["SzulIdo"] = Datum.Length > 0 ? (object)Datum : DBNull.Value;
 
                     string jov = row["Jovedelem"].ToString();
                     string jo = Convert.ToDouble(jov == String.Empty ? "0" : jov).ToString();
@@ -1362,7 +1368,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                                     
             // Format slots: {0}–{8} are parameter names, {9} is the optional column, {10} its
             // value, and {11} the bare column name used in the DELETE.
-            string sqlCom = String.Format((InsertedId.Length > 0 ? "DELETE FROM EllLftParameter WHERE {11} IN (SELECT {11} FROM EllLftParameter WHERE Handle={8});" : "") +
+            string sqlCom = String.Format((InsertedId.Length > 0 ? "DELETE FROM EllLftParameter WHERE {11}=@InsertedValue AND Handle={8};" : "") +
                             "INSERT INTO EllLftParameter (Datum" +
                                                       ",Osszjov" +
                                                       ",Nagykoru" +
