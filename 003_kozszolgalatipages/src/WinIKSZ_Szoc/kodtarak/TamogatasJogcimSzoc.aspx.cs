@@ -489,9 +489,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             using (SqlConnection con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
             {
                 con.Open();
-                // Titles owned by another DB type are shown read-only. This runs before
-                // MyDetailControl.SelectedIndex loads the row, so RadioButtonListDBTipus still
-                // holds the value left from the previous request.
+                MyDetailControl.SelectedIndex(con, new Panel[] { PanelAdatokJogcim, PanelAdatokNevelesiIdoszak });
+                // Titles owned by another DB type are shown read-only. This runs after
+                // MyDetailControl.SelectedIndex loads the row, so RadioButtonListDBTipus holds
+                // the value of the selected title.
                 if (!RadioButtonListDBTipus.SelectedValue.Equals(adatbazis_tipusa))
                 {
                     MyDetailControl.setVisibleEdit(false);
@@ -499,7 +500,6 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                 }
                 setPtellSettings();
 
-                MyDetailControl.SelectedIndex(con, new Panel[] { PanelAdatokJogcim, PanelAdatokNevelesiIdoszak });
                 #region Set controls visibility
                 SetNevelesiOktatasiVisible();
                 #endregion
@@ -630,7 +630,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
         {
             // The list of options must be adjusted before TextBoxDBSzamolasTip is applied below.
             // Otherwise a stored value of "3" would not be found in the list.
-            if (DDLJovSzamolas.SelectedValue == "0")
+            if (TextBoxDBJovSzamolas.Text == "0")
             {
                 if (DDLSzamolasTip.Items.Count == 3)
                 {
@@ -650,8 +650,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             DDLSzamolasTip.SelectedValue = TextBoxDBSzamolasTip.Text;
             ButtonAlkalmaz.setEnabled(true);
             // A master row is editable only if it belongs to this site's DB type or is shared
-            // (type 2). The check only hides the edit button and shows a message. It does not stop
-            // ButtonAlkalmaz.
+            // (type 2). The check hides the edit button and shows a message. ButtonAlkalmaz
+            // repeats it before updating.
             if (!TextBoxDBDBTipusMaster.Text.Equals(adatbazis_tipusa) && !TextBoxDBDBTipusMaster.Text.Equals("2"))
             {
                 MyMasterPage.getGridMasterControl().setVisibleEdit(false);
@@ -678,6 +678,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             // visibility rule in SelectedIndexChangedMaster. Numeric inputs pass through
             // asIntParameter. The button is disabled after the update, and is enabled again only
             // when a master row is selected.
+            if (!TextBoxDBDBTipusMaster.Text.Equals(adatbazis_tipusa) && !TextBoxDBDBTipusMaster.Text.Equals("2"))
+            {
+                MyMasterPage.getMyMasterPage().setLBLMessage("A járási hivatalhoz tartozó ellátások nem módosíthatóak!");
+                return;
+            }
             DBFuncs.execSql(Page, $@"UPDATE EllForma SET JovSzamolas={Fuggvenyek.StringFunctions.SqlStringAndWhereFunctions.asIntParameter(DDLJovSzamolas.SelectedValue)}, SzamolasTip={Fuggvenyek.StringFunctions.SqlStringAndWhereFunctions.asIntParameter(DDLSzamolasTip.SelectedValue)},Jogosultsag={(GraphicalCheckBoxJogosultsag.Checked ? "1" : "0")}{(MyMasterPage.getMyMasterPage().getDBTipus() == 0 ? $",Aktiv={(GraphicalCheckBoxEllFormaAktiv.Checked ? "1" : "0")}" : string.Empty)} WHERE EllFormaID = {Fuggvenyek.StringFunctions.SqlStringAndWhereFunctions.asIntParameter(InputTextSimpleEllFormaID.Text)}", 0);
             ButtonAlkalmaz.setEnabled(false);
         }
