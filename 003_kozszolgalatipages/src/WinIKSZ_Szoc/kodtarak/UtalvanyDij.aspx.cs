@@ -64,9 +64,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
         }
 
         /// <summary>
-        /// Returns true when an existing bracket contains either bound of the new one, with both
-        /// ends inclusive. For example, an existing 100–200 matches a new 150–300 because 150 falls
-        /// inside it.
+        /// Returns true when an existing bracket contains either bound of the new one, or starts
+        /// inside the new one, with both ends inclusive. For example, an existing 100–200 matches
+        /// a new 150–300 because 150 falls inside it, and an existing 120–180 matches a new
+        /// 100–200 because it starts inside it.
         /// </summary>
         private bool vanIlyenHatar(string also, string felso, bool update)
         {
@@ -104,7 +105,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                             "FROM PugyUtalvanyDij " +
                             "WHERE " +
                                 "((@also BETWEEN AlsoHatar AND FelsoHatar) " +
-                                 "OR (@felso BETWEEN AlsoHatar AND FelsoHatar))" + szures;
+                                 "OR (@felso BETWEEN AlsoHatar AND FelsoHatar) " +
+                                 "OR (AlsoHatar BETWEEN @also AND @felso))" + szures;
 
             try
             {
