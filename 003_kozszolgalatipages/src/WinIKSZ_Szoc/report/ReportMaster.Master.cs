@@ -110,7 +110,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
                     //aktivitás szerinti statisztika miatt
                     if (nem_aktiv)
                     {
-                        for(int a = 0; a < actives.GetLength(0);a++)
+                        for(int a = 0; a < actives.GetLength(1);a++)
                         {
                             string column = actives[0,a];
                             if (keys.Columns.Contains(column))
@@ -152,7 +152,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
                 }
                 else
                 {
-                    for (int a = 0; a < actives.GetLength(0); a++)
+                    for (int a = 0; a < actives.GetLength(1); a++)
                     {
                         string column = actives[0, a];
                         if (keys.Columns.Contains(column))
@@ -1030,10 +1030,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
 
 
             // For each active column, 0 means the value converts to true (active) and 1 means
-            // inactive. The array is sized by GetLength(0) while the loop runs over GetLength(1),
-            // so the actives matrix is expected to be square: row 0 holds column names and row 1
-            // holds the level numbers.
-            int[] active_fields = new int[actives != null ? actives.GetLength(0):0];
+            // inactive. The array has one entry per column of the actives matrix: row 0 holds
+            // column names and row 1 holds the level numbers.
+            int[] active_fields = new int[actives != null ? actives.GetLength(1):0];
             string column = "";
             if (actives != null)
             {
