@@ -364,10 +364,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
                         ,J.JogcimTeljesNev
                         ,NULL AS KepviseloID
                         ,NULL AS JogiKepviseloID
-                        ,K.KerelemID AS FelvetelID
+                        ,NULL AS FelvetelID
                         ,K.EllFormaID
                         ,K.KerelemID
-                        ,K.AllapotDatum AS FelvetelDatuma
+                        ,dbo.LongYearMonthDay2(K.AllapotDatum) AS FelvetelDatuma
                         ,K.ElutIktatoSzam AS FelvUgyiratszam
                         , NULL MegszunesDatuma
                         ,(K.Ugyiratszam + ' (Elutasító kérelem)') MegszUgyiratszam
@@ -451,7 +451,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
                     }
 
                     // Kept for the review and suspension lookups below; for rows from the
-                    // rejected-application UNION this holds the KerelemID.
+                    // rejected-application UNION this is null.
                     FelvetelID = dr["FelvetelID"] == DBNull.Value ? null : dr["FelvetelID"].ToString();
                     string paramString = "";
                     if (Kerelem.EllFormaIDWithKozGyogy.Contains(dr["EllformaID"].ToString()))
@@ -511,9 +511,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
                     myrows += tempEllatas;
                 }
                 // When no row hit one of the branches that replace $gondozasi$, the token stays in
-                // the band template.
+                // the band template and is blanked in this copy.
                 string myEllatasbanner = wellatas_band;
-                myEllatasbanner = myEllatasbanner.Replace("$01$", myrows);
+                myEllatasbanner = myEllatasbanner.Replace("$gondozasi$", "").Replace("$01$", myrows);
                 vissza = vissza.Replace("$16$", myEllatasbanner);
             }
 
