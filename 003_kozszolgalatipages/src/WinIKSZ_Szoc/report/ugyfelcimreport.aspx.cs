@@ -88,6 +88,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
 						}
 						nr = Convert.ToInt32(table.Rows[i]["snr"]);
 					}
+					if (list.Count > 0)
+					{
+						ret += list2.Count > 0 ? addRecList(list, list2) : addRecList(list);
+					}
 					ret += "</table>";
 				}
             }
