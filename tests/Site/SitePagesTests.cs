@@ -46,7 +46,6 @@ namespace Enterprise.Tests.Site
             { "pages/WinIKSZ_Penzugy/report/JarasEgyszeruRpt.aspx", "at kozszolgalati.pages.WinIKSZ_Penzugy.report.JarasEgyszeruRpt.setParameters" },
             { "pages/WinIKSZ_Penzugy/report/JarasPostaRpt.aspx", "at kozszolgalati.pages.WinIKSZ_Penzugy.report.JarasPostaRpt.setParameters" },
             { "pages/WinIKSZ_Penzugy/report/LevonasokListazasa.aspx", "at kozszolgalati.pages.WinIKSZ_Penzugy.report.LevonasokListazasaRpt.Page_Load" },
-            { "pages/WinIKSZ_Szoc/report/ugyfelelofordulas.aspx", "at kozszolgalati.pages.WinIKSZ_Szoc.report.UgyfelElofordulas.setParameters" },
             // Reports whose query stands in the page: the report master runs it, and answers the failed connection with
             // its own message ("Adatbázis hiba!") in place of the SqlException, to anyone but an administrator.
             { "pages/WinIKSZ_Szoc/report/statbesorolj.aspx", "at kozszolgalati.pages.WinIKSZ_Szoc.report.ReportMaster.generateSource" },

@@ -56,6 +56,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
                 if(ellsz.EllatasAdatok != null){ table = ellsz.EllatasAdatok; }
             }
             if(ellsz != null && ellsz.EllatasAdatok == null) { LabelNone.Text = "Az ügyfélnek nincs rögzített ellátása."; }
+            if (ellsz == null) { return; }
             // Every client field is HTML-encoded before it reaches a label.
             LabelUgyfelNeve.Text = HttpUtility.HtmlEncode(ellsz.UgyfelNeve);
             LabelAnyjaNeve.Text = HttpUtility.HtmlEncode(ellsz.AnyjaNeve);
