@@ -437,14 +437,21 @@ UPDATE EllFelvetelAdosRendPlus SET KerelemID = @KerelemID, FelvetelID = @Felvete
 WHERE KerelemID = @KerelemID OR FelvetelID = @FelvetelID;
 ";
 
-            // Only four parameters are supplied; the SQL also uses dates, creditor, instalment and
-            // earlier-application parameters.
+            // Every parameter the SQL uses is supplied; empty inputs are passed as NULL.
+            int elozo;
+            bool vanElozo = PanelElozo.Visible && int.TryParse(InputDropDownElozo.Value, out elozo);
             var scPars = new List<SqlParameter>()
             { 
                 new SqlParameter(){ ParameterName = "@KerelemID", SqlDbType = SqlDbType.Int, Value = KerelemID },
                 new SqlParameter(){ ParameterName = "@FelvetelID", SqlDbType = SqlDbType.Int, Value = FelvetelID },
                 new SqlParameter(){ ParameterName = "@Onresz", SqlDbType = SqlDbType.Money, Value = InputTextOnresz.DoubleValue },
-                new SqlParameter(){ ParameterName = "@Adossag", SqlDbType = SqlDbType.Money, Value = InputTextAdossag.DoubleValue }
+                new SqlParameter(){ ParameterName = "@Adossag", SqlDbType = SqlDbType.Money, Value = InputTextAdossag.DoubleValue },
+                new SqlParameter(){ ParameterName = "@Keletkezes", SqlDbType = SqlDbType.DateTime, Value = string.IsNullOrEmpty(InputDateKeletkezes.Text) ? (object)DBNull.Value : InputDateKeletkezes.Date },
+                new SqlParameter(){ ParameterName = "@JogiSzemelyID", SqlDbType = SqlDbType.Int, Value = string.IsNullOrEmpty(InputPairsButtonJogiSzemelyID.TextId) ? (object)DBNull.Value : int.Parse(InputPairsButtonJogiSzemelyID.TextId) },
+                new SqlParameter(){ ParameterName = "@ReszlFizKezdet", SqlDbType = SqlDbType.DateTime, Value = string.IsNullOrEmpty(InputDateReszlFizKezdet.Text) ? (object)DBNull.Value : InputDateReszlFizKezdet.Date },
+                new SqlParameter(){ ParameterName = "@ReszlFizVege", SqlDbType = SqlDbType.DateTime, Value = string.IsNullOrEmpty(InputDateReszlFizVege.Text) ? (object)DBNull.Value : InputDateReszlFizVege.Date },
+                new SqlParameter(){ ParameterName = "@ReszlFizHonapok", SqlDbType = SqlDbType.SmallInt, Value = string.IsNullOrEmpty(InputTextReszlFizHonapok.Text) ? (object)DBNull.Value : short.Parse(InputTextReszlFizHonapok.Text) },
+                new SqlParameter(){ ParameterName = "@ElozoKerelemID", SqlDbType = SqlDbType.Int, Value = vanElozo ? (object)int.Parse(InputDropDownElozo.Value) : DBNull.Value }
             };
 
             try
