@@ -33,7 +33,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
         private string ConnectionString = "";
         SqlConnection Connection;
         int RowXLS;
-        public static int torlesTipus;
+        private int torlesTipus
+        {
+            get { return ViewState["torlesTipus"] is int ? (int)ViewState["torlesTipus"] : 0; }
+            set { ViewState["torlesTipus"] = value; }
+        }
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -226,7 +230,7 @@ SELECT
                 LEFT OUTER JOIN Szeugyfel u on 
                   REPLACE(REPLACE(REPLACE(ISNULL(ex.JTAJSzam,''), '-', ''), ' ', ''), '/', '')=
                   REPLACE(REPLACE(REPLACE(ISNULL(u.tajszam,''), '-', ''), ' ', ''), '/', '')
-                  AND ISNULl(u.Vez_Nev,'-')=ISNULL(ex.Vez_Nev,'+')
+                  AND ISNULl(u.Vez_Nev,'-')=ISNULL(ex.JVez_Nev,'+')
                 LEFT OUTER JOIN szeugyfelcim c on c.CimTipusID=u.UtalasiCimTipus and c.ugyfelid=u.ugyfelid
                 LEFT OUTER JOIN CimTelepules ct ON (c.TelepulesID = ct.TelepulesID)
                 LEFT OUTER JOIN CimOrszag co ON (co.OrszagID = ct.OrszagID)
@@ -539,7 +543,7 @@ OR ISNULL(ex.JSzamlaszam,'') !=REPLACE(ISNULL(u.Szamlaszam,''),'-','')
                         else
                         {
                             value = MyExcel.getCell(RowXLS, i).TrimStart(' ').TrimEnd(' ');
-                            if (!superField[i, 2].Contains("D") && (value.Contains(".") || value.Contains(",")))
+                            if (!superField[i, 2].Contains("D") && !superField[i, 2].Equals(string.Empty) && (value.Contains(".") || value.Contains(",")))
                             {
                                 value = value.Replace(".", "").Replace(",", "").Replace(" ", "");
                             }
@@ -653,6 +657,7 @@ commit tran;   END ";
 
 
                 // --- családtagok és családok feltöltése --
+                Connection.Close();
                 CsaladAdatokImportFHTCsaladExport();
 
                 Connection.Close();
@@ -782,6 +787,7 @@ commit tran;   END ";
             Fuggvenyek.DBFuncs.execSqlcon(Connection, "update FHTExport set Sikeres=0 where isnull(HibaUzenet,'') <> '' ", null, CommandType.Text, null, 0);
 
             // -- családi adatok import --
+            Connection.Close();
             CsaladAdatokImport();
 
             LabelERR.Visible = !LabelERR.Text.Equals(string.Empty);
@@ -1031,9 +1037,11 @@ commit tran;   END ";
                     try
                     {
                         colname = "if not exists (select 1 from FHTCsaladExport where isnull(Sikeres,0)=1 and EllatasTAJ = '" + SqlText(Fuggvenyek.StringFunctions.SubString(MyExcel.getCell(RowXLS, 0).Replace(" ", string.Empty).Replace("-", string.Empty),9)) + "' and TAJ = '" + SqlText(Fuggvenyek.StringFunctions.SubString(MyExcel.getCell(RowXLS, 1).Replace(" ", string.Empty).Replace("-", string.Empty),9)) + @"') 
+begin
 delete FHTCsaladExport where isnull(Sikeres,0)=0 and EllatasTAJ = '" + SqlText(Fuggvenyek.StringFunctions.SubString(MyExcel.getCell(RowXLS, 0).Replace(" ", string.Empty).Replace("-", string.Empty),9)) + "' and TAJ = '" + SqlText(Fuggvenyek.StringFunctions.SubString(MyExcel.getCell(RowXLS, 1).Replace(" ", string.Empty).Replace("-", string.Empty),9)) + @"' 
 " +
                             colparam + @"
+end
 ";
 
                         Fuggvenyek.DBFuncs.execSqlcon(Connection, colname, this.Page, 0);
@@ -1049,6 +1057,8 @@ delete FHTCsaladExport where isnull(Sikeres,0)=0 and EllatasTAJ = '" + SqlText(F
                 superField = null;
                 colparam = null;
                 colname = null;
+
+                Connection.Close();
             }
         }
 
