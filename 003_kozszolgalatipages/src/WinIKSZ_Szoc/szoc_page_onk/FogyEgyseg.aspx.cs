@@ -506,7 +506,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
             double jovedelemTemp = 0;
             DataTable updatedTagok = (DataTable)Session["TempControlHaztartasLFT"];
             int temp = 0;
-            // temp counts only the ticked rows. It indexes the session table, so ticked rows line
+            // temp counts every grid row. It indexes the session table, so grid rows line
             // up with table rows only while the grid and the table keep the same order.
             foreach (GridViewRow gv in GridViewTagok.Rows)
             {
@@ -549,9 +549,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                         updatedTagok.Rows[temp]["Kiskoru"] = false;
                     }
                     updatedTagok.Rows[temp]["Kell"] = ck.Checked;
-                    temp++;
 
                 }
+                temp++;
             }
             TextBoxDBCsalOsszJov.Text = jovedelem.ToString();
             TextBoxDBGyermeketEgyed.Text = egyedNev.ToString();
@@ -629,7 +629,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                      FROM (SELECT TagID,RokoniAgID FROM SzeTag WHERE HaztartasID IN (SELECT HaztartasID FROM SzeTag WHERE TagID=@ELLATOTT)) Tag
                      LEFT OUTER JOIN SzeUgyfel ug ON Tag.TagID = ug.UgyfelID
                      LEFT OUTER JOIN SzeRokoniAg ro ON Tag.RokoniAgID = ro.ID
-                     LEFT OUTER JOIN SzeUgyfelJovedelem uj On ug.UgyfelID = uj.UgyfelID
+                     OUTER APPLY (SELECT TOP 1 J.Jovedelem FROM SzeUgyfelJovedelem J WHERE J.UgyfelID = ug.UgyfelID ORDER BY J.ErvenyessegKezdete DESC) uj
                      ORDER BY UgyfelNev";
                 res = DBFuncs.getValueFromSql<DataRowCollection>(sqlselect2, sqlparam, null, true, kozszolgalati.pages.Szoc.WinIKSZ.TextAdminStatic(this.Page), 300000);
             }
@@ -852,7 +852,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
             // With a request or admission ID, the rows for that ID that belong to this client are
             // deleted first. The new row then replaces them.
             string sql =
-                string.Format((k.Length > 0 ? "DELETE FROM EllLftParameter WHERE {2} IN (SELECT {2} FROM EllLftParameter WHERE Handle=@Handle);" : "")
+                string.Format((k.Length > 0 ? "DELETE FROM EllLftParameter WHERE {2}=@KHandle AND Handle=@Handle;" : "")
                 + "INSERT INTO EllLftParameter (Datum,Osszjov,Nagykoru,Kiskoru,NagyKoruFogy,KisKoruFogy,ElismertKOltseg,szorzo,alsohatar,felsohatar,szorzo2,Eggyuttlakok,FogyasztasiEgyseg,EgyedulNeveli,Lakasnagysag,TamogatasMerteke,Handle{0}) " +
                               "VALUES (@Datum,@Osszjov,@Nagykoru,@Kiskoru,@NagyKoruFogy,@KisKoruFogy,0,@szorzo,@alsohatar,@felsohatar,@szorzo2,@Eggyuttlakok,@FogyasztasiEgyseg,@EgyedulNeveli,@Lakasnagysag,@TamogatasMerteke,@Handle{1})",
                             k, k.Length > 0 ? ",@KHandle" : "", k.Replace(",", ""));
@@ -898,16 +898,16 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
         #region SelectParTable
         private bool selectParTable(string ellatott = null)
         {
-            // A request ID takes priority over an admission ID. When neither is set and no client
+            // An admission ID takes priority over a request ID. When neither is set and no client
             // is given, the method reports that no saved row exists.
             bool kerelem = true;
-            if (TextBoxDBKerelem.Text.Length > 0)
-            {
-                kerelem = true;
-            }
-            else if (TextBoxDBFelvetel.Text.Length > 0)
+            if (TextBoxDBFelvetel.Text.Length > 0)
             {
                 kerelem = false;
+            }
+            else if (TextBoxDBKerelem.Text.Length > 0)
+            {
+                kerelem = true;
             }
             else if(ellatott == null)
             {
@@ -918,7 +918,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
             string id;
             if (ellatott != null)
             {
-                sql = "SELECT * FROM EllLftParameter WHERE Handle=@ID AND KerelemID IS NULL AND FelvetelID IS NULL";
+                sql = "SELECT * FROM EllLftParameter WHERE Handle=@ID AND KerelemID IS NULL AND FelvetelID IS NULL ORDER BY EllLftParameterID DESC";
                 id = ellatott;
             }
             else
