@@ -248,17 +248,19 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk {
                                     SELECT   UgyfelID
                                     ,SzulIdo
                                     ,GETDATE() AS [Today]
-                                    ,DATEDIFF(YY,SzulIdo,GETDATE()) AS [Age]
+                                    ,DATEDIFF(YY,SzulIdo,GETDATE()) - CASE WHEN DATEADD(YY,DATEDIFF(YY,SzulIdo,GETDATE()),SzulIdo) > GETDATE() THEN 1 ELSE 0 END AS [Age]
                                     FROM SzeUgyfel
                                     WHERE UgyfelID={0} ", ugyfelid);
 
-                    // DATEDIFF(YY) counts calendar-year boundaries, not birthdays. For example,
-                    // someone born on 31 Dec 2006 is 18 on 1 Jan 2024.
+                    // DATEDIFF(YY) counts calendar-year boundaries, not birthdays, so one year is
+                    // taken off while this year's birthday is still ahead.
                     DataRowCollection result6 = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, mySelect);
 
 
 
 
+                    if (result6 != null)
+                    {
                     foreach (DataRow myRow in result6)
                     {
 
@@ -266,6 +268,14 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk {
                         // be a number there.
                         kor = myRow[3].ToString();
 
+                    }
+                    }
+
+                    int korSzam;
+                    if (!int.TryParse(kor, out korSzam))
+                    {
+                        MessageControlSzamol.myInitPage(false, "Kérem adja meg az Ellátásban részesülő születési idejét!", "400", null);
+                        return;
                     }
 
                     //Get_Jogcim_By_ID
