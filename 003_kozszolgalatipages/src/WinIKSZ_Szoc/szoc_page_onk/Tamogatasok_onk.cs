@@ -100,11 +100,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
             }
             if (ModulID=="13" && TextBoxInPairsKepviseloKeres.Text.Length > 0 && TextBoxInPairsKepviseloKeres.TextId.Length > 0)
             {
-                rStr += String.Format(" AND U.UgyfelID IN (SELECT UgyfelID FROM SzeUgyfel WHERE KepviseloID={0})", TextBoxInPairsKepviseloKeres.TextId);
+                rStr += String.Format(" AND U.UgyfelID IN (SELECT UgyfelID FROM SzeUgyfel WHERE KepviseloID={0})", long.Parse(TextBoxInPairsKepviseloKeres.TextId));
             }
             if (TextBoxInPairsUgyfelKeres.Text.Length > 0 && TextBoxInPairsUgyfelKeres.TextId.Length > 0)
             {
-                rStr += String.Format(" AND U.UgyfelID IN (SELECT UgyfelID FROM SzeUgyfel WHERE UgyfelID={0})", TextBoxInPairsUgyfelKeres.TextId);
+                rStr += String.Format(" AND U.UgyfelID IN (SELECT UgyfelID FROM SzeUgyfel WHERE UgyfelID={0})", long.Parse(TextBoxInPairsUgyfelKeres.TextId));
             }
             if (GraphicalCheckBoxOnlyread.Checked && MyMasterPage.UgyintezoID != 0)
             {
@@ -328,7 +328,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                 {
                     if (TextBoxInPairsKerelem.TextId.Length != 0)
                     {
-                        string sql = "SELECT COUNT(*) FROM ellfelvetel WHERE Rontott=0 AND kerelemid=" + TextBoxInPairsKerelem.TextId.ToString();
+                        string sql = "SELECT COUNT(*) FROM ellfelvetel WHERE Rontott=0 AND kerelemid=" + long.Parse(TextBoxInPairsKerelem.TextId).ToString();
                         if (ds_state == "dsedit" || this.SzukitoControlMaster.Grid.SelectedValue != null)
                             sql += " AND felvetelid<>" + this.SzukitoControlMaster.Grid.SelectedValue?.ToString();
                         int value = Fuggvenyek.DBFuncs.getValueFromSqlCon<int>(connection, sql, null, "COLUMN1", false);
@@ -348,8 +348,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                         DataRowCollection paramnames = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(connection, sql, allrows: true);
                         if (paramnames == null || this.EllatasJogcim1.DropDownEllforma.SelectedItem.Text != "Szociális gyermdekétkeztetés / Pénzben")
                         {
-                            sql = "SELECT COUNT(*) FROM ellfelvetel WHERE Rontott=0 AND kerelemid=" + TextBoxInPairsKerelem.TextId.ToString()
-                                + " AND UgyfelID=" + TextBoxInPairsUgyfelID.TextId.ToString();
+                            sql = "SELECT COUNT(*) FROM ellfelvetel WHERE Rontott=0 AND kerelemid=" + long.Parse(TextBoxInPairsKerelem.TextId).ToString()
+                                + " AND UgyfelID=" + long.Parse(TextBoxInPairsUgyfelID.TextId).ToString();
                             if (ds_state == "dsedit" || this.SzukitoControlMaster.Grid.SelectedValue != null)
                                 sql += " AND felvetelid<>" + this.SzukitoControlMaster.Grid.SelectedValue?.ToString();
                             int value = Fuggvenyek.DBFuncs.getValueFromSqlCon<int>(connection, sql, null, "COLUMN1", false);
@@ -387,7 +387,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                 DataTable dtPugyUtalasTipus = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(connection, sql_, null, null, null, MyMasterPage.TextAdmin);
                 if (dtPugyUtalasTipus != null && dtPugyUtalasTipus.Rows.Count > 0 && TextBoxInPairsPFelvUgyfelID.Text.Length > 0)
                 {
-                    sql_ = String.Format("SELECT Szamlaszam,UtalasiCimTipus FROM SzeUgyfel WHERE UgyfelID={0}", TextBoxInPairsPFelvUgyfelID.TextId);
+                    sql_ = String.Format("SELECT Szamlaszam,UtalasiCimTipus FROM SzeUgyfel WHERE UgyfelID={0}", long.Parse(TextBoxInPairsPFelvUgyfelID.TextId));
                     DataTable dtUgyfel = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(connection, sql_, null, null, null, MyMasterPage.TextAdmin);
                     if (dtUgyfel != null && dtUgyfel.Rows.Count > 0)
                     {
@@ -480,7 +480,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                      JOIN SzeUgyfel u ON u.UgyfelID=ef.UgyfelID
                      AND ef.UgyfelID IN (SELECT DISTINCT TagID FROM SzeTag WHERE HaztartasID=(SELECT HaztartasID FROM SzeTag WHERE TagID={0})
                      AND TagID<>{0}) AND ej.Folyositas='R'
-                     AND ((ef.Megszunt=0 and ef.FolyositasDatum<=@Megszunes) OR (ef.Megszunt=1 and ef.MegszunesDatuma>=@FelvetelDatuma and ef.FelvetelDatuma<=@Megszunes))", TextBoxInPairsUgyfelID.TextId, FelvDatumTartomanyFromJogcimID, FelvDatumTartomanyToJogcimID, FelvDatumTartomanyHatralevo);
+                     AND ((ef.Megszunt=0 and ef.FolyositasDatum<=@Megszunes) OR (ef.Megszunt=1 and ef.MegszunesDatuma>=@FelvetelDatuma and ef.FelvetelDatuma<=@Megszunes))", long.Parse(TextBoxInPairsUgyfelID.TextId), FelvDatumTartomanyFromJogcimID, FelvDatumTartomanyToJogcimID, FelvDatumTartomanyHatralevo);
                 DataTable rowCollectionUgyifel = new DataTable();
                 using (SqlConnection connection = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
                 using (SqlCommand command = new SqlCommand(sql, connection))
