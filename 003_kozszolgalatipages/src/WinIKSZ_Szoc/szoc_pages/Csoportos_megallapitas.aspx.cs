@@ -23,7 +23,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                SELECT TOP 10 U.UgyfelID FelvetelID, U.UgyfelID, U.UgyfelNev,ISNULL(ti.MEGNEVEZES + ' ','') + U.Ugyfelnev AS FullName, convert(varchar(10), U.SzulIdo, 102) SzulIdo, U.AnyjaNeve,
                  '' AS FolyositasDatum, '' as MegszunesDatuma,0 as Megszunt,null as JogcimID, 
                  'Csak ügyfél' AS Jogcim,null AS Folyositas,'' AS FelvUgyiratszam
-                 FROM (SELECT UgyfelID, UgyfelNev,dbo.LongYearMonthDay2(SzulIdo) AS SzulIdo, AnyjaNeve,aktiv FROM SzeUgyfel) U
+                 FROM (SELECT UgyfelID, UgyfelNev,dbo.LongYearMonthDay2(SzulIdo) AS SzulIdo, AnyjaNeve,aktiv,TitulusID FROM SzeUgyfel) U
                  LEFT OUTER JOIN SzeTitulus ti ON (U.TitulusID = ti.ID)
                  WHERE U.SzulIdo BETWEEN '{0}' AND '{1}' and U.aktiv=1
                  ORDER BY UgyfelNev
@@ -234,8 +234,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             PlusWhereWS = plusWhere2();
             SzukitoControlMaster.DsMaster.SelectCommand = SQLWS;
             // The disadvantaged-status condition starts with AND, so it is appended after the base
-            // filter.
-            PlusWhereWS += Get2H3HCondition();
+            // filter, or after an always-true condition when there is no base filter.
+            string hhhCond = Get2H3HCondition();
+            PlusWhereWS += (PlusWhereWS.Length == 0 && hhhCond.Length > 0 ? " 1=1" : "") + hhhCond;
             SzukitoControlMaster.Szukites_Panel_SQL_Create(SzukitoControlMaster.Grid, SzukitoControlMaster.DsMaster, true, PlusWhereWS);
             SzukitoPanel = SzukitoControlMaster.PanelSzukitomezok;
             string cond = "";
@@ -394,7 +395,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             }
             pwhere += " AND U.Aktiv = 1";
             //megállapítás ideje
-            if (InputDateMegallapitTol.Text != "")
+            if (!GraphicalCheckBoxOnlyPartner.Checked && InputDateMegallapitTol.Text != "")
             {
                 // An empty upper bound makes the range open-ended up to the end of 2099.
                 pwhere += string.Format(@" AND F.FelvetelDatuma BETWEEN '{0}'AND '{1}' ", SqlText(InputDateMegallapitTol.Text), String.IsNullOrEmpty(InputDateMegallapitIg.Text)?"2099.12.31": SqlText(InputDateMegallapitIg.Text));
