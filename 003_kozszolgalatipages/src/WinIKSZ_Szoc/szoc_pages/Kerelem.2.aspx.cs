@@ -66,19 +66,19 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             string[] ellFormaids = null;
             bool onlyOwnEllatas = false;
 
-            // Permission lookup failures are swallowed, leaving ellFormaids null and
-            // onlyOwnEllatas false, so the list then runs with no form-type or clerk filter.
-            try
+            // Settings not stored yet for the module (a first visit) are read from the database
+            // here, so the list never runs without its form-type or clerk filter.
+            UsersAndPermissions.UsersPermission permissions = new UsersAndPermissions().getPermissionSettings(MyMasterPage.getModulID().ToString());
+            if (permissions == null)
             {
-                // getPermissionSettings is called once per property; both calls use the same
-                // module ID.
-                ellFormaids = new UsersAndPermissions().getPermissionSettings(MyMasterPage.getModulID().ToString()).EllformaIDs;
-                onlyOwnEllatas = new UsersAndPermissions().getPermissionSettings(MyMasterPage.getModulID().ToString()).OnlyOwnEllatas;
-
+                using (SqlConnection con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
+                {
+                    con.Open();
+                    permissions = new UsersAndPermissions().setPermissionSettings(con, (InterfaceMaster)Page.Master);
+                }
             }
-            catch (Exception)
-            {
-            }
+            ellFormaids = permissions.EllformaIDs;
+            onlyOwnEllatas = permissions.OnlyOwnEllatas;
 
             this.EllatasJogcim1.myInitData(PanelAdatok, MyMasterControl.getPanelBTN(), ellFormaids, onlyOwnEllatas ? MyMasterPage.UgyintezoID.ToString() : null, this.PopupEllatasJogcim);
 
@@ -418,13 +418,13 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             con.Open();
                         }
 
-                        // DATEDIFF(YY) counts year boundaries crossed, not birthdays. Someone born
-                        // in December is counted 25 from January, nearly a year early.
+                        // DATEDIFF(YY) counts year boundaries crossed, not birthdays, so one year
+                        // is taken off while this year's birthday is still ahead.
                         string sqlCommand = $@"
                                                     SELECT   UgyfelID
                                                     ,SzulIdo
                                                     ,GETDATE() AS [Today]
-                                                    ,DATEDIFF(YY,SzulIdo,GETDATE()) AS [Age]
+                                                    ,DATEDIFF(YY,SzulIdo,GETDATE()) - CASE WHEN DATEADD(YY,DATEDIFF(YY,SzulIdo,GETDATE()),SzulIdo) > GETDATE() THEN 1 ELSE 0 END AS [Age]
                                                     FROM SzeUgyfel
                                                     WHERE UgyfelID={ugyfelIdSzam} ";
 
