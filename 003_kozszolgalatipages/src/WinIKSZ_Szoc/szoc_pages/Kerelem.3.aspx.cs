@@ -55,7 +55,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     // validity covers the submission date, with an open end treated as unbounded.
                     // The same "rows" variable later chooses 6500 over 6000, so it must not be
                     // reassigned before the amount is set.
-                    DataRowCollection rows = getRowsFromSqlCon(conn, comm, new SqlParameter("@UgyfelID", (object)UgyfelID), new SqlParameter("@Datum", (object)InputDateBeadasDatuma.ToString()));
+                    DataRowCollection rows = getRowsFromSqlCon(conn, comm, new SqlParameter("@UgyfelID", (object)UgyfelID), new SqlParameter("@Datum", (object)InputDateBeadasDatuma.Text));
                     if (rows != null)
                     {
                         foreach (DataRow Row in rows)
@@ -148,14 +148,13 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             }
                         }
                     }
-                    // DATEDIFF(YY, ...) counts calendar-year boundaries crossed, not completed
-                    // years. For example, someone born on 31 December 2000 is counted as 18 on 1
-                    // January 2018.
+                    // DATEDIFF(YY, ...) counts calendar-year boundaries crossed, so one year is
+                    // taken off when this year's birthday is still ahead, giving completed years.
                     comm = @"
                                     SELECT   UgyfelID
                                     ,SzulIdo
                                     ,GETDATE() AS [Today]
-                                    ,DATEDIFF(YY,SzulIdo,GETDATE()) AS [Age]
+                                    ,DATEDIFF(YY,SzulIdo,GETDATE()) - CASE WHEN DATEADD(YY,DATEDIFF(YY,SzulIdo,GETDATE()),SzulIdo) > GETDATE() THEN 1 ELSE 0 END AS [Age]
                                     FROM SzeUgyfel
                                     WHERE UgyfelID=@UgyfelID ";
                     DataRowCollection rows5 = getRowsFromSqlCon(conn, comm, new SqlParameter("@UgyfelID", (object)UgyfelID));
@@ -362,6 +361,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                                     sct2.CsaladdalEgyuttEl = 1 AND ISNULL(sct2.TagsagVege,'2099.12.31') > GETDATE() AND sct2.TagsagKezdete <= @Datum AND ISNULL(sct2.TagsagVege,'2099.12.31') >= @Datum ORDER BY ID ASC)
                                                     AND sct.CsaladdalEgyuttEl = 1 AND ISNULL(sct.TagsagVege,'2099.12.31') > GETDATE() AND sct.TagsagKezdete <= @Datum AND ISNULL(sct.TagsagVege,'2099.12.31') >= @Datum ";
                         DataRowCollection rows = getRowsFromSqlCon(connJ, comm, new SqlParameter("@UgyfelID", (object)ugyfel), new SqlParameter("@Datum", (object)todatum));
+                        InputTextOsszeg.Text = string.Empty;
 
 
                         try
@@ -564,6 +564,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                 }
                             }
                         }
+                        InputTextOsszeg.Text = string.Empty;
 
                         try
                         {
@@ -786,9 +787,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
         protected void InputTextRendszPenzEll_TextChanged(object sender, EventArgs e)
         {
             int stat= 0;
-            // Convert.ToInt32 throws on non-numeric text. Empty text becomes 0 only if it is null,
-            // not if it is "".
-            int val = System.Convert.ToInt32(((TextBox)InputTextRendszPenzEll.GetTextBoxDB).Text);
+            // Convert.ToInt32 throws on non-numeric text. Empty text counts as 0.
+            int val = string.IsNullOrEmpty(((TextBox)InputTextRendszPenzEll.GetTextBoxDB).Text) ? 0 : System.Convert.ToInt32(((TextBox)InputTextRendszPenzEll.GetTextBoxDB).Text);
             if (val > 0) {
                 ((TextBox)SzamolFhtControlUpdate.GetTextBoxDB).Text = "";
                 SqlParameter[] _params0 = new SqlParameter[] { new SqlParameter("@Kezdete", System.Data.SqlDbType.DateTime), new SqlParameter("@JogcimID", System.Data.SqlDbType.Int) };
