@@ -623,13 +623,14 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 else
                 {
                     string KerelemID = SzukitoControlMaster.Grid.SelectedValue.ToString();
+                    bool mentve = false;
                     try
                     {
                         using(SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
                         {
                             if (!conn.State.Equals(ConnectionState.Open)) { conn.Open(); }
                             // A return here still passes through the finally block below, so the
-                            // temp session tables are dropped and voiding is still applied.
+                            // temp session tables are dropped.
                             if (testError(conn)) { return; }
                             string flaglist = szamolParamsUpdate(true);
                             // The FOKA save follows whether the block is shown, not the value
@@ -677,6 +678,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             // the PanelAdatok fields.
                             DataBase_Func.UpdateDBPluss(conn, int.Parse(SzukitoControlMaster.Grid.SelectedValue.ToString()), "EllKerelem", "KerelemID",
                                 new string[] { flaglist }, true, MyMasterPage.TextAdmin, new Panel[] { PanelAdatok });
+                            mentve = true;
 
                             // The state date is used when it is filled in. The Kelte date is used
                             // only as a fallback. With both empty, the calculation windows are not
@@ -710,12 +712,13 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                         FokaTamogatas.KerelemID = DBO.StrIntNull(KerelemID);
                         // For an admin, the recorder field gives the user. Otherwise the logged-in
                         // user is used. The admin field must hold a number, or int.Parse throws
-                        // into the empty catch and the FOKA post is skipped.
+                        // into the catch below and the FOKA post is skipped.
                         FokaTamogatas.UserID = MyMasterPage.IsAdmin ? int.Parse(TextBoxDBRogzitoIDA.Text) : DBO.StrIntNull(MyMasterPage.getUser());
                         FokaTamogatas.DoPost();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MyMasterPage.SetExceptionLabel(ex, "Az adatok mentése sikertelen");
                     }
                     finally
                     {
@@ -729,9 +732,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                         }
                         // A voided application also voids its debt settlement, every admission
                         // made from it, and each admission's financial records. The page then
-                        // leaves for the start page. This runs in finally, so it happens even
-                        // after an early return or a failed save.
-                        if (GraphicalCheckBoxRontott.Checked)
+                        // leaves for the start page. This happens only once the application
+                        // itself has been saved.
+                        if (mentve && GraphicalCheckBoxRontott.Checked)
                         {
                             using(SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
                             {
