@@ -308,7 +308,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     && (DropDownListAllapot.SelectedIndex > 0 && DropDownListAllapot.SelectedValue.Equals("N"));
             }
             catch (Exception ex)
-            { }
+            { ret = false; }
 
 
 
