@@ -286,10 +286,15 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 return false;
                 }
 
-            // An empty end date counts as open-ended and skips the check. A start date that is
-            // empty or unparseable makes DateTime.Parse throw here, because nothing above checks
-            // it.
-            if (TextBoxDBLevonasVege.Text != "" && DateTime.Parse(TextBoxDBLevonasKezdete.Text) > DateTime.Parse(TextBoxDBLevonasVege.Text))
+            // An empty end date counts as open-ended and skips the check. When the end date is
+            // filled, both dates must be valid dates.
+            DateTime kezdet = DateTime.MinValue, vege = DateTime.MinValue;
+            if (TextBoxDBLevonasVege.Text != "" && (!DateTime.TryParse(TextBoxDBLevonasKezdete.Text, out kezdet) || !DateTime.TryParse(TextBoxDBLevonasVege.Text, out vege)))
+                {
+                MessageControlLevonasVege.myInitPage(false, "A 'Levonás kezdete' és a 'Levonás vége' mezőkben érvényes dátumot kell megadni", "640");
+                return false;
+                }
+            if (TextBoxDBLevonasVege.Text != "" && kezdet > vege)
                 {
                 MessageControlLevonasVege.myInitPage(false, "A 'Levonás vége' nem lehet kisebb a kezdeténél", "640");
                 return false;
