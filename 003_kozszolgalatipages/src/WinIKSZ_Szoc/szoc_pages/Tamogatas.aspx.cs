@@ -451,14 +451,16 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 {
                     try
                     {
-                        // If parsing fails, an error label is shown, but osszeg stays 0 and
-                        // SaveEloirasAndPugy below still runs with that 0. A hidden panel also
-                        // passes 0.
-                        osszeg = int.Parse(((TextBox)SzamolFhtControlNew.GetTextBoxDB).Text);
+                        // An amount with decimals (such as the default amount filled in above) is
+                        // rounded to whole forints. If parsing fails, an error label is shown and
+                        // the exception is passed on, so SaveEloirasAndPugy below does not run. A
+                        // hidden panel passes 0.
+                        osszeg = (int)decimal.Round(decimal.Parse(((TextBox)SzamolFhtControlNew.GetTextBoxDB).Text));
                     }
                     catch (Exception ex)
                     {
                         MyMasterPage.MyMasterPage.SetExceptionLabel(ex, "Az összeg kitöltése kötelező!");
+                        throw;
                     }
 
                 }
