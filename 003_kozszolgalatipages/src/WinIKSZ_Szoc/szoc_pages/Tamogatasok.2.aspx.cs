@@ -355,13 +355,13 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     @"SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg]   WHERE MEGNEVEZES IN ('szülő', 'örökbefogadó szülő', 'mostohaszülő', 'nevelőszülő', 'gyermek', 'örökbefogadott gyermek', 'mostoha gyermek', 'nevelt gyermek', 'unoka', 'házastárs/élettárs', 'egyéb') ", "RokoniAgID", PanelAdatok);
 
             // The three carer relationship lists offer only kinship rows that have a
-            // PTellKodIDGYOD code. All three are set up on the one PopupGYODRokoniAg with the same
-            // trigger button.
-            PopupGYODRokoniAg.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg, "SzeRokoniAg", InputDropDownRokoniAg1ID,
+            // PTellKodIDGYOD code. Each has its own trigger button and its own popup, since a
+            // popup fills only the list it was set up with last.
+            PopupGYODRokoniAg.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg1, "SzeRokoniAg", InputDropDownRokoniAg1ID,
                 @"SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg] WHERE PTellKodIDGYOD IS NOT NULL ", "RokoniAg1ID", PanelAdatok);
-            PopupGYODRokoniAg.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg, "SzeRokoniAg", InputDropDownRokoniAg2ID,
+            PopupGYODRokoniAg2.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg2, "SzeRokoniAg", InputDropDownRokoniAg2ID,
                  @"SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg] WHERE PTellKodIDGYOD IS NOT NULL", "RokoniAg2ID", PanelAdatok);
-            PopupGYODRokoniAg.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg, "SzeRokoniAg", InputDropDownRokoniAg3ID,
+            PopupGYODRokoniAg3.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg3, "SzeRokoniAg", InputDropDownRokoniAg3ID,
                 @"SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg] WHERE PTellKodIDGYOD IS NOT NULL", "RokoniAg3ID", PanelAdatok);
 
 

@@ -222,6 +222,8 @@
                 <uc:Popup ID="PopupUgyintezo" runat="server" />
                 <uc:Popup ID="PopupAPDRokoniAg" runat="server" />
                 <uc:Popup ID="PopupGYODRokoniAg" runat="server" />
+                <uc:Popup ID="PopupGYODRokoniAg2" runat="server" />
+                <uc:Popup ID="PopupGYODRokoniAg3" runat="server" />
                 <uc:Popup ID="PopupEllatasJogcim" runat="server" />
                 <uc:Popup ID="PopupApolt" runat="server" />
                 <uc:Popup ID="PopupFelUgyfel" runat="server" />

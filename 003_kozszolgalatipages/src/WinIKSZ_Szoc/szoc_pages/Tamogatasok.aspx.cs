@@ -243,6 +243,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
         protected global::kozszolgalati.pages.UserControls.Popup PopupUgyintezo;
         protected global::kozszolgalati.pages.UserControls.Popup PopupAPDRokoniAg;
         protected global::kozszolgalati.pages.UserControls.Popup PopupGYODRokoniAg;
+        protected global::kozszolgalati.pages.UserControls.Popup PopupGYODRokoniAg2;
+        protected global::kozszolgalati.pages.UserControls.Popup PopupGYODRokoniAg3;
         protected global::kozszolgalati.pages.UserControls.Popup PopupEllatasJogcim;
         protected global::kozszolgalati.pages.UserControls.Popup PopupApolt;
         protected global::kozszolgalati.pages.UserControls.Popup PopupFelUgyfel;
