@@ -271,8 +271,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
         private void TabContainer2_ActiveTabChanged(object sender, EventArgs e)
         {
             // A new record's schedule and first payment are saved only when the schedule tab opens
-            // and the record has an application or is form 2210 or 2211. A non-numeric requested
-            // amount throws in int.Parse.
+            // and the record has an application or is form 2210 or 2211. A requested amount with
+            // decimals is rounded to whole forints; text that is no number adds no schedule row.
             if (TabContainer2.ActiveTab.ID.Equals("TabPanelTempControlEllEloiras") && MyMasterControl.getSelectedID() == null && (TextBoxInPairsKerelem.TextId.Length > 0 || new String[] { "2210", "2211" }.Contains(EllatasJogcim1.getEllFormaID())))
             {
                 using (SqlConnection con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
@@ -281,7 +281,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     {
                         con.Open();
                     }
-                    this.SaveEloirasAndPugy(con, (this.TextBoxDBKerelemosszeg.Text.Length > 0) ? int.Parse(this.TextBoxDBKerelemosszeg.Text) : 0);
+                    decimal kerelemosszeg = 0;
+                    if (this.TextBoxDBKerelemosszeg.Text.Length == 0 || decimal.TryParse(this.TextBoxDBKerelemosszeg.Text, out kerelemosszeg))
+                    {
+                        this.SaveEloirasAndPugy(con, (int)Decimal.Round(kerelemosszeg));
+                    }
                     // Forms 2116 and 2200 also get a parameter row keyed to the 1st of the
                     // disbursement month. The date must hold at least "yyyy.MM".
                     if (new String[] { "2116", "2200" }.Contains(EllatasJogcim1.getEllFormaID()) && InputDateFolyositasDatum.GetTextBoxDB.Text.Length > 7)
