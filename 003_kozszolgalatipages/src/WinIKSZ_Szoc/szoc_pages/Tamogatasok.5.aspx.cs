@@ -465,9 +465,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             {
                 BrowseControlPenzOsszeg.setBrowseMode(sender, PanelAdatok, MyMasterControl.getPanelBTN(), WinIKSZ.Img_CALC, true);
                 string resultSessionForm = "";
-                // resultSessionForm is filled only when GetJovSzamolas is 0. Otherwise it stays
+                // resultSessionForm is filled only when GetJovSzamolas is 1. Otherwise it stays
                 // empty, and the session lookup below runs with the empty key.
-                if (new GetEllatasParams(EllatasJogcim1.getEllFormaID()).GetJovSzamolas == 0)
+                if (new GetEllatasParams(EllatasJogcim1.getEllFormaID()).GetJovSzamolas == 1)
                 {
                     if (Kerelem.EllFormaIDWithLft.Contains(EllatasJogcim1.getEllFormaID()))
                     {
