@@ -326,10 +326,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
                 KgyPlus();
                 ellatasValt(con);
-                // IndexOf(...) > 0 requires the text to appear after the first character. A title
-                // that starts with "Rendszeres" does not match.
+                // IndexOf(...) >= 0 matches the text anywhere in the title, including at its
+                // start.
                 if (((TextBox)InputDateMegszunesDatuma.GetTextBoxDB).Text.Length == 0 && (EllatasJogcim1.getJogcimDropDown().SelectedItem != null &&
-                    (EllatasJogcim1.getJogcimDropDown().SelectedItem.Text.IndexOf("Rendszeres") > 0 || EllatasJogcim1.getJogcimDropDown().SelectedItem.Text.IndexOf("Egyéb gyakoriságú") > 0)))
+                    (EllatasJogcim1.getJogcimDropDown().SelectedItem.Text.IndexOf("Rendszeres") >= 0 || EllatasJogcim1.getJogcimDropDown().SelectedItem.Text.IndexOf("Egyéb gyakoriságú") >= 0)))
                 {
                     setLejarat(con, true);
                     if (new string[] { "2210" }.Contains(EllatasJogcim1.getEllFormaID()))
