@@ -318,15 +318,15 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
             q = "SELECT Szuneteltetheto FROM EllForma WHERE EllFormaID = {0}";
             bool bSzunet = DBFuncs.getValueFromSqlCon<bool>(con, string.Format(q, ToSqlId(ellforma)), null, "Szuneteltetheto");
-            // Compares with == so that a null type does not throw here. The type.Equals calls
-            // below still need a non-null Folyositas value.
+            // Compares with == so that a null type does not throw here. The checks below compare
+            // from the literal side, so a null Folyositas value matches neither type.
             bSzunet = bSzunet && type == "R";
 
             this.TabPanelTempControlEllSzunet.Enabled = bSzunet;
 
             // Type "E" hides every termination field and disables both the review tab and the
             // suspension tab.
-            if (type.Equals("E"))
+            if ("E".Equals(type))
             {
                 this.LabelMegszuntetes.Visible = false;
                 this.InputDateMegszunesDatuma.Visible = false;
@@ -346,7 +346,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 this.TabPanelTempControlEllFelulvizsgalat.Enabled =
                 this.TabPanelTempControlEllSzunet.Enabled = false;
             }
-            else if (type.Equals("R"))
+            else if ("R".Equals(type))
             {
                 this.LabelMegszuntetes.Visible = true;
                 this.InputDateMegszunesDatuma.Visible = true;
@@ -411,7 +411,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 // Cell 2 becomes a link back to this page with the admission ID added to the query
                 // string. The current URL must already contain a query string, because the link
                 // starts with "&".
-                e.Row.Cells[2].Text = "<a href='" + this.Page.Request.Url.ToString() + "&penzugyadatokFelvID=" +
+                e.Row.Cells[2].Text = "<a href='" + System.Web.HttpUtility.HtmlEncode(this.Page.Request.Url.ToString()) + "&penzugyadatokFelvID=" +
                     DataBinder.Eval(e.Row.DataItem, "FelvetelID").ToString() + "'><img src='../../../images_elemek/money_papir_png_32x20.png' title='Pénzügyi adatok megtekintése' /> </a> ";
             }
         }
