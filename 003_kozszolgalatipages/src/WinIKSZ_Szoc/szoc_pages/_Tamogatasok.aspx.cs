@@ -269,13 +269,14 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 }
                 catch (Exception ex)
                 {
-                    // Errors surface only for admin users; for everyone else the save fails with
-                    // no message.
+                    // Admin users get the exception rethrown here; for everyone else it is
+                    // rethrown below with its original stack trace.
                     if (Szoc.WinIKSZ.IsAdminStatic(GridViewData.Page))
                     {
                         // Rethrowing with "throw ex" resets the stack trace to this line.
                         throw ex;
                     }
+                    throw;
                 }
             }
         }
