@@ -78,6 +78,7 @@ namespace kozszolgalati.pages.WinIKSZ_kodtar
         private void OnJarasSelect(object sender, EventArgs e)
         {
             ViewState["SzervezetID"] = DDLSelectJaras.Value.Equals(string.Empty) ? 0.ToString() : DDLSelectJaras.Value;
+            SzukitoControlMaster.DsMaster.SelectParameters["MYID"].DefaultValue = ViewState["SzervezetID"].ToString();
         }
         private void OnDelete(object sender, ImageClickEventArgs e)
         {
