@@ -574,6 +574,7 @@ end
     from EllRSZSUgyfelParam
     where 
       EllRSZSUgyfelParam.FelvetelID = F.FelvetelID
+      and EllRSZSUgyfelParam.UgyfelID = F.UgyfelID 
     order by  
       EllRSZSUgyfelParam.EloirasDatum desc
   ) ,  ''
