@@ -32,6 +32,7 @@ namespace kozszolgalati.pages.admin
         private void BTNPingAsk_Click(object sender, EventArgs e)
         {
             SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder(Fuggvenyek.ConnS_Func_Ret());
+            csb.InitialCatalog = JavaWSDB;
 
             using (SqlConnection con = new SqlConnection(csb.ToString()))
             {
