@@ -487,9 +487,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         private void datasourceCharge(SqlConnection con,String ellforma,String ModulID,String DBTipus) 
         {
             String where = "";
-            // A list of one character (a single-digit ID) adds no filter, because only lengths
-            // above 1 are used.
-            if (ellforma.Length > 1)
+            // An empty list adds no filter, because only lengths above 0 are used.
+            if (ellforma.Length > 0)
             {
                 where = string.Format(" AND EllFormaID IN ({0})", string.Join(",", (ellforma).TrimStart(',').Split(',').Select(SqlLiteral)));
             }
