@@ -558,11 +558,11 @@ namespace kozszolgalati.pages.iratminta
             else
             {
                 if (!Directory.Exists(Path.GetDirectoryName(filenamePath))) {Directory.CreateDirectory(Path.GetDirectoryName(filenamePath));}
-                File.WriteAllText(filenamePath,
+                StringFunctions.SaveCorrectFile(filenamePath,
                     DBFuncs.getValueFromSqlCon<string>(
                         new SqlConnection(SDIratmintak.ConnectionString),
                         string.Format(SQL_IRATSELECT, GVIratminta.SelectedValue), null, "iratminta", false),
-                    System.Text.Encoding.ASCII);
+                    Fuggvenyek.Constants.CodePage.windows_1250);
                 if (File.Exists(filenamePath)) {ClearDBContent(Page, GVIratminta.SelectedValue.ToString());}
 
                 csere = IratmintaValtozoCsere.IratmintaValtozoCsereAndOpenFileStatic(Page, int.Parse(GVIratminta.SelectedValue.ToString()),
