@@ -785,9 +785,9 @@ namespace kozszolgalati.pages.iratminta
                 replaceBlokkValtozokRecursive(Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(conns, string.Format(ResourceReader.read("JegyzoiGyam", "GYAM_EGYEBSZEMELYEK"), IntezkedesID)), "&EGYEB_RESZTVEVOK:", "&EGYEB_RESZTVEVOK_VEGE");
             }
 
-            // Gated on kerelemid, but the query is formatted with IntezkedesID.
+            // Gated on kerelemid, and the query is formatted with kerelemid.
             if (modul == (int)IratmintaModulok.JEGYZOIGYAM &&  kerelemid != 0)
-                replaceBlokkValtozokRecursive(Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(conns, string.Format(ResourceReader.read("JegyzoiGyam", "GYAM_KEPVISELOK_KEZD"), IntezkedesID)), "&GYAMUGY_KEPVISELOK:", "&GYAMUGY_KEPVISELOK_VEGE");
+                replaceBlokkValtozokRecursive(Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(conns, string.Format(ResourceReader.read("JegyzoiGyam", "GYAM_KEPVISELOK_KEZD"), kerelemid)), "&GYAMUGY_KEPVISELOK:", "&GYAMUGY_KEPVISELOK_VEGE");
 
             fillCommonBlokkValtozok();
 
