@@ -225,7 +225,10 @@ namespace kozszolgalati.Classes
             }
             else if (C is kozszolgalati.pages.WinIKSZ_Szoc.UserControls.classes.InterfaceBrowse)
             {
-                ((InterfaceBrowse)C).myInit(con, page.getDBTipus().ToString(), page.getModulID().ToString(), null, null, false);
+                if (page != null)
+                {
+                    ((InterfaceBrowse)C).myInit(con, page.getDBTipus().ToString(), page.getModulID().ToString(), null, null, false);
+                }
             }
             else if (C is IInputPairsControl)
             {
