@@ -204,6 +204,14 @@ namespace kozszolgalati.Classes
                 {
                     excelEP.PasteDate(rowcount, item, (DateTime)row[item]);
                 }
+                else if (tb.Columns[item].DataType == typeof(double) || tb.Columns[item].DataType == typeof(float) || tb.Columns[item].DataType == typeof(short))
+                {
+                    excelEP.PasteNumber(rowcount, item, Convert.ToDouble(row[item]));
+                }
+                else
+                {
+                    excelEP.PasteText(rowcount, item, row[item].ToString());
+                }
             }
             rowcount++;
         }
