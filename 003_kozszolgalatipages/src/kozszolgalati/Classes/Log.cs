@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Security;
 using System.Web;
 using kozszolgalati.pages;
 using kozszolgalati.pages.reg;
@@ -177,7 +178,7 @@ namespace kozszolgalati.Classes
                         // Old decimal values are compared as double text, so 12.50 reads "12.5".
                         // New values are not converted, which means an unchanged decimal can still
                         // be logged as an update.
-                        if (OldParams.Table.Columns[item.FieldName].DataType == typeof(decimal))
+                        if (OldParams.Table.Columns[item.FieldName].DataType == typeof(decimal) && OldParams[item.FieldName] != DBNull.Value)
                         {
                             OldValue = Convert.ToDouble(OldParams[item.FieldName]).ToString();
                         }
@@ -345,7 +346,7 @@ namespace kozszolgalati.Classes
                                 // Booleans become "igen" or "nem", and dates and decimals are
                                 // normalised. This is done identically for old and new values so
                                 // that unchanged fields compare equal.
-                                if (newRow.Table.Columns[item.FieldName].DataType == typeof(bool))
+                                if (newRow.Table.Columns[item.FieldName].DataType == typeof(bool) && newRow[item.FieldName] != DBNull.Value)
                                 {
                                     NewValue = Convert.ToBoolean(newRow[item.FieldName]) ? "igen" : "nem";
                                 }
@@ -365,7 +366,7 @@ namespace kozszolgalati.Classes
                         {
                             if (oldRow.Table.Columns.Contains(item.FieldName))
                             {
-                                if (oldRow.Table.Columns[item.FieldName].DataType == typeof(bool))
+                                if (oldRow.Table.Columns[item.FieldName].DataType == typeof(bool) && oldRow[item.FieldName] != DBNull.Value)
                                 {
                                     OldValue = Convert.ToBoolean(oldRow[item.FieldName]) ? "igen" : "nem";
                                 }
@@ -424,12 +425,12 @@ namespace kozszolgalati.Classes
         }
 
         /// <summary>
-        /// Values and captions are concatenated without escaping, and the field name is used as the
-        /// element name.
+        /// Values are escaped; captions are concatenated without escaping, and the field name is used
+        /// as the element name.
         /// </summary>
         private static string GetLogXML(string fieldName, string fieldCaption, string oldValue, string newValue)
         {
-            return "<" + fieldName + "><caption>" + fieldCaption + "</caption><oldValue>" + oldValue + "</oldValue><newValue>" + newValue + "</newValue></" + fieldName + ">";
+            return "<" + fieldName + "><caption>" + fieldCaption + "</caption><oldValue>" + SecurityElement.Escape(oldValue) + "</oldValue><newValue>" + SecurityElement.Escape(newValue) + "</newValue></" + fieldName + ">";
         }
 
         public class LogFieldModel
