@@ -18,7 +18,8 @@ namespace kozszolgalati
 		{
 			try
 			{
-				Membership.CreateUser("admin", "<ADMIN_PASSWORD>", "admin@mail.example");
+				// The first administrator's password is the installation's setting (web.config appSettings).
+				Membership.CreateUser("admin", System.Configuration.ConfigurationManager.AppSettings["NewAdminPassword"], "admin@mail.example");
 				Roles.Providers["SqlRoleManager"].AddUsersToRoles(new string[] { "admin" }, new string[] { "Admin" });
 				Label1.Text = "Az Admin létrehozása OK!";
 			}
