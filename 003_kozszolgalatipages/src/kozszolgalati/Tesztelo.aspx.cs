@@ -115,15 +115,16 @@ namespace kozszolgalati
                              new System.Security.Cryptography.X509Certificates.X509CertificateCollection(certArray);
 
             System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(4242);
+            listener.Start();
             System.Net.Sockets.TcpClient c = listener.AcceptTcpClient();
 
 
             System.Net.Security.SslStream sslStream = new System.Net.Security.SslStream(c.GetStream());
-            // The certificate collection is offered as the client certificate. The final false
-            // skips the revocation check.
+            // The certificate collection is offered as the client certificate. The final true
+            // enables the revocation check.
             sslStream.AuthenticateAsClient(
-               "https://v1.query.service.example",
-               coll, System.Security.Authentication.SslProtocols.Default, false);
+               "v1.query.service.example",
+               coll, System.Security.Authentication.SslProtocols.Default, true);
 
             throw new Exception();
         }
