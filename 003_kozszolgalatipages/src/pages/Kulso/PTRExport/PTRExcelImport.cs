@@ -141,7 +141,7 @@ namespace pages.Kulso.PTRExport
                 // including one with an empty status, is counted as an error.
                 if (MyExcel.getCell(Cursor, colStatusz2).StartsWith(OK_STATUSZ))
                 {
-                    string taj = MyExcel.getCell(Cursor, 0).Trim().Replace('-', ' ');
+                    string taj = MyExcel.getCell(Cursor, 0).Trim().Replace("-", "");
                     try
                     {
                         // Accepted rows whose TAJ does not parse as an int are skipped without
