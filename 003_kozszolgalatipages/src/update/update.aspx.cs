@@ -199,6 +199,9 @@ namespace kozszolgalati.pages.update
             } catch (Exception ex)
             {
                 String tt = ex.ToString();
+                Error.Text = ex.Message;
+                Error.Visible = true;
+                return;
             }
 
             if (lsql.Count > 0)
@@ -290,10 +293,9 @@ namespace kozszolgalati.pages.update
             {
                 throw new Exception("Hibás jelszó");
             }
-            System.IO.File.Delete(this.Page.Request.PhysicalApplicationPath + "pages\\update\\" + UpdFile.Text);
-             
             if (FileUpLoad1.HasFile)
             {
+                System.IO.File.Delete(this.Page.Request.PhysicalApplicationPath + "pages\\update\\" + UpdFile.Text);
                 string filename = this.Page.Request.PhysicalApplicationPath + "pages\\update\\" + UpdFile.Text;
                 FileUpLoad1.SaveAs(filename);
             }
@@ -397,9 +399,13 @@ namespace kozszolgalati.pages.update
             char[] charsToTrim = { ' ', '\t' };
             try
             {
-                for (int i = 0; i < lscript.Count; i++)
+                for (int i = 0; i <= lscript.Count; i++)
                 {
-                    if (lscript[i].Trim(charsToTrim).Equals("GO"))
+                    if (i == lscript.Count && buffer.Trim().Length == 0)
+                    {
+                        break;
+                    }
+                    if (i == lscript.Count || lscript[i].Trim(charsToTrim).Equals("GO"))
                     {
                         var con = new SqlConnection(conns);
                         con.Open();
