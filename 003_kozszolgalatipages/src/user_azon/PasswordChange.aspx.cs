@@ -160,6 +160,7 @@ namespace kozszolgalati.pages.user_azon
             {
               string results = UsersAndPermissions.modifyAspUser(this.Page, scon, user_name, newpassword, user_name + "@users.example", false, null);
               oneSuccess = results.IndexOf("successfully") > 0;
+              result = oneSuccess;
             }
             if (result)
             {
