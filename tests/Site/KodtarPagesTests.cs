@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Reflection;
+using System.Web;
+using System.Web.SessionState;
 using System.Web.UI.WebControls;
 using BelneDex;
 using kozszolgalati.pages.WinIKSZ_Szoc.kodtarak;
@@ -9,8 +12,8 @@ namespace Enterprise.Tests.Site
 {
     /// <summary>
     /// The steps of the social code table pages that run before any query: the housing support calculator's
-    /// answer to a formula parameter that is no number, and the benefit type list's calculation options taken
-    /// from the selected benefit type.
+    /// answer to a formula parameter that is no number, the benefit type list's calculation options taken
+    /// from the selected benefit type, and the legal person's default-organisation flag.
     /// </summary>
     public class KodtarPagesTests
     {
@@ -82,6 +85,30 @@ namespace Enterprise.Tests.Site
 
             Assert.Equal("0", jov.SelectedValue);
             Assert.Equal("3", tip.SelectedValue);
+        }
+
+        /// <summary>Unticking the default-organisation box of module 17's default record clears that module's bit, and only it.</summary>
+        [Fact]
+        public void UntickingTheDefaultBoxClearsTheModulesBit()
+        {
+            // Under Mono a Page made inside a request reads the site's configuration, so it is made first.
+            var page = Page<JogiSzemely>(typeof(TextBoxDB), typeof(GraphicalCheckBox));
+            Get<TextBoxDB>(page, "TextBoxDBDefaultJSZ").Text = (65536 + 1).ToString();
+            var ctx = new HttpContext(new HttpRequest("JogiSzemely.aspx", "http://localhost/JogiSzemely.aspx", ""), new HttpResponse(new StringWriter()));
+            SessionStateUtility.AddHttpSessionStateToContext(ctx, new HttpSessionStateContainer("teszt", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            ctx.Session["ModulID"] = "17";
+            HttpContext.Current = ctx;
+            try
+            {
+                typeof(JogiSzemely).GetMethod("saveDefSzerv", Any).Invoke(page, new object[] { null, "5" });
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+
+            Assert.Equal("1", Get<TextBoxDB>(page, "TextBoxDBDefaultJSZ").Text);
         }
     }
 }
