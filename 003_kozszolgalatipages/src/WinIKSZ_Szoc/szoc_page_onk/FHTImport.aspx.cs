@@ -960,7 +960,7 @@ commit tran;   END ";
                         else
                         {
                             value = MyExcel.getCell(RowXLS, i).TrimStart(' ').TrimEnd(' ');
-                            if (!superField[i, 2].Contains("D") && (value.Contains(".") || value.Contains(",")))
+                            if (!superField[i, 2].Contains("D") && !superField[i, 2].Equals(string.Empty) && (value.Contains(".") || value.Contains(",")))
                             {
                                 value = value.Replace(".", "").Replace(",", "").Replace(" ", "");
                             }
