@@ -279,7 +279,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc
                 }
 
                 //Penzügyi adatok A FelvetelID-vel paraméterezve!
-                e.Row.Cells[2].Text = "<a href='" + HttpUtility.HtmlAttributeEncode(this.Page.Request.Url.ToString() + "&penzugyadatokFelvID=" + DataBinder.Eval(e.Row.DataItem, "FelvetelID").ToString()) + "'>"
+                var penzugyQuery = HttpUtility.ParseQueryString(this.Page.Request.Url.Query);
+                penzugyQuery["penzugyadatokFelvID"] = DataBinder.Eval(e.Row.DataItem, "FelvetelID").ToString();
+                e.Row.Cells[2].Text = "<a href='" + HttpUtility.HtmlAttributeEncode(this.Page.Request.Url.GetLeftPart(UriPartial.Path) + "?" + penzugyQuery.ToString()) + "'>"
                             +"<img src='../../../images_elemek/money_papir_png_32x20.png' title='Pénzügyi adatok megtekintése' /> </a> ";
  
             }
