@@ -213,7 +213,7 @@ namespace kozszolgalati.pages.Common
 
         /// <summary>
         /// Adds a tooltip for each status colour and replaces cell 2 with a link to the financial
-        /// data. The link appends penzugyadatokFelvID to the current URL.
+        /// data. The link sets penzugyadatokFelvID in the current URL's query.
         /// </summary>
         protected void GridViewData_RowDataBound(object sender, GridViewRowEventArgs e)
         {
@@ -241,8 +241,10 @@ namespace kozszolgalati.pages.Common
 
                 // Cell 2 is replaced by a fixed index, unlike the URL column, which is found by
                 // name. The whole href is attribute-encoded.
-                e.Row.Cells[2].Text = "<a href='" + HttpUtility.HtmlAttributeEncode(this.Page.Request.Url.ToString() +
-                    "&penzugyadatokFelvID=" + DataBinder.Eval(e.Row.DataItem, "FelvetelID").ToString()) + "'><img src='../../../images_elemek/money_papir_png_32x20.png' title='Pénzügyi adatok megtekintése' /> </a> ";
+                var penzugyQuery = HttpUtility.ParseQueryString(this.Page.Request.Url.Query);
+                penzugyQuery["penzugyadatokFelvID"] = DataBinder.Eval(e.Row.DataItem, "FelvetelID").ToString();
+                e.Row.Cells[2].Text = "<a href='" + HttpUtility.HtmlAttributeEncode(this.Page.Request.Url.GetLeftPart(UriPartial.Path) + "?" +
+                    penzugyQuery.ToString()) + "'><img src='../../../images_elemek/money_papir_png_32x20.png' title='Pénzügyi adatok megtekintése' /> </a> ";
 
             }
         }
