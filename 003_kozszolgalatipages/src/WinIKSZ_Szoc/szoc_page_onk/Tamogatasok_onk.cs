@@ -237,7 +237,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                                                          + "WHEN LEN(REPLACE(Bankszamlaszam,'-',''))<25 "
                                                          + "THEN SUBSTRING(REPLACE(Bankszamlaszam,'-',''),1,8)+'-'+SUBSTRING(REPLACE(Bankszamlaszam,'-',''),9,8)+'-'+SUBSTRING(REPLACE(Bankszamlaszam,'-',''),17,8) "
                                                          + "ELSE Bankszamlaszam END "
-                                                        + "FROM EllKerelem WHERE KerelemID = {0}", TextBoxInPairsKerelem.TextId);
+                                                        + "FROM EllKerelem WHERE KerelemID = {0}", long.Parse(TextBoxInPairsKerelem.TextId));
 
                             DataRowCollection rows = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql, allrows: true);
 
