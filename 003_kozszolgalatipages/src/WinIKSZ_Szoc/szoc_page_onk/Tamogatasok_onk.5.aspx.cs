@@ -324,7 +324,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
 
         private void GetUgyfelTorzslap()
         {
-            if (TextBoxInPairsUgyfelID.TextId != string.Empty)
+            if (TextBoxInPairsApolt_ID.TextId != string.Empty)
             {
                 SqlCommand com = new SqlCommand();
 
@@ -338,7 +338,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
 
             else
             {
-                MyMasterPage.setLBLMessage("Nincs kiválasztva ellátásban részesülő !", false);
+                MyMasterPage.setLBLMessage("Nincs kiválasztva ápolt személy!", false);
             }
         }
 
@@ -544,7 +544,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                               where x.Field<decimal>("Fogyegyseg") != 0 || x.Field<int?>("RokoniagID") != null
                               select x);
                     
-                    if (t1 != null)
+                    if (t1.Any())
                     {
                         tempTableHaztartas = t1.CopyToDataTable();
                         for (int i = 0; i < tempTableHaztartas.Rows.Count; i++)
