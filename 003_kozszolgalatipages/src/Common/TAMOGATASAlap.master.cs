@@ -1354,7 +1354,9 @@ namespace kozszolgalati.pages.Common
                 {
                     if (!con.State.Equals(ConnectionState.Open))
                         con.Open();
-                    SaveEloirasAndPugy(con, TextBoxDBKerelemosszeg.Text.Length > 0 ? int.Parse(TextBoxDBKerelemosszeg.Text) : 0);
+                    decimal kerelemosszeg = 0;
+                    if (TextBoxDBKerelemosszeg.Text.Length == 0 || decimal.TryParse(TextBoxDBKerelemosszeg.Text, out kerelemosszeg))
+                        SaveEloirasAndPugy(con, (int)decimal.Round(kerelemosszeg));
                 }
             }
         }
