@@ -307,12 +307,12 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             this.PopupGondoz2.ButtonOK.Click += ButtonGondoz2_Click;
             this.PopupGondoz3.myInit(BrowseButtonGondoz3, "SzeUgyfel", TextBoxInPairsGondoz3_ID, "u.Ugyfelid", new System.Web.UI.WebControls.Panel[] { this.PanelAdatok, this.MyMasterControl.getPanelBTN() });
             this.PopupGondoz3.ButtonOK.Click += ButtonGondoz3_Click;
-            // All three carer relation pickers register through PopupGYODRokoniAg and the same
-            // browse button. They differ only in the target dropdown and field name.
+            // Each carer relation picker has its own browse button and its own popup, since a
+            // popup fills only the list it was set up with last.
             this.PopupAPDRokoniAg.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg, "SzeRokoniAg", InputDropDownRokoniAgID, "SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg]   WHERE MEGNEVEZES IN ('szülő', 'örökbefogadó szülő', 'mostohaszülő', 'nevelőszülő', 'gyermek', 'örökbefogadott gyermek', 'mostoha gyermek', 'nevelt gyermek', 'unoka', 'házastárs/élettárs', 'egyéb')", "RokoniAgID", new System.Web.UI.WebControls.Panel[] { this.PanelAdatok });
-            this.PopupGYODRokoniAg.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg, "SzeRokoniAg", InputDropDownRokoniAg1ID, "SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg] WHERE PTellKodIDGYOD IS NOT NULL", "RokoniAg1ID", new System.Web.UI.WebControls.Panel[] { this.PanelAdatok });
-            this.PopupGYODRokoniAg.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg, "SzeRokoniAg", InputDropDownRokoniAg2ID, "SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg] WHERE PTellKodIDGYOD IS NOT NULL", "RokoniAg2ID", new System.Web.UI.WebControls.Panel[] { this.PanelAdatok });
-            this.PopupGYODRokoniAg.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg, "SzeRokoniAg", InputDropDownRokoniAg3ID, "SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg] WHERE PTellKodIDGYOD IS NOT NULL", "RokoniAg3ID", new System.Web.UI.WebControls.Panel[] { this.PanelAdatok });
+            this.PopupGYODRokoniAg.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg1, "SzeRokoniAg", InputDropDownRokoniAg1ID, "SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg] WHERE PTellKodIDGYOD IS NOT NULL", "RokoniAg1ID", new System.Web.UI.WebControls.Panel[] { this.PanelAdatok });
+            this.PopupGYODRokoniAg2.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg2, "SzeRokoniAg", InputDropDownRokoniAg2ID, "SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg] WHERE PTellKodIDGYOD IS NOT NULL", "RokoniAg2ID", new System.Web.UI.WebControls.Panel[] { this.PanelAdatok });
+            this.PopupGYODRokoniAg3.myInitD2<InputDropDownSimple>(BrowseButtonRokoniAg3, "SzeRokoniAg", InputDropDownRokoniAg3ID, "SELECT [ID], [MEGNEVEZES] FROM [SzeRokoniAg] WHERE PTellKodIDGYOD IS NOT NULL", "RokoniAg3ID", new System.Web.UI.WebControls.Panel[] { this.PanelAdatok });
             //gyod valasztása..
             this.PopupKepviseloKeres.myInit(InputPairsButtonKepviseloKeres.GetButton, "SzeUgyfel", InputPairsButtonKepviseloKeres.GetPairs, "U.Ugyfelid", new System.Web.UI.WebControls.Panel[] { this.PanelAdatok, this.MyMasterControl.getPanelBTN() });
             this.PopupHitelezo.myInit(AdossagRendezesMain.ButtonJogiSzemelyID.GetButton, "JogiSzemely", AdossagRendezesMain.ButtonJogiSzemelyID.GetPairs, "jsz.JogiSzemelyID", new System.Web.UI.WebControls.Panel[] { this.PanelAdatok, this.MyMasterControl.getPanelBTN() });

@@ -241,6 +241,8 @@
                 <uc:Popup ID="PopupElutOka" runat="server" />
                 <uc:Popup ID="PopupAPDRokoniAg" runat="server" />
                 <uc:Popup ID="PopupGYODRokoniAg" runat="server" />
+                <uc:Popup ID="PopupGYODRokoniAg2" runat="server" />
+                <uc:Popup ID="PopupGYODRokoniAg3" runat="server" />
                 <uc:Popup ID="PopupEllatasJogcim" runat="server" />
                 <uc:Popup ID="PopupHitelezo" runat="server" />
                 <uc:Popup ID="PopupGondoz1" runat="server" />

@@ -255,6 +255,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
         protected kozszolgalati.pages.UserControls.Popup PopupElutOka;
         protected kozszolgalati.pages.UserControls.Popup PopupAPDRokoniAg;
         protected kozszolgalati.pages.UserControls.Popup PopupGYODRokoniAg;
+        protected kozszolgalati.pages.UserControls.Popup PopupGYODRokoniAg2;
+        protected kozszolgalati.pages.UserControls.Popup PopupGYODRokoniAg3;
         protected kozszolgalati.pages.UserControls.Popup PopupEllatasJogcim;
         protected kozszolgalati.pages.UserControls.Popup PopupHitelezo;
         protected kozszolgalati.pages.UserControls.Popup PopupGondoz1;
