@@ -7,7 +7,8 @@ namespace Enterprise.Tests.Site
 {
     /// <summary>
     /// The application page (Kerelem) and the benefit page (Tamogatasok), each on the controls its pre-save
-    /// checks read (the site's own control markup and settings) under a master of the pages' master class
+    /// checks (and Kerelem's regularly paid amount handler) read (the site's own control markup
+    /// and settings) under a master of the pages' master class
     /// (WinIKSZ, its message label and message control only); the page's own check runs on the values of
     /// the query and answers its result and the master's message. The pages' Page_Load (which needs the
     /// database) is not wired.
@@ -77,6 +78,17 @@ namespace Enterprise.Tests.Site
                 "<uc:InputDate ID=\"InputDateKiadmanyozasdatuma\" runat=\"server\" /><uc:InputDate ID=\"InputDateGondozasHatarozatJogeros\" runat=\"server\" />\n" +
                 "<uc:TempControl ID=\"TempControlEllFelulvizsgalat\" runat=\"server\" /><uc:FelulvizsgFrame ID=\"FelulvizsgFrameBase\" runat=\"server\" />\n" +
                 "<asp:Literal ID=\"TesztEredmeny\" runat=\"server\" /></asp:Content>");
+            File.WriteAllText(Path.Combine(root, "KerelemRendszeres.aspx"),
+                "<%@ Page Language=\"C#\" MasterPageFile=\"~/Teszt.master\" AutoEventWireup=\"false\" Inherits=\"kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages.Kerelem\" %>\n" +
+                "<script runat=\"server\">protected override void OnPreRender(EventArgs e) {\n" +
+                "  base.OnPreRender(e);\n" +
+                "  ((TextBox)InputTextRendszPenzEll.GetTextBoxDB).Text = Request[\"rendszeres\"] ?? \"\";\n" +
+                "  string kimenet = \"ok\";\n" +
+                "  try { InputTextRendszPenzEll_TextChanged(InputTextRendszPenzEll, EventArgs.Empty); } catch (Exception ex) { kimenet = ex.GetType().Name; }\n" +
+                "  TesztEredmeny.Text = \"[\" + kimenet + \"]\";\n" +
+                "}</script>\n" +
+                "<asp:Content ContentPlaceHolderID=\"C\" runat=\"server\">\n" +
+                "<uc:InputText ID=\"InputTextRendszPenzEll\" runat=\"server\" /><asp:Literal ID=\"TesztEredmeny\" runat=\"server\" /></asp:Content>");
             Host = new SiteHost(root);
         }
 
@@ -147,6 +159,13 @@ namespace Enterprise.Tests.Site
         public void NoReviewIsLaterThanTheNextReviewDate(string sorok, string expected)
         {
             Assert.Contains(expected, m_Site.Get("Tamogatasok.aspx", "kov=2024.04.30&sorok=" + sorok));
+        }
+
+        /// <summary>Kerelem: clearing the regularly paid amount counts as none and leaves the page working.</summary>
+        [Fact]
+        public void AClearedRegularlyPaidAmountCountsAsNone()
+        {
+            Assert.Contains("[ok]", m_Site.Get("KerelemRendszeres.aspx", "rendszeres="));
         }
     }
 }
