@@ -6,9 +6,9 @@ using Xunit;
 namespace Enterprise.Tests.Site
 {
     /// <summary>
-    /// The application page (Kerelem) and the benefit page (Tamogatasok), each on the controls its pre-save
-    /// checks (and Kerelem's regularly paid amount handler) read (the site's own control markup
-    /// and settings) under a master of the pages' master class
+    /// The application page (Kerelem), the benefit page (Tamogatasok) and the deductions page (Levonasok), each
+    /// on the controls its pre-save checks (and Kerelem's regularly paid amount handler) read (the site's own
+    /// control markup and settings) under a master of the pages' master class
     /// (WinIKSZ, its message label and message control only); the page's own check runs on the values of
     /// the query and answers its result and the master's message. The pages' Page_Load (which needs the
     /// database) is not wired.
@@ -89,6 +89,22 @@ namespace Enterprise.Tests.Site
                 "}</script>\n" +
                 "<asp:Content ContentPlaceHolderID=\"C\" runat=\"server\">\n" +
                 "<uc:InputText ID=\"InputTextRendszPenzEll\" runat=\"server\" /><asp:Literal ID=\"TesztEredmeny\" runat=\"server\" /></asp:Content>");
+            File.WriteAllText(Path.Combine(root, "Levonasok.aspx"),
+                "<%@ Page Language=\"C#\" MasterPageFile=\"~/Teszt.master\" AutoEventWireup=\"false\" Inherits=\"kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages.Levonasok\" %>\n" +
+                "<script runat=\"server\">protected override void OnPreRender(EventArgs e) {\n" +
+                "  base.OnPreRender(e);\n" +
+                "  TextBoxDBOsszeg.Text = \"1000\";\n" +
+                "  TextBoxDBLevonasKezdete.Text = Request[\"kezdete\"] ?? \"\";\n" +
+                "  TextBoxDBLevonasVege.Text = Request[\"vege\"] ?? \"\";\n" +
+                "  string kimenet;\n" +
+                "  try { kimenet = checkLevonas().ToString(); } catch (Exception ex) { kimenet = ex.GetType().Name; }\n" +
+                "  TesztEredmeny.Text = \"[\" + kimenet + \"|\" + ((BaseValidator)MessageControlLevonasVege.FindControl(\"CompareValidatorMessage\")).ErrorMessage + \"]\";\n" +
+                "}</script>\n" +
+                "<asp:Content ContentPlaceHolderID=\"C\" runat=\"server\">\n" +
+                "<BelneDex:TextBoxDB ID=\"TextBoxDBOsszeg\" runat=\"server\" /><BelneDex:TextBoxDB ID=\"TextBoxDBSzazalek\" runat=\"server\" />\n" +
+                "<BelneDex:TextBoxInPairs ID=\"TextBoxInPairsCelUgyfelID\" runat=\"server\" /><BelneDex:TextBoxInPairs ID=\"TextBoxInPairsCelJogiSzemelyID\" runat=\"server\" />\n" +
+                "<BelneDex:TextBoxDB ID=\"TextBoxDBLevonasKezdete\" runat=\"server\" /><BelneDex:TextBoxDB ID=\"TextBoxDBLevonasVege\" runat=\"server\" />\n" +
+                "<uc:MessageControl ID=\"MessageControlLevonasVege\" runat=\"server\" /><asp:Literal ID=\"TesztEredmeny\" runat=\"server\" /></asp:Content>");
             Host = new SiteHost(root);
         }
 
@@ -166,6 +182,14 @@ namespace Enterprise.Tests.Site
         public void AClearedRegularlyPaidAmountCountsAsNone()
         {
             Assert.Contains("[ok]", m_Site.Get("KerelemRendszeres.aspx", "rendszeres="));
+        }
+
+        /// <summary>Levonasok.checkLevonas: an end date with an empty start date is refused with a message.</summary>
+        [Fact]
+        public void AnEndDateWithoutAStartDateIsRefusedWithAMessage()
+        {
+            Assert.Contains("[False|A 'Levonás kezdete' és a 'Levonás vége' mezőkben érvényes dátumot kell megadni]",
+                m_Site.Get("Levonasok.aspx", "kezdete=&vege=2024.03.01"));
         }
     }
 }
