@@ -61,17 +61,19 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
             // Ellátás Formák
             string[] permitEllformaIDs = null;
-            // If reading the permission settings throws, the exception is swallowed, so the IDs
-            // stay null and onlyOwnEllatas stays false, and no benefit-type or officer filter is
-            // added below.
+            // Settings not stored yet for the module (a first visit) are read from the database
+            // here, so no benefit-type or officer filter is left out below.
             bool onlyOwnEllatas = false;
             string ws = "";
-            try {
-                permitEllformaIDs = new UsersAndPermissions().getPermissionSettings(MyMasterPage.getModulID().ToString()).EllformaIDs;
-                onlyOwnEllatas = new UsersAndPermissions().getPermissionSettings(MyMasterPage.getModulID().ToString()).OnlyOwnEllatas;
-            } catch (Exception ex) {
-
+            UsersAndPermissions.UsersPermission permissions = new UsersAndPermissions().getPermissionSettings(MyMasterPage.getModulID().ToString());
+            if (permissions == null) {
+                using (SqlConnection con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString())) {
+                    con.Open();
+                    permissions = new UsersAndPermissions().setPermissionSettings(con, (Szoc.WinIKSZ)this.Page.Master);
+                }
             }
+            permitEllformaIDs = permissions.EllformaIDs;
+            onlyOwnEllatas = permissions.OnlyOwnEllatas;
             // Builds a comma-led list and drops the first comma, e.g. {"3","7"} gives ",3,7" and
             // then "3,7", producing "where ModulID = @ModulID AND EllformaID IN (3,7)". An empty
             // or null array adds no restriction. The text is only changed if the select command
