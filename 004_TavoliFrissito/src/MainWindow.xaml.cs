@@ -316,8 +316,8 @@ namespace TavoliFrissito
         }
       
         /// <summary>
-        /// GO is not SQL, so batches are split at lines starting with GO. Every batch, the last
-        /// included, must end with a GO line.
+        /// GO is not SQL, so batches are split at lines starting with GO. A last batch with no GO
+        /// line after it runs at the end.
         /// </summary>
         private bool UpdScript(string[] script, SqlConnection conn)
         {
@@ -325,8 +325,11 @@ namespace TavoliFrissito
             // ci is the GO line of the failing batch when an error is printed.
             int ci = 1;
             int s = 0;
-            foreach (string line in script)
+            foreach (string line in script.Concat(new[] { "GO" }))
             {
+                // The GO added after the last line runs only a last batch that has text.
+                if (ci > script.Length && sqltext.Trim().Length == 0)
+                    break;
                 if (line.StartsWith("GO"))
                 {
                     try
