@@ -33,6 +33,45 @@ namespace Enterprise.Tests.Site
             }
         }
 
+        /// <summary>
+        /// Serves a test page that runs the update page's first load (refused: nobody has signed in), then the
+        /// given lines with the page as p; F and Set read and write a field of the page, Call calls its method.
+        /// </summary>
+        private static string UpdatePageRun(string lines)
+        {
+            string page = @"<%@ Page Language=""C#"" %>
+<%@ Import Namespace=""System.IO"" %>
+<%@ Import Namespace=""System.Reflection"" %>
+<script runat=""server"">
+const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+static readonly Type T = typeof(kozszolgalati.pages.update.update);
+object F(Page p, string name) { return T.GetField(name, Any).GetValue(p); }
+void Set(Page p, string name, object value) { T.GetField(name, Any).SetValue(p, value); }
+object Call(Page p, string name, params object[] args) {
+  try { return T.GetMethod(name, Any).Invoke(p, args); }
+  catch (TargetInvocationException ex) { return ex.InnerException.GetType().Name; } }
+protected void Page_Load(object sender, EventArgs e) {
+  var p = (Page)System.Web.Compilation.BuildManager.CreateInstanceFromVirtualPath(""~/pages/update/update.aspx"", typeof(Page));
+  try { Server.Execute(p, new StringWriter(), false); } catch (HttpException) { }
+" + lines + @"}
+</script>";
+            string root = SiteHost.TempSite("Index.aspx", page, "update/update.aspx");
+            using (var host = new SiteHost(root)) return host.Get("Index.aspx");
+        }
+
+        /// <summary>A script with no GO line: its one batch goes to the database (here it fails at the connection).</summary>
+        [Fact]
+        public void UpdatePage_RunsTheLastBatchOfAScriptThatHasNoGoAfterIt()
+        {
+            string answer = UpdatePageRun(@"
+  Set(p, ""script"", ""SELECT 1"");
+  Set(p, ""lscript"", new System.Collections.Generic.List<string> { ""SELECT 1"" });
+  object failed = Call(p, ""upd"", ""Data Source=127.0.0.1;Initial Catalog=Telepules1;User ID=webiksz;Password=;Connect Timeout=2"", ""Telepules1"");
+  Response.Write(""["" + failed + ""|"" + ((Label)F(p, ""Error"")).Text + ""]"");
+");
+            Assert.Contains("[True|Sikertelen futtatások<br/>Telepules1 | Ebben a sorban: 1 ", answer);
+        }
+
         [Fact]
         public void ObjectsPerm_AnUnchangedPermissionThatAUserHasGivesNoSqlAndAChangedOneStopsTheSave()
         {
