@@ -72,6 +72,20 @@ protected void Page_Load(object sender, EventArgs e) {
             Assert.Contains("[True|Sikertelen futtatások<br/>Telepules1 | Ebben a sorban: 1 ", answer);
         }
 
+        /// <summary>Upload pressed with the password but no file chosen: the script already on the server stays.</summary>
+        [Fact]
+        public void UpdatePage_UploadWithoutAFileKeepsTheScriptThere()
+        {
+            string answer = UpdatePageRun(@"
+  string script = Server.MapPath(""~/pages/update/frissites.sql"");
+  File.WriteAllText(script, ""SELECT 1"");
+  ((TextBox)F(p, ""Pass"")).Text = ((kozszolgalati.pages.update.update)p).PASSWD;
+  ((TextBox)F(p, ""UpdFile"")).Text = ""frissites.sql"";
+  Response.Write(""["" + Call(p, ""BTNUpload_Click"", null, EventArgs.Empty) + ""|"" + File.Exists(script) + ""]"");
+");
+            Assert.Contains("[FileNotFoundException|True]", answer);
+        }
+
         [Fact]
         public void ObjectsPerm_AnUnchangedPermissionThatAUserHasGivesNoSqlAndAChangedOneStopsTheSave()
         {
