@@ -64,5 +64,18 @@ namespace Enterprise.Tests.Kozszolgalati
             Assert.Equal("<LogText><Jovedelem><caption>Jövedelem</caption><oldValue></oldValue><newValue>12500</newValue></Jovedelem></LogText>ß",
                 Log.GetLogText(Table, Log.LogEventType.Update));
         }
+
+        [Fact]
+        public void LogTextTemp_ABooleanThatIsNullInAChildRowIsLoggedAsEmpty()
+        {
+            Request("Ugyfel.aspx", Field(Table, "Aktiv", "Aktív"));
+            DataRow empty = Row("Aktiv", typeof(bool), DBNull.Value);
+
+            Assert.Equal("ß", Log.GetLogTextTemp(Table, Log.LogEventType.Insert,
+                new List<Log.TwoDataRows> { new Log.TwoDataRows(null, empty) }, "Tag", Table, null));
+            Assert.Equal("<SzeUgyfel><caption>Tag</caption><Aktiv><caption>Aktív</caption><oldValue></oldValue><newValue>igen</newValue></Aktiv></SzeUgyfel>ß",
+                Log.GetLogTextTemp(Table, Log.LogEventType.Update,
+                    new List<Log.TwoDataRows> { new Log.TwoDataRows(empty, Row("Aktiv", typeof(bool), true)) }, "Tag", Table, null));
+        }
     }
 }
