@@ -77,5 +77,16 @@ namespace Enterprise.Tests.Kozszolgalati
                 Log.GetLogTextTemp(Table, Log.LogEventType.Update,
                     new List<Log.TwoDataRows> { new Log.TwoDataRows(empty, Row("Aktiv", typeof(bool), true)) }, "Tag", Table, null));
         }
+
+        [Fact]
+        public void LogTextTemp_AValueWithAnAmpersandOrAnglesStaysItsOwnTextInTheXml()
+        {
+            Request("Ugyfel.aspx", Field(Table, "Nev", "Név"));
+            string text = Log.GetLogTextTemp(Table, Log.LogEventType.Insert,
+                new List<Log.TwoDataRows> { new Log.TwoDataRows(null, Row("Nev", typeof(string), "Kiss & Társa <Kft>")) }, "Tag", Table, null);
+
+            XElement logged = XElement.Parse(text.Split('ß')[0]);
+            Assert.Equal("Kiss & Társa <Kft>", logged.Element("Nev").Element("newValue").Value);
+        }
     }
 }
