@@ -88,5 +88,17 @@ namespace Enterprise.Tests.Kozszolgalati
             XElement logged = XElement.Parse(text.Split('ß')[0]);
             Assert.Equal("Kiss & Társa <Kft>", logged.Element("Nev").Element("newValue").Value);
         }
+
+        [Fact]
+        public void ControlDefault_WithoutAPageResetsAPanelThatHoldsABrowseControl()
+        {
+            var panel = new Panel();
+            panel.Controls.Add(new Felhasznalovalasztas());
+            var box = new TextBox { Text = "Kiss Anna" };
+            panel.Controls.Add(box);
+
+            Controls_Muveletek.ControlDefault(panel);
+            Assert.Equal("", box.Text);
+        }
     }
 }
