@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using NPOI.HSSF.UserModel;
 using OfficeOpenXml;
 using pages.Kulso.PTRExport;
@@ -109,6 +111,32 @@ namespace Enterprise.Tests.Fuggvenyek
             back.openWorkSheetByIndex(0);
             Assert.Equal("Szabó Péter", back.getCell(4, 3));
             Assert.Equal(string.Empty, back.getCell(5, 3));
+        }
+
+        /// <summary>The PTR result workbook's client sheet: an accepted row whose TAJ is written with dashes keeps its TAJ.</summary>
+        [Fact]
+        public void Ptr_import_reads_an_accepted_TAJ_written_with_dashes()
+        {
+            string book = Path.Combine(dir, "eredmeny.xlsx");
+            using (ExcelPackage pck = new ExcelPackage(new FileInfo(book)))
+            {
+                ExcelWorksheet ws = pck.Workbook.Worksheets.Add(PtrExcel.XlsxSheets[0]);
+                ws.Cells["A4"].Value = "123-456-789";
+                ws.Cells["D4"].Value = "Kovács";
+                ws.Cells["BI4"].Value = "OK";
+                pck.Save();
+            }
+
+            var import = new PTRExcelImport(book);
+            var xlsx = new EPPlusBase();
+            xlsx.open(book);
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(PTRExcelImport).GetField("MyExcel", any).SetValue(import, xlsx);
+            typeof(PTRExcelImport).GetMethod("StoreUgyfelTable", any).Invoke(import, null);
+
+            var clients = (List<string[]>)typeof(PTRExcelImport).GetField("UgyfelTable", any).GetValue(import);
+            Assert.Equal("123456789", Assert.Single(clients)[0]);
+            Assert.Equal(0, import.GetUgyfelHiba);
         }
     }
 }
