@@ -1495,21 +1495,21 @@ Támogatás összege: {19}
 
         /// <summary>
         /// Loads saved parameters. With a client ID, only standalone rows (no request, no
-        /// admission) are read. Otherwise the request ID is used, and the admission ID only when
-        /// there is no request. Returns false when nothing is found, so the caller computes fresh
-        /// values.
+        /// admission) are read. Otherwise the admission ID is used, as the save keys by it, and the
+        /// request ID only when there is no admission. Returns false when nothing is found, so the
+        /// caller computes fresh values.
         /// </summary>
         private bool selectParTable(string ellatott=null)
         {
             bool Kerelmi = true;
 
-            if (((TextBox)TextBoxDBKerelem).Text.Length > 0)
-            {
-                Kerelmi = true; //ID-kat tekintve csak az egyikből szabadna lennie kell
-            }
-            else if (((TextBox)TextBoxDBFelvetel).Text.Length > 0)
+            if (((TextBox)TextBoxDBFelvetel).Text.Length > 0)
             {
                 Kerelmi = false; //ID-kat tekintve csak az egyikből szabadna lennie kell
+            }
+            else if (((TextBox)TextBoxDBKerelem).Text.Length > 0)
+            {
+                Kerelmi = true; //ID-kat tekintve csak az egyikből szabadna lennie kell
             }else if(ellatott == null)
             {
                 return false;
@@ -1520,7 +1520,7 @@ Támogatás összege: {19}
 
             if (ellatott != null)
             {
-                Softer = "SELECT * FROM EllLftParameter WHERE Handle=@ID AND KerelemID IS NULL AND FelvetelID IS NULL";
+                Softer = "SELECT * FROM EllLftParameter WHERE Handle=@ID AND KerelemID IS NULL AND FelvetelID IS NULL ORDER BY EllLftParameterID DESC";
                 Azonosito = ellatott;
             }
             else if (Kerelmi)
