@@ -41,7 +41,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
             };
             pars[0].Value = beadas_datuma.Substring(0, 10);
             pars[1].Value = tag;
-            string sql = @"SELECT SUM(CASE WHEN Jovedelem IS NULL THEN 0 ELSE Jovedelem END) AS jov FROM (SELECT * FROM SzeTag WHERE HaztartasID IN (SELECT HaztartasID FROM SzeTag WHERE TagID=@Ugyfel)) Tag LEFT OUTER JOIN SzeUgyfel ug ON Tag.TagID = ug.UgyfelID LEFT OUTER JOIN SzeUgyfelJovedelem uj On ug.UgyfelID = uj.UgyfelID";
+            string sql = @"SELECT SUM(CASE WHEN Jovedelem IS NULL THEN 0 ELSE Jovedelem END) AS jov FROM (SELECT * FROM SzeTag WHERE HaztartasID IN (SELECT HaztartasID FROM SzeTag WHERE TagID=@Ugyfel)) Tag LEFT OUTER JOIN SzeUgyfel ug ON Tag.TagID = ug.UgyfelID OUTER APPLY (SELECT TOP 1 J.Jovedelem FROM SzeUgyfelJovedelem J WHERE J.UgyfelID = ug.UgyfelID ORDER BY J.ErvenyessegKezdete DESC) uj";
 
             decimal val = DBFuncs.getValueFromSql<decimal>(sql, pars, "jov", false);
             return Convert.ToDouble(val.ToString()).ToString();
@@ -497,13 +497,13 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
 
         private bool selectParTable(string ellatott=null) {
             bool egyikMegadva = true;
-            if (TextBoxDBKerelem.Text.Length > 0)
-            {
-                egyikMegadva = true;
-            }
-            else if (TextBoxDBFelvetel.Text.Length > 0)
+            if (TextBoxDBFelvetel.Text.Length > 0)
             {
                 egyikMegadva = false;
+            }
+            else if (TextBoxDBKerelem.Text.Length > 0)
+            {
+                egyikMegadva = true;
             }
             else {
                 return false;
