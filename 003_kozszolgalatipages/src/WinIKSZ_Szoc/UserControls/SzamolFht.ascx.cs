@@ -2911,12 +2911,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
             string sql = string.Format(@"
                     INSERT INTO SzeUgyfelJov (UgyfelID,Income,IncomeWage,JoinType,{4}
                         ,IsFamily,JoinDate)
-                    SELECT T.{2},SUM(J.Jovedelem) AS Income,SUM(J.Jovedelem) AS IncomeWage,{3},@ID
+                    SELECT T.{2},J.Jovedelem AS Income,J.Jovedelem AS IncomeWage,{3},@ID
 	                    ,{5},@JoinDate
                     FROM {0} T
-                    LEFT OUTER JOIN SzeUgyfelJovedelem J ON T.{2}=J.UgyfelID
-                    WHERE {1}=@CsaladID AND J.UgyfelID IS NOT NULL AND J.Jovedelem>0
-                    GROUP BY T.{2}", csalad, csaladid, ugyfelID, mtype, tablaOszlop, "1");
+                    CROSS APPLY (SELECT TOP 1 Jovedelem FROM SzeUgyfelJovedelem WHERE UgyfelID=T.{2} ORDER BY ErvenyessegKezdete DESC) J
+                    WHERE {1}=@CsaladID AND J.Jovedelem>0", csalad, csaladid, ugyfelID, mtype, tablaOszlop, "1");
             SqlParameter[] insertPars = new SqlParameter[] {
                 new SqlParameter("@ID", (object)ID ?? DBNull.Value)
                 ,new SqlParameter("@CsaladID", (object)CsaladID ?? DBNull.Value)
