@@ -1563,12 +1563,11 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
             string sqlQuery = String.Format(@"
                     INSERT INTO SzeUgyfelJov (UgyfelID,Income,IncomeWage,JoinType,{4}
                         ,IsFamily,JoinDate)
-                    SELECT T.{2},SUM(J.Jovedelem) AS Income,SUM(J.Jovedelem) AS IncomeWage,{3},{5}
+                    SELECT T.{2},J.Jovedelem AS Income,J.Jovedelem AS IncomeWage,{3},{5}
 	                    ,{6},{8}
                     FROM {0} T
-                    LEFT OUTER JOIN SzeUgyfelJovedelem J ON T.{2}=J.UgyfelID
-                    WHERE {1}={7} AND J.UgyfelID IS NOT NULL AND J.Jovedelem>0
-                    GROUP BY T.{2}"
+                    CROSS APPLY (SELECT TOP 1 Jovedelem FROM SzeUgyfelJovedelem WHERE UgyfelID=T.{2} ORDER BY ErvenyessegKezdete DESC) J
+                    WHERE {1}={7} AND J.Jovedelem>0"
                         , sMainTable, sKapcsoTable, sKapcsoID, mtype, sJoinID, ID, IsFamily ? "1" : "0", CsaladID, string.IsNullOrEmpty(JoinDate) ? "null" : "'" + JoinDate.Replace("'", "''") + "'");
             Fuggvenyek.DBFuncs.execSqlcon(con, sqlQuery, Page);
 
