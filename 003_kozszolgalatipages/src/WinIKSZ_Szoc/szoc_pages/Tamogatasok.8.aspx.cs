@@ -408,11 +408,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                         n_num++;
                     }
                 }
-                // Cell 2 becomes a link back to this page with the admission ID added to the query
-                // string. The current URL must already contain a query string, because the link
-                // starts with "&".
-                e.Row.Cells[2].Text = "<a href='" + System.Web.HttpUtility.HtmlEncode(this.Page.Request.Url.ToString()) + "&penzugyadatokFelvID=" +
-                    DataBinder.Eval(e.Row.DataItem, "FelvetelID").ToString() + "'><img src='../../../images_elemek/money_papir_png_32x20.png' title='Pénzügyi adatok megtekintése' /> </a> ";
+                // Cell 2 becomes a link back to this page with the admission ID set in the query
+                // string.
+                var penzugyQuery = System.Web.HttpUtility.ParseQueryString(this.Page.Request.Url.Query);
+                penzugyQuery["penzugyadatokFelvID"] = DataBinder.Eval(e.Row.DataItem, "FelvetelID").ToString();
+                e.Row.Cells[2].Text = "<a href='" + System.Web.HttpUtility.HtmlEncode(this.Page.Request.Url.GetLeftPart(UriPartial.Path) + "?" + penzugyQuery.ToString()) + "'><img src='../../../images_elemek/money_papir_png_32x20.png' title='Pénzügyi adatok megtekintése' /> </a> ";
             }
         }
 
