@@ -34,17 +34,22 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
                 MyMasterPage.SetControlMax(this.PanelTamogatasok, SzukitoControlMaster, TabContainer2);
             }
 
-            // Permitted benefit forms and own-cases-only, as the benefit page reads them; when they
-            // cannot be read no restriction applies.
+            // Permitted benefit forms and own-cases-only, as the benefit page reads them; settings
+            // not stored yet for the module (a first visit) are read from the database here.
             string[] permitEllformaIDs = null;
             bool onlyOwnEllatas = false;
             string ws = "";
-            try
+            UsersAndPermissions.UsersPermission permissions = new UsersAndPermissions().getPermissionSettings(ModulID);
+            if (permissions == null)
             {
-                permitEllformaIDs = new UsersAndPermissions().getPermissionSettings(ModulID).EllformaIDs;
-                onlyOwnEllatas = new UsersAndPermissions().getPermissionSettings(ModulID).OnlyOwnEllatas;
+                using (SqlConnection con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
+                {
+                    con.Open();
+                    permissions = new UsersAndPermissions().setPermissionSettings(con, MyMasterPage);
+                }
             }
-            catch (Exception) { }
+            permitEllformaIDs = permissions.EllformaIDs;
+            onlyOwnEllatas = permissions.OnlyOwnEllatas;
             if (permitEllformaIDs != null)
             {
                 foreach (string permitEllformaID in permitEllformaIDs)
