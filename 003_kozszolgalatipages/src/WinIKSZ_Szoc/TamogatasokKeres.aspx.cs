@@ -151,15 +151,19 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc
 
             //a jog beállítasából ellátottak szűrése
             string[] permission = null;
-            // If reading the permissions throws, the defaults stay in place: no form restriction
-            // and OnlyOwnEllatas false.
+            // Settings no longer stored for the module (a lost session) are read from the database
+            // again, so the list never runs without its form restriction.
             bool OnlyOwnEllatas = false;
             string plus_permission_sql = "";
-            try {
-                permission = new WinIKSZ_Admin.UsersAndPermissions().getPermissionSettings(MyMasterPage.getModulID().ToString()).EllformaIDs;
-                OnlyOwnEllatas = new WinIKSZ_Admin.UsersAndPermissions().getPermissionSettings(MyMasterPage.getModulID().ToString()).OnlyOwnEllatas;
+            WinIKSZ_Admin.UsersAndPermissions.UsersPermission permissions = new WinIKSZ_Admin.UsersAndPermissions().getPermissionSettings(MyMasterPage.getModulID().ToString());
+            if (permissions == null) {
+                using (SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString())) {
+                    conn.Open();
+                    permissions = new WinIKSZ_Admin.UsersAndPermissions().setPermissionSettings(conn, (InterfaceMaster)this.Page.Master);
+                }
             }
-            catch (Exception) { }
+            permission = permissions.EllformaIDs;
+            OnlyOwnEllatas = permissions.OnlyOwnEllatas;
 
             if (permission != null && permission.Length > 0) {
                 foreach (string id in permission) {
