@@ -76,18 +76,18 @@ namespace kozszolgalati.pages.Common
                 UsersPermissions = new kozszolgalati.pages.WinIKSZ_Admin.UsersAndPermissions().getPermissionSettings(MyMasterPage.getModulID().ToString());
             }
 
-            // Both values keep these defaults when the permission object or its members fail to
-            // read, because the catch below swallows the exception.
-            string[] ellforma = null;
-            bool onlyOwnEllatas = false;
-            try
+            // Settings no longer stored for the module (a lost session) are read from the database
+            // again, so the page never goes on without its benefit-type filter.
+            if (UsersPermissions == null)
             {
-                // If UsersPermissions is null, this throws a NullReferenceException that is
-                // caught, and the page goes on with no benefit-type filter.
-                ellforma = UsersPermissions.EllformaIDs;
-                onlyOwnEllatas = UsersPermissions.OnlyOwnEllatas;
+                using (SqlConnection con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
+                {
+                    con.Open();
+                    UsersPermissions = new kozszolgalati.pages.WinIKSZ_Admin.UsersAndPermissions().setPermissionSettings(con, MyMasterPage);
+                }
             }
-            catch (Exception ex) { }
+            string[] ellforma = UsersPermissions.EllformaIDs;
+            bool onlyOwnEllatas = UsersPermissions.OnlyOwnEllatas;
 
 
             // Each ID gets a leading comma, so { "3", "7" } becomes ",3,7". An empty or null array
