@@ -95,7 +95,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                         conn.Open();
                     }
                     // The original select command of the data source is stored in ViewState and
-                    // written back on every load at line 138, because later searches replace it.
+                    // written back on every load further down, because later searches replace it.
                     SQLWS = SzukitoControlMaster.DsMaster.SelectCommand;
                     GraphicalCheckBoxFizMod.Checked = true;
                     EllatasJogcim1.myInit(MyMasterPage.getDBTipus().ToString(), MyMasterPage.getModulID().ToString(), null, null, false);

@@ -12,9 +12,9 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {
     /// <summary>
-    /// The members of the application page that its other pieces call and none of them holds,
-    /// written after the same blocks of the TamogatasAlap master (its K members) and of the
-    /// benefit pages.
+    /// The application page's block visibility, its FOKA and day-count handlers, the save of the
+    /// household calculator's rows and the checks before a save, matching the same blocks of the
+    /// TamogatasAlap master (its K members) and of the benefit pages.
     /// </summary>
     public partial class Kerelem : System.Web.UI.Page
     {

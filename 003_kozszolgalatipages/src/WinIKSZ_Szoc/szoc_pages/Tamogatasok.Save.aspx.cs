@@ -12,10 +12,9 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 {
     /// <summary>
-    /// The members of the benefit page that its other pieces call and none of them holds: the
-    /// save chain (myPost, update and their buttons) on EllFelvetel as the application page saves
-    /// EllKerelem, and the handlers and loaders written after the same members of TamogatasMaster,
-    /// the Tamogatas page and the municipal benefit page.
+    /// The benefit page's save chain (myPost, update and their buttons) on EllFelvetel, as the
+    /// application page saves EllKerelem, with its checks, loaders and event handlers, matching the
+    /// same members of TamogatasMaster, the Tamogatas page and the municipal benefit page.
     /// </summary>
     public partial class Tamogatasok : System.Web.UI.Page
     {
