@@ -34,9 +34,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
         [Obsolete("Oldalhoz kötött session kell!")]
         protected void IMGbtnMentes_Click(object sender, ImageClickEventArgs e)
         {
-            using (SqlConnection habSql = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
+            using (SqlConnection conn = new SqlConnection(Fuggvenyek.ConnS_Func_Ret()))
             {
-                habSql.Open();
+                conn.Open();
 
                 DataRow drHHH = ((DataTable)Session["HHHKivalasztottId"]).Rows[0];
                 DataTable tblTestverek = (DataTable)Session["HHHTestverek"];
@@ -77,9 +77,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             "AND hhh.KezdeteHatszam = '" + drHHH["KezdeteHatszam"].ToString().Replace("'", "''") + "' ";
 
                         // Ha a listában ki van választva az adat, és még nem létezik a felhasznált sor
-                        if (liTestver.Selected && int.Parse(DBFuncs.getErtekFromSqlCon(habSql, strQuery)) == 0)
+                        if (liTestver.Selected && int.Parse(DBFuncs.getErtekFromSqlCon(conn, strQuery)) == 0)
                         {
-                            Fuggvenyek.DBFuncs.execSqlcon(habSql, " insert into SzeUgyfelHHH (" +
+                            Fuggvenyek.DBFuncs.execSqlcon(conn, " insert into SzeUgyfelHHH (" +
                              "ErvenyessegKezdete, ErvenyessegVege, FelvetelID, HHHOKID1, HHHOKID2, HH_v_HHH, KezdeteHatszam" +
                              ", UgyfelID, HHHOKID3, Kelte, Jogeros, JogiszemelyID, HHHAllapot, HHHGyamOkId )" +
                              " SELECT '" + strKezdete + "', " +

@@ -24,8 +24,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 && TextBoxInPairsUgyfelID.Text.Length == 0
                 && TextBoxInPairsKerelmezoID.Text.Length > 0)
             {
-                int semic = TextBoxInPairsKerelmezoID.Text.IndexOf('|');
-                string tag = semic != -1 ? TextBoxInPairsKerelmezoID.Text.Substring(0, semic).Trim() : "";
+                int pipeIndex = TextBoxInPairsKerelmezoID.Text.IndexOf('|');
+                string tag = pipeIndex != -1 ? TextBoxInPairsKerelmezoID.Text.Substring(0, pipeIndex).Trim() : "";
                 //beilleszti a kérelmezőt ügyfélnek
                 TextBoxInPairsUgyfelID.Text = tag;
                 TextBoxInPairsUgyfelID.TextId = TextBoxInPairsKerelmezoID.TextId;

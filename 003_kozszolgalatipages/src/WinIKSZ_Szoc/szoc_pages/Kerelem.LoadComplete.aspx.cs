@@ -52,10 +52,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             // ellforma is a comma-separated ID list with a leading comma, for example ",12,15",
             // which becomes " AND EllFormaID IN (12,15)". A lone "," or an empty string adds no
             // filter, so every active form is listed.
-            String ranyaro = String.Empty;
+            String ellFormaFilter = String.Empty;
             if (ellforma.Length > 1)
             {
-                ranyaro = String.Format(" AND EllFormaID IN ({0})", ellforma.TrimStart(','));
+                ellFormaFilter = String.Format(" AND EllFormaID IN ({0})", ellforma.TrimStart(','));
             }
 
             // ModulID 15 lists forms of every module. DBTipus 2 rows show for both database types,
@@ -63,7 +63,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             string sqlQuery = String.Format(@"
                     SELECT F.EllFormaTeljesNev,F.EllFormaID 
                     FROM EllForma F 
-                    WHERE (F.ModulID={0} OR {0}=15) AND F.Aktiv=1 AND (DBTipus = 2 OR DBTipus={1}){2} ORDER BY F.EllFormaTeljesNev", ModulID, adatbazis_tipusa, ranyaro);
+                    WHERE (F.ModulID={0} OR {0}=15) AND F.Aktiv=1 AND (DBTipus = 2 OR DBTipus={1}){2} ORDER BY F.EllFormaTeljesNev", ModulID, adatbazis_tipusa, ellFormaFilter);
 
             DataTable dt3 = DBFuncs.getValueFromSqlCon<DataTable>(con, sqlQuery);
             Control_Functions.fillControl(new ListControl[] { EllatasJogcim1.DropDownEllforma }, dt3, null, false);

@@ -74,10 +74,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             BrowseControlSzamolLFTBrowse.setBrowseImage(BrowseControlSzamolLFTBrowse.getImageButtonBrowse(), true, kozszolgalati.pages.Szoc.WinIKSZ.Img_CALC, null);
 
             //felhasználó ügyintéző automatikus bemásolása
-            string cc = "select DolgozoID from dolgozo where UserID=" + MyMasterPage.getUser();
+            string sqlDolgozoID = "select DolgozoID from dolgozo where UserID=" + MyMasterPage.getUser();
             // The value is 0 when the user has no employee row. In that case no officer is filled
             // in.
-            int id = DBFuncs.getValueFromSql<int>(cc, null, "DolgozoID");
+            int id = DBFuncs.getValueFromSql<int>(sqlDolgozoID, null, "DolgozoID");
             if (id != 0) TextBoxInPairsUgyintezoID.loadData(id.ToString());
 
             string actpenznem = ServerVariables.Store.getPenznem<string>(this.Page, null,MyMasterPage.getModulID().ToString());
@@ -485,8 +485,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 // The +5 skips the word "where" and keeps everything up to ") T". For "where
                 // ModulID = 3 AND x) T" the text kept is " ModulID = 3 AND x", and it is
                 // re-appended as " AND  ModulID = 3 AND x".
-                string czimke = cmd.CommandText.Substring(cmd.CommandText.IndexOf("where ModulID = ") + 5, indexbefvege - 5);
-                cmd.CommandText = cmd.CommandText + string.Format(" AND {0}", czimke);
+                string belsoFeltetel = cmd.CommandText.Substring(cmd.CommandText.IndexOf("where ModulID = ") + 5, indexbefvege - 5);
+                cmd.CommandText = cmd.CommandText + string.Format(" AND {0}", belsoFeltetel);
             }
             ServerVariables.Store.storeReportParams(this.Page, "", WebIKSZ.getModulIDStat().ToString(), cmd);
             Session[MasterControl.SESSION_PARAMETER_VALUE + "KerelemBeadasReport"] = MyMasterPage.getDBTipus().ToString();

@@ -43,7 +43,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 }
                 try 
                 { 
-                    string interrumptusTELSZUKIDATE = InputDateAllapotDatum.Text;
+                    string allapotDatumText = InputDateAllapotDatum.Text;
                     using (SqlConnection con = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
                     {
                         if (con.State != ConnectionState.Open)
@@ -97,11 +97,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             MyMasterPage.getLBLMessage().Text = $"{ MyMasterPage.getLBLMessage().Text }{ Environment.NewLine }Figyelem! Amennyiben megváltozik a kérelem, változhat a támogatáshoz tartozó levonás, valamint a visszafizetés is!";
                         }
                         modifyPtl(newId);
-                        if (interrumptusTELSZUKIDATE != string.Empty)
+                        if (allapotDatumText != string.Empty)
                         {
-                            string[] almdtms = interrumptusTELSZUKIDATE.Substring(0, 7).Split('.');
+                            string[] allapotDatumReszek = allapotDatumText.Substring(0, 7).Split('.');
                             SaveLFTEsFHTSzamolAblak(
-                                Int32.Parse(almdtms[0] + almdtms[1])
+                                Int32.Parse(allapotDatumReszek[0] + allapotDatumReszek[1])
                                 , newId);
 
                         }
@@ -652,8 +652,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     {
 
 
-                        DateTime daTTa = DateTime.Today;
-                        string Today = daTTa.ToString("yyyy.MM.dd");
+                        DateTime todayDate = DateTime.Today;
+                        string Today = todayDate.ToString("yyyy.MM.dd");
 
                         string returnData = "";
                         string returnDate = "";

@@ -462,9 +462,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             }
             // Save and delete are shown only for unpaid ("N") payments. Paid entries open
             // read-only.
-            bool eb = (this.PugyControlBase.TextFizetve.Text.Equals("N"));
-            this.TempControlPenzugy.ButtonSave.Visible = eb;
-            this.TempControlPenzugy.ButtonDelete.Visible = eb;
+            bool fizetetlen = (this.PugyControlBase.TextFizetve.Text.Equals("N"));
+            this.TempControlPenzugy.ButtonSave.Visible = fizetetlen;
+            this.TempControlPenzugy.ButtonDelete.Visible = fizetetlen;
             this.TempControlPenzugy.setLabel();
             // An existing payment is always treated as custom-amount while editing. That way the
             // amount is not checked against the schedule again on save.
@@ -474,8 +474,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             {
                 int dif, maxnap;
                 // The suspension lookup takes a "yyyyMM" key, so "2024.03" becomes "202403".
-                string szunetelesild = getSzunetelesIdotartama(PugyControlBase.TextFelvetelID.Text, this.PugyControlBase.TextEsedekesDatum.Text.Substring(0, 7).Replace(".", ""), out dif, out maxnap);
-                PugyControlBase.LabelPauseInformation = szunetelesild;
+                string szunetelesIdotartama = getSzunetelesIdotartama(PugyControlBase.TextFelvetelID.Text, this.PugyControlBase.TextEsedekesDatum.Text.Substring(0, 7).Replace(".", ""), out dif, out maxnap);
+                PugyControlBase.LabelPauseInformation = szunetelesIdotartama;
             }
 
             PugyControlBase.repairSzamlaszam();
@@ -511,9 +511,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     maxday = DateTime.DaysInMonth(year, mont);
                     var szunetalatDate = new DateTime(year, mont, 1);
                     var dt = kuldRow.CopyToDataTable();
-                    var kuldKtg = dt.Rows[0]["Kezdete"].ToString();
+                    var kuldKezdeteStr = dt.Rows[0]["Kezdete"].ToString();
                     var kuldVegeStr = dt.Rows[0]["Vege"].ToString();
-                    var kulsszunetkezd = new DateTime(int.Parse(kuldKtg.Substring(0, 4)), int.Parse(kuldKtg.Substring(5, 2)), int.Parse(kuldKtg.Substring(8, 2)));
+                    var kulsszunetkezd = new DateTime(int.Parse(kuldKezdeteStr.Substring(0, 4)), int.Parse(kuldKezdeteStr.Substring(5, 2)), int.Parse(kuldKezdeteStr.Substring(8, 2)));
                     // A suspension that began in an earlier month is counted from the 1st of this
                     // one.
                     if (kulsszunetkezd < szunetalatDate)
