@@ -154,7 +154,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             DivControlSzamolLFTBrowse.Visible = InputTextOsszeg.Kotelezo == 1;
 
             String ellFormaID = EllatasJogcim1.getEllFormaID();
-            String FiatalGyermekek = (String)LabelFiatalGyermekek.Text;
+            String FiatalGyermekek = LabelFiatalGyermekek.Text;
             String UgyfelID = TextBoxInPairsUgyfelID.TextId;
 
             // The young-children check applies only to form 2200 with a client chosen. It runs

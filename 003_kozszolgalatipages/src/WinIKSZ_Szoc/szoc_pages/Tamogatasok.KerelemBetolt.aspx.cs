@@ -30,7 +30,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 {
                     con.Open();
                 }
-                DataRow row = (DataRow)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRow>(con, sqlSelect);
+                DataRow row = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRow>(con, sqlSelect);
                 TextBoxInPairsKerelemBeadasDatuma.loadData(con, row["KerelemID"].ToString());
                 TextBoxInPairsKerelem.loadData(con, row["KerelemID"].ToString());
 
@@ -82,7 +82,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             );
 
                             string modosulo_rokoniag = String.Empty;
-                            DataRowCollection rok1 = (DataRowCollection)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_rokonag1, null, null, true, null, 0);
+                            DataRowCollection rok1 = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_rokonag1, null, null, true, null, 0);
                             // If the ID matches no row, modosulo_rokoniag stays empty. In that
                             // case no canonical name equals it and no substring test matches, so
                             // the dropdown is left as it was.
@@ -92,7 +92,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             }
                             string hatarozatlan = String.Empty;
                             bool nem_olyan_rokon = false;
-                            DataRowCollection rok2 = (DataRowCollection)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_rokonag_all, null, null, true, null, 0);
+                            DataRowCollection rok2 = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_rokonag_all, null, null, true, null, 0);
                             foreach (DataRow row_rag2 in rok2)
                             {
                                 if (modosulo_rokoniag == row_rag2[1].ToString())
@@ -124,7 +124,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                    " SELECT id,MEGNEVEZES FROM SzeRokoniAg WHERE MEGNEVEZES = 'egyéb'"
                                    );
 
-                                    DataRowCollection rok3 = (DataRowCollection)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_egyeb, null, null, true, null, 0);
+                                    DataRowCollection rok3 = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_egyeb, null, null, true, null, 0);
                                     foreach (DataRow row_rag3 in rok3)
                                     {
                                         hatarozatlan = row_rag3[0].ToString();
@@ -145,7 +145,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                    " SELECT id,MEGNEVEZES FROM SzeRokoniAg WHERE MEGNEVEZES = 'házastárs/élettárs'"
                                    );
 
-                                    DataRowCollection rok4 = (DataRowCollection)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_hazastars, null, null, true, null, 0);
+                                    DataRowCollection rok4 = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_hazastars, null, null, true, null, 0);
                                     foreach (DataRow row_rag4 in rok4)
                                     {
                                         hatarozatlan = row_rag4[0].ToString();
@@ -160,7 +160,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                    " SELECT id,MEGNEVEZES FROM SzeRokoniAg WHERE MEGNEVEZES = 'gyermek'"
                                    );
 
-                                    DataRowCollection rok5 = (DataRowCollection)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_gyermek, null, null, true, null, 0);
+                                    DataRowCollection rok5 = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_gyermek, null, null, true, null, 0);
                                     foreach (DataRow row_rag5 in rok5)
                                     {
                                         hatarozatlan = row_rag5[0].ToString();
@@ -175,7 +175,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                    " SELECT id,MEGNEVEZES FROM SzeRokoniAg WHERE MEGNEVEZES = 'unoka'"
                                    );
 
-                                    DataRowCollection rok6 = (DataRowCollection)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_unoka, null, null, true, null, 0);
+                                    DataRowCollection rok6 = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_unoka, null, null, true, null, 0);
                                     foreach (DataRow row_rag6 in rok6)
                                     {
                                         hatarozatlan = row_rag6[0].ToString();
@@ -193,7 +193,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                                    " SELECT id,MEGNEVEZES FROM SzeRokoniAg WHERE MEGNEVEZES = 'szülő'"
                                    );
 
-                                    DataRowCollection rok7 = (DataRowCollection)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_szulo, null, null, true, null, 0);
+                                    DataRowCollection rok7 = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRowCollection>(con, sql_szulo, null, null, true, null, 0);
                                     foreach (DataRow row_rag7 in rok7)
                                     {
                                         hatarozatlan = row_rag7[0].ToString();
@@ -305,7 +305,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 {
                     try
                     {
-                        DataRow uj = (DataRow)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRow>(con, parameterKeres);
+                        DataRow uj = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataRow>(con, parameterKeres);
                         if (uj != null)
                         {
                             ((TextBox)EgyFoJovControlMegall.GetTextBoxDB).Text = (uj["EgyFOJov"] != DBNull.Value ? Math.Round(double.Parse(uj["EgyFOJov"].ToString())).ToString() : "");
@@ -534,7 +534,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     azonosito(UgyfelID)
                 );
 
-            DataTable dt = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sql, null, null, null, MyMasterPage.TextAdmin);
+            DataTable dt = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sql, null, null, null, MyMasterPage.TextAdmin);
 
             if (dt != null && dt.Rows.Count > 0)
             {
