@@ -452,8 +452,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             sqlConf += "UPDATE {0} SET HANDLE=NULL WHERE Handle={1};";
             
             
-            string sql = string.Format(sqlConf, table, ugyfelId);
-            return sql;
+            return string.Format(sqlConf, table, ugyfelId);
         }
 
         #endregion methods for handling the buttons for this page
@@ -507,8 +506,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 new SqlParameter("@Ugyfel", SqlDbType.Int){ Value=tag}
             };
             string sql = "SELECT KepviseloID FROM SzeUgyfel WHERE UgyfelID=@Ugyfel";
-            int ret = DBFuncs.getValueFromSqlCon<int>(con, sql, prms, "KepviseloID", false);
-            return ret;
+            return DBFuncs.getValueFromSqlCon<int>(con, sql, prms, "KepviseloID", false);
         }
 
         #endregion helper methods

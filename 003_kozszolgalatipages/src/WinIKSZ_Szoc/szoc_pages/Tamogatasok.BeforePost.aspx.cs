@@ -104,8 +104,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 };
             param[0].Value = tag;
             string query = "SELECT KepviseloID FROM SzeUgyfel WHERE UgyfelID=@Ugyfel";
-            int tag_1 = DbFunc.getValueFromSqlCon<int>(con, query, param, "KepviseloID", false);
-            return tag_1;
+            return DbFunc.getValueFromSqlCon<int>(con, query, param, "KepviseloID", false);
         }
 
         /// <summary>

@@ -426,8 +426,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                         // The predecessor identifier field is shown only when it has a value.
                         SimpleEllatasAzon.Visible = SimpleEllatasAzon.Text.TrimEnd().Length > 0;
                     }
-                    string ready = dt.Rows[0]["Ready"].ToString();
-                    return ready;
+                    return dt.Rows[0]["Ready"].ToString();
                 }
             }
             catch (Exception)
