@@ -593,7 +593,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 MyMasterPage.getMessageControl().myInitPage(false, "Az 'állapot dátuma' mező nem lehet kisebb mint a 'beadás dátuma' !", "350", null); // 2020-11-20
                 return true;
             }
-            if (EllatasJogcim1.getEllFormaID().Equals("2104"))
+            if (EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_AP_P))
             {
                 if (!ChkAktivKoruBenyujthatoE(TextBoxInPairsKerelmezoID.TextId))
                 {

@@ -287,7 +287,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             }
             // The system cash-benefit field is shown only for benefit forms 2117 and 2104. It is
             // decided again on every request from the current form selection.
-            if (EllatasJogcim1.getEllFormaID().Equals("2117") || EllatasJogcim1.getEllFormaID().Equals("2104")) InputTextRendszPenzEll.Visible = true;
+            if (EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_GYOD_P) || EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_AP_P)) InputTextRendszPenzEll.Visible = true;
             else InputTextRendszPenzEll.Visible = false;
 
             ((TextBox)InputTextRendszPenzEll.GetTextBoxDB).TextChanged += InputTextRendszPenzEll_TextChanged;

@@ -450,7 +450,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             osszegPenznemInit();
 
             // Gondozott két gyerekre is: felvitel
-            if (EllatasJogcim1.getEllFormaID().Equals("2117"))
+            if (EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_GYOD_P))
             {
                 if (EllatasJogcim1.getJogcim().IndexOf("több gyerek esetén") < 0)
                 {

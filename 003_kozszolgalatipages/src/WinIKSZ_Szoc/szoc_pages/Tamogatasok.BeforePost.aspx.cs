@@ -26,7 +26,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
             // The tax number field exists only for forms 2104 and 2117; it is required only when
             // visible and no master row is selected.
-            InputTextAdoszam.Visible = EllatasJogcim1.getEllFormaID().Equals("2104") || EllatasJogcim1.getEllFormaID().Equals("2117");
+            InputTextAdoszam.Visible = EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_AP_P) || EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_GYOD_P);
             InputTextAdoszam.Required = InputTextAdoszam.Visible && MyMasterControl.SelectedValue == null;
             // The health-coverage end date is shown only for forms in EllformaIDWithOEP;
             // BeforePost requires it for those forms when the benefit is terminated.

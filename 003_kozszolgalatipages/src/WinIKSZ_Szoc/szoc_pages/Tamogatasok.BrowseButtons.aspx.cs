@@ -497,7 +497,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             // This check runs after both branches, so for this benefit form the amount is always
             // overwritten with the fixed value, even after a calculation window has returned a
             // result.
-            if (EllatasJogcim1.getEllFormaID() == "2117")
+            if (EllatasJogcim1.getEllFormaID() == EllformaConst.IDS_GYOD_P)
             {
                 SzamolFhtControlUpdate.GetTextBoxDB.Text = "200000";
             }

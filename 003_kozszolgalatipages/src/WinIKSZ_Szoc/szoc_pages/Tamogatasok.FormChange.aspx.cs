@@ -364,7 +364,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 // The end-of-eligibility date stays hidden for forms 2210 and 2211 even when the
                 // payment type is "R".
                 this.InputDateJogosultsagVege.Visible = 
-                    !(EllatasJogcim1.getEllFormaID().Equals("2210") || EllatasJogcim1.getEllFormaID().Equals("2211"));
+                    !(EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_KGY_T) || EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_ESZOLG_T));
                 this.InputTextMegsz_indok.Visible = true;
                 this.TabPanelTempControlEllFelulvizsgalat.Enabled = true;
 
@@ -463,7 +463,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             // unlocked. Otherwise the checkbox is reset and the date field becomes required.
             if (this.LabelMegszuntetes.Visible &&
                 this.InputDateGondozasHatarozatJogeros.Text.Length == 0 && 
-                !this.EllatasJogcim1.getEllFormaID().Equals("2211") && !this.PtellDataBAsic.CheckBoxZarasFelold.Checked)
+                !this.EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_ESZOLG_T) && !this.PtellDataBAsic.CheckBoxZarasFelold.Checked)
             {
                 this.MyMasterPage.setLBLMessage("Csak végleges ellátást lehet megszüntetni!", false);
                 this.GraphicalCheckBoxMegszunt.Checked = false;
@@ -579,7 +579,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             string nowdate = DateTime.Now.ToString("yyyy.MM");
 
             // Form 2117 always gets the fixed amount 200000, overriding any value looked up above.
-            if (this.EllatasJogcim1.getEllFormaID() == "2117")
+            if (this.EllatasJogcim1.getEllFormaID() == EllformaConst.IDS_GYOD_P)
             {
                 this.SzamolFhtControlUpdate.GetTextBoxDB.Text = "200000";
             }

@@ -553,13 +553,13 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
             // Only type 2104 shows the cared-person section, and only type 2117 shows the carers
             // section.
-            bool apolt = elformaID.Equals("2104");
+            bool apolt = elformaID.Equals(EllformaConst.IDS_AP_P);
             setDivApoltVisible(apolt);
 
             FelulvizsgFrameBase.Modszertan = apolt;
 
             bool GondozFlag = (
-                elformaID.Equals("2117")
+                elformaID.Equals(EllformaConst.IDS_GYOD_P)
                 );
 
             setDivGondozVisible(GondozFlag);
@@ -676,7 +676,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
         private bool isKozGyogy()
         {
-            return EllatasJogcim1.getEllFormaID().Equals("2210");
+            return EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_KGY_T);
         }
 
         public static void ifAutomatikusMegszuntetes(string ellformaid, ImageButton Button)
