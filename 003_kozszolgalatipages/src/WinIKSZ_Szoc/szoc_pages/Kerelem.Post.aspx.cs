@@ -238,7 +238,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
         private void modifyPtl(string postid = null)
         {
-            string Kozosit = string.Empty;
+            string sql = string.Empty;
 
             string dbTable = string.Empty;
             string dbTablePtl_Ready = string.Empty;
@@ -261,7 +261,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 if (postid == null)
                 {
                     if (Ptell_Ready == "10")
-                    { Kozosit = string.Format("UPDATE Ptell SET OTRANZICIONEV='NYILATKOZAT' WHERE KerelemID={0} AND OTRANZICIONEV LIKE 'JOVAHAGYASRA_VAR'", SzukitoControlMaster.Grid.SelectedValue.ToString()); }
+                    { sql = string.Format("UPDATE Ptell SET OTRANZICIONEV='NYILATKOZAT' WHERE KerelemID={0} AND OTRANZICIONEV LIKE 'JOVAHAGYASRA_VAR'", SzukitoControlMaster.Grid.SelectedValue.ToString()); }
                     else
                     {
                         string selectSql = string.Format("SELECT ID FROM PTELL WHERE KerelemID={0}", SzukitoControlMaster.Grid.SelectedValue.ToString());
@@ -269,11 +269,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
                         if (dt != null && dt.Rows.Count > 0)
                         {
-                            Kozosit = string.Format("UPDATE PTELL SET FeladasDatum=getdate(),{0}=@ElbirAzon,EllatasAzon=@EllatasAzon,Ready=ISNULL(Ready,{2}) WHERE KerelemID={1}",
+                            sql = string.Format("UPDATE PTELL SET FeladasDatum=getdate(),{0}=@ElbirAzon,EllatasAzon=@EllatasAzon,Ready=ISNULL(Ready,{2}) WHERE KerelemID={1}",
                                                                       dbTable, SzukitoControlMaster.Grid.SelectedValue.ToString(), Ptell_Ready);
 
                             if (dbTable.Length == 0)
-                                Kozosit = string.Format("UPDATE PTELL SET FeladasDatum=getdate(),EllatasAzon=@EllatasAzon,Ready=ISNULL(Ready,{1}) WHERE KerelemID={0}",
+                                sql = string.Format("UPDATE PTELL SET FeladasDatum=getdate(),EllatasAzon=@EllatasAzon,Ready=ISNULL(Ready,{1}) WHERE KerelemID={0}",
                                                                           SzukitoControlMaster.Grid.SelectedValue.ToString(), Ptell_Ready);
                         }
                         else { forceUpdateCreate = true; }
@@ -291,20 +291,20 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     {
                         if (dbTable.Length == 0)
                         {
-                            Kozosit = string.Format(@"
+                            sql = string.Format(@"
                                 IF NOT EXISTS (SELECT 1 FROM PTELL WHERE KerelemID={0})
                                 INSERT INTO PTELL (FeladasDatum,KerelemID,EllatasAzon,Ready) VALUES (getdate(),{0},@EllatasAzon,{1})", dbTablePtl_Ready, Ptell_Ready);
                         }
                         else
                         {
-                            Kozosit = string.Format(@"
+                            sql = string.Format(@"
                                 IF NOT EXISTS (SELECT 1 FROM PTELL WHERE KerelemID={1})
                                 INSERT INTO PTELL (FeladasDatum,KerelemID,{0},EllatasAzon,Ready) VALUES (getdate(),{1},@ElbirAzon,@EllatasAzon,{2})", dbTable, dbTablePtl_Ready, Ptell_Ready);
                         }
                     }
                 }
 
-                if (Kozosit.Length == 0) { return; }
+                if (sql.Length == 0) { return; }
 
                 try
                 {
@@ -317,7 +317,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             new SqlParameter("@ElbirAzon", InputTextSimpleElbirAzon.Text ?? string.Empty),
                             new SqlParameter("@EllatasAzon", InputTextSimpleEllatasAzon.Text ?? string.Empty)
                         };
-                        DBFuncs.execSqlcon(con, Kozosit, azonParams, CommandType.Text, MyMasterPage.TextAdmin);
+                        DBFuncs.execSqlcon(con, sql, azonParams, CommandType.Text, MyMasterPage.TextAdmin);
                     }
                 }
                 catch (Exception ex) { if (MyMasterPage.IsAdmin) { throw ex; } }
@@ -333,8 +333,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
             try
             {
-                string Kozosit = string.Format("SELECT * FROM PTELL WHERE KerelemID={0}", SzukitoControlMaster.Grid.SelectedValue.ToString());
-                DataTable dtPtl = DBFuncs.getValueFromSqlCon<DataTable>(con, Kozosit, null, null, null, MyMasterPage.TextAdmin);
+                string sql = string.Format("SELECT * FROM PTELL WHERE KerelemID={0}", SzukitoControlMaster.Grid.SelectedValue.ToString());
+                DataTable dtPtl = DBFuncs.getValueFromSqlCon<DataTable>(con, sql, null, null, null, MyMasterPage.TextAdmin);
 
                 if (dtPtl != null && dtPtl.Rows.Count > 0)
                 {
@@ -363,18 +363,18 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
 
         public static void clearPtl(SqlConnection con, bool from, string ID, System.Web.UI.Page page)
         {
-            string Kozosit = string.Empty;
+            string sql = string.Empty;
             if (from)
             {
-                Kozosit = @"UPDATE PTELL SET Ready=Ready-200 FROM PTELL WHERE KerelemID=@ID AND FelvetelID IS NULL AND Ready IS NOT NULL AND Ready BETWEEN 200 AND 399 ";
+                sql = @"UPDATE PTELL SET Ready=Ready-200 FROM PTELL WHERE KerelemID=@ID AND FelvetelID IS NULL AND Ready IS NOT NULL AND Ready BETWEEN 200 AND 399 ";
             }
             else
             {
-                Kozosit = @"UPDATE PTELL SET Ready=Ready-100 FROM PTELL P
+                sql = @"UPDATE PTELL SET Ready=Ready-100 FROM PTELL P
                     LEFT OUTER JOIN EllKerelem F ON P.KerelemID=F.KerelemID 
                     WHERE F.UgyfelID=@ID AND Ready IS NOT NULL AND (Ready BETWEEN 100 AND 199 OR Ready BETWEEN 300 AND 399) ";
             }
-            try { DBFuncs.execSqlcon(con, Kozosit, new SqlParameter[] { new SqlParameter("@ID", (object)ID ?? DBNull.Value) }, CommandType.Text, Szoc.WinIKSZ.TextAdminStatic(page)); }
+            try { DBFuncs.execSqlcon(con, sql, new SqlParameter[] { new SqlParameter("@ID", (object)ID ?? DBNull.Value) }, CommandType.Text, Szoc.WinIKSZ.TextAdminStatic(page)); }
             catch (Exception ex) { if (Szoc.WinIKSZ.IsAdminStatic(page)) { throw ex; } }
         }
 

@@ -435,12 +435,12 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 int year1 = int.Parse(this.PugyControlBase.TextEsedekesDatum.Text.Substring(0, 4));
                 int mont1 = int.Parse(this.PugyControlBase.TextEsedekesDatum.Text.Substring(5, 2));
                 DateTime utnap1 = new DateTime(year1, mont1, DateTime.DaysInMonth(year1, mont1));
-                DataRow[] kLoR = TempControlEloiras.getDataTable().Select("EloirasDatum<='" + utnap1.ToStr(true, false) + "'", "EloirasDatum DESC");
-                if (kLoR.Length != 0)
+                DataRow[] eloirasRows = TempControlEloiras.getDataTable().Select("EloirasDatum<='" + utnap1.ToStr(true, false) + "'", "EloirasDatum DESC");
+                if (eloirasRows.Length != 0)
                 {
 
-                    decimal kl = Decimal.Round(Decimal.Parse(kLoR[0]["PenzOsszeg"].ToString())), uo = Decimal.Round(Decimal.Parse(this.PugyControlBase.TextUtalasOsszeg.Text));
-                    if (kl != uo)
+                    decimal eloirasOsszeg = Decimal.Round(Decimal.Parse(eloirasRows[0]["PenzOsszeg"].ToString())), utalasOsszeg = Decimal.Round(Decimal.Parse(this.PugyControlBase.TextUtalasOsszeg.Text));
+                    if (eloirasOsszeg != utalasOsszeg)
                     {
                         PugyControlBase.CheckEgyediOsszeg.Checked = true;
                     }
