@@ -303,7 +303,7 @@ FROM SzeUgyfelCim UC1 LEFT OUTER JOIN CimTelepules CT1 on (CT1.TelepulesID = UC1
                 throw new Exception("Hibás a következő xpath elérési útvonal: " + xpath);
             }
             XmlNode[] tempnode = new List<XmlNode>(Shim<XmlNode>(node.ChildNodes)).ToArray();
-            IEnumerable<ae<string>> query;
+            IEnumerable<AttributeValue<string>> query;
 
             string temp;
             try
@@ -311,7 +311,7 @@ FROM SzeUgyfelCim UC1 LEFT OUTER JOIN CimTelepules CT1 on (CT1.TelepulesID = UC1
                 query = from p in tempnode
                         where p.Name.Equals(LeafTag) &&
                         p.Attributes["id"].Value.Equals(element)
-                        select new ae<string>(p.Attributes[ReadAttribute].Value);
+                        select new AttributeValue<string>(p.Attributes[ReadAttribute].Value);
                 if (query.Count() == 0)
                 {
                     throw new Exception(String.Format("Nem található a \"{1}\" elem az \"{0}\" xpath-ban: ", xpath, element));
