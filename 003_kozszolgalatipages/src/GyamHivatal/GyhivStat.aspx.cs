@@ -40,7 +40,7 @@ namespace kozszolgalati.pages.GyamHivatal
             MyMasterPage.getMasterControl().showButtons(false);
             ((ScriptManager)((KSZH_Future)MyMasterPage.Master).MyToolkitScriptManager).AsyncPostBackTimeout = 150000;
             // The database chooser keeps its selection under this Session key. getDatabase() in
-            // Foo reads that selection.
+            // RunStatistics reads that selection.
             Adatbazisok.myInit(SESSION_ADATBZSK, true);
 
 
@@ -48,7 +48,7 @@ namespace kozszolgalati.pages.GyamHivatal
             {
                 MyMasterPage.SetControlMax(null, null, null);
 
-                // The central connection string and the XML reader are kept in Session. Foo then
+                // The central connection string and the XML reader are kept in Session. RunStatistics then
                 // reads them from its background thread and later postbacks.
                 Session["PBAR_CONN"] = Fuggvenyek.ConnS_Func_Ret();
                 // The SQL texts are loaded from Statistics.xml, addressed by region and select
@@ -95,10 +95,10 @@ namespace kozszolgalati.pages.GyamHivatal
             // The user id is stored before the background work starts and must parse as an int.
             Session["PBAR_USR"] = int.Parse(MyMasterPage.getUser());
 
-            // BeginInvoke on a delegate runs Foo asynchronously and ignores the result. Exceptions
-            // from Foo outside its own try are not reported to this request.
-            MethodInvoker fooInvoker = new MethodInvoker(Foo);
-            fooInvoker.BeginInvoke(null, null);
+            // BeginInvoke on a delegate runs RunStatistics asynchronously and ignores the result. Exceptions
+            // from RunStatistics outside its own try are not reported to this request.
+            MethodInvoker statisticsInvoker = new MethodInvoker(RunStatistics);
+            statisticsInvoker.BeginInvoke(null, null);
         }
 
 
@@ -111,7 +111,7 @@ namespace kozszolgalati.pages.GyamHivatal
         /// page reads back to show progress. The Session values it reads must be set before OnStat
         /// starts it.
         /// </summary>
-        private void Foo()
+        private void RunStatistics()
         {
             DownlUrl.Text = string.Empty;
             string connectionStrComm = Session["PBAR_CONN"].ToString();
@@ -2075,7 +2075,7 @@ namespace kozszolgalati.pages.GyamHivatal
         }
 
         /// <summary>
-        /// A parameterless delegate used to start Foo asynchronously.
+        /// A parameterless delegate used to start RunStatistics asynchronously.
         /// </summary>
         public delegate void MethodInvoker();
     }
