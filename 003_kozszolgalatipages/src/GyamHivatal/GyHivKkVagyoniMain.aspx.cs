@@ -1254,7 +1254,7 @@ namespace kozszolgalati.pages.GyamHivatal
 			var rows = from s in dtFolyo.AsEnumerable()
 					   where s.RowState != DataRowState.Deleted
 					   group s by new { nev = s["PenzIntNeve"].ToString(), betet = s["BetetKonyv"].ToString(), penznem = s["Penznem"].ToString() } into g
-					   select new { g.Key.nev, g.Key.betet, g.Key.penznem, egyenl = g.Sum(s => (double)(s["Bevetel"] != DBNull.Value ? double.Parse(s["Bevetel"].ToString()) : 0.0) - (s["Kiadas"] != DBNull.Value ? double.Parse(s["Kiadas"].ToString()) : 0.0)) };
+					   select new { g.Key.nev, g.Key.betet, g.Key.penznem, egyenl = g.Sum(s => (s["Bevetel"] != DBNull.Value ? double.Parse(s["Bevetel"].ToString()) : 0.0) - (s["Kiadas"] != DBNull.Value ? double.Parse(s["Kiadas"].ToString()) : 0.0)) };
 			html = @"<table cellpadding='0' cellspacing='0' border='1'><tr><td style='width:300px; text-align=center;'><b>Pénzintézet/Kibocsátó</b></td><td style='width:200px; text-align=center;'><b>Betétkönyv száma</b></td><td style='width:200px; text-align=center;'><b>Egyenleg</b></td></tr>";
 			foreach (var row in rows)
 			{

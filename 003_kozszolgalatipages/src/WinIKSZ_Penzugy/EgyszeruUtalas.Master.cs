@@ -721,7 +721,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy
             int UtTipKod = 0;
             try
             {
-                UtTipKod = int.Parse((string)this.ViewState[SESSION_UtTipKod].ToString());
+                UtTipKod = int.Parse(this.ViewState[SESSION_UtTipKod].ToString());
             }
             catch (Exception)
             {

@@ -215,7 +215,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy
 
                 double paramfloat = (dataValue.Rows[0]["ParamFloat"] == DBNull.Value) ? -1 : (double)dataValue.Rows[0]["ParamFloat"];
                 int paramint = (dataValue.Rows[0]["ParamInt"] == DBNull.Value) ? -1 : (int)dataValue.Rows[0]["ParamInt"];
-                string paramstr = (dataValue.Rows[0]["ParamStr"] == DBNull.Value) ? null : (string)dataValue.Rows[0]["ParamStr"].ToString();
+                string paramstr = (dataValue.Rows[0]["ParamStr"] == DBNull.Value) ? null : dataValue.Rows[0]["ParamStr"].ToString();
 
                 if (paramfloat is T)
                     return (T)(Object)paramfloat;
@@ -237,7 +237,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy
 
             double paramfloat = (dataValue["ParamFloat"] == DBNull.Value) ? -1 : (double)dataValue["ParamFloat"];
             int paramint = (dataValue["ParamInt"] == DBNull.Value) ? -1 : (int)dataValue["ParamInt"];
-            string paramstr = (dataValue["ParamStr"] == DBNull.Value) ? null : (string)dataValue["ParamStr"].ToString();
+            string paramstr = (dataValue["ParamStr"] == DBNull.Value) ? null : dataValue["ParamStr"].ToString();
 
             if (paramfloat is T)
                 return (T)(Object)paramfloat;

@@ -794,7 +794,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                     , WebIKSZ.GetModulBit(), modul.IsAdmin ? "1" : "0"), null, null, null, null);
             InputDropDownUgyintezoID.loadFromDataTable(dtUgyintezo, true, "");
 
-            var ugyy = (string)ServerVariables.Store.getUgyintezo<string>(this.Page, null, modul.getModulID().ToString());
+            var ugyy = ServerVariables.Store.getUgyintezo<string>(this.Page, null, modul.getModulID().ToString());
             // If no case worker is stored for this module, the current user's own worker record is
             // looked up and remembered for later new records.
             if (string.IsNullOrEmpty(ugyy))
