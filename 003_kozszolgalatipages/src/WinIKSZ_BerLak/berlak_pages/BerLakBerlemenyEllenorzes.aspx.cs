@@ -477,8 +477,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
         #region Plus_Where
         private string plusWhere()
         {
-            string Ret_Value = "";
-            return Ret_Value;
+            return "";
         }
         private void SetVisiblemainPanels(Boolean IsNew)
         {
