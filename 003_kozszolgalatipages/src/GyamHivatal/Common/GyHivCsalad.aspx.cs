@@ -107,14 +107,14 @@ namespace kozszolgalati.pages.GyamHivatal.Common
             // fresh search.
             SzukitoControlMaster.ButtonFindDelete.Click += delPlusWhere;
 
-            string ketto = " ";
+            string kepzeltCondition = " ";
 
             // In modules 13 and 14, the member list leaves out people with a KepzeltSzemely value.
             // Elsewhere a single space is passed, so the query text gains no condition.
-            if (WebIKSZ.getModulIDStat() == 13 || WebIKSZ.getModulIDStat() == 14) ketto = " AND U.KepzeltSzemely is null ";      
+            if (WebIKSZ.getModulIDStat() == 13 || WebIKSZ.getModulIDStat() == 14) kepzeltCondition = " AND U.KepzeltSzemely is null ";      
             
 
-            dsTag.SelectParameters["kepzelt"].DefaultValue = ketto;
+            dsTag.SelectParameters["kepzelt"].DefaultValue = kepzeltCondition;
 
 
 
