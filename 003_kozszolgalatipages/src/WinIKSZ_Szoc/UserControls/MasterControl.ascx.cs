@@ -114,11 +114,11 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls
         }
 
         #region parts in the other files
-        // MasterControl.2.ascx.cs: the filter control (SzukitoControl) and the opener's filter.
+        // MasterControl.Filter.ascx.cs: the filter control (SzukitoControl) and the opener's filter.
         partial void initSzukito();
         partial void setSzukitoWherePlus();
         partial void takeSzukitesFirst();
-        // MasterControl.3.ascx.cs: the temp tables (TempOperation) of the tabs.
+        // MasterControl.TempTables.ascx.cs: the temp tables (TempOperation) of the tabs.
         partial void tempNew();
         partial void tempLoad(SqlConnection con);
         partial void tempSave(SqlConnection con, string id, bool acceptChanges);
