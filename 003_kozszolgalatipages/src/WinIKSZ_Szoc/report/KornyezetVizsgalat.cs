@@ -9,8 +9,8 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
     /// The list of the environment studies (table ellKornyezetVizsgalat, as KornyezetTFrame keeps them: Datum1,
     /// Vegezte1, Eredmeny1 for the first study, Datum2, Vegezte2, Eredmeny2 for the second, KovetkezoEllenorzes for
     /// the planned next one), with the client of each (alias U: UgyfelNev, SzulIdo, Cim), as KornyezetVizsgBase
-    /// lists and exports it. The report page that prints it (report/KornyezetVizsgalat.aspx) is not in the first
-    /// commit: this class holds the list's conditions, columns and query that the list page uses.
+    /// lists and exports it and the report page (report/KornyezetVizsgalat.aspx) prints it: this class holds the
+    /// list's conditions, columns and query that both use.
     /// </summary>
     public static class KornyezetVizsgalat
     {

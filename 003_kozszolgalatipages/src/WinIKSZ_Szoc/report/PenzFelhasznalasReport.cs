@@ -2,7 +2,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
 {
     /// <summary>
     /// The report of the yearly budget's use (report/PenzFelhasznalasReport.aspx and its monthly form
-    /// PenzFelhasznalasHaviReport.aspx, which the first commit does not hold): PenzFelhasznalas stores its
+    /// PenzFelhasznalasHaviReport.aspx): PenzFelhasznalas stores its
     /// parameters for them.
     /// </summary>
     public class PenzFelhasznalasReport
