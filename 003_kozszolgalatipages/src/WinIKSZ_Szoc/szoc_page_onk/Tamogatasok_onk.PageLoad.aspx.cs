@@ -11,7 +11,7 @@ using kozszolgalati.pages.WinIKSZ_Szoc.UserControls;
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
 {
     /// <summary>
-    /// The start of the municipal benefit page, written after the Page_Load of the benefit page
+    /// The start of the municipal benefit page, following the Page_Load of the benefit page
     /// (szoc_pages/Tamogatasok) for what this page's own members read and handle: the master page
     /// and its master control, the list and its conditions, the tabs' sub-tables, the first
     /// load's lists, and the handlers that nothing else wires. The benefit page's steps for

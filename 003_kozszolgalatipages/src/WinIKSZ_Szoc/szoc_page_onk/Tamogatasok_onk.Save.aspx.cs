@@ -10,9 +10,8 @@ using kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages;
 namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
 {
     /// <summary>
-    /// The members of the municipal benefit page that its other pieces call and none of them
-    /// holds: the save chain (myPost, update) on EllFelvetel as the benefit page saves, and the
-    /// helpers written after the same members of the benefit page.
+    /// The save chain of the municipal benefit page (myPost, update) on EllFelvetel, saving as
+    /// the benefit page saves, and the helpers that match the same members of the benefit page.
     /// </summary>
     public partial class Tamogatasok_onk : System.Web.UI.Page
     {
