@@ -158,7 +158,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                 }
                 // The null argument goes to Edit as it stands. The connection is closed when the
                 // using block ends.
-                MyMasterControl.Edit(con, true, (string)null, false, Panels, false);
+                MyMasterControl.Edit(con, true, null, false, Panels, false);
             }
         }
         /// <summary>

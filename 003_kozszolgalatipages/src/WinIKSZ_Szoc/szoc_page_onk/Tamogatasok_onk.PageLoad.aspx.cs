@@ -78,7 +78,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_page_onk
             SzukitoControlMaster.Grid.RowDataBound += new GridViewRowEventHandler(this.GridViewData_RowDataBound);
             if (this.Page.Request.Params.Get("MODAL") != "1" && !MasterControl.isCommandFieldFromGrid(this.SzukitoControlMaster.Grid))
             {
-                MyMasterControl.insertFieldToGrid((bool?)false, this.SzukitoControlMaster.Grid, false, (string)null);
+                MyMasterControl.insertFieldToGrid(false, this.SzukitoControlMaster.Grid, false, null);
                 MasterControl.insertFieldToGrid(SzukitoControlMaster.Grid, "", "~/images_elemek/money_papir_png_32x20.png", 1);
             }
             MyMasterPage.InitLeszarmazottDataSzukito(this.SzukitoControlMaster.Grid, SzukitoControlMaster, this.TabContainer2, PanelAdatok, "EllFelvetel", "F.FelvetelID", this.SzukitoControlMaster.DsMaster, IsPostBack, ImageButtonReturn);
