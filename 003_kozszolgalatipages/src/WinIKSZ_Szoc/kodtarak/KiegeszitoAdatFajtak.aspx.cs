@@ -156,7 +156,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.kodtarak
                 {
                     con.Open();
                 }
-                // The null argument goes to Edit as it stands. The connection is closed when the
+                // Edit gets no extra where condition. The connection is closed when the
                 // using block ends.
                 MyMasterControl.Edit(con, true, null, false, Panels, false);
             }
