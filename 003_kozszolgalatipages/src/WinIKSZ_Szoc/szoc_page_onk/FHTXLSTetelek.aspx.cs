@@ -395,7 +395,7 @@ ORDER BY Vez_Nev, Uto_Nev, SzulIdo
       FROM FHTCsaladExport
     )
 ) AS Q
-WHERE ID = " + GridViewData.SelectedValue.ToString(), null, null, default(bool?), null, 300000);
+WHERE ID = " + GridViewData.SelectedValue.ToString(), null, null, null, null, 300000);
 
 
             // Only the first returned row is rendered, because of the break at the end of the
