@@ -509,25 +509,25 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             // popup page must read them with that same key. BEADASDATUM adds ".01" to the text, so
             // it assumes the text box holds a year and month, turning for example "2024.03" into
             // "2024.03.01".
-            Hashtable aa = new Hashtable();
-            aa.Add("BEADASDATUM", TextBoxDBEloirasDatum.Text + ".01");
+            Hashtable popupParams = new Hashtable();
+            popupParams.Add("BEADASDATUM", TextBoxDBEloirasDatum.Text + ".01");
             if (TextBoxInPairsUgyfelID.Text.Length == 0)
             {
                 // With no client selected, "-1" is passed as the client id and the name is left
                 // empty.
-                aa.Add("ELLATOTT", "-1");
-                aa.Add("ELLATOTT_NAME", "");
+                popupParams.Add("ELLATOTT", "-1");
+                popupParams.Add("ELLATOTT_NAME", "");
             }
             else
             {
-                aa.Add("ELLATOTT", TextBoxInPairsUgyfelID.TextId);
-                aa.Add("ELLATOTT_NAME", TextBoxInPairsUgyfelID.Text);
+                popupParams.Add("ELLATOTT", TextBoxInPairsUgyfelID.TextId);
+                popupParams.Add("ELLATOTT_NAME", TextBoxInPairsUgyfelID.Text);
             }
-            aa.Add("ELLATAS", EllatasJogcim1.getEllFormaID());
-            aa.Add("FELVETELID", (MyMasterControl.getSelectedID() ?? ""));
-            aa.Add("KERELEMBOL", "1");
-            aa.Add("KERELEMID", TextBoxInPairsKerelem.TextId);
-            Fuggvenyek.SessionFunctions.setStaticSessionByID(this.Page, popupName, aa);
+            popupParams.Add("ELLATAS", EllatasJogcim1.getEllFormaID());
+            popupParams.Add("FELVETELID", (MyMasterControl.getSelectedID() ?? ""));
+            popupParams.Add("KERELEMBOL", "1");
+            popupParams.Add("KERELEMID", TextBoxInPairsKerelem.TextId);
+            Fuggvenyek.SessionFunctions.setStaticSessionByID(this.Page, popupName, popupParams);
             Fuggvenyek.PageAndBrowserFunctions.popupNewPage(this, "../../../pages/WinIKSZ_Szoc/kodtarak/" + popupName + ".aspx?MODAL=1", 1000, 670, '1', '0', '0', true);
             BrowseControlPenzOsszeg.setBrowseMode(sender, PanelAdatok, MyMasterControl.getPanelBTN(), WinIKSZ.Img_CALC, false);
         }

@@ -160,7 +160,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
             // twice.
             if (this.Page.Request.Params.Get("MODAL") != "1" && !UserControls.MasterControl.isCommandFieldFromGrid(this.SzukitoControlMaster.Grid))
             {
-                MyMasterControl.insertFieldToGrid((bool?)false, this.SzukitoControlMaster.Grid, false, (string)null);
+                MyMasterControl.insertFieldToGrid(false, this.SzukitoControlMaster.Grid, false, null);
                 UserControls.MasterControl.insertFieldToGrid(SzukitoControlMaster.Grid, "", "~/images_elemek/money_papir_png_32x20.png", 1);
             }
 
