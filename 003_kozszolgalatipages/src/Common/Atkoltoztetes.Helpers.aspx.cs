@@ -109,7 +109,7 @@ namespace kozszolgalati.pages.Common
                     {
                         foreach (var item in adatlist.ToList())
                         {
-                            cursor_sqlcommand = string.Format((string)"INSERT INTO {0} ({1}{3}) VALUES ('{2}'{4});SELECT @@identity",
+                            cursor_sqlcommand = string.Format("INSERT INTO {0} ({1}{3}) VALUES ('{2}'{4});SELECT @@identity",
                                 new object[] { item.TableName, item.FieldName, (item.ItemKey ?? "").Replace("'", "''"), item.AnotherFieldName, item.AnotherFieldValue });
 
                             cursor_tablename = item.TableNameHun;
@@ -670,7 +670,7 @@ namespace kozszolgalati.pages.Common
         {
 
             Control_Functions.fillControl(con, new ListControl[] { InputDropDownTrasportType.GetControl },
-            (string)string.Format(@"
+            string.Format(@"
                     SELECT 1 AS Azon,'Ügyfél átköltöztetése' AS Megn UNION
                     SELECT 2 AS Azon,'Család és háztartás átköltöztetése' AS Megn"), "Azon", "Megn");
 

@@ -890,7 +890,7 @@ namespace kozszolgalati.pages.Szoc
             object obj = Session[KSZH_Future.SESSION_MODUL_NAME];
             if (obj != null)
             {
-                return ((string)obj.ToString() + elv);
+                return (obj.ToString() + elv);
             }
             else return "";
         }
