@@ -14,8 +14,7 @@ namespace kozszolgalati.pages.Common
     {
         private KeyAndTableName[] testTable(string table_name)
         {
-            KeyAndTableName[] retVal = ((adatok).KeyAndTableNames).Where<KeyAndTableName>(item => item.TableName.Equals(table_name)).ToArray();
-            return retVal;
+            return ((adatok).KeyAndTableNames).Where<KeyAndTableName>(item => item.TableName.Equals(table_name)).ToArray();
         }
         private void DropDownTrasportChanged()
         {

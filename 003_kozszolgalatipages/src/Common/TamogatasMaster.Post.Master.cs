@@ -622,8 +622,7 @@ namespace kozszolgalati.pages.Common
           
 
             // When the save fails or is refused, both IDs in the result stay null.
-            PostID p = new PostID(PostKerelemID, PostFelvetelID);
-            return p;
+            return new PostID(PostKerelemID, PostFelvetelID);
         }
 
 
