@@ -1008,7 +1008,7 @@ namespace kozszolgalati.pages.Common
 
         private void setApolasBlock()
         {
-            if (EllatasJogcim1.getEllFormaID().Equals("2104"))
+            if (EllatasJogcim1.getEllFormaID().Equals(WinIKSZ_Szoc.EllformaConst.IDS_AP_P))
             {
                 LiteralDivApoltBegin.Text = "<div>"; LiteralDivApoltEnd.Text = "</div>";
             }
@@ -1023,7 +1023,7 @@ namespace kozszolgalati.pages.Common
 
         private void setFHTData()
         {
-            InputDateAllaskerKimeritese.Visible = EllatasJogcim1.getEllFormaID().Equals("2116");
+            InputDateAllaskerKimeritese.Visible = EllatasJogcim1.getEllFormaID().Equals(WinIKSZ_Szoc.EllformaConst.IDS_FHT_P);
             if (!InputDateAllaskerKimeritese.Visible) InputDateAllaskerKimeritese.Text = "";
         }
 
@@ -1415,7 +1415,7 @@ namespace kozszolgalati.pages.Common
 
             if (BrowseControlUgyfelBrowse.isBrowseMode(sender))
             {
-                if (modosithatoak || EllatasJogcim1.getEllFormaID().Equals("2104"))
+                if (modosithatoak || EllatasJogcim1.getEllFormaID().Equals(WinIKSZ_Szoc.EllformaConst.IDS_AP_P))
                     BrowseControlUgyfelBrowse.setBrowseMode(sender, PanelAdatok, MyMasterControl.getPanelBTN(), false);
             }
             else
@@ -1434,7 +1434,7 @@ namespace kozszolgalati.pages.Common
                     }
                 }
 
-                if (modosithatoak || EllatasJogcim1.getEllFormaID().Equals("2104"))
+                if (modosithatoak || EllatasJogcim1.getEllFormaID().Equals(WinIKSZ_Szoc.EllformaConst.IDS_AP_P))
                 { BrowseControlUgyfelBrowse.setBrowseMode(sender, PanelAdatok, MyMasterControl.getPanelBTN(), true); }
                 else
                 {
@@ -1536,7 +1536,7 @@ namespace kozszolgalati.pages.Common
                     Osszeg = TamogatasAlap.GetOsszegValue(nKepletID, EloirasDatum);
                 }
             }
-            if (EllFormaID == "2117") Osszeg = 200000;
+            if (EllFormaID == WinIKSZ_Szoc.EllformaConst.IDS_GYOD_P) Osszeg = 200000;
 
             return Osszeg;
         }

@@ -41,7 +41,7 @@ namespace kozszolgalati.pages.Common
                 EllatasJogcim1.JogcimFrissit(con);
                 jogcimID = EllatasJogcim1.getJogcimID();
             }
-            bool isFogyatek = ellFormaID.Equals("2104");
+            bool isFogyatek = ellFormaID.Equals(WinIKSZ_Szoc.EllformaConst.IDS_AP_P);
             PanelApoltAdatok.Visible = FelulvizsgFrameBase.Modszertan = isFogyatek;
             KozgyogyControlMain.Visible = IsKozGyogy;
             BreaklineTamEgyebAdatok.Visible = isFogyatek || IsKozGyogy;

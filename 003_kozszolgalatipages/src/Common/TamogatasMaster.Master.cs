@@ -214,7 +214,7 @@ namespace kozszolgalati.pages.Common
         private bool IsVisiblePanelMegszunt => InputDropDownAllapot.Value.Equals("E") && !IsEgyszeri;
         private bool IsVisibleUgymenet => (IsMegallapitva || IsElutasitva) && !IsEgyszeri;
         private bool IsKozGyogy =>
-    EllatasJogcim1.getEllFormaID().Equals("2210") && IsMegallapitva;
+    EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_KGY_T) && IsMegallapitva;
         /// <summary>
         /// Reads the "Szuneteltetheto" flag of the module's "EllFelvetel" parameters and requires a
         /// regular or other-frequency title as well.
@@ -256,7 +256,7 @@ namespace kozszolgalati.pages.Common
         }
         [Obsolete("Önkormányzatinál, idevenni, azt is, ha nem LFT")]
         public bool IsEgyFoJov { get { return !IsFhtOREgyt; } }
-        public bool IsFht { get { return "2116".Equals(EllatasJogcim1.getEllFormaID()); } }
+        public bool IsFht { get { return EllformaConst.IDS_FHT_P.Equals(EllatasJogcim1.getEllFormaID()); } }
         public string EllFormaID { get { return EllatasJogcim1.getEllFormaID(); } }
         public string JogcimID { get { return EllatasJogcim1.getJogcimID(); } }
         public string KerelemID { get { return (TextBoxDBKerelemID.Text); } }
@@ -401,7 +401,7 @@ namespace kozszolgalati.pages.Common
             // Termination is allowed only once the decision has become final, except for form
             // 2210... specifically form 2211, or when the closure-release box is checked.
             // Otherwise the checkbox is reset and the user is told why.
-            if (IsChecked && InputDateHatJogero.Text.Length == 0 && !EllatasJogcim1.getEllFormaID().Equals("2211") && !PtellDataBAsic.CheckBoxZarasFelold.Checked)  //Ülepített data miatt az utolsó rész
+            if (IsChecked && InputDateHatJogero.Text.Length == 0 && !EllatasJogcim1.getEllFormaID().Equals(EllformaConst.IDS_ESZOLG_T) && !PtellDataBAsic.CheckBoxZarasFelold.Checked)  //Ülepített data miatt az utolsó rész
             {
                 GraphicalCheckBoxMegszunt.Checked = false;
                 MyMasterPage.setLBLMessage("Csak végleges ellátást lehet megszüntetni!", false);
