@@ -17,7 +17,7 @@ namespace kozszolgalati.pages.Common
             // LoadDataRow with false adds each row as Added, not Accepted; the object array order
             // must match new_table's column order, and a null FieldID throws because Field<int> is
             // not nullable.
-            var test = from item in source.AsEnumerable()
+            var loadedRows = from item in source.AsEnumerable()
                        select new_table.LoadDataRow(new object[]{
                                 item.Field<int>("FieldID"),
                                 item.Field<DateTime?>("Datum"),
@@ -34,7 +34,7 @@ namespace kozszolgalati.pages.Common
             {
                 return new_table.Clone();
             }
-            return test.CopyToDataTable<DataRow>();
+            return loadedRows.CopyToDataTable<DataRow>();
         }
 
         private void ImageButtonRefresh_Click(object sender, ImageClickEventArgs e) 

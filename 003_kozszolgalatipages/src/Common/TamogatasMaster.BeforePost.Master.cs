@@ -466,7 +466,7 @@ namespace kozszolgalati.pages.Common
                             // The latest review date uses the resolution date where present,
                             // otherwise the date. It must not be later than the next-review date.
                             // Errors here are ignored apart from the admin display.
-                            var helyiResult = dtTempField.AsEnumerable().Select(item => item["HatKelte"] != DBNull.Value ? item["HatKelte"] : item["Datum"]); var junk = helyiResult.Max(); if (junk.ToString().ToDate() > FelulvizsgFrameBase.DateKovFelulVizsgal) { MyMasterPage.setLBLMessage(string.Format("A felülvizsgálatnál rögzített dátum ({0}) nem lehet nagyobb mint a 'Következő felülvizsgálat dátuma'", Extensions.ToDateFormat(junk.ToString(), true, false))); return false; }
+                            var helyiResult = dtTempField.AsEnumerable().Select(item => item["HatKelte"] != DBNull.Value ? item["HatKelte"] : item["Datum"]); var latestDate = helyiResult.Max(); if (latestDate.ToString().ToDate() > FelulvizsgFrameBase.DateKovFelulVizsgal) { MyMasterPage.setLBLMessage(string.Format("A felülvizsgálatnál rögzített dátum ({0}) nem lehet nagyobb mint a 'Következő felülvizsgálat dátuma'", Extensions.ToDateFormat(latestDate.ToString(), true, false))); return false; }
                         }
                         catch (Exception ex)
                         {
