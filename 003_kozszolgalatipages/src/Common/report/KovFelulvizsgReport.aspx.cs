@@ -11,7 +11,7 @@ namespace kozszolgalati.pages.Common.report
 {
     /// <summary>
     /// The next reviews of the current and the next month that the benefit pages store (TamogatasMaster.BeforePost,
-    /// Tamogatasok.9, Tamogatasok_onk.5): their query as it stands, with the latest review of each benefit.
+    /// Tamogatasok.LoadPtl, Tamogatasok_onk.Helpers): their query as it stands, with the latest review of each benefit.
     /// </summary>
     public class KovFelulvizsgReport : System.Web.UI.Page
     {
