@@ -1764,7 +1764,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         /// </summary>
         public void updateUgyfelParAndJov(string JoinType, string JoinDate)
         {
-            if ((string)JoinDate == "") { JoinDate = null; }
+            if (JoinDate == "") { JoinDate = null; }
 
             if (TempControlHaztartas.getDataTable() == null || TempControlHaztartas.getDataTable().Rows.Count == 0) { return; }
             DataTable xml = ServerVariables.Store.getEllatasUgyfJov<DataTable>(Page, "", WebIKSZ.getModulIDStat().ToString());

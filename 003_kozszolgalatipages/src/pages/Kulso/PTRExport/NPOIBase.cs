@@ -211,7 +211,7 @@ namespace pages.Kulso.PTRExport
         public void PasteNumber(int row, int col, decimal val)
         {
             sheet.GetRow(row - 1).CreateCell(col, CellType.Numeric);
-            sheet.GetRow(row - 1).GetCell(col).SetCellValue((double)(double)val);
+            sheet.GetRow(row - 1).GetCell(col).SetCellValue((double)val);
         }
 
         public string getColumnNameByIndex(int idx)
