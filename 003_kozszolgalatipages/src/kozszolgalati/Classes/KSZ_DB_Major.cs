@@ -3,10 +3,10 @@ namespace kozszolgalati.Classes
     /// <summary>
     /// The database types that DBParams' DBTipus holds (WinIKSZ.getDBTipus()).
     /// okmanyiroda (0) and jaras (1) are the values the code tests under these meanings
-    /// (Kerelem.4: "Equals(0) // csak okmányiroda db típusnál", UsersAndPermissions.IsJaras: == 1).
-    /// No file gives the value of inFuture: it is declared after them and so takes 2, the value
+    /// (Kerelem: "Equals(0) // csak okmányiroda db típusnál", UsersAndPermissions.IsJaras: == 1).
+    /// inFuture is declared after them and so takes 2, the value
     /// the code tables use for rows shared by every database type (no database reads as 2), so
-    /// the branches that test for it stay off until its real value is known.
+    /// the branches that test for it stay off.
     /// </summary>
     public static class KSZ_DB_Major
     {
