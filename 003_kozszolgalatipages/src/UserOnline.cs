@@ -109,7 +109,7 @@ namespace kozszolgalati.pages
                     if (values == null)
                         return null;
 
-                    Hashtable ht = (Hashtable)values;
+                    Hashtable ht = values;
                     object o = ht[key];
                     if (o == null)
                         return null;
@@ -134,7 +134,7 @@ namespace kozszolgalati.pages
                 {
                     if (item.useractions == null) //mégne legyen NullReferenceException a null-t visszaadó Hashtable végén
                         return null;
-                    object values = ((Hashtable)item.useractions)[tag];
+                    object values = item.useractions[tag];
                     if (values == null)
                         return null;
                     return (Hashtable)values;
