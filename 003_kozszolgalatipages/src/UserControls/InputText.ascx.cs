@@ -391,9 +391,9 @@ namespace kozszolgalati.pages.UserControls
                     GetTextBoxDB.ColumnType = ColumnTypes.Money.ToString();
 
                     RVNumText.Type = ValidationDataType.Double;
-                    // DataColumnType is set as the string "5" together with the Money column type;
+                    // DataColumnType is set to the Money column type as well as ColumnType;
                     // keep both in step.
-                    DataColumnType = "5";
+                    DataColumnType = ColumnTypes.Money.ToString();
                 }
             }
         }
