@@ -110,14 +110,14 @@ namespace kozszolgalati.pages.LogData
                 strXmlLogData = String.Format("<LogText>{0}</LogText>", strXmlLogData);
             }
 
-            string strltekkiegEsemenyek = "SELECT Event FROM Log WHERE ParentID=" + MyMasterControl.getSelectedID();
+            string strSqlChildEvents = "SELECT Event FROM Log WHERE ParentID=" + MyMasterControl.getSelectedID();
             using (SqlConnection connAdatbazis = new SqlConnection(Fuggvenyek.ConnS_Func_Ret().ToString()))
             {
                 if (!connAdatbazis.State.Equals(ConnectionState.Open))
                 {
                     connAdatbazis.Open();
                 }
-                DataTable logTable = DBFuncs.getValueFromSqlCon<DataTable>(connAdatbazis, strltekkiegEsemenyek);
+                DataTable logTable = DBFuncs.getValueFromSqlCon<DataTable>(connAdatbazis, strSqlChildEvents);
                 if (logTable != null && logTable.Rows.Count > 0)
                 {
                     string logEvents = "";
