@@ -191,7 +191,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
             Boolean visible = MyPugyControl != null && MyPugyControl.ButtonSave != null && MyPugyControl.ButtonSave.Visible && TextBoxDBFizetve.Text.Equals("F");
             try
             {
-                Panel p = (Panel)MyPugyControl.getPanel();
+                Panel p = MyPugyControl.getPanel();
                 p.FindControl(PAYBACK_BUTTON_ID).Visible = visible;
                 p.FindControl(PAYBACK_LABEL_ID).Visible = visible;
             }
@@ -208,7 +208,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
             visibleR = visibleR && searchlevonas();
             try
             {
-                Panel p = (Panel)MyPugyControl.getPanel();
+                Panel p = MyPugyControl.getPanel();
                 p.FindControl(COMPLEMENT_BUTTON_ID).Visible = visibleFandR;
                 p.FindControl(COMPLEMENT_LABEL_ID).Visible = visibleFandR;
                 p.FindControl(COMPLBACK_BUTTON_ID).Visible = visibleR;
@@ -222,7 +222,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
             Boolean visible = MyPugyControl != null && MyPugyControl.ButtonSave != null && MyPugyControl.ButtonSave.Visible && new String[] { "F", "R" }.Contains(TextBoxDBFizetve.Text);
             try
             {
-                Panel p = (Panel)MyPugyControl.getPanel();
+                Panel p = MyPugyControl.getPanel();
                 p.FindControl(DETAIL_BUTTON_ID).Visible = visible;
                 p.FindControl(DETAIL_LABEL_ID).Visible = visible;
             }
@@ -233,7 +233,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         {
             try
             {
-                Panel p = (Panel)MyPugyControl.getPanel();
+                Panel p = MyPugyControl.getPanel();
                 p.FindControl(COMPLEMENT_BUTTON_ID).Visible = false;
                 p.FindControl(COMPLEMENT_LABEL_ID).Visible = false;
                 p.FindControl(COMPLBACK_BUTTON_ID).Visible = false;
