@@ -109,8 +109,7 @@ namespace kozszolgalati.pages
                     if (values == null)
                         return null;
 
-                    Hashtable ht = values;
-                    object o = ht[key];
+                    object o = values[key];
                     if (o == null)
                         return null;
 

@@ -197,8 +197,7 @@ namespace kozszolgalati.Classes
                 {
                     // Long values are narrowed to int, and Convert.ToInt32 throws
                     // OverflowException above 2147483647.
-                    int xx = Convert.ToInt32(row[item]);
-                    excelEP.PasteNumber(rowcount, item, xx);
+                    excelEP.PasteNumber(rowcount, item, Convert.ToInt32(row[item]));
                 }
                 else if (tb.Columns[item].DataType == typeof(DateTime))
                 {
