@@ -496,7 +496,7 @@ namespace kozszolgalati.pages.GyamHivatal
 		private void OnPenzint(object sender, ImageClickEventArgs e)
 		{
 			MasterControl.SzukitesFirstSt(Page, DropDownListPenzIntID, PK_JOGISZ);
-			String s = BrowseControlPenzIntID.browseWindow(this, sender, getMenuIkszUrlModal(354), PanelAdatok, "JogiSzemely", null, null, null, MyMasterControl.getPanelBTN(), false);
+			String s = BrowseControlPenzIntID.browseWindow(this, sender, getMenuIkszUrlModal(Fuggvenyek.Constants.PAGEID_JOGISZEMELY), PanelAdatok, "JogiSzemely", null, null, null, MyMasterControl.getPanelBTN(), false);
 			if (s.Equals(string.Empty)) { return; }
 			FillPenzInt(s);
 		}
@@ -526,7 +526,7 @@ namespace kozszolgalati.pages.GyamHivatal
 		private void OnKamatPenzintBrowse(object sender, ImageClickEventArgs e)
 		{
 			MasterControl.SzukitesFirstSt(Page, DropDownListKamatPenzIntID, PK_JOGISZ);
-			String s = BrowseControlKamatPenzIntIDBrowse.browseWindow(this, sender, getMenuIkszUrlModal(354), PanelAdatok, "JogiSzemely", null, null, null, MyMasterControl.getPanelBTN(), false);
+			String s = BrowseControlKamatPenzIntIDBrowse.browseWindow(this, sender, getMenuIkszUrlModal(Fuggvenyek.Constants.PAGEID_JOGISZEMELY), PanelAdatok, "JogiSzemely", null, null, null, MyMasterControl.getPanelBTN(), false);
 			if (s.Equals(string.Empty)) { return; }
 			FillPenzInt2(s);
 		}
