@@ -183,9 +183,9 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
                     return true;
                 }
                 else if (C is kozszolgalati.pages.UserControls.BrowseButton) {
-                    kozszolgalati.pages.UserControls.BrowseButton aa = (kozszolgalati.pages.UserControls.BrowseButton)C;
-                    aa.Enabled = b;
-                    aa.setVisibleControl(b);
+                    kozszolgalati.pages.UserControls.BrowseButton browseButton = (kozszolgalati.pages.UserControls.BrowseButton)C;
+                    browseButton.Enabled = b;
+                    browseButton.setVisibleControl(b);
                 }
             }
             else if (C is classes.InterfaceBrowse) {

@@ -1000,12 +1000,12 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.report
             ReportGroupItemsKeys ki = addListFromDataRow(dr, act_level, level)[0];
             List<ReportGroupItemsKeys> temp = ((List<ReportGroupItemsKeys>)ki.data.tail);
 
-            string asd = "";
+            string keysText = "";
             foreach (DataRow temp_dr in temp[temp.Count - 1].keys.Rows)
             {
                 for (int col = 0; col < temp[temp.Count - 1].keys.Columns.Count; col++)
                 {
-                    asd += " ; " + temp_dr[col].ToString() + " ; ";
+                    keysText += " ; " + temp_dr[col].ToString() + " ; ";
                 }
             }
             ((List<ReportGroupItemsKeys>)mihez[mihez.Count - 1].data.tail).Add(temp[temp.Count - 1]);

@@ -637,13 +637,13 @@ namespace kozszolgalati.Classes
    {
     try
     {
-     string apa = tae.ToString();
+     string abortText = tae.ToString();
     }
     catch (Exception) { }
    }
    catch (Exception e)
    {
-    string korte = e.ToString();
+    string errorText = e.ToString();
    }
   }
 
