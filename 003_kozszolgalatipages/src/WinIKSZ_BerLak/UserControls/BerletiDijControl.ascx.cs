@@ -17,7 +17,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.UserControls
     {
         /// <summary>
         /// The data of a letting that its rent is worked out from, and the discount of one charge month.
-        /// The rules stood in no file of the first commit; they follow the invoice list of
+        /// The rules follow the invoice list of
         /// BerLakOsszegekFelvitele: a deduction or increase (Levonas/Noveles, with Szazalek or Osszeg)
         /// counts in the months from its start to its end (no end: open), and the unit price is the
         /// latest new unit price of the charges, or else that of the legal title and comfort level

@@ -20,7 +20,7 @@ namespace kozszolgalati.pages.WinIKSZ_Penzugy.UserControls
     /// are read for the date range from every chosen database, one check box list for each, and the
     /// where clauses are built from what is ticked (plusWhere for what all databases share,
     /// plusWhereDependOnDB for one database's lists).
-    /// The list queries stood in markup that the first commit does not hold; they are written from
+    /// The list queries are written from
     /// the tables and columns that the transfer pages read (PugyPenzugyBontas, PugyPenzugy,
     /// EllFelvetel, EllForma, EllJogcim, PugyUtalasTipus, LevonasJogcim).
     /// </summary>
