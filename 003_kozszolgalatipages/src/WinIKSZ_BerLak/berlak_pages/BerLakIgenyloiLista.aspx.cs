@@ -607,7 +607,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             // application id is inserted as the parsed long, never as the raw text, so only
             // numeric values end up in the SQL.
             string sql = string.Format(sqlWhere, GroupID, igenylesIdNum);
-            DataTable dt = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sql, null, null, null, MyMasterPage.getMyMasterPage().TextAdmin);
+            DataTable dt = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sql, null, null, null, MyMasterPage.getMyMasterPage().TextAdmin);
             
             string type = "xls";
             // "0" means CSV. "3" means xlsx. "2" and any other value fall back to xls, because
@@ -718,7 +718,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
         {
             var modul = (WebIKSZ)(this.MyMasterPage.Master);
             var GroupID = GetGroupID();
-            DataTable pontRendszer = (DataTable)ServerVariables.Store.getLocalParams<DataTable>(this.Page, "BerLakPontRendszer", modul.getModulID().ToString());
+            DataTable pontRendszer = ServerVariables.Store.getLocalParams<DataTable>(this.Page, "BerLakPontRendszer", modul.getModulID().ToString());
             // Rows whose Azonosito is NULL are the plain checkbox bonuses. Rows with an Azonosito
             // (VERSENY, ALLAMIGOND, FOGYATEKOS) are per-person multipliers and are scored
             // separately.
@@ -754,7 +754,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                  LEFT OUTER JOIN BerLakPontRendszer PO ON PO.ID=Jo.PontID AND Azonosito IS NULL
                  WHERE IgenyloID={0} AND GroupID={1} AND Aktiv=1", igenyloiNum, groupIdNum);
 
-            DataTable elonyok = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sql, null, null, null, null);
+            DataTable elonyok = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sql, null, null, null, null);
 
             if (elonyok != null && elonyok.Rows.Count > 0)
             {
@@ -786,10 +786,10 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
         {
             var modul = (WebIKSZ)(this.MyMasterPage.Master);
 
-            var dt = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, "SELECT Megnevezes,ID FROM BerLakJogcimGroup ORDER BY Megnevezes", null, null, null, null);
+            var dt = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, "SELECT Megnevezes,ID FROM BerLakJogcimGroup ORDER BY Megnevezes", null, null, null, null);
             InputDropDownGroupID.loadFromDataTable(dt, true, "");
 
-            var dtUgyintezo = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, string.Format(@"SELECT DolgozoNev,DolgozoID FROM Dolgozo WHERE Aktiv=1 AND TipusID=1
+            var dtUgyintezo = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, string.Format(@"SELECT DolgozoNev,DolgozoID FROM Dolgozo WHERE Aktiv=1 AND TipusID=1
                         AND (1={1} OR UserID IS NULL OR UserID IN (SELECT UserID FROM AdmUser WHERE Modul&{0}={0})) ORDER BY DolgozoNev"
                     , WebIKSZ.GetModulBit(), modul.IsAdmin ? "1" : "0"), null, null, null, null);
             InputDropDownUgyintezoID.loadFromDataTable(dtUgyintezo, true, "");
@@ -799,7 +799,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             // looked up and remembered for later new records.
             if (string.IsNullOrEmpty(ugyy))
             {
-                dtUgyintezo = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, "SELECT DolgozoID from DOLGOZO WHERE UserID=" + modul.getUser(), null, null, null, null);
+                dtUgyintezo = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, "SELECT DolgozoID from DOLGOZO WHERE UserID=" + modul.getUser(), null, null, null, null);
                 if (dtUgyintezo != null && dtUgyintezo.Rows.Count > 0)
                 {
                     ugyy = dtUgyintezo.Rows[0][0].ToString();
@@ -819,25 +819,25 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
             var sqlElony = string.Format(@"SELECT PO.Megnevezes AS NAME, PO.ID AS VAN,GroupID,Azonosito,Pont
                  FROM BerLakPontRendszer PO 
                  WHERE Aktiv=1");
-            elonyok = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sqlElony, null, null, null, null);
+            elonyok = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sqlElony, null, null, null, null);
 
             // A missing upper bound on person count is treated as 25, so the last income band
             // covers households of any realistic size.
             var sqlPont = string.Format(@"SELECT MinimumJov,MaximumJov,Pont,GroupID,Aktiv,MinimumFo,ISNULL(MaximumFo,25) AS MaximumFo
                  FROM BerLakPontJov PO 
                  WHERE Aktiv=1");
-            jovedelemPont = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sqlPont, null, null, null, null);
+            jovedelemPont = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sqlPont, null, null, null, null);
 
             // A missing upper bound on child count is likewise treated as 25.
             var sqlSzemelyPont = string.Format(@"SELECT Megnevezes,Szemelytol,ISNULL(Szemelyig,25) AS Szemelyig,Aktiv,Pont,GroupID
                      FROM BerLakPontRendszerSzemelyekre PO 
                      WHERE Aktiv=1");
-            GyermekPont = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sqlSzemelyPont, null, null, null, null);
+            GyermekPont = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, sqlSzemelyPont, null, null, null, null);
 
-            var dtElutasitasiOkok = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, String.Format(@"SELECT Megnevezes,ID FROM BerLakElutasitasOk WHERE Aktiv=1 ORDER BY Megnevezes"), null, null, null, null);
+            var dtElutasitasiOkok = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, String.Format(@"SELECT Megnevezes,ID FROM BerLakElutasitasOk WHERE Aktiv=1 ORDER BY Megnevezes"), null, null, null, null);
             InputDropDownElutasitasOkID.loadFromDataTable(dtElutasitasiOkok, true, "");
 
-            var dtJogiSzemely = (DataTable)Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, String.Format(@"SELECT J.Nev, J.JogiSzemelyID FROM jogiszemely j
+            var dtJogiSzemely = Fuggvenyek.DBFuncs.getValueFromSqlCon<DataTable>(con, String.Format(@"SELECT J.Nev, J.JogiSzemelyID FROM jogiszemely j
                                 LEFT OUTER JOIN TarsasagiForma tf ON j.TarsasagiFormaID=tf.TarsasagiFormaID
                                 WHERE j.Aktiv=1 AND tf.TFNev='Bérlőkijelölő szerv' 
                                 ORDER BY J.Nev"), null, null, null, null);
@@ -854,7 +854,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
         {
             var modul = (WebIKSZ)(this.MyMasterPage.Master);
             var GroupID = GetGroupID();    
-            DataTable pontRendszer = (DataTable)ServerVariables.Store.getLocalParams<DataTable>(this.Page, "BerLakPontRendszer", modul.getModulID().ToString());
+            DataTable pontRendszer = ServerVariables.Store.getLocalParams<DataTable>(this.Page, "BerLakPontRendszer", modul.getModulID().ToString());
             int pont = 0;
             // When no scoring table is stored, nothing is calculated and the score field keeps its
             // value.
@@ -890,7 +890,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
 
                 if (InputTextGyermekekSzama.Visible && InputTextGyermekekSzama.Text.TrimStart(' ', '0').Length > 0)
                 {
-                    DataTable pontRendszerSzemelyekre = (DataTable)ServerVariables.Store.getLocalParams<DataTable>(this.Page, "BerLakPontRendszerSzemelyekre", modul.getModulID().ToString());
+                    DataTable pontRendszerSzemelyekre = ServerVariables.Store.getLocalParams<DataTable>(this.Page, "BerLakPontRendszerSzemelyekre", modul.getModulID().ToString());
                     var pontszam = pontRendszerSzemelyekre.AsEnumerable()
                         .Where(item => item["GroupID"].ToString().Equals(GroupID) 
                             && (Convert.ToInt32(InputTextGyermekekSzama.Text) >= Convert.ToInt32(item["Szemelytol"])
@@ -927,7 +927,7 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                     string jov = "0";
                     if (InputTextEgyFoJovDetail.Text.TrimStart(' ', '0').Length > 0)
                         jov = InputTextEgyFoJovDetail.Text;
-                    DataTable pontJov = (DataTable)ServerVariables.Store.getLocalParams<DataTable>(this.Page, "BerLakPontJov", modul.getModulID().ToString());
+                    DataTable pontJov = ServerVariables.Store.getLocalParams<DataTable>(this.Page, "BerLakPontJov", modul.getModulID().ToString());
 
                     // A band matches when both the household size and the income fall inside its
                     // bounds, with both ends inclusive. Only the first matching band counts. An
