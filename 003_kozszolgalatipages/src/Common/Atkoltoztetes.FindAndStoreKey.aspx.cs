@@ -162,6 +162,7 @@ namespace kozszolgalati.pages.Common
 
                     findAndStoreKey(conTarget,"HUF", "RovidNev", "PenznemID"
                             , "Penznem", "Pénznem", null, null, null, null, true);
+                }
 
                 if (UgyfelIDsSEparateNemAnope != null)
                 {
@@ -237,7 +238,6 @@ namespace kozszolgalati.pages.Common
                             , InputPairsButtonTelepulesNev.TextId
                             , String.Format("{0} - ",InputPairsSimpleIrSzam.Text)
                             , null, true);
-                }
                 }
 
             if (adatok.Selected_HouseHold!=null && adatok.Selected_HouseHold.Rows.Count>0)
@@ -1009,7 +1009,7 @@ namespace kozszolgalati.pages.Common
                             ,"JogiSzemely", "Jogi személy", null, row["HatGyHivatalID"].ToString(), null, null, false);
                     findAndStoreKey(conTarget, row["ELBJogiSz"].ToString(), "Nev", "JogiSzemelyID"
                             ,"JogiSzemely", "Jogi személy", null, row["ElhelyezesNemTermID"].ToString(), null, null, false);
-                    findAndStoreKey(conTarget, row["Megszoka"].ToString(), "Nev", "ID"
+                    findAndStoreKey(conTarget, row["MegszokaNev"].ToString(), "Nev", "ID"
                             , "GyHivNevelesVetMegszoka", "Nevelésbe vétel megszüntetésének oka", null, row["Megszoka"].ToString(), null, null, true
                             , new String[] {"Ours"}
                             , new String[] {(row["MegszokaOurs"]==DBNull.Value 

@@ -1270,7 +1270,7 @@ namespace kozszolgalati.pages.Common
 
                     ,JS.Nev AS JogiSz,ELB.Nev AS ELBJogiSz
 
-                    ,NMO.Nev AS Megszoka,NMO.Ours AS MegszokaOurs
+                    ,NMO.Nev AS MegszokaNev,NMO.Ours AS MegszokaOurs
                     ,NVE.Nev AS NVENev,NVE.KshID AS NVEKshID,NVE.AtmenetiTartos AS NVEAtmT
                     ,NVO.Nev AS NVONev,NVO.KshID AS NVOKshID,NVO.AtmenetiTartos AS NVOAtmT
                 FROM GyHivNevelesbeVettMain EK

@@ -224,9 +224,9 @@ namespace kozszolgalati.pages.Common
             // This fragment expands to 8 columns, so FieldCount is 8. This lets getCaption pad the
             // captions to match.
             temp[2] = 8;
-            // The TLC, ULC and LC aliases exist only when Levalogat_Click sees "Cím" selected and
-            // adds those joins. Renaming this caption breaks that lookup.
-            temp[3] = @", TLC.IrSzam,TLC.TelepulesNev,ULC.UtcaNev,KLC.Megnevezes,LC.Hazszam, LC.LepcsoHaz, LC.Emelet, LC.Ajto AS Cim";
+            // These columns of UV exist only when Levalogat_Click sees "Cím" selected and adds the
+            // address joins to UV. Renaming this caption breaks that lookup.
+            temp[3] = @", UV.IrSzam,UV.TelepulesNev,UV.UtcaNev,UV.KozterJelleg,UV.Hazszam, UV.LepcsoHaz, UV.Emelet, UV.Ajto AS Cim";
             table.Rows.Add(temp);
             temp = table.NewRow();
             temp[0] = n++;
@@ -1500,7 +1500,7 @@ namespace kozszolgalati.pages.Common
                     "(SELECT u.ugyfelid,U.UgyfelNev,U.LeanykoriNev AS SzuletesiNev,U.TAJSzam,U.Adoszam,U.SzulIdo,U.AnyjaNeve," +
                     (vegzettseg ? "V.MEGNEVEZES as Iskolaivégzettség," : "") +
                     (cim ?
-                    "TLC.IrSzam,TLC.TelepulesNev,ULC.UtcaNev,LC.Hazszam," : "") +
+                    "TLC.IrSzam,TLC.TelepulesNev,ULC.UtcaNev,KLC.Megnevezes AS KozterJelleg,LC.Hazszam,LC.LepcsoHaz,LC.Emelet,LC.Ajto," : "") +
                     (tartHely ?
                     "TTH.IrSzam as TartHelyIrsz,TTH.TelepulesNev as TartHelyTelepules,UTH.UtcaNev as TartHelyUtca,TH.Hazszam TartHelyHsz," : "") +
                     (elsCim ?
@@ -1528,7 +1528,7 @@ namespace kozszolgalati.pages.Common
                     (elsCim ?
                     " LEFT OUTER JOIN CimTelepules TAC ON AC.TelepulesID=TAC.TelepulesID" : "") +
                     (cim ?
-                    " LEFT OUTER JOIN CimUtca ULC ON LC.UtcaID=ULC.UtcaID" : "") +
+                    " LEFT OUTER JOIN CimUtca ULC ON LC.UtcaID=ULC.UtcaID LEFT OUTER JOIN CimKozterJellege KLC ON ULC.JellegID=KLC.KozJellegID" : "") +
                     (tartHely ?
                     " LEFT OUTER JOIN CimUtca UTH ON TH.UtcaID=UTH.UtcaID" : "") +
                     (elsCim ?

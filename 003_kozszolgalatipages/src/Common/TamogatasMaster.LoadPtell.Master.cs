@@ -62,9 +62,9 @@ namespace kozszolgalati.pages.Common
                         }
                         else if (sPugyAllapot.Length > 1)
                         {
-                            // A two-character status keeps only its last character, so "07" gives
-                            // "7". A one-character status is used unchanged.
-                            sPugyAllapot = sPugyAllapot.Substring(sPugyAllapot.Length - 1, 1);
+                            // A two-character status loses its leading zero, so "07" gives "7" and
+                            // "10" stays "10". A one-character status is used unchanged.
+                            sPugyAllapot = sPugyAllapot.TrimStart('0');
                         }
 
                         // In this switch, codes 2, 3 and 10 block termination and the review
@@ -124,7 +124,7 @@ namespace kozszolgalati.pages.Common
                     }
                     else if (sPugyAllapot.Length > 1)
                     {
-                        sPugyAllapot = sPugyAllapot.Substring(sPugyAllapot.Length - 1, 1);
+                        sPugyAllapot = sPugyAllapot.TrimStart('0');
                     }
 
                     // These rules must stay identical to the switch used for database type 1

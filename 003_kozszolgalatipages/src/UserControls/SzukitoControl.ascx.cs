@@ -581,7 +581,11 @@ namespace kozszolgalati.pages.UserControls
 
 
             }
-            catch { }
+            catch (Exception ex)
+            {
+                // The grid keeps its rows; the user is told that the query failed.
+                Fuggvenyek.PageAndBrowserFunctions.ShowMessage(GV.Page, "A lista frissítése nem sikerült: " + ex.Message);
+            }
         }
 
         public static string addWhereSqlCommand(string command, string where_)

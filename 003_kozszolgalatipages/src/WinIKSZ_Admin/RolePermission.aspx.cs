@@ -34,9 +34,9 @@ namespace kozszolgalati.pages.WinIKSZ_Admin
         {
             e.Cancel = true;
             GridViewData.SelectedIndex = e.NewEditIndex;
+            MyMasterControl.setSelectedID(GridViewData.SelectedValue.ToString(), false);
             InitTree();
             MyMasterPage.clearMessage();
-            MyMasterControl.setSelectedID(GridViewData.SelectedValue.ToString(), false);
             ImageButtonMaster_CancelButton.Visible = LblMaster_CancelButton.Visible = ImageButtonMaster_EditButton.Visible = LblMaster_EditButton.Visible = true;
         }
         

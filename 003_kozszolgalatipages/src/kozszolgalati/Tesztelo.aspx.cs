@@ -107,8 +107,8 @@ namespace kozszolgalati
         protected void OsszegSzamolClick(object sender, EventArgs e)
         {
 
-            // Loads a client certificate and its private key from a PKCS#12 file.
-            System.Security.Cryptography.X509Certificates.X509Certificate2 loadedCertificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(@"d:\mySrvKeystore.p12", "<certificate-password>");
+            // Loads a client certificate and its private key from a PKCS#12 file, with the key store's password from the appSettings.
+            System.Security.Cryptography.X509Certificates.X509Certificate2 loadedCertificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(@"d:\mySrvKeystore.p12", System.Configuration.ConfigurationManager.AppSettings["KeystorePassword"]);
             System.Security.Cryptography.X509Certificates.X509Certificate[] certArray = new System.Security.Cryptography.X509Certificates.X509Certificate[] { loadedCertificate };
 
             System.Security.Cryptography.X509Certificates.X509CertificateCollection coll =

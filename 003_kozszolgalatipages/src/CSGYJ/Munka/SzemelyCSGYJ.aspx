@@ -15,6 +15,7 @@
         <uc:InputDropDown ID="InputDropDownGondnokTipus" runat="server" Field="GondnokTipus" Label="Gondnok típusa" />
         <uc:InputPairsButton ID="InputPairsButtonGondnokID" runat="server" Field="GondnokID" Label="Gondnok" />
         <uc:InputPairsButton ID="InputPairsButtonGondnokVagyonkezelo" runat="server" Field="GondnokVagyonkezeloID" Label="Gondnok vagyonkezelő" />
+        <uc:Popup ID="PopupGondnok" runat="server" />
         <uc:Popup ID="PopupGondnokVagyonkezelo" runat="server" />
     </asp:Panel>
     <asp:Panel ID="pnlMunkahelyiAdatok" runat="server">

@@ -48,7 +48,7 @@ namespace kozszolgalati.pages.CSGYJ.Munka
       PopupGyam.myInit(InputPairsButtonGyam.GetButton, "SzeUgyfel", InputPairsButtonGyam.GetPairs, "U.Kepviselo3", new Panel[] { pnlSzemelyiAdatok, MyMasterControl.getPanelBTN() });
       InputPairsButtonGyamVagyonkezeloID.TextSql = kepviseloSQL;
       PopupGyamVagyonkezelo.myInit(InputPairsButtonGyamVagyonkezeloID.GetButton, "SzeUgyfel", InputPairsButtonGyamVagyonkezeloID.GetPairs, "U.GyamVagyonkezeloID", new Panel[] { pnlSzemelyiAdatok, MyMasterControl.getPanelBTN() });
-      PopupGondnokVagyonkezelo.myInit(InputPairsButtonGondnokID.GetButton, "SzeUgyfel", InputPairsButtonGondnokID.GetPairs, "U.GondnokID", new Panel[] { pnlSzemelyiAdatok, MyMasterControl.getPanelBTN() });
+      PopupGondnok.myInit(InputPairsButtonGondnokID.GetButton, "SzeUgyfel", InputPairsButtonGondnokID.GetPairs, "U.GondnokID", new Panel[] { pnlSzemelyiAdatok, MyMasterControl.getPanelBTN() });
       PopupGondnokVagyonkezelo.myInit(InputPairsButtonGondnokVagyonkezelo.GetButton, "SzeUgyfel", InputPairsButtonGondnokVagyonkezelo.GetPairs, "U.GondnokVagyonkezeloID", new Panel[] { pnlSzemelyiAdatok, MyMasterControl.getPanelBTN() });
       // Lookup dropdowns are filled only on first load; on postback their items come back from
       // view state.

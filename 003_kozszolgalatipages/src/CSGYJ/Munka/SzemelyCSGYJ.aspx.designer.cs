@@ -17,6 +17,7 @@ namespace kozszolgalati.pages.CSGYJ.Munka
         protected global::kozszolgalati.pages.UserControls.InputDropDown InputDropDownGondnokTipus;
         protected global::kozszolgalati.pages.UserControls.InputPairsButton InputPairsButtonGondnokID;
         protected global::kozszolgalati.pages.UserControls.InputPairsButton InputPairsButtonGondnokVagyonkezelo;
+        protected global::kozszolgalati.pages.UserControls.Popup PopupGondnok;
         protected global::kozszolgalati.pages.UserControls.Popup PopupGondnokVagyonkezelo;
         protected global::System.Web.UI.WebControls.Panel pnlMunkahelyiAdatok;
         protected global::System.Web.UI.WebControls.SqlDataSource dsMasterPluszField;

@@ -64,11 +64,11 @@ namespace kozszolgalati.pages.GyamHivatal.report
                             int dref = Convert.ToInt32(ds.Rows[i]["UgyfelID"]);
                             if (actudref != dref)
                             {
+                                vissza = updateAll(con, actudref.ToString(), vissza); 
                                 if (actudref >= 0)
                                 {
                                     vissza += "<h4></h4>";
                                 }
-                                vissza = updateAll(con, actudref.ToString(), vissza); 
                                 vissza = vissza + sablon;
                             }
                             actudref = dref;

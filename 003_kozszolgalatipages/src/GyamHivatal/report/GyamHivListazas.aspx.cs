@@ -363,8 +363,10 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         if (item.Selected)
                         {
                             string wheres = string.Empty;
+                            // From here on each select stands in a derived table, so the date
+                            // conditions test its output columns (NULL ones leave no row).
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                     'A gyermek személyes szabadságának korlátozása' TIP
                                     , 170280000000 + V.ID UID
 	                                , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -374,7 +376,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                  FROM GyHivGyermekSzemSzabKorl V
                   
                                  LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID = V.UgyfelID      
-                                 WHERE 1=1
+                                 ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -385,7 +387,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                     'Családba fogadás' TIP
                                     , 170190000000 + V.ID UID
                                     , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -394,7 +396,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                     , V.MegszKelte, V.MegszJogero              
                                  FROM GyHivCsalFogMain V 
                                  LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID = V.UgyfelID
-                                 WHERE 1=1
+                                 ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -405,7 +407,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                   'Családi pótlék természetben' TIP
                                   , 170180000000 + V.ID UID 
                                   , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -415,7 +417,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyHivCsaladiPotTermMain V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
    
-                                WHERE 1=1 
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -428,7 +430,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                             // MegszJogero is filled from MegszKelte in this type, so both end-date
                             // ranges test the same value.
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                   'Családon belüli erőszak' TIP
                                   , 170110000000 + V.ID UID 
                                   , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -439,7 +441,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyHivCsalBelEr V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
    
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -450,7 +452,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                   'Életpálya kijelölése' TIP
                                   , 170200000000 + V.ID UID 
                                   , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -461,7 +463,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyHivEletpKjMain V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
    
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -472,7 +474,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                   'Gyermek foglalkoztatásának engedélyezése' TIP
                                   , 170220000000 + V.ID UID 
                                   , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -483,7 +485,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyhivGyermekFoglalkEngMain V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
    
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -494,7 +496,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                   'Házasságkötés engedélyezése' TIP
                                   , 170130000000 + V.ID UID 
                                   , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -505,7 +507,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyHivHazKotEng V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
    
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -518,7 +520,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                             // LezarasDatum is used as the final end date for this type. The "in
                             // force on" period therefore ends at the closing date.
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                   'Szülői kapcsolattartás' TIP
                                   , 170120000000 + V.ID UID 
                                   , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -529,7 +531,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyHivSzuloiKapcsolatt V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
    
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -540,7 +542,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                   'Nevelési felügyelet elrendelése' TIP
                                   , 170100000000 + V.ID UID 
                                   , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -551,7 +553,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyHivNevFelugyeletMain V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
    
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -564,7 +566,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                             // The registration date NyilvDatum stands in as Datum, so the intake
                             // date range and the "by date" sort use it for this type.
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                     'Örökbefogadás' TIP
                                     , 170260000000 + V.ID UID 
                                     , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -574,7 +576,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
 
                                 FROM GyhivOrokbefogadas V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -585,7 +587,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                     'Örökbefogadás előtti eljárás' TIP
                                     , 170250000000 + V.ID UID 
                                     , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -595,7 +597,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
 
                                 FROM GyhivOrokbefogadasElott V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -606,7 +608,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                     'Örökbefogadás felbontásáról szóló határozat' TIP
                                     , 170270000000 + V.ID UID 
                                     , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -617,7 +619,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyHivOrokbefFelbontasMain V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
 
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -628,7 +630,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                     'Örökbefogadhatóvá nyilvánítás' TIP
                                     , 170230000000 + V.ID UID 
                                     , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -639,7 +641,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyHivOrokbefGyerOrokbefNyilvMain V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
 
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -650,7 +652,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                     'Szülői ház elhagyása' TIP
                                     , 170140000000 + V.ID UID 
                                     , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -661,7 +663,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyHivSzuloiHazElhagyasMain V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
 
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -675,7 +677,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                             // end dates are taken from the first flagged termination kind in the
                             // order A, B, C, D. If no flag is set, both are NULL.
                             sqlUni = @"
-                                    SELECT
+                                    SELECT * FROM (SELECT
                                         'Támogatott döntéshozatal' TIP
                                         , 170290000000 + V.ID UID 
                                         , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -694,7 +696,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
 
                                     FROM GyHivCselKepNemEriTamttDonHozlMain V
                                     LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.SegitsegreSzoruloID
-                                    WHERE 1=1
+                                    ) Q WHERE 1=1 {0}
                                 ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -705,7 +707,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                     'Terhességét eltitkoló válsághelyzetben lévő várandós anya és születendő gyermeke' TIP
                                     , 170210000000 + V.ID UID 
                                     , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -715,7 +717,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
 
                                 FROM GyHivTerhessegetEltitkoloValsaghelyzetbenLevoVarandosAnyaEsSzuletendoGyermekeMain V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
@@ -726,7 +728,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                         {
                             string wheres = string.Empty;
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                     'Végleges külföldre távozás' TIP
                                     , 170150000000 + V.ID UID 
                                     , U.UgyfelNev, U.SzulIdo, U.UgyfelID
@@ -737,7 +739,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 FROM GyHivVeglKulfTavMain V
                                 LEFT OUTER JOIN SzeUgyfel U on U.UgyfelID = V.UgyfelID
 
-                                WHERE 1=1
+                                ) Q WHERE 1=1 {0}
                             ";
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);

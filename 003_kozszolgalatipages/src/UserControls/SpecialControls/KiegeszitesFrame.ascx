@@ -7,6 +7,7 @@
 <my:InputDate ID="InputDateKiegeszitesVege" runat="server" />
 <my:MessageControl ID="MessageControlEsedekesDatum" runat="server" />
 <my:InputText ID="InputTextPenzOsszeg" runat="server" />
+<my:MessageControl ID="MessageControlPenzOsszeg" runat="server" />
 <asp:ImageButton ID="ImageButtonOsszegSzamol" runat="server" />
 <asp:Label ID="LabelPugy_RovidNev" runat="server" />
 <BelneDex:DropDownListDB ID="DropDownListPenznemID" runat="server" />

@@ -31,6 +31,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         protected InputDate InputDateKiegeszitesKezdete;
         protected InputDate InputDateKiegeszitesVege;
         protected MessageControl MessageControlEsedekesDatum;
+        protected MessageControl MessageControlPenzOsszeg;
         protected InputText InputTextPenzOsszeg;
         protected System.Web.UI.WebControls.ImageButton ImageButtonOsszegSzamol;
         protected System.Web.UI.WebControls.Label LabelPugy_RovidNev;
@@ -71,7 +72,7 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
             get { return this.MessageControlEsedekesDatum; }
         }
         
-        public MessageControl MessageControlPenzOsszeg
+        public MessageControl MessagePenzOsszeg
         {
             get { return this.MessageControlPenzOsszeg; }
         }

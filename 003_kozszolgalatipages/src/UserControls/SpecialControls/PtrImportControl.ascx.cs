@@ -56,7 +56,9 @@ namespace kozszolgalati.pages.UserControls.SpecialControls
         private string uploadFile()
         {
             string path = "";
-            if (FileUpLoad1.HasFile)
+            // Only the workbook types that PTRExcelImport reads are saved in the served temp folder.
+            string name = FileUpLoad1.FileName.ToLower();
+            if (FileUpLoad1.HasFile && (name.EndsWith(".xlsx") || name.EndsWith(".xls")))
             {
                 path = Request.PhysicalApplicationPath +
                     FileStoreTemp.DIR_TEMP + @"\" + StringFunctions.buildCorrectFileName(FileUpLoad1.FileName, "_");

@@ -285,12 +285,12 @@ namespace kozszolgalati.pages.WinIKSZ_BerLak.berlak_pages
                 Connection.Open();
                 // The due date's first seven characters are kept and ".01" appended, so the
                 // calculation always runs for the first day of the chosen month; a text shorter
-                // than seven characters makes Substring throw before the try block. The 36000
+                // than seven characters is reported like a failed call. The 36000
                 // passed along is a long wait limit for the arrears procedure, and the grid is
                 // refreshed afterwards even when the call failed.
-                string SqlText = string.Format("EXEC BerLakKesGeneral {0}; SELECT 0", OtherTransformFunctions.QuotedStr(InputShortDateEsedekesseg.Text.Substring(0, 7) + ".01"));
                 try
                     {
+                    string SqlText = string.Format("EXEC BerLakKesGeneral {0}; SELECT 0", OtherTransformFunctions.QuotedStr(InputShortDateEsedekesseg.Text.Substring(0, 7) + ".01"));
                     DataTable dt = DBFuncs.getValueFromSqlCon<DataTable>(Connection, SqlText, null, null, null, MyMasterPage.TextAdmin, 36000);
                     }
                 catch (Exception Err)

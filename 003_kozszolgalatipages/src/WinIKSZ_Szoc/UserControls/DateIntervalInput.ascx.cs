@@ -164,6 +164,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
         /// mode (IDOSZAK) nothing changes.
         /// </summary>
         private void IncOrDecInterval(int x) {
+            checkTolDate();
             if (RBIdoszak.Checked) {
             }
             else if (RBHonap.Checked) {
@@ -189,7 +190,19 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.UserControls {
             }
         }
 
+        /// <summary>
+        /// An empty or unreadable start date is taken as today, as the SelectedOption setter does
+        /// with an empty one, before a step or a mode change parses it.
+        /// </summary>
+        private void checkTolDate() {
+            DateTime tol;
+            if (!DateTime.TryParse(TextBoxTol.Text, out tol)) {
+                TolDate = DateTime.Now;
+            }
+        }
+
         private void RB_CheckedChanged(object sender, EventArgs e) {
+            checkTolDate();
             // Step buttons have no meaning for a free period, so they are disabled while it is
             // selected.
             BTNMinus.Enabled = BTNPlus.Enabled = !RBIdoszak.Checked;

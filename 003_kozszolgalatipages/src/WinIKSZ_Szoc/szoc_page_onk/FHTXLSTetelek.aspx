@@ -5,7 +5,7 @@
     <asp:Panel ID="PanelAdatMegjelenito" runat="server" />
     <asp:Label ID="LabelCaption" runat="server" />
     <uc:SzukitoControl ID="SzukitoControlMaster" runat="server" />
-    <asp:GridView ID="GridViewData" runat="server" />
+    <asp:GridView ID="GridViewData" runat="server" DataKeyNames="ID,EllatasTipus" />
     <asp:SqlDataSource ID="dsMaster" runat="server" ConnectionString="<%$ ConnS: %>"></asp:SqlDataSource>
     <asp:Panel ID="PanelReszletesAdatMegjelenito" runat="server" />
     <ajaxToolkit:TabContainer ID="TabContainer2" runat="server">

@@ -154,7 +154,7 @@ ORDER BY Vez_Nev, Uto_Nev, SzulIdo
             // Both halves must list the same number of columns in the same order, because UNION
             // pairs columns by position and takes the names from the first half. Family records
             // fill the columns they lack with NULL or fixed values. The same ID can match a row in
-            // each table.
+            // each table, so the selected row's type (the grid's second key) picks the table.
             DataTable tableReport = DBFuncs.getValueFromSql<DataTable>(@"SELECT * FROM 
 (
     (
@@ -395,7 +395,8 @@ ORDER BY Vez_Nev, Uto_Nev, SzulIdo
       FROM FHTCsaladExport
     )
 ) AS Q
-WHERE ID = " + GridViewData.SelectedValue.ToString(), null, null, null, null, 300000);
+WHERE ID = " + GridViewData.SelectedValue.ToString()
+                + (GridViewData.SelectedDataKey["EllatasTipus"].ToString() == "Családi adat" ? " AND [Ellátás típus] = 'Családi adat'" : " AND ISNULL([Ellátás típus], '') <> 'Családi adat'"), null, null, null, null, 300000);
 
 
             // Only the first returned row is rendered, because of the break at the end of the

@@ -454,7 +454,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             " WHERE F.Rontott = 0 AND F.UgyfelID = U.UgyfelID  AND F.MegszunesDatuma IS NULL AND " + plusWhere(""),
                             new SqlParameter[] {
                                 new SqlParameter("@MegszUgyiratszam", InputTextSimpleUgyiratszam.Text),
-                                new SqlParameter("@MegszDatuma", InputDateMegszDatuma?.ToString()),
+                                new SqlParameter("@MegszDatuma", InputDateMegszDatuma.Text),
                                 new SqlParameter("@MegszOkaID", DropDownListMegszOkaID.SelectedValue)
                             });
                     }
@@ -465,7 +465,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                             " FROM EllFelvetel F LEFT OUTER JOIN EllJogcim AS J ON F.JogcimID = J.JogcimID LEFT OUTER JOIN EllAddonsView A ON A.FelvetelID = F.FelvetelID AND A.AddTorzsID = -2 AND A.Deleted = 0 INNER JOIN SzeUgyfel U ON F.UgyfelID = U.UgyfelID" +
                             " WHERE F.Rontott = 0 AND F.UgyfelID = U.UgyfelID AND F.MegszunesDatuma IS NULL AND " + plusWhere(""),
                             new SqlParameter[] {
-                                new SqlParameter("@MegszDatuma", InputDateMegszDatuma?.ToString()),
+                                new SqlParameter("@MegszDatuma", InputDateMegszDatuma.Text),
                                 new SqlParameter("@MegszOkaID", DropDownListMegszOkaID.SelectedValue)
                             });
                     }
@@ -473,7 +473,10 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                     con.Close();
                 }
             }
-            catch { }
+            catch (Exception Err)
+            {
+                MyMasterPage.SetExceptionLabel(Err);
+            }
 
             LabelUzenet.Text = "A művelet befejeződött. ";
             ButtonIndit.Enabled = true;

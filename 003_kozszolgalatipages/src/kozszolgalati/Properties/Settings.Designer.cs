@@ -18,8 +18,8 @@ namespace kozszolgalati.Properties {
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=SERVER-PC\\SQL2008EXPRESS;Initial Catalog=lormetec_szoftverhaz;Persist Secu" +
-            "rity Info=True;User ID=sa;Password=PASSWORD_PLACEHOLDER")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=SERVER-PC\\SQL2008EXPRESS;Initial Catalog=lormetec_szoftverhaz;Integrated Secur" +
+            "ity=True")]
         public string lormetec_szoftverhaz {
             get {
                 return ((string)(this["lormetec_szoftverhaz"]));
