@@ -23,6 +23,12 @@ namespace Enterprise.Tests.Site
                 "<script runat=\"server\">protected void Page_Load(object s, EventArgs e) { if (!IsPostBack) MC.changeState(MasterControl.STATE_BROWSE); }</script>\n" +
                 "<html><body><form id=\"form1\" runat=\"server\"><uc:MasterControl ID=\"MC\" runat=\"server\" /></form></body></html>",
                 "WinIKSZ_Szoc/UserControls/MasterControl.ascx");
+            // a grid that SzukitoControl.gridRefresh fills, here without a database to fill it from
+            File.WriteAllText(Path.Combine(root, "Refresh.aspx"),
+                "<%@ Page Language=\"C#\" %>\n" +
+                "<script runat=\"server\">protected void Page_Load(object s, EventArgs e) {\n" +
+                "  kozszolgalati.pages.UserControls.SzukitoControl.gridRefresh(new System.Data.SqlClient.SqlCommand(\"SELECT 1\"), G); }</script>\n" +
+                "<html><body><form id=\"form1\" runat=\"server\"><asp:ScriptManager ID=\"SM\" runat=\"server\" /><asp:GridView ID=\"G\" runat=\"server\" /></form></body></html>");
             Host = new SiteHost(root);
         }
 
@@ -65,6 +71,12 @@ namespace Enterprise.Tests.Site
             string uj = Click(browse, "New");
             Assert.Equal("Post Cancel", Buttons(uj));
             Assert.Equal("New", Buttons(Click(uj, "Cancel")));
+        }
+
+        [Fact]
+        public void AFailedGridRefreshIsShown()
+        {
+            Assert.Contains("alert('A lista frissítése nem sikerült: ", m_Host.Get("Refresh.aspx"));
         }
     }
 }

@@ -50,6 +50,16 @@ namespace Enterprise.Tests.Site
         }
 
         [Fact]
+        public void TheAmountMessageIsTheFramesOwnControl()
+        {
+            var frame = new KiegeszitesFrame();
+            var message = new kozszolgalati.pages.WinIKSZ_Szoc.UserControls.MessageControl();
+            Set(frame, "MessageControlPenzOsszeg", message);
+
+            Assert.Same(message, frame.MessagePenzOsszeg);
+        }
+
+        [Fact]
         public void DeleteTakesOutTheStoredRowOfTheMonth()
         {
             // the site's culture (web.config globalization), in which the stored date's text is "2024. 03. 01. 0:00:00"

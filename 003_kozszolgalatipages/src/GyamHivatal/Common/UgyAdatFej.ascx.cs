@@ -751,9 +751,7 @@ namespace kozszolgalati.pages.GyamHivatal.Common
         }
         private void OnHivatalBrowse(object sender, ImageClickEventArgs e)
         {
-            // Without a master page the popup locks no master buttons, as in OnRokoniAg.
-            MasterControl.SzukitesFirstSt(TextBoxInPairsBenyujtoHivatalID.Page, TextBoxInPairsBenyujtoHivatalID, GyHivCommon.PK_JOGISZ, "");
-            BrowseControlBenyujtoHivatalBrowse.browseWindow(TextBoxInPairsBenyujtoHivatalID.Page, sender, GyHivCommon.PAGE_JOGISZ, PanelAdatok, GyHivCommon.TABLE_JOGISZ, TextBoxInPairsBenyujtoHivatalID, null, null, (MyMasterPage != null ? MyMasterPage.getMasterControl().getPanelBTN() : null), true);
+            BrowseControlBenyujtoHivatalBrowse.execute(sender, TextBoxInPairsBenyujtoHivatalID, MyMasterPage.getMasterControl(), PanelAdatok, GyHivCommon.PAGE_JOGISZ, GyHivCommon.PK_JOGISZ, GyHivCommon.TABLE_JOGISZ, true);
         }
 
         /// <summary>
