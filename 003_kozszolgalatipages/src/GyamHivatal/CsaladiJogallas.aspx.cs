@@ -665,9 +665,13 @@ end
         public void OnPostDontClose(object sender, ImageClickEventArgs e)
         {
             Post(DontClose: true);
-             // After a "don't close" post the record exists, so the print and data-sheet buttons
-             // become usable.
-             MyGyHivCommon.PrintControlVisible = true; MyGyHivCommon.AdatlapControlVisible = true;
+            // After a "don't close" post that saved, the record exists, so the print and
+            // data-sheet buttons become usable.
+            if (!MyMasterControl.IsPostError)
+            {
+                MyGyHivCommon.PrintControlVisible = true;
+                MyGyHivCommon.AdatlapControlVisible = true;
+            }
         }
 
         public void Post(bool DontClose = false)

@@ -438,8 +438,11 @@ namespace kozszolgalati.pages.GyamHivatal
         public void OnPostDontClose(object sender, ImageClickEventArgs e)
         {
             Post(true);
-            MyGyHivCommon.PrintControlVisible = true;
-            MyGyHivCommon.AdatlapControlVisible = true;
+            if (ValidateData() && !MyMasterControl.IsPostError)
+            {
+                MyGyHivCommon.PrintControlVisible = true;
+                MyGyHivCommon.AdatlapControlVisible = true;
+            }
         }
         public void Post(bool DontClose = false)
         {

@@ -332,8 +332,11 @@ namespace kozszolgalati.pages.GyamHivatal
         public void OnPostDontClose(object sender, ImageClickEventArgs e)
         {
             Post(true);
-            MyGyHivCommon.PrintControlVisible = true;
-            MyGyHivCommon.AdatlapControlVisible = true;
+            if (ValidateData() && !MyMasterControl.IsPostError)
+            {
+                MyGyHivCommon.PrintControlVisible = true;
+                MyGyHivCommon.AdatlapControlVisible = true;
+            }
         }
 
         private void Post(bool DontClose = false)

@@ -1086,8 +1086,8 @@ namespace kozszolgalati.pages.GyamHivatal
                     }
                 }
 
-                // A single-column scratch table. The projections below add rows to it through
-                // LoadDataRow. The counts themselves come from the queries, not from this table.
+                // A single-column scratch table, handed to the B20 helpers. The counts below take
+                // each person (name and birth date) or case number once, from the queries.
                 DataTable new_Table = new DataTable();
                 new_Table.Columns.Add("UgyfelNev", typeof(string));
 
@@ -1199,8 +1199,8 @@ namespace kozszolgalati.pages.GyamHivatal
                         // Age bands by birth year. For 2016, row 7 covers births in 1997 and
                         // later, row 8 covers 1992-1996, and row 9 covers 1987-1991. Row 6 is
                         // their sum.
-                        var qq = olddatatab.AsEnumerable().Where(item => item.Field<DateTime>("SzulIdo").Year > TARGYEV - 20).Distinct().Select(item => new_Table.LoadDataRow(
-                            new object[] { item.Field<string>("UgyfelNev") + item.Field<DateTime>("SzulIdo").ToString() }, false));
+                        var qq = olddatatab.AsEnumerable().Where(item => item.Field<DateTime>("SzulIdo").Year > TARGYEV - 20).Select(item =>
+                            item.Field<string>("UgyfelNev") + item.Field<DateTime>("SzulIdo").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1213,7 +1213,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<DateTime>("SzulIdo").Year > TARGYEV - 25
-                            && item.Field<DateTime>("SzulIdo").Year < TARGYEV - 19).Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("UgyfelNev") + item.Field<DateTime>("SzulIdo").ToString() }, false));
+                            && item.Field<DateTime>("SzulIdo").Year < TARGYEV - 19).Select(item => item.Field<string>("UgyfelNev") + item.Field<DateTime>("SzulIdo").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1226,7 +1226,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<DateTime>("SzulIdo").Year > TARGYEV - 30
-                             && item.Field<DateTime>("SzulIdo").Year < TARGYEV - 24).Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("UgyfelNev") + item.Field<DateTime>("SzulIdo").ToString() }, false));
+                             && item.Field<DateTime>("SzulIdo").Year < TARGYEV - 24).Select(item => item.Field<string>("UgyfelNev") + item.Field<DateTime>("SzulIdo").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1302,7 +1302,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         // IsNull test must come before Field<DateTime>, because Field<DateTime>
                         // throws on DBNull.
                         var qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 1 && !item.IsNull("ElutJogero") && item.Field<DateTime>("ElutJogero").Year == TARGYEV)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("FelvUgyiratszam") }, false));
+                            .Select(item => item.Field<string>("FelvUgyiratszam")).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1315,7 +1315,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 3 && !item.IsNull("Megsz_HatJogero") && item.Field<DateTime>("Megsz_HatJogero").Year == TARGYEV)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("FelvUgyiratszam") }, false));
+                            .Select(item => item.Field<string>("FelvUgyiratszam")).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1328,7 +1328,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero") && item.Field<DateTime>("HatJogero").Year == TARGYEV)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("FelvUgyiratszam") }, false));
+                            .Select(item => item.Field<string>("FelvUgyiratszam")).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1347,7 +1347,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         qq = olddatatab.AsEnumerable().Where(item => (item.Field<int>("Tipus") == 4 && item.Field<DateTime>("FelvetelDatuma").Year == TARGYEV && (item.IsNull("HatJogero") || item.Field<DateTime>("HatJogero").Year > TARGYEV))
                             || (item.Field<int>("Tipus") == 1 && item.Field<DateTime>("ElutasitasDatum").Year == TARGYEV && (item.IsNull("ElutJogero") || item.Field<DateTime>("ElutJogero").Year > TARGYEV))
                             || (item.Field<int>("Tipus") == 3 && item.Field<DateTime>("MegszunesDatuma").Year == TARGYEV && (item.IsNull("Megsz_HatJogero") || item.Field<DateTime>("Megsz_HatJogero").Year > TARGYEV)))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("FelvUgyiratszam") }, false));
+                            .Select(item => item.Field<string>("FelvUgyiratszam")).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1367,7 +1367,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         // added to c1.
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero") && item.Field<DateTime>("HatJogero").Year == TARGYEV
                             && !item.IsNull("ElrendelesTip") && item.Field<string>("ElrendelesTip").Equals("T"))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("FelvUgyiratszam") }, false));
+                            .Select(item => item.Field<string>("FelvUgyiratszam")).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1380,7 +1380,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero") && item.Field<DateTime>("HatJogero").Year == TARGYEV
                             && !item.IsNull("ElrendelesTip") && item.Field<string>("ElrendelesTip").Equals("I"))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("FelvUgyiratszam") }, false));
+                            .Select(item => item.Field<string>("FelvUgyiratszam")).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1392,7 +1392,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 3 && !item.IsNull("Megsz_HatJogero") && item.Field<DateTime>("Megsz_HatJogero").Year == TARGYEV
-                            && item.IsNull("JogiSzemelyID")).Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("FelvUgyiratszam") }, false));
+                            && item.IsNull("JogiSzemelyID")).Select(item => item.Field<string>("FelvUgyiratszam")).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1405,7 +1405,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 3 && !item.IsNull("Megsz_HatJogero") && item.Field<DateTime>("Megsz_HatJogero").Year == TARGYEV
-                            && !item.IsNull("JogiSzemelyID")).Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("FelvUgyiratszam") }, false));
+                            && !item.IsNull("JogiSzemelyID")).Select(item => item.Field<string>("FelvUgyiratszam")).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1417,7 +1417,7 @@ namespace kozszolgalati.pages.GyamHivatal
                             InsErtek(this.Page, conn, "B19", 20, "b", 0);
                         }
 
-                        qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 2).Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("FelvUgyiratszam") }, false));
+                        qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 2).Select(item => item.Field<string>("FelvUgyiratszam"));
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1434,7 +1434,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         c1 = 0;
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 1 && !item.IsNull("ElutJogero") && item.Field<DateTime>("ElutJogero").Year == TARGYEV)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1447,7 +1447,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 3 && !item.IsNull("Megsz_HatJogero") && item.Field<DateTime>("Megsz_HatJogero").Year == TARGYEV)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1460,7 +1460,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero") && item.Field<DateTime>("HatJogero").Year == TARGYEV)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1475,7 +1475,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         qq = olddatatab.AsEnumerable().Where(item => (item.Field<int>("Tipus") == 4 && item.Field<DateTime>("FelvetelDatuma").Year == TARGYEV && (item.IsNull("HatJogero") || item.Field<DateTime>("HatJogero").Year > TARGYEV))
                             || (item.Field<int>("Tipus") == 1 && item.Field<DateTime>("ElutasitasDatum").Year == TARGYEV && (item.IsNull("ElutJogero") || item.Field<DateTime>("ElutJogero").Year > TARGYEV))
                             || (item.Field<int>("Tipus") == 3 && item.Field<DateTime>("MegszunesDatuma").Year == TARGYEV && (item.IsNull("Megsz_HatJogero") || item.Field<DateTime>("Megsz_HatJogero").Year > TARGYEV)))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1491,7 +1491,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero") && item.Field<DateTime>("HatJogero").Year == TARGYEV
                             && !item.IsNull("ElrendelesTip") && item.Field<string>("ElrendelesTip").Equals("T"))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1504,7 +1504,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero") && item.Field<DateTime>("HatJogero").Year == TARGYEV
                             && !item.IsNull("ElrendelesTip") && item.Field<string>("ElrendelesTip").Equals("I"))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1519,7 +1519,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         // covers 25 and above. A negative MonthDif falls in no band.
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero") && item.Field<DateTime>("HatJogero").Year == TARGYEV
                             && item.Field<int>("MonthDif") >= 0 && item.Field<int>("MonthDif") < 13)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1532,7 +1532,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero") && item.Field<DateTime>("HatJogero").Year == TARGYEV
                             && item.Field<int>("MonthDif") > 12 && item.Field<int>("MonthDif") < 25)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1545,7 +1545,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero") && item.Field<DateTime>("HatJogero").Year == TARGYEV
                             && item.Field<int>("MonthDif") > 24)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1568,7 +1568,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero")
                             && item.Field<DateTime>("HatJogero").Year == TARGYEV && item.Field<DateTime>("HatJogero") <= end
                             && (item.IsNull("Megsz_HatJogero") || item.Field<DateTime>("Megsz_HatJogero") > end))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1583,7 +1583,7 @@ namespace kozszolgalati.pages.GyamHivatal
                             && item.Field<DateTime>("HatJogero").Year == TARGYEV && item.Field<DateTime>("HatJogero") <= end
                             && (item.IsNull("Megsz_HatJogero") || item.Field<DateTime>("Megsz_HatJogero") > end)
                             && item.Field<int>("osszeg") < 5000)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1598,7 +1598,7 @@ namespace kozszolgalati.pages.GyamHivatal
                             && item.Field<DateTime>("HatJogero").Year == TARGYEV && item.Field<DateTime>("HatJogero") <= end
                             && (item.IsNull("Megsz_HatJogero") || item.Field<DateTime>("Megsz_HatJogero") > end)
                             && item.Field<int>("osszeg") > 4999 && item.Field<int>("osszeg") < 10000)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1613,7 +1613,7 @@ namespace kozszolgalati.pages.GyamHivatal
                             && item.Field<DateTime>("HatJogero").Year == TARGYEV && item.Field<DateTime>("HatJogero") <= end
                             && (item.IsNull("Megsz_HatJogero") || item.Field<DateTime>("Megsz_HatJogero") > end)
                             && item.Field<int>("osszeg") > 9999 && item.Field<int>("osszeg") < 14251)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1628,9 +1628,7 @@ namespace kozszolgalati.pages.GyamHivatal
                             && item.Field<DateTime>("HatJogero").Year == TARGYEV && item.Field<DateTime>("HatJogero") <= end
                             && (item.IsNull("Megsz_HatJogero") || item.Field<DateTime>("Megsz_HatJogero") > end)
                             && item.Field<int>("osszeg") > 14250)
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID") }, false));
-                        // This projection loads the raw int KepviseltID instead of its string. The
-                        // count does not depend on what is loaded.
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1646,7 +1644,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 4 && !item.IsNull("HatJogero")
                             && item.Field<DateTime>("HatJogero").Year == TARGYEV && item.Field<DateTime>("HatJogero") <= end
                             && (item.IsNull("Megsz_HatJogero") || item.Field<DateTime>("Megsz_HatJogero") >= start))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1662,7 +1660,7 @@ namespace kozszolgalati.pages.GyamHivatal
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 3 && !item.IsNull("Megsz_HatJogero") && item.Field<DateTime>("Megsz_HatJogero").Year == TARGYEV
                             && item.IsNull("JogiSzemelyID"))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1675,7 +1673,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
 
                         qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 3 && !item.IsNull("Megsz_HatJogero") && item.Field<DateTime>("Megsz_HatJogero").Year == TARGYEV
-                            && !item.IsNull("JogiSzemelyID")).Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            && !item.IsNull("JogiSzemelyID")).Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1687,7 +1685,7 @@ namespace kozszolgalati.pages.GyamHivatal
                             InsErtek(this.Page, conn, "B19", 20, "c", 0);
                         }
 
-                        qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 2).Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                        qq = olddatatab.AsEnumerable().Where(item => item.Field<int>("Tipus") == 2).Select(item => item.Field<int>("KepviseltID").ToString());
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1717,7 +1715,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         // SzunElrendelesTip "T" goes to row 22 and "M" goes to row 23. These rows
                         // have no date filter.
                         qq = olddatatab.AsEnumerable().Where(item => !item.IsNull("SzunElrendelesTip") && item.Field<string>("SzunElrendelesTip").Equals("T"))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1730,7 +1728,7 @@ namespace kozszolgalati.pages.GyamHivatal
                         }
 
                         qq = olddatatab.AsEnumerable().Where(item => !item.IsNull("SzunElrendelesTip") && item.Field<string>("SzunElrendelesTip").Equals("M"))
-                            .Distinct().Select(item => new_Table.LoadDataRow(new object[] { item.Field<int>("KepviseltID").ToString() }, false));
+                            .Select(item => item.Field<int>("KepviseltID").ToString()).Distinct();
                         if (qq != null && qq.Count() > 0)
                         {
                             int vv = qq.Count();
@@ -1965,15 +1963,15 @@ namespace kozszolgalati.pages.GyamHivatal
         }
 
         /// <summary>
-        /// Counts the B20_B1 rows with the given KshID and stores the count in B20 row "row",
-        /// column b. Zero is written explicitly so an empty group overwrites old figures. Returns
+        /// Counts the persons (name and birth date) of the B20_B1 rows with the given KshID, each
+        /// once, and stores the count in B20 row "row", column b. Zero is written explicitly so an empty group overwrites old figures. Returns
         /// the count for the row 10 total.
         /// </summary>
         private int getCountPeopleFromGyhivOtthonT(SqlConnection con, DataTable OsszData, DataTable new_Table, int row, int kshID)
         {
             int ert = 0;
-            var qq = OsszData.AsEnumerable().Where(item => item.Field<int>("KshID") == kshID).Distinct()
-                                .Select(item => new_Table.LoadDataRow(new object[] { item.Field<string>("UgyfelNev") + item.Field<DateTime>("SzulIdo").ToString() }, false));
+            var qq = OsszData.AsEnumerable().Where(item => item.Field<int>("KshID") == kshID)
+                                .Select(item => item.Field<string>("UgyfelNev") + item.Field<DateTime>("SzulIdo").ToString()).Distinct();
             if (qq != null && qq.Count() > 0)
             {
                 int vv = qq.Count();

@@ -1092,10 +1092,12 @@ namespace kozszolgalati.pages.GyamHivatal
         public void OnPostDontClose(object sender, ImageClickEventArgs e)
         {
             Post( true);
-            // These are set after Post returns, so the print and datasheet buttons show even when
-            // validation or the save stopped early.
-            MyGyHivCommon.PrintControlVisible = true;
-            MyGyHivCommon.AdatlapControlVisible = true;
+            // The print and datasheet buttons show only when validation and the save went through.
+            if (ValidateData() && !MyMasterControl.IsPostError)
+            {
+                MyGyHivCommon.PrintControlVisible = true;
+                MyGyHivCommon.AdatlapControlVisible = true;
+            }
         }
         public void Post(bool DontClose = false)
         {

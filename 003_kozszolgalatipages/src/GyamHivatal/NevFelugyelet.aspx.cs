@@ -295,8 +295,11 @@ namespace kozszolgalati.pages.GyamHivatal
             Post(true);
             // After a "don't close" post the record exists, so the print and data-sheet buttons
             // can be offered.
-            MyGyHivCommon.PrintControlVisible = true;
-            MyGyHivCommon.AdatlapControlVisible = true;
+            if (ValidateData() && !MyMasterControl.IsPostError)
+            {
+                MyGyHivCommon.PrintControlVisible = true;
+                MyGyHivCommon.AdatlapControlVisible = true;
+            }
         }
 
         public void Post(bool DontClose = false)

@@ -711,8 +711,11 @@ namespace kozszolgalati.pages.GyamHivatal
             Post(true);
 
             // After saving without closing, the print and data sheet buttons become available.
-            MyGyHivCommon.PrintControlVisible = true;
-            MyGyHivCommon.AdatlapControlVisible = true;
+            if (ValidateData() && !MyMasterControl.IsPostError)
+            {
+                MyGyHivCommon.PrintControlVisible = true;
+                MyGyHivCommon.AdatlapControlVisible = true;
+            }
         }
 
         private void Post(bool DontClose = false)

@@ -219,8 +219,11 @@ namespace kozszolgalati.pages.GyamHivatal
             Post(true);
             // Print and data-sheet buttons are shown only after a post that keeps the form open,
             // when a saved record exists to act on.
-            MyGyHivCommon.PrintControlVisible = true;
-            MyGyHivCommon.AdatlapControlVisible = true;
+            if (ValidateData() && !MyMasterControl.IsPostError)
+            {
+                MyGyHivCommon.PrintControlVisible = true;
+                MyGyHivCommon.AdatlapControlVisible = true;
+            }
         }
         /// <summary>
         /// Rekord felvitele a adatbázisba. 

@@ -169,7 +169,7 @@ namespace kozszolgalati.pages.UserControls
                 RequiredFieldDatum.ValidationGroup = value;
             }
         }
-        public bool InsAlapData { get { return ValidationGroup.Equals("InsAlapData"); } set { if (value) ValidationGroup = "InsAlapData"; } }
+        public bool InsAlapData { get { return "InsAlapData".Equals(ValidationGroup); } set { if (value) ValidationGroup = "InsAlapData"; } }
         public string Field
         {
             get

@@ -188,8 +188,7 @@ namespace kozszolgalati.pages.UserControls
         {
             get
             {
-                // Throws NullReferenceException when no ValidationGroup has been set.
-                return ValidationGroup.Equals("InsAlapData");
+                return "InsAlapData".Equals(ValidationGroup);
             }
 
             set

@@ -37,6 +37,7 @@ namespace kozszolgalati.pages.UserControls
         /// 567 Ft". A zero value renders as " Ft" because every digit placeholder is optional.
         /// </summary>
         private static readonly string FORMAT_HUF = "{0:### ### ### ###} Ft";
+        private static readonly string FORMAT_PERCENT = "{0:### ### ### ###} %";
 
         protected void Page_Load( object sender, EventArgs e )
         {
@@ -85,19 +86,19 @@ namespace kozszolgalati.pages.UserControls
             }
         }
         /// <summary>
-        /// Setting this also applies FORMAT_HUF, so the getter reports true for both Szazalek and
-        /// HUF, and HUF reads true after Szazalek is set.
+        /// Setting this applies FORMAT_PERCENT, as InputText's Percent does; the getter is true
+        /// only while that format is in use.
         /// </summary>
         public bool Szazalek
         {
             get
             {
-                return DataFormatString.Equals( FORMAT_HUF );
+                return DataFormatString.Equals( FORMAT_PERCENT );
             }
             set
             {
                 UnitText = " %-át";
-                DataFormatString = FORMAT_HUF;
+                DataFormatString = FORMAT_PERCENT;
             }
         }
         public bool UnitVisible

@@ -289,8 +289,8 @@ namespace kozszolgalati.pages.GyamHivatal.report
                             // V is an 'A' record. M is a 'B' record of the same client dated after
                             // it, and its decision dates become the end dates. The M2 join and the
                             // M2.HatKelte IS NULL test drop every M that has an earlier 'B'
-                            // record. When no M exists, M2 is also NULL and V is kept with empty
-                            // end dates.
+                            // record after V. When no M exists, M2 is also NULL and V is kept with
+                            // empty end dates.
                             sqlUni = @"
                                 SELECT
                                    'Iskoláztatási támogatás szüneteltetése' TIP
@@ -312,6 +312,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                 LEFT OUTER JOIN GyHivIskolaztatasiSzunetMain M2 ON 
                                                         M2.UgyfelID = V.UgyfelID
                                                         AND M2.HatKelte < M.HatKelte 
+                                                        AND M2.HatKelte > V.HatKelte
                                                         AND M2.Kezdemenyezes = 'B'
                                 WHERE
                                   (M2.HatKelte IS NULL) {0}
@@ -332,7 +333,7 @@ namespace kozszolgalati.pages.GyamHivatal.report
                             // it has none. In that case H1 is NULL and ISNULL falls back to the
                             // case's own end dates.
                             sqlUni = @"
-                                SELECT
+                                SELECT * FROM (SELECT
                                    'Utógondozói ellátás' TIP
                                    , 170160000000 + V.ID UID 
                                    , U.UgyfelNev, U.SzulIdo
@@ -350,11 +351,11 @@ namespace kozszolgalati.pages.GyamHivatal.report
                                   AND H2.HDatum  > H1.HDatum
                   
                                 INNER JOIN SzeUgyfel U ON U.UgyfelID = V.UgyfelID      
-                                WHERE (H2.HDatum IS NULL) {0}
+                                WHERE (H2.HDatum IS NULL)
+                                ) Q WHERE 1=1 {0}
                                 ";
-                            // MegszKelte and MegszJogero here refer to the aliased ISNULL results
-                            // only if the server resolves them that way. The output names are
-                            // defined by the SELECT list above.
+                            // The select stands in a derived table, so MegszKelte and MegszJogero
+                            // in the date conditions are the extended end dates that it shows.
                             wheres = GetDatumFeltetelek("Datum", "HatKelte", "HatJogero", "KovFelulVizs", "MegszKelte", "MegszJogero", "SzulIdo");
                             sqlCikk += (string.IsNullOrEmpty(sqlCikk) ? string.Empty : "\nUNION ALL ") + string.Format(sqlUni, wheres);
                         }

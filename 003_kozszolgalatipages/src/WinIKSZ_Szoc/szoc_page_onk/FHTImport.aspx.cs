@@ -1183,7 +1183,7 @@ end
                 )
             AND NOT EXISTS (SELECT X1.ugyfelid FROM ellfelvetel X1 WHERE X1.ugyfelid = SzeCsaladTag.ugyfelid)
             AND NOT EXISTS (SELECT X2.ugyfelid FROM ellkerelem X2 WHERE X2.ugyfelid = SzeCsaladTag.ugyfelid)
-            AND NOT EXISTS (SELECT X3.ugyfelid FROM szecsaladtag X3 WHERE X3.ugyfelid = SzeCsaladTag.ugyfelid)
+            AND NOT EXISTS (SELECT X3.ugyfelid FROM szecsaladtag X3 WHERE X3.ugyfelid = SzeCsaladTag.ugyfelid AND X3.ID <> SzeCsaladTag.ID)
             ", this.Page, 900);
 
             Fuggvenyek.DBFuncs.execSqlcon(Connection, @"
@@ -1274,7 +1274,7 @@ end
                     )
                     AND NOT EXISTS (SELECT X1.ugyfelid FROM ellfelvetel X1 WHERE X1.ugyfelid = SzeCsaladTag.ugyfelid)
                     AND NOT EXISTS (SELECT X2.ugyfelid FROM ellkerelem X2 WHERE X2.ugyfelid = SzeCsaladTag.ugyfelid)
-                    AND NOT EXISTS (SELECT X3.ugyfelid FROM szecsaladtag X3 WHERE X3.ugyfelid = SzeCsaladTag.ugyfelid)
+                    AND NOT EXISTS (SELECT X3.ugyfelid FROM szecsaladtag X3 WHERE X3.ugyfelid = SzeCsaladTag.ugyfelid AND X3.ID <> SzeCsaladTag.ID)
                  ;
     
                 DELETE szecsalad where id not in (select csaladid from szecsaladtag)

@@ -334,18 +334,18 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 {
                     case 1:
 
-                        plusWhereS += " AND (SELECT COUNT(*) FROM SzeUgyfelHHH WHERE UgyfelID=UV.UgyfelID AND\r\n" +
+                        plusWhereS += " AND (SELECT COUNT(*) FROM SzeUgyfelHHH WHERE UgyfelID=U.UgyfelID AND\r\n" +
                                       "                                                        dbo.IsSameInterval_Faster(ErvenyessegKezdete,ErvenyessegVege,'" + datumFrom + "','" + datumTo + "')=1 \r\n" +
-                                      "    \t\t\t\t\t\t\t\t\t\t\t\t\t) = 0 ";
+                                      "    \t\t\t\t\t\t\t\t\t\t\t\t\t) > 0 ";
 
                         break;
 
 
                     case 2:
 
-                        plusWhereS += " AND (SELECT COUNT(*) FROM SzeUgyfelHHH WHERE UgyfelID=UV.UgyfelID AND \r\n" +
+                        plusWhereS += " AND (SELECT COUNT(*) FROM SzeUgyfelHHH WHERE UgyfelID=U.UgyfelID AND \r\n" +
                                       "                                                        dbo.IsSameInterval_Faster(ErvenyessegKezdete,ErvenyessegVege,'" + datumFrom + "','" + datumTo + "')=1 \r\n" +
-                                      "    \t\t\t\t\t\t\t\t\t\t\t\t\t) > 0 ";
+                                      "    \t\t\t\t\t\t\t\t\t\t\t\t\t) = 0 ";
                         break;
 
 
@@ -415,7 +415,7 @@ namespace kozszolgalati.pages.WinIKSZ_Szoc.szoc_pages
                 "                 LEFT OUTER JOIN EllJogcim AS J ON F.JogcimID = J.JogcimID\r\n" +
                 "                 LEFT OUTER JOIN EllAddonsView A ON A.FelvetelID = F.FelvetelID AND A.AddTorzsID = -2 AND A.Deleted = 0\r\n" +
                 "                 INNER JOIN SzeUgyfel U ON F.UgyfelID = U.UgyfelID\r\n" +
-                "                 WHERE F.Rontott = 0 AND F.UgyfelID=U.UgyfelID AND F.MegszunesDatuma IS NULL AND \r\n" +
+                "                 WHERE F.Rontott = 0 AND F.UgyfelID=U.UgyfelID AND " + (RadioButtonListDBTipus.SelectedIndex == 1 ? "" : "F.MegszunesDatuma IS NULL AND ") + "\r\n" +
                 "            ";
 
                 szoveg += plusWhereS;

@@ -57,7 +57,7 @@ namespace pages.Kulso.PTRExport
             get
             {
                 // This is true only when all four sheets had no rejected rows. Accepted client
-                // rows dropped for an unparsable TAJ do not affect it.
+                // rows with an unparsable TAJ count as rejected.
                 return GetUgyfelHiba + GetUgyfelHianyosHiba + GetEllatasHiba + GetRelacioHiba == 0;
             }
         }
@@ -144,15 +144,14 @@ namespace pages.Kulso.PTRExport
                     string taj = MyExcel.getCell(Cursor, 0).Trim().Replace("-", "");
                     try
                     {
-                        // Accepted rows whose TAJ does not parse as an int are skipped without
-                        // being added to the error count. They stay unmarked and are deleted
-                        // later.
+                        // Accepted rows whose TAJ does not parse as an int are skipped and
+                        // counted as errors.
                         int tajValue = int.Parse(taj);
                         UgyfelTable.Add(new string[] {
                             taj
                     });
                     }
-                    catch (Exception) { }
+                    catch (Exception) { UgyfelHiba++; }
                 }
                 else
                 {
