@@ -113,7 +113,7 @@ namespace Enterprise.Tests.Fuggvenyek
             Assert.Equal(string.Empty, back.getCell(5, 3));
         }
 
-        /// <summary>The PTR result workbook's client sheet: an accepted row whose TAJ is written with dashes keeps its TAJ.</summary>
+        /// <summary>The PTR result workbook's client sheet: an accepted row whose TAJ is written with dashes keeps its TAJ; one whose TAJ is no number counts as an error.</summary>
         [Fact]
         public void Ptr_import_reads_an_accepted_TAJ_written_with_dashes()
         {
@@ -124,6 +124,9 @@ namespace Enterprise.Tests.Fuggvenyek
                 ws.Cells["A4"].Value = "123-456-789";
                 ws.Cells["D4"].Value = "Kovács";
                 ws.Cells["BI4"].Value = "OK";
+                ws.Cells["A5"].Value = "nincs";
+                ws.Cells["D5"].Value = "Nagy";
+                ws.Cells["BI5"].Value = "OK";
                 pck.Save();
             }
 
@@ -136,7 +139,8 @@ namespace Enterprise.Tests.Fuggvenyek
 
             var clients = (List<string[]>)typeof(PTRExcelImport).GetField("UgyfelTable", any).GetValue(import);
             Assert.Equal("123456789", Assert.Single(clients)[0]);
-            Assert.Equal(0, import.GetUgyfelHiba);
+            Assert.Equal(1, import.GetUgyfelHiba);
+            Assert.False(import.IsHibatlan);
         }
     }
 }

@@ -23,12 +23,12 @@ namespace Enterprise.Tests.Site
             HttpContext.Current = null;
         }
 
-        private static void Set(object target, string field, object value)
+        internal static void Set(object target, string field, object value)
         {
             target.GetType().GetField(field, Flags).SetValue(target, value);
         }
 
-        private static DatumValasztoControl Range(string from, string to)
+        internal static DatumValasztoControl Range(string from, string to)
         {
             var range = new DatumValasztoControl();
             Set(range, "DatumFromTextBox", new TextBox { Text = from });
@@ -36,17 +36,19 @@ namespace Enterprise.Tests.Site
             return range;
         }
 
-        [Fact]
-        public void TheIntakeDateRangeFiltersALaterCaseType()
+        /// <summary>The date range tests the columns that the list shows: a later case type's intake date, and aftercare's extended end date.</summary>
+        [Theory]
+        [InlineData("17028", "DatumBeerk", "Datum")]
+        [InlineData("17016", "DatumMegszKelte", "MegszKelte")]
+        public void TheDateRangeFiltersTheShownColumn(string caseType, string rangeField, string column)
         {
             // under Mono a page made inside a request reads the site's configuration, so it is made first
             var page = new GyamHivListazas();
             var types = new CheckBoxList();
-            types.Items.Add(new ListItem("A gyermek személyes szabadságának korlátozása", "17028") { Selected = true });
+            types.Items.Add(new ListItem(caseType, caseType) { Selected = true });
             Set(page, "ListazandoCheck", types);
-            Set(page, "DatumBeerk", Range("2020.01.01", "2020.12.31"));
-            foreach (string field in new[] { "DatumKelte", "DatumJogeros", "DatumKovFelulv", "DatumMegszKelte", "DatumMegszJogeros", "DatumSzulido" })
-                Set(page, field, Range("", ""));
+            foreach (string field in new[] { "DatumBeerk", "DatumKelte", "DatumJogeros", "DatumKovFelulv", "DatumMegszKelte", "DatumMegszJogeros", "DatumSzulido" })
+                Set(page, field, field == rangeField ? Range("2020.01.01", "2020.12.31") : Range("", ""));
             var intezkedes = new InputDate();
             Set(intezkedes, "TextBoxDBDatum", new TextBoxDB());
             Set(page, "DatumIntezkedesAlatt", intezkedes);
@@ -61,7 +63,7 @@ namespace Enterprise.Tests.Site
                 .Invoke(page, new object[] { null, EventArgs.Empty });
 
             var commands = ServerVariables.Store.getReportParams<SqlCommand[]>(page, "", "-1");
-            Assert.Contains("AND Datum IS NOT NULL AND Datum BETWEEN '2020.01.01' AND '2020.12.31'", commands[0].CommandText);
+            Assert.Contains(") Q WHERE 1=1  AND " + column + " IS NOT NULL AND " + column + " BETWEEN '2020.01.01' AND '2020.12.31'", commands[0].CommandText);
         }
     }
 }
