@@ -1964,8 +1964,8 @@ namespace kozszolgalati.pages.GyamHivatal
 
         /// <summary>
         /// Counts the persons (name and birth date) of the B20_B1 rows with the given KshID, each
-        /// once, and stores the count in B20 row "row", column b. Zero is written explicitly so an empty group overwrites old figures. Returns
-        /// the count for the row 10 total.
+        /// once, and stores the count in B20 row "row", column b. Zero is written explicitly so an
+        /// empty group overwrites old figures. Returns the count for the row 10 total.
         /// </summary>
         private int getCountPeopleFromGyhivOtthonT(SqlConnection con, DataTable OsszData, DataTable new_Table, int row, int kshID)
         {
